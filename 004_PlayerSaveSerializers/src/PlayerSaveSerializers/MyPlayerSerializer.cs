@@ -1,0 +1,576 @@
+using System;
+using PlayerSave;
+using System.Collections.Generic;
+using ProtoBuf;
+using ProtoBuf.Meta;
+
+namespace PlayerSaveSerializers {
+
+	public sealed partial class MyPlayerSerializer : TypeModel {
+		
+		/// <summary>
+		/// Reads fields into obj, or into a new object if obj is null. It never returns null: an
+		/// empty message still yields an empty object.
+		/// </summary>
+		private static global::PlayerSave.CribPlayerSaveData ReadCribPlayerSaveData(global::PlayerSave.CribPlayerSaveData obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			// ReadFieldHeader returns 0 at the end of the current message or sub-item, and that
+			// ends the loop.
+			while((num = source.ReadFieldHeader()) > 0) {
+				if(num != 1) {
+					// The object is created only when the first field arrives. NoteObject
+					// registers it with the reader before any nested content is read.
+					if(obj == null) { obj = new global::PlayerSave.CribPlayerSaveData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+					// Unknown field numbers are kept on the object rather than dropped, so a later
+					// write can append them again.
+					source.AppendExtensionData(obj);
+				} else {
+					if(obj == null) { obj = new global::PlayerSave.CribPlayerSaveData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+					// Entries are added to the list already on the object, not to a replacement,
+					// so reading into a populated object adds to what is there.
+					global::System.Collections.Generic.List<global::PlayerSave.CribLocationData> list = obj.cribs;
+					if(list == null) {
+						list = new global::System.Collections.Generic.List<global::PlayerSave.CribLocationData>();
+					}
+					// Consecutive entries with this field number are drained in one go.
+					// TryReadFieldHeader consumes the next header only if it matches; otherwise
+					// the outer loop handles it.
+					int tmp11 = source.FieldNumber;
+					do {
+						global::System.Collections.Generic.List<global::PlayerSave.CribLocationData> subObj = list;
+						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						// Each element is read into a fresh object, because null is passed rather
+						// than an existing element.
+						global::PlayerSave.CribLocationData subValue = ReadCribLocationData(null, source);
+						// EndSubItem must pair with the StartSubItem above, so that reading
+						// resumes after the element's length-prefixed bytes.
+						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
+						subObj.Add(subValue);
+					} while (source.TryReadFieldHeader(tmp11));
+				}
+			}
+			// Reached with obj still null only when the input had no fields at all.
+			if(obj == null) { obj = new global::PlayerSave.CribPlayerSaveData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		/// <summary>
+		/// obj must not be null, since GetType is called on it. Only the exact type is accepted: a
+		/// derived instance throws rather than being written with just the base fields.
+		/// </summary>
+		private static void WriteCustomization(global::PlayerSave.Customization obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.Customization)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.Customization), ((object)obj).GetType());
+			int num = obj.customizationIndex;
+			// Zero is not written, and a reader leaves an absent field at its constructor value.
+			// Negative values follow the protobuf int32 rule and take 10 bytes as varints.
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			string str = obj.customizationName;
+			// Null and "" are both omitted, so an empty name comes back as whatever the
+			// constructor sets.
+			if(str != null && str != "") {
+				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+				ProtoWriter.WriteString(str, dest);
+			}
+			string str0 = obj.slotName;
+			if(str0 != null && str0 != "") {
+				ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
+				ProtoWriter.WriteString(str0, dest);
+			}
+			string str1 = obj.colorName;
+			if(str1 != null && str1 != "") {
+				ProtoWriter.WriteFieldHeader(4, WireType.String, dest);
+				ProtoWriter.WriteString(str1, dest);
+			}
+			uint num0 = obj.color;
+			// Zero is not written. Any other 32-bit value, including one with the top bit set,
+			// goes out as an unsigned varint.
+			if(num0 != 0U) {
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
+				ProtoWriter.WriteUInt32(num0, dest);
+			}
+			if(obj.pivotOverrides != null) {
+				System.Collections.Generic.List<global::PlayerSave.Vector2> list = obj.pivotOverrides;
+				// Each vector is written as its own length-delimited entry under field 6,
+				// unpacked. The reader accepts such entries whether they are consecutive or
+				// interleaved with other fields.
+				foreach(global::PlayerSave.Vector2 elem in list) {
+					ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
+					global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(elem, dest);
+					WriteVector2(elem, dest);
+					ProtoWriter.EndSubItem(token, dest);
+				}
+			}
+			// Unknown fields captured on read are written after the known ones. The reader does
+			// not depend on field order.
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		/// <summary>
+		/// When a scalar field appears more than once, the later value overwrites the earlier one;
+		/// repeated fields append instead.
+		/// </summary>
+		private static global::PlayerSave.Customization ReadCustomization(global::PlayerSave.Customization obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp41 = source.ReadInt32();
+							obj.customizationIndex = tmp41;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp42 = source.ReadString();
+						// A null result leaves any value already on the object in place.
+						if(tmp42 != null) obj.customizationName = tmp42;
+						break;
+					case 3:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp43 = source.ReadString();
+						if(tmp43 != null) obj.slotName = tmp43;
+						break;
+					case 4:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp44 = source.ReadString();
+						if(tmp44 != null) obj.colorName = tmp44;
+						break;
+					case 5:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						uint tmp45 = source.ReadUInt32();
+							obj.color = tmp45;
+						break;
+					case 6:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						// Vectors are added to the existing list, so reading into an object that
+						// already has overrides keeps the old ones ahead of the new.
+						global::System.Collections.Generic.List<global::PlayerSave.Vector2> list = obj.pivotOverrides;
+						if(list == null) {
+							list = new global::System.Collections.Generic.List<global::PlayerSave.Vector2>();
+						}
+						int tmp69 = source.FieldNumber;
+						do {
+							global::System.Collections.Generic.List<global::PlayerSave.Vector2> subObj = list;
+							global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							global::PlayerSave.Vector2 subValue = ReadVector2(null, source);
+							global::ProtoBuf.ProtoReader.EndSubItem(token, source);
+							subObj.Add(subValue);
+						} while (source.TryReadFieldHeader(tmp69));
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteFurnitureInventoryData(global::PlayerSave.FurnitureInventoryData obj, global::ProtoBuf.ProtoWriter dest) {
+			// obj must not be null, and must be exactly FurnitureInventoryData.
+			if(((object)obj).GetType() != typeof(global::PlayerSave.FurnitureInventoryData)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.FurnitureInventoryData), ((object)obj).GetType());
+			if(obj.storage != null) {
+				System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem> list = obj.storage;
+				// Each stored item becomes its own field 1 entry in list order. A null list writes
+				// nothing, and so does an empty one.
+				foreach(global::PlayerSave.StoredFurnitureItem elem in list) {
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(elem, dest);
+					WriteStoredFurnitureItem(elem, dest);
+					ProtoWriter.EndSubItem(token, dest);
+				}
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.FurnitureInventoryData ReadFurnitureInventoryData(global::PlayerSave.FurnitureInventoryData obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				if(num != 1) {
+					if(obj == null) { obj = new global::PlayerSave.FurnitureInventoryData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+					source.AppendExtensionData(obj);
+				} else {
+					if(obj == null) { obj = new global::PlayerSave.FurnitureInventoryData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+					global::System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem> list = obj.storage;
+					if(list == null) {
+						list = new global::System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem>();
+					}
+					int tmp11 = source.FieldNumber;
+					do {
+						global::System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem> subObj = list;
+						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::PlayerSave.StoredFurnitureItem subValue = ReadStoredFurnitureItem(null, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
+						subObj.Add(subValue);
+					} while (source.TryReadFieldHeader(tmp11));
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.FurnitureInventoryData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteGameManagerSave(global::PlayerSave.GameManagerSave obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.GameManagerSave)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GameManagerSave), ((object)obj).GetType());
+			string str = obj.lastLocation;
+			// Like the other location strings below, null and "" are both skipped on write.
+			if(str != null && str != "") {
+				ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+				ProtoWriter.WriteString(str, dest);
+			}
+			string str0 = obj.previousLocation;
+			if(str0 != null && str0 != "") {
+				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+				ProtoWriter.WriteString(str0, dest);
+			}
+			string str1 = obj.previousScene;
+			if(str1 != null && str1 != "") {
+				ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
+				ProtoWriter.WriteString(str1, dest);
+			}
+			int num = obj.lastProjectID;
+			// Zero is the unwritten default here, so a save with no project reads back with the
+			// constructor value.
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			string str2 = obj.quickChatExitLocation;
+			if(str2 != null && str2 != "") {
+				ProtoWriter.WriteFieldHeader(5, WireType.String, dest);
+				ProtoWriter.WriteString(str2, dest);
+			}
+			string str3 = obj.visitCribChatExitLocation;
+			if(str3 != null && str3 != "") {
+				ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
+				ProtoWriter.WriteString(str3, dest);
+			}
+			int num0 = obj.lastRunningScriptPriority;
+			if(num0 != 0) {
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num0, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.GameManagerSave ReadGameManagerSave(global::PlayerSave.GameManagerSave obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp36 = source.ReadString();
+						if(tmp36 != null) obj.lastLocation = tmp36;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp37 = source.ReadString();
+						if(tmp37 != null) obj.previousLocation = tmp37;
+						break;
+					case 3:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp38 = source.ReadString();
+						if(tmp38 != null) obj.previousScene = tmp38;
+						break;
+					case 4:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp39 = source.ReadInt32();
+							obj.lastProjectID = tmp39;
+						break;
+					case 5:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp40 = source.ReadString();
+						if(tmp40 != null) obj.quickChatExitLocation = tmp40;
+						break;
+					case 6:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp41 = source.ReadString();
+						if(tmp41 != null) obj.visitCribChatExitLocation = tmp41;
+						break;
+					case 7:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp42 = source.ReadInt32();
+							obj.lastRunningScriptPriority = tmp42;
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteGiftToSend(global::PlayerSave.GiftToSend obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.GiftToSend)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GiftToSend), ((object)obj).GetType());
+			// An empty target id is not written at all.
+			string str = obj.targetZenmetorId;
+			if(str != null && str != "") {
+				ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+				ProtoWriter.WriteString(str, dest);
+			}
+			if(obj.customizationKeys != null) {
+				System.Collections.Generic.List<string> list = obj.customizationKeys;
+				// Unlike the single string fields, list elements are written even when empty, so
+				// count and order survive a round trip.
+				foreach(string elem in list) {
+					ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+					ProtoWriter.WriteString(elem, dest);
+				}
+			}
+			int num = obj.stylePoints;
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.GiftToSend ReadGiftToSend(global::PlayerSave.GiftToSend obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						string tmp39 = source.ReadString();
+						if(tmp39 != null) obj.targetZenmetorId = tmp39;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						global::System.Collections.Generic.List<string> list = obj.customizationKeys;
+						if(list == null) {
+							list = new global::System.Collections.Generic.List<string>();
+						}
+						int tmp59 = source.FieldNumber;
+						do {
+							// Strings are read directly with no sub-item token, because a string
+							// is a plain length-delimited value.
+							list.Add(source.ReadString());
+						} while (source.TryReadFieldHeader(tmp59));
+						break;
+					case 3:
+						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp60 = source.ReadInt32();
+							obj.stylePoints = tmp60;
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteHudCanvasGroupState(global::PlayerSave.HudCanvasGroupState obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.HudCanvasGroupState)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.HudCanvasGroupState), ((object)obj).GetType());
+			// Only true is written. If the constructor sets this to true, a saved false reads back
+			// as true.
+			bool b = obj.IsEnabled;
+			if(b) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteBoolean(b, dest);
+			}
+			bool b0 = obj.IsVisible;
+			if(b0) {
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+				ProtoWriter.WriteBoolean(b0, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.HudCanvasGroupState ReadHudCanvasGroupState(global::PlayerSave.HudCanvasGroupState obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						bool tmp29 = source.ReadBoolean();
+							obj.IsEnabled = tmp29;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						bool tmp30 = source.ReadBoolean();
+							obj.IsVisible = tmp30;
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteIntCustomizationPair(global::PlayerSave.IntCustomizationPair obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.IntCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntCustomizationPair), ((object)obj).GetType());
+			int num = obj.key;
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			// A null value omits field 2, and reading then leaves value at its constructor
+			// default.
+			if(obj.value != null) {
+				global::PlayerSave.Customization value = obj.value;
+				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+				global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+				WriteCustomization(value, dest);
+				ProtoWriter.EndSubItem(token, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.IntCustomizationPair ReadIntCustomizationPair(global::PlayerSave.IntCustomizationPair obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp37 = source.ReadInt32();
+							obj.key = tmp37;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						// The existing value is passed in, so a second field 2 in the same pair
+						// merges into one Customization rather than replacing it: its scalars
+						// overwrite and its lists append.
+						global::PlayerSave.Customization tmp38 = obj.value;
+						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::PlayerSave.Customization tmp39 = ReadCustomization(tmp38, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
+						// ReadCustomization never returns null, so this always stores the merged
+						// object.
+						if(tmp39 != null) obj.value = tmp39;
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteIntIntPair(global::PlayerSave.IntIntPair obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.IntIntPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntIntPair), ((object)obj).GetType());
+			int num = obj.key;
+			// A pair whose key and value are both 0 is written as an empty message and reads back
+			// with constructor defaults.
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			int num0 = obj.value;
+			if(num0 != 0) {
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num0, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.IntIntPair ReadIntIntPair(global::PlayerSave.IntIntPair obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp35 = source.ReadInt32();
+							obj.key = tmp35;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp36 = source.ReadInt32();
+							obj.value = tmp36;
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteIntListCustomizationPair(global::PlayerSave.IntListCustomizationPair obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.IntListCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntListCustomizationPair), ((object)obj).GetType());
+			int num = obj.key;
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			if(obj.value != null) {
+				// Each customization goes out as a separate field 2 entry, and the reader appends
+				// them in the same order.
+				System.Collections.Generic.List<global::PlayerSave.Customization> list = obj.value;
+				foreach(global::PlayerSave.Customization elem in list) {
+					ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+					global::ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(elem, dest);
+					WriteCustomization(elem, dest);
+					ProtoWriter.EndSubItem(token, dest);
+				}
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+		
+		private static global::PlayerSave.IntListCustomizationPair ReadIntListCustomizationPair(global::PlayerSave.IntListCustomizationPair obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while((num = source.ReadFieldHeader()) > 0) {
+				switch(num) {
+					case 1:
+						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						int tmp37 = source.ReadInt32();
+							obj.key = tmp37;
+						break;
+					case 2:
+						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						global::System.Collections.Generic.List<global::PlayerSave.Customization> list = obj.value;
+						if(list == null) {
+							list = new global::System.Collections.Generic.List<global::PlayerSave.Customization>();
+						}
+						int tmp65 = source.FieldNumber;
+						do {
+							global::System.Collections.Generic.List<global::PlayerSave.Customization> subObj = list;
+							global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							// Each list element starts fresh, unlike the single value in
+							// IntCustomizationPair, which merges into the existing object.
+							global::PlayerSave.Customization subValue = ReadCustomization(null, source);
+							global::ProtoBuf.ProtoReader.EndSubItem(token, source);
+							subObj.Add(subValue);
+						} while (source.TryReadFieldHeader(tmp65));
+						break;
+					default:
+						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+						source.AppendExtensionData(obj);
+						break;
+				}
+			}
+			if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
+			return obj;
+		}
+		
+		private static void WriteIntLongPair(global::PlayerSave.IntLongPair obj, global::ProtoBuf.ProtoWriter dest) {
+			if(((object)obj).GetType() != typeof(global::PlayerSave.IntLongPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntLongPair), ((object)obj).GetType());
+			int num = obj.key;
+			if(num != 0) {
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			long num0 = obj.value;
+			// A long is written as a varint: small positive values take few bytes, and negative
+			// ones take 10.
+			if(num0 != 0L) {
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+				ProtoWriter.WriteInt64(num0, dest);
+			}
+			ProtoWriter.AppendExtensionData(obj, dest);
+		}
+	}
+}

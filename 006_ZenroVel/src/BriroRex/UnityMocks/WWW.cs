@@ -1,0 +1,4 @@
+namespace BriroRex.UnityMocks
+{
+    public delegate string WWWEscapeUrlDelegate( string s );
+}

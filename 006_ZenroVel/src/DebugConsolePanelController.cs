@@ -1,0 +1,22 @@
+using UnityEngine;
+using pellaNo.gtDebug;
+
+public class DebugConsolePanelController : DebugDisplayPanelController
+{
+    public override void EnablePanel()
+    {
+        base.EnablePanel();
+        DebugHud hud = content.GetComponentInChildren<DebugHud>();
+        // DebugHud may be absent from the content, so it is toggled only when found.
+        if(hud)
+            hud.SetActive(true);
+    }
+
+    public override void DisablePanel()
+    {
+        base.DisablePanel();
+        DebugHud hud = content.GetComponentInChildren<DebugHud>();
+        if(hud)
+            hud.SetActive(false);
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+public class GestureZoomAdapter : MonoBehaviour
+{
+	private void Start ()
+	{
+	}
+
+	private void Update ()
+	{
+	}
+}

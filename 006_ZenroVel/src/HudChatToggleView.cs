@@ -1,0 +1,11 @@
+/// <summary>
+/// Has no serialized references, so validation reports nothing.
+/// </summary>
+public class HudChatToggleView : BaseView, IHudChatToggleView
+{
+    public override BaseView.ValidationViewInfo Validate()
+    {
+        BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
+        return info;
+    }
+}

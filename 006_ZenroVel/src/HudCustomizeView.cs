@@ -1,0 +1,25 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// Forwards the customise button click to any subscriber; no subscriber means the click is ignored.
+/// </summary>
+public class HudCustomizeView : BaseView, IHudCustomizeView
+{
+	public Button CustomizeBtn;
+
+	public override BaseView.ValidationViewInfo Validate()
+	{
+		BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
+		return info;
+	}
+	
+	public void OnCustomizeButtonClicked()
+	{
+		if (CustomizeButtonClicked != null)
+		{
+			CustomizeButtonClicked();
+		}
+	}
+
+	public event System.Action CustomizeButtonClicked;
+}

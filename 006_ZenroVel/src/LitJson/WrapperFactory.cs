@@ -1,0 +1,7 @@
+namespace LitJson {
+
+    /// <summary>
+    /// Creates an empty wrapper for LitJson to fill.
+    /// </summary>
+    public delegate IJsonWrapper WrapperFactory ();
+}

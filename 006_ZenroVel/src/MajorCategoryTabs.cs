@@ -1,0 +1,27 @@
+using System;
+
+using DigitalOpus.MB.Core;
+using UnityEngine;
+using UnityEngine.Events;
+using pellaNo;
+using pellaNo.AdvButton;
+using pellaNo.Utilities;
+using DG.Tweening;
+
+/// <summary>
+/// Serializable so the event can be wired up in the Unity inspector.
+/// </summary>
+[System.Serializable]
+public class CardSelectionEvent : UnityEvent<CardSelectionEventData>
+{
+
+}
+
+public class CardSelectionEventData
+{
+    public string slotName;
+    /// <summary>
+    /// The object that raised the selection.
+    /// </summary>
+    public GameObject sender;
+}

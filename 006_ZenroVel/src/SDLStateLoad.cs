@@ -1,0 +1,10 @@
+using AppProtos;
+using ProtoBuf;
+using UnityEngine;
+
+public class SDLStateLoad
+{
+   public SDLStateLoad()
+   {
+   }
+}

@@ -1,0 +1,19 @@
+[ScriptTriggerAttribute()]
+[ScriptCategories(GameScript.Categories.SceneTransitions)]
+public class SceneTransitionBegin : GameScript.ScriptTrigger
+{
+    public string SceneName;
+    /// <summary>
+    /// True by default, so SceneName is ignored unless this is cleared.
+    /// </summary>
+    public bool IgnoreSceneNameParameter = true;
+
+    public override ScriptManager.TriggerType GetTriggerType() { return ScriptManager.TriggerType.OnSceneTransitionBegin; }
+
+    public override string GetSummary() { return string.Empty; }
+
+    /// <summary>
+    /// Fires for any scene while IgnoreSceneNameParameter is set or SceneName is empty.
+    /// </summary>
+    public override bool CheckParameters(string param) { return IgnoreSceneNameParameter || string.IsNullOrEmpty(SceneName) || param == SceneName; }
+}

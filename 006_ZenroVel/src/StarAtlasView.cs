@@ -1,0 +1,6 @@
+using UnityEngine;
+using pellaNo;
+
+public class StarAtlasView : MonoBehaviour
+{
+}

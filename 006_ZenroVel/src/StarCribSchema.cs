@@ -1,0 +1,7 @@
+/// <summary>
+/// Only an id.
+/// </summary>
+public class StarCribSchema
+{
+    public int id;
+}

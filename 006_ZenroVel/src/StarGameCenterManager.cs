@@ -1,0 +1,24 @@
+using UnityEngine;
+using pellaNo.Utils;
+using pellaNo.Manager;
+
+/// <summary>
+/// Holds no behaviour; its Start and Update are empty.
+/// </summary>
+public class StarGameCenterManager : MonoBehaviour
+{
+	public StarGameCenterManager()
+	{
+
+	}
+
+	private void Start()
+	{
+		
+	}
+	
+	private void Update()
+	{
+
+	}
+}

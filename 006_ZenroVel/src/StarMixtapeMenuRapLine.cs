@@ -1,0 +1,293 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// One lyric line. Each "}" in the text is replaced by a run of non-breaking spaces, and an edit
+/// box is placed over that run. Pieces fade in one at a time.
+/// </summary>
+public class StarMixtapeMenuRapLine : MonoBehaviour
+{
+  public Text rapText;
+  /// <summary>
+  /// Width of each blank in characters; it also sizes the edit box placed over the run.
+  /// </summary>
+  public int spacesPerRablib = 14;
+  public Action<int, int, bool> onPressRaplibEditWord;
+  private char nbsp = '\u00A0';
+  private StarRapGenData.Raplibs.Line data;
+  private List<StarMixtapeMenuRaplibEditBox> raplibs = new List<StarMixtapeMenuRaplibEditBox>();
+  private List<StarMixtapeMenuRapLine.TextPiece> pieces = new List<StarMixtapeMenuRapLine.TextPiece>();
+  private List<StarMixtapeMenuRapLine.TextPiece> fadeInQueue = new List<StarMixtapeMenuRapLine.TextPiece>();
+  private List<StarMixtapeMenuRapLine.TextPiece> fadingPieces = new List<StarMixtapeMenuRapLine.TextPiece>();
+  private Action<StarMixtapeMenuRapLine> onAdvanceComplete;
+
+  public int LineIndex => this.data.lineIndex;
+
+  public bool HasBlankWords => this.NextBlankWordIndex != -1;
+
+  public int NextBlankWordIndex
+  {
+    get
+    {
+      if (this.data == null || this.data.words == null)
+        return -1;
+      for (int nextBlankWordIndex = 0; nextBlankWordIndex < this.data.words.Count; ++nextBlankWordIndex)
+      {
+        // Only an empty string counts as blank; a null word is treated as filled.
+        if (this.data.words[nextBlankWordIndex].selectedWord == string.Empty)
+          return nextBlankWordIndex;
+      }
+      return -1;
+    }
+  }
+
+  public bool IsRevealed => this.fadeInQueue.Count == 0;
+
+  public void AdvanceLineReveal(Action<StarMixtapeMenuRapLine> callback)
+  {
+    this.AdvanceLineReveal(1, callback);
+  }
+
+  public void AdvanceAll(Action<StarMixtapeMenuRapLine> callback)
+  {
+    this.AdvanceLineReveal(this.fadeInQueue.Count, callback);
+  }
+
+  private void AdvanceLineReveal(int count, Action<StarMixtapeMenuRapLine> callback)
+  {
+    this.onAdvanceComplete = callback;
+    // A count of 0, or an empty queue, fires the callback at once.
+    count = Mathf.Clamp(count, 0, this.fadeInQueue.Count);
+    if (count == 0)
+    {
+      this.onAdvanceComplete(this);
+      this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+    }
+    else
+    {
+      while (count > 0)
+      {
+        --count;
+        this.StartCoroutine(this.FadeInCoroutine(this.fadeInQueue[0]));
+        this.fadingPieces.Add(this.fadeInQueue[0]);
+        this.fadeInQueue.RemoveAt(0);
+      }
+    }
+  }
+
+  public void ClearWordSelected() => this.SetWordSelected(-1);
+
+  public void SetWordSelected(int wordIndex)
+  {
+    for (int index = 0; index < this.raplibs.Count; ++index)
+    {
+      StarMixtapeMenuRaplibEditBox raplib = this.raplibs[index];
+      raplib.SetSelected(wordIndex == index);
+    }
+  }
+
+  public void InitializeRaplibLine(StarRapGenData.Raplibs.Line data, GameObject raplibTemplate)
+  {
+    this.data = data;
+    this.StopAllCoroutines();
+    this.pieces.Clear();
+    this.fadeInQueue.Clear();
+    this.fadingPieces.Clear();
+    this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+    // The text must contain no other non-breaking spaces, or a box would be placed over the wrong
+    // run.
+    string newValue = new string(this.nbsp, this.spacesPerRablib);
+    RectTransform transform = this.rapText.transform as RectTransform;
+    Vector2 size = transform.rect.size;
+    TextGenerator cachedTextGenerator = this.rapText.cachedTextGenerator;
+    TextGenerationSettings generationSettings = this.rapText.GetGenerationSettings(size);
+    StarRapGenData.Rap rap = data.rap;
+    string text = rap.ParsedString.Replace("}", newValue);
+    cachedTextGenerator.Invalidate();
+    // Layout is generated here so the vertex positions of the blank characters can be read.
+    cachedTextGenerator.Populate(text, generationSettings);
+    foreach (StarMixtapeMenuRaplibEditBox raplib in this.raplibs)
+      UnityEngine.Object.Destroy((UnityEngine.Object) raplib.gameObject);
+    this.raplibs.Clear();
+    while (this.raplibs.Count < data.words.Count)
+    {
+      GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(raplibTemplate);
+      this.raplibs.Add(gameObject.GetComponent<StarMixtapeMenuRaplibEditBox>());
+    }
+    int index1 = 0;
+    int index2 = 0;
+    while (text.Length > 0)
+    {
+      int num1 = text.IndexOf(this.nbsp);
+      int num2 = num1 + newValue.Length - 1;
+      if (num1 >= 0)
+      {
+        // The glyph quads have 4 verts each. index1 turns positions in the trimmed text back into
+        // positions in the full generated text.
+        Vector3 position1 = cachedTextGenerator.verts[index1 + num1 * 4].position;
+        Vector3 position2 = cachedTextGenerator.verts[index1 + num2 * 4].position;
+        StarMixtapeMenuRaplibEditBox raplibEditBox = this.raplibs[index2];
+        raplibEditBox.gameObject.SetActive(true);
+        raplibEditBox.transform.SetParent(this.rapText.transform);
+        raplibEditBox.transform.localScale = Vector3.one;
+        raplibEditBox.SetLib(data.words[index2].selectedWord);
+        RectTransform transform1 = raplibEditBox.transform as RectTransform;
+        // Scales the box to span the run, plus a small margin. Example: run 280px wide, box 100
+        // wide, scale 2 gives 1.4 + 0.025.
+        float num3 = (position2.x - position1.x) / (transform1.rect.width * this.rapText.canvas.scaleFactor) + 0.025f;
+        transform1.anchoredPosition = (Vector2) ((Vector3) ((Vector2) position1) / this.rapText.canvas.scaleFactor);
+        transform1.localScale = Vector3.one * num3;
+        Button component = raplibEditBox.GetComponent<Button>();
+        if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+        {
+          // Copies the index so each lambda keeps its own value instead of the shared loop
+          // variable.
+          int localI = index2;
+          component.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.OnPressRaplibEditWord(localI)));
+        }
+        string str = text.Substring(0, num2 + 1);
+        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(str, this, index2, raplibEditBox));
+        text = text.Remove(0, num2 + 1);
+        ++index2;
+        index1 += (num2 + 1) * 4;
+      }
+      else
+      {
+        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(text, this, index2));
+        text = string.Empty;
+      }
+    }
+    // Every blank word is hidden and queued. Trailing text after the last blank is hidden only if
+    // some blank exists.
+    bool flag = false;
+    for (int index3 = 0; index3 < this.pieces.Count; ++index3)
+    {
+      if (index3 >= data.words.Count)
+      {
+        if (flag)
+        {
+          this.fadeInQueue.Add(this.pieces[index3]);
+          this.pieces[index3].Alpha = 0.0f;
+          this.pieces[index3].UpdateColorTag(this.rapText.color);
+        }
+      }
+      else if (data.words[index3].selectedWord == string.Empty)
+      {
+        flag = true;
+        this.fadeInQueue.Add(this.pieces[index3]);
+        this.pieces[index3].Alpha = 0.0f;
+        this.pieces[index3].UpdateColorTag(this.rapText.color);
+      }
+    }
+    this.BuildRapString();
+  }
+
+  public void RefreshWordText(int wordIndex)
+  {
+    if (!this.raplibs.IsValidIndex(wordIndex))
+      return;
+    this.raplibs[wordIndex].SetLib(this.data.words[wordIndex].selectedWord);
+  }
+
+  public void RefreshAllWordText()
+  {
+    for (int index = 0; index < this.raplibs.Count; ++index)
+      this.raplibs[index].SetLib(this.data.words[index].selectedWord);
+  }
+
+  public void OnPressRaplibEditWord(int wordIndex)
+  {
+    // Tapping a box snaps any pieces still fading to full alpha.
+    foreach (StarMixtapeMenuRapLine.TextPiece fadingPiece in this.fadingPieces)
+    {
+      if (fadingPiece != null)
+        fadingPiece.Alpha = 1f;
+    }
+    if (this.onPressRaplibEditWord == null)
+      return;
+    this.onPressRaplibEditWord(this.LineIndex, wordIndex, false);
+  }
+
+  private void BuildRapString()
+  {
+    string str = string.Empty;
+    for (int index = 0; index < this.pieces.Count; ++index)
+      str += this.pieces[index].Value;
+    this.rapText.text = str;
+  }
+
+  private IEnumerator FadeInCoroutine(StarMixtapeMenuRapLine.TextPiece piece)
+  {
+    while ((double) piece.Alpha < 1.0)
+    {
+      // Fades at twice the frame time, so a piece goes from 0 to 1 in about half a second.
+      piece.Alpha = Mathf.Clamp01(piece.Alpha + Time.deltaTime * 2f);
+      piece.UpdateColorTag(this.rapText.color);
+      this.BuildRapString();
+      yield return (object) null;
+    }
+    // Removes the color tag so the finished text carries no markup.
+    piece.ClearAlpha();
+    this.fadingPieces.Remove(piece);
+    if (this.fadingPieces.Count == 0 && this.onAdvanceComplete != null)
+    {
+      // Clears the field before invoking, so a callback that starts a new advance can set its own.
+      Action<StarMixtapeMenuRapLine> onAdvanceComplete = this.onAdvanceComplete;
+      this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+      onAdvanceComplete(this);
+    }
+  }
+
+  private void Update()
+  {
+  }
+
+  private void Awake()
+  {
+  }
+
+  /// <summary>
+  /// One chunk of the line: the text up to and including a blank, plus that blank's edit box.
+  /// </summary>
+  private class TextPiece
+  {
+    private CanvasGroup raplibCanvasGroup;
+    private StarMixtapeMenuRapLine line;
+    private int wordIndex;
+    private string rootString = string.Empty;
+
+    public TextPiece(string str, StarMixtapeMenuRapLine line, int wordIndex, StarMixtapeMenuRaplibEditBox raplib = null)
+    {
+      this.line = line;
+      this.wordIndex = wordIndex;
+      if ((UnityEngine.Object) raplib != (UnityEngine.Object) null)
+        this.raplibCanvasGroup = raplib.GetComponent<CanvasGroup>();
+      this.rootString = str;
+      this.Value = this.rootString;
+      this.Alpha = 1f;
+    }
+
+    public string Value { get; private set; }
+
+    public float Alpha { get; set; }
+
+    public void UpdateColorTag(Color c)
+    {
+      c.a = this.Alpha;
+      this.Value = "<color=#" + c.ToHexStringRGBA() + ">" + this.rootString + "</color>";
+      if (!((UnityEngine.Object) this.raplibCanvasGroup != (UnityEngine.Object) null))
+        return;
+      this.raplibCanvasGroup.alpha = this.Alpha;
+      this.raplibCanvasGroup.interactable = (double) this.Alpha > 0.0;
+      if (!this.raplibCanvasGroup.interactable)
+        return;
+      // Each fade step with alpha above zero opens editing of this word, with the delayed scroll.
+      this.line.onPressRaplibEditWord(this.line.LineIndex, this.wordIndex, true);
+    }
+
+    public void ClearAlpha() => this.Value = this.rootString;
+  }
+}

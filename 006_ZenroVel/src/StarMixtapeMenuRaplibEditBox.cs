@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class StarMixtapeMenuRaplibEditBox : MonoBehaviour
+{
+  private Animator animator;
+  public List<Text> textLibList = new List<Text>();
+
+  /// <summary>
+  /// An empty or null word shows "..." as a placeholder.
+  /// </summary>
+  public void SetLib(string str)
+  {
+    string str1 = string.IsNullOrEmpty(str) ? "..." : str;
+    foreach (Text textLib in this.textLibList)
+      textLib.text = str1;
+  }
+
+  public void SetSelected(bool b)
+  {
+    if (!((Object) this.animator != (Object) null))
+      return;
+    this.animator.SetBool("edit", b);
+  }
+
+  private void Awake() => this.animator = this.GetComponent<Animator>();
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+using pellaNo.Extensions;
+
+public class StarRotation : MonoBehaviour
+{
+    public float rotationAmount;
+	// Use this for initialization
+	void Start () 
+    {
+	
+	}
+
+    void Update()
+    {
+        // Adds rotationAmount degrees every frame, so speed depends on frame rate.
+        transform.eulerAngles = new Vector3(transform.localRotation.x, transform.localRotation.y, transform.eulerAngles.z + rotationAmount);
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using GameScript.Internal;
+using pellaNo;
+using pellaNo.Objects;
+using Zenmetor.StarMP.Game;
+using pellaNo.Manager;
+using GameScript;
+using Zenmetor.StarMP.UI;
+
+namespace ZenroVel.Scripting.Actions
+{
+    /// <summary>
+    /// A script action to unlock the crib chat
+    /// </summary>
+    [GameScript.Internal.ScriptCategoriesAttribute(GameScript.Categories.Utility)]
+    [ScriptAction]
+    public class UnlockCribChat : GameScript.ScriptAction
+    {
+        /// <summary>
+        /// Returns <see cref="ScriptManager.ActionType.UnlockCribChat"/>
+        /// </summary>
+        /// <returns>Returns <see cref="ScriptManager.ActionType.UnlockCribChat"/></returns>
+        public override ScriptManager.ActionType GetActionType() { return ScriptManager.ActionType.UnlockCribChat; }
+        /// <summary>
+        /// returns an empty string
+        /// </summary>
+        /// <returns>an empty string</returns>
+        public override string GetSummary()
+        {
+            // This action has no fields, so the summary is empty.
+            return string.Empty;
+        }
+    }
+}

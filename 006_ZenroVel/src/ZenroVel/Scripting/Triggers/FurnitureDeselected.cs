@@ -1,0 +1,31 @@
+using UnityEngine;
+
+
+namespace ZenroVel.Scripting.Triggers
+{
+    [ScriptTrigger]
+    [ScriptCategories(GameScript.Categories.Furniture)]
+    public class FurnitureDeselected : GameScript.ScriptTrigger
+    {
+        public string ObjectName;
+
+        public override ScriptManager.TriggerType GetTriggerType()
+        {
+            return ScriptManager.TriggerType.OnFurnitureDeselected;
+        }
+
+        public override string GetSummary()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Substring match, so any object whose name contains ObjectName counts; an empty
+        /// ObjectName matches everything.
+        /// </summary>
+        public override bool CheckParameters(string param)
+        {
+            return param.Contains(ObjectName);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace zenmetor.Gluon {
+	public enum DisconnectReason {
+		ClientInitiated,
+		ServerDisconnected,
+		NetworkError
+	}
+}

@@ -1,0 +1,6 @@
+namespace zenmetor.Gluon {
+	public enum EntityType {
+		PLAYER,
+		GROUP
+	}
+}

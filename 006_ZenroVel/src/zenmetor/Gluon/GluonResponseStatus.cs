@@ -1,0 +1,18 @@
+using AppProtoSerializers.Base;
+
+namespace zenmetor.Gluon
+{
+	#region Common messages
+
+/// <summary>
+/// SUCCESS is zero, so an unset status reads as success.
+/// </summary>
+public enum GluonResponseStatus
+{
+    SUCCESS,
+    FAILURE
+};
+
+	#endregion
+
+}
