@@ -1,0 +1,4 @@
+// Stands in for the Unity engine, which is not part of this repo.
+namespace UnityEngine
+{
+}
