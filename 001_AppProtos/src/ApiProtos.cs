@@ -651,7 +651,9 @@ namespace AppProtos
             [global::ProtoBuf.ProtoEnum(Name=@"USER", Value=1)]
             USER = 1,
             [global::ProtoBuf.ProtoEnum(Name=@"REALRAP", Value=2)]
-            REALRAP = 2
+            REALRAP = 2,
+            // The serializer's names for the same two values.
+            DefaultReportType = USER, UGC = REALRAP,
         }
   
     }

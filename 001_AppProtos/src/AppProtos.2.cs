@@ -436,7 +436,9 @@ namespace AppProtos {
       REALRAP = 1,
             
       [global::ProtoBuf.ProtoEnum(Name="ALBUM", Value=2)]
-      ALBUM = 2
+      ALBUM = 2,
+      // The serializer's names for the same two values.
+      ZenmetorPost = REALRAP, HelderPost = ALBUM,
     }
   
   }

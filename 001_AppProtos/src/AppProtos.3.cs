@@ -309,10 +309,9 @@ namespace AppProtos {
     DefaultDeviceType = 1,
     ios = DefaultDeviceType,
     IOS = DefaultDeviceType,
-    [global::ProtoBuf.ProtoEnum(Name=@"ANDROID", Value=2)]
-    ANDROID = 2,
-    [global::ProtoBuf.ProtoEnum(Name=@"PC", Value=3)]
-    PC = 3,
+    [global::ProtoBuf.ProtoEnum(Name=@"PC", Value=2)]
+    PC = 2,
+    ANDROID = PC,
   }
 
   [global::ProtoBuf.ProtoContract(Name=@"Environment")]

@@ -47,6 +47,10 @@ namespace AppProtos
             PROFILE = 1,
             [global::ProtoBuf.ProtoEnum(Name = @"HOTBEATS", Value = 2)]
             HOTBEATS = 2,
+            // The serializer names the same two values LATEST and HOT_BEATS, and also
+            // FIND_FEEDS_BY_UPPER_TIME and FIND_FEEDS_BY_LATEST_TIME.
+            LATEST = PROFILE, HOT_BEATS = HOTBEATS,
+            FIND_FEEDS_BY_UPPER_TIME = PROFILE, FIND_FEEDS_BY_LATEST_TIME = HOTBEATS,
         }
 
         /// <summary>
@@ -107,7 +111,10 @@ namespace AppProtos
             [global::ProtoBuf.ProtoEnum(Name = @"MOSTRECENT", Value = 4)]
             MOSTRECENT = 4,
             [global::ProtoBuf.ProtoEnum(Name = @"FRIENDSONLY", Value = 5)]
-            FRIENDSONLY = 5
+            FRIENDSONLY = 5,
+            // The serializer names the same five values in two other ways.
+            ALL_TIME = MOSTLIKESINTIMEWINDOW, DAILY = NICKIPICKSUP, WEEKLY = MOSTLIKES, MONTHLY = MOSTRECENT, YEARLY = FRIENDSONLY,
+            YESTODAY_HOT_BEATS = MOSTLIKESINTIMEWINDOW, ONE_WEEK_HOT_BEATS = NICKIPICKSUP, ONE_MONTH_HOT_BEATS = MOSTLIKES, THREE_MONTH_HOT_BEATS = MOSTRECENT, SIX_MONTH_HOT_BEATS = FRIENDSONLY,
         }
 
         /// <summary>

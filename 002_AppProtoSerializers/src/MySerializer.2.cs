@@ -3,6 +3,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using System.Collections.Generic;
 using AppProtos;
+namespace AppProtoSerializers;
 
 public sealed partial class MySerializer : TypeModel
 {

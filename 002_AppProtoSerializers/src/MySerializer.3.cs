@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using AppProtos;
 using ProtoBuf;
 using ProtoBuf.Meta;
+namespace AppProtoSerializers;
 
 public sealed partial class MySerializer : TypeModel
 {
@@ -106,7 +107,7 @@ public sealed partial class MySerializer : TypeModel
         {
             // The header for field 2, varint: (2 << 3) | 0 = 16, i.e. 0x10, followed by the enum's
             // integer value.
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             switch (deviceType)
             {
                 case DeviceType.DefaultDeviceType:
@@ -308,7 +309,7 @@ public sealed partial class MySerializer : TypeModel
         if (reportType != ReportRequest.ReportType.DefaultReportType)
         {
             // The header for field 3, varint: (3 << 3) | 0 = 24, i.e. 0x18.
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             switch (reportType)
             {
                 case ReportRequest.ReportType.DefaultReportType:
@@ -420,7 +421,7 @@ public sealed partial class MySerializer : TypeModel
     /// </summary>
     private static void WriteReportType(ReportRequest.ReportType value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
             case ReportRequest.ReportType.DefaultReportType:
@@ -666,7 +667,7 @@ public sealed partial class MySerializer : TypeModel
         // header).
         if (flag != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(flag, writer);
         }
         ProtoWriter.AppendExtensionData(obj, writer);

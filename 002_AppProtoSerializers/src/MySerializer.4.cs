@@ -1,6 +1,7 @@
 using System;
 using ProtoBuf;
 using AppProtos;
+namespace AppProtoSerializers;
 
 public sealed partial class MySerializer : ProtoBuf.Meta.TypeModel
 {
@@ -11,7 +12,7 @@ public sealed partial class MySerializer : ProtoBuf.Meta.TypeModel
     /// no matching case falls through the switch and writes nothing, with no error. So a key that
     /// is out of range or has been dropped produces silently empty output rather than a failure.
     /// </summary>
-    protected internal void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         // Keys run from 0 to 178 with no gaps, in the same order as the types listed here.
         // Inserting, removing or reordering a case changes which type every later key stands for.

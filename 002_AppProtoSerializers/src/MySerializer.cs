@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using AppProtos;
+namespace AppProtoSerializers;
 
 public sealed partial class MySerializer
     : TypeModel

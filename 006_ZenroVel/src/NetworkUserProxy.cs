@@ -6,6 +6,7 @@ using App;
 using UnityEngine;
 using pellaNo;
 using AppProtos;
+using AppProtoSerializers;
 using Delight;
 using StarLogger;
 using PlayerSave;

@@ -487,7 +487,7 @@ namespace AppProtoSerializers
                             if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::AppProtos.Feed(), reader);
                             // An existing list is appended to, never cleared. Reading into a
                             // populated object therefore adds to its content.
-                            var list = obj.content ?? (obj.content = new global::System.Collections.Generic.List<byte[]>());
+                            var list = obj.content;
                             // Passing null makes AppendBytes return a fresh array for each
                             // element, so elements never share a buffer.
                             list.Add(global::ProtoBuf.ProtoReader.AppendBytes(null, reader));
@@ -631,7 +631,7 @@ namespace AppProtoSerializers
                         // append to the same list.
                         do
                         {
-                            var list = obj.albumIds ?? (obj.albumIds = new global::System.Collections.Generic.List<string>());
+                            var list = obj.albumIds;
                             list.Add(reader.ReadString());
                         } while (reader.TryReadFieldHeader(2));
                         continue;
@@ -738,7 +738,7 @@ namespace AppProtoSerializers
                             // appended.
                             var __ref = ReadAlbum(null, reader);
                             global::ProtoBuf.ProtoReader.EndSubItem(tok, reader);
-                            (obj.albums ?? (obj.albums = new global::System.Collections.Generic.List<global::AppProtos.Album>())).Add(__ref);
+                            obj.albums.Add(__ref);
                         } while (reader.TryReadFieldHeader(3));
                         continue;
                     default:
@@ -814,7 +814,7 @@ namespace AppProtoSerializers
                         if (obj == null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::AppProtos.FindClothingInfoRequest(), reader);
                         do
                         {
-                            var list = obj.zenmetorIds ?? (obj.zenmetorIds = new global::System.Collections.Generic.List<string>());
+                            var list = obj.zenmetorIds;
                             list.Add(reader.ReadString());
                         } while (reader.TryReadFieldHeader(2));
                         continue;
