@@ -652,8 +652,9 @@ namespace AppProtos
             USER = 1,
             [global::ProtoBuf.ProtoEnum(Name=@"REALRAP", Value=2)]
             REALRAP = 2,
-            // The serializer's names for the same two values.
+            // The serializer's and the game's names for the same two values.
             DefaultReportType = USER, UGC = REALRAP,
+            userName = USER, PROFILE = USER, rap = REALRAP, PERFORMANCE = REALRAP, SONG = REALRAP,
         }
   
     }

@@ -200,7 +200,9 @@ namespace AppProtos {
       /// meaning for peers that are already deployed.
       /// </summary>
       [global::ProtoBuf.ProtoEnum(Name="FeatureIsBanned", Value=21)]
-      FeatureIsBanned = 21
+      FeatureIsBanned = 21,
+      // The game's names for "no error".
+      NONE = None, OK = None,
     }
   
     /// <summary>
@@ -437,8 +439,9 @@ namespace AppProtos {
             
       [global::ProtoBuf.ProtoEnum(Name="ALBUM", Value=2)]
       ALBUM = 2,
-      // The serializer's names for the same two values.
+      // The serializer's and the game's names for the same two values.
       ZenmetorPost = REALRAP, HelderPost = ALBUM,
+      RAP = REALRAP, FT_REAL_RAP = REALRAP, LYRIC = ALBUM,
     }
   
   }

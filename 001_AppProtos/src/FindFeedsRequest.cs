@@ -51,6 +51,8 @@ namespace AppProtos
             // FIND_FEEDS_BY_UPPER_TIME and FIND_FEEDS_BY_LATEST_TIME.
             LATEST = PROFILE, HOT_BEATS = HOTBEATS,
             FIND_FEEDS_BY_UPPER_TIME = PROFILE, FIND_FEEDS_BY_LATEST_TIME = HOTBEATS,
+            // The game asks for one user's productions, and for the shared feed under two names.
+            PRODUCTION = PROFILE, USER_FEEDS = HOTBEATS, FOLLOWER = HOTBEATS,
         }
 
         /// <summary>
@@ -112,9 +114,10 @@ namespace AppProtos
             MOSTRECENT = 4,
             [global::ProtoBuf.ProtoEnum(Name = @"FRIENDSONLY", Value = 5)]
             FRIENDSONLY = 5,
-            // The serializer names the same five values in two other ways.
+            // The serializer names the same five values in two other ways, the game in a third.
             ALL_TIME = MOSTLIKESINTIMEWINDOW, DAILY = NICKIPICKSUP, WEEKLY = MOSTLIKES, MONTHLY = MOSTRECENT, YEARLY = FRIENDSONLY,
             YESTODAY_HOT_BEATS = MOSTLIKESINTIMEWINDOW, ONE_WEEK_HOT_BEATS = NICKIPICKSUP, ONE_MONTH_HOT_BEATS = MOSTLIKES, THREE_MONTH_HOT_BEATS = MOSTRECENT, SIX_MONTH_HOT_BEATS = FRIENDSONLY,
+            HOTBEATS_RECENTLY_LIKED = MOSTLIKESINTIMEWINDOW, HOTBEATS_RECENTLY_PICKED_BY_TELROTEC = NICKIPICKSUP, TELROTEC_PICKED = NICKIPICKSUP, HOTBEATS_RECENTLY_RAPPED = MOSTRECENT, RECENT = MOSTRECENT,
         }
 
         /// <summary>
