@@ -1,4 +1,7 @@
 #pragma warning disable CS1591, CS0612, CS3021
+// The writer and reader of each contract type of keys 0 to 37 that no other piece holds. They follow
+// the contract attributes in AppProtos: fields in tag order, a field at its default value left
+// off the wire, unknown fields kept through IExtensible and written back last.
 namespace AppProtoSerializers
 {
     public sealed partial class MySerializer : global::ProtoBuf.Meta.TypeModel
