@@ -4,6 +4,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using PlayerSave;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
     /// <summary>
     /// Field 1 is the name and field 2 the value. These numbers are the stored format, so
@@ -52,7 +53,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    	// an empty message still yields an object. NoteObject registers it with the
 			    	// reader.
 			    	if (instance == null) {
-			    		instance = (PlayerSave.QuestVarChangeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.QuestVarChangeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.QuestVarChangeData(), source);
 			    	}
 			    	string varvariableName = source.ReadString();
 			    	// A null result leaves the member's current value in place.
@@ -62,7 +63,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.QuestVarChangeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.QuestVarChangeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.QuestVarChangeData(), source);
 			    	}
 			    	int varvariableValue = source.ReadInt32();
 			    	instance.variableValue = varvariableValue;
@@ -70,7 +71,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.QuestVarChangeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.QuestVarChangeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.QuestVarChangeData(), source);
 			    	}
 			    	// Unknown field numbers are stored on the instance rather than dropped, so the
 			    	// write side can emit them again.
@@ -80,7 +81,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    }
 		// Reached only when the message had no fields at all.
 		if (instance == null) {
-			instance = (PlayerSave.QuestVarChangeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.QuestVarChangeData(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.QuestVarChangeData(), source);
 		}
 		return instance;
 	}
@@ -148,7 +149,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	string vartitle = source.ReadString();
 			    	if(vartitle != null)
@@ -157,7 +158,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	List<string> varlines = instance.lines;
 			    	if (varlines == null) varlines = new List<string>();
@@ -175,7 +176,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 3: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	string varmixtapeMode = source.ReadString();
 			    	if(varmixtapeMode != null)
@@ -184,7 +185,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 4: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	bool varallLyricsRandom = source.ReadBoolean();
 			    	instance.allLyricsRandom = varallLyricsRandom;
@@ -192,7 +193,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 5: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	string varmixtapeTheme = source.ReadString();
 			    	if(varmixtapeTheme != null)
@@ -201,7 +202,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 6: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	List<string> varraplibWordChoices = instance.raplibWordChoices;
 			    	if (varraplibWordChoices == null) varraplibWordChoices = new List<string>();
@@ -215,14 +216,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.RapData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RapData(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RapData(), source);
 		}
 		return instance;
 	}
@@ -270,7 +271,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 			    	}
 			    	long varnextCanRateMeTime = source.ReadInt64();
 			    	instance.nextCanRateMeTime = varnextCanRateMeTime;
@@ -278,7 +279,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 			    	}
 			    	string varlastKnownVersion = source.ReadString();
 			    	if(varlastKnownVersion != null)
@@ -287,7 +288,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 3: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 			    	}
 			    	bool vardidRateMe = source.ReadBoolean();
 			    	instance.didRateMe = vardidRateMe;
@@ -295,7 +296,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 4: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 			    	}
 			    	bool vardoRateMe = source.ReadBoolean();
 			    	instance.doRateMe = vardoRateMe;
@@ -303,14 +304,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.RateMeData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RateMeData(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RateMeData(), source);
 		}
 		return instance;
 	}
@@ -345,7 +346,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RecentNonPromoCSV)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RecentNonPromoCSV(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RecentNonPromoCSV(), source);
 			    	}
 			    	int varcsvHash = source.ReadInt32();
 			    	instance.csvHash = varcsvHash;
@@ -353,7 +354,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RecentNonPromoCSV)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RecentNonPromoCSV(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RecentNonPromoCSV(), source);
 			    	}
 			    	List<int> varrows = instance.rows;
 			    	if (varrows == null) varrows = new List<int>();
@@ -384,14 +385,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.RecentNonPromoCSV)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RecentNonPromoCSV(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RecentNonPromoCSV(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.RecentNonPromoCSV)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.RecentNonPromoCSV(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.RecentNonPromoCSV(), source);
 		}
 		return instance;
 	}
@@ -429,7 +430,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveGroup)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveGroup(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveGroup(), source);
 			    	}
 			    	string vargroupName = source.ReadString();
 			    	if(vargroupName != null)
@@ -438,7 +439,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveGroup)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveGroup(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveGroup(), source);
 			    	}
 			    	List<PlayerSave.SaveSection> varsections = instance.sections;
 			    	if (varsections == null) varsections = new List<PlayerSave.SaveSection>();
@@ -460,14 +461,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveGroup)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveGroup(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveGroup(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.SaveGroup)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveGroup(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveGroup(), source);
 		}
 		return instance;
 	}
@@ -501,7 +502,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveSection)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveSection(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveSection(), source);
 			    	}
 			    	int vartypeId = source.ReadInt32();
 			    	instance.typeId = vartypeId;
@@ -509,7 +510,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveSection)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveSection(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveSection(), source);
 			    	}
 			    	// AppendBytes adds to any bytes already on the instance, so a repeated field
 			    	// 2, or a read into an existing section, concatenates rather than replaces: 3
@@ -521,14 +522,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SaveSection)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveSection(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveSection(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.SaveSection)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SaveSection(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SaveSection(), source);
 		}
 		return instance;
 	}
@@ -566,7 +567,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptManagerData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptManagerData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptManagerData(), source);
 			    	}
 			    	List<PlayerSave.ScriptTimerInfo> vartimers = instance.timers;
 			    	if (vartimers == null) vartimers = new List<PlayerSave.ScriptTimerInfo>();
@@ -585,7 +586,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptManagerData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptManagerData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptManagerData(), source);
 			    	}
 			    	int varpriority = source.ReadInt32();
 			    	instance.priority = varpriority;
@@ -593,14 +594,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptManagerData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptManagerData(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptManagerData(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.ScriptManagerData)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptManagerData(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptManagerData(), source);
 		}
 		return instance;
 	}
@@ -633,7 +634,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptTimerInfo)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptTimerInfo(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptTimerInfo(), source);
 			    	}
 			    	string vartimerId = source.ReadString();
 			    	if(vartimerId != null)
@@ -642,7 +643,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptTimerInfo)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptTimerInfo(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptTimerInfo(), source);
 			    	}
 			    	// This is read as unsigned to match the write. Reading it as Int32 would turn
 			    	// values above int.MaxValue negative.
@@ -652,14 +653,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.ScriptTimerInfo)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptTimerInfo(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptTimerInfo(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.ScriptTimerInfo)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.ScriptTimerInfo(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.ScriptTimerInfo(), source);
 		}
 		return instance;
 	}
@@ -698,7 +699,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		    {
 			    case 1: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SentGifts)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SentGifts(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SentGifts(), source);
 			    	}
 			    	string vargluID = source.ReadString();
 			    	if(vargluID != null)
@@ -707,7 +708,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    case 2: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SentGifts)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SentGifts(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SentGifts(), source);
 			    	}
 			    	List<string> varcustomizationKeys = instance.customizationKeys;
 			    	if (varcustomizationKeys == null) varcustomizationKeys = new List<string>();
@@ -721,14 +722,14 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			    }
 			    default: {
 			    	if (instance == null) {
-			    		instance = (PlayerSave.SentGifts)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SentGifts(), source);
+			    		ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SentGifts(), source);
 			    	}
 			    	source.AppendExtensionData(instance);
 			    	break;
 			    }
 		    }
 		if (instance == null) {
-			instance = (PlayerSave.SentGifts)ProtoBuf.ProtoReader.NoteObject(new PlayerSave.SentGifts(), source);
+			ProtoBuf.ProtoReader.NoteObject(instance = new PlayerSave.SentGifts(), source);
 		}
 		return instance;
 	}

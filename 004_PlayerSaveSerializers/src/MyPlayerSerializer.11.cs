@@ -3,6 +3,7 @@ using PlayerSave;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
     /// <summary>

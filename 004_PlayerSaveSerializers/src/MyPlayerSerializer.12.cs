@@ -2,6 +2,7 @@ using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel {
 	/// <summary>
 	/// Writes one task record. A field holding 0 or false is left out, so an all-default task

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
 	/// <summary>
 	/// Returns -1 for any type not registered in knownTypes, so callers can tell an unmapped type
 	/// from key 0, which is a real type.
 	/// </summary>
-	protected int GetKeyImpl(Type type)
+	protected override int GetKeyImpl(Type type)
 	{
 		int value;
 		if (!knownTypes.TryGetValue(type, out value))
@@ -23,7 +24,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 	/// Dispatches on the key from GetKeyImpl. Each case number must name the same save type here
 	/// and in Deserialize, or a payload gets written as one type and read back as another.
 	/// </summary>
-	protected internal void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		// Keys 0 to 90 follow the order of the save types. Inserting or renumbering a case shifts
 		// every later key, so new types are safest added at the end in both switches.
@@ -313,7 +314,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 	/// The value passed in may be an existing object to merge into, or null to have the reader
 	/// create one. The result is the object that was filled.
 	/// </summary>
-	protected internal object Deserialize(int key, object value, ProtoReader source)
+	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		switch (key)
 		{
@@ -698,7 +699,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		// 0 = 24 followed by the varint 5, two bytes in total.
 		if (voteCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(voteCount, dest);
 		}
 		// This writes back any unknown fields kept when the object was read, after the known
@@ -739,7 +740,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 							ProtoReader.NoteObject(wordDefPlayerInfo2, source);
 							instance = wordDefPlayerInfo2;
 						}
-						// voteCount is read as a varint Int32, matching WireType.Varint in the
+						// voteCount is read as a varint Int32, matching WireType.Variant in the
 						// writer. Negative counts take ten bytes on the wire.
 						int voteCount = source.ReadInt32();
 						instance.voteCount = voteCount;

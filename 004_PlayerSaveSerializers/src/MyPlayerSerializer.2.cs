@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel
 {
     /// <summary>

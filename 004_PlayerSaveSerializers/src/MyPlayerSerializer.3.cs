@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ProtoBuf;
 using ProtoBuf.Meta;
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
 	/// <summary>

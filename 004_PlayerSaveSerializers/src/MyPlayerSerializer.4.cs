@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
     /// <summary>
@@ -1038,6 +1039,770 @@ public sealed partial class MyPlayerSerializer : TypeModel
             PlayerSave.NPCDetails nPCDetails5 = new PlayerSave.NPCDetails();
             ProtoReader.NoteObject(nPCDetails5, reader);
             obj = nPCDetails5;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes the NPC details list, one length-delimited field 1 entry per element, in list order.
+    /// </summary>
+    private static void WriteNPCDetailsList(PlayerSave.NPCDetailsList obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.NPCDetailsList))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.NPCDetailsList), obj.GetType());
+        }
+        List<PlayerSave.NPCDetails> npcList = obj.npcList;
+        if (npcList != null)
+        {
+            List<PlayerSave.NPCDetails>.Enumerator enumerator = npcList.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.NPCDetails nPCDetails = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(nPCDetails, writer);
+                WriteNPCDetails(nPCDetails, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads the NPC details list. Each element comes from ReadNPCDetails with a null target, so each
+    /// one is a new instance appended after any the list already holds.
+    /// </summary>
+    private static PlayerSave.NPCDetailsList ReadNPCDetailsList(PlayerSave.NPCDetailsList obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.NPCDetailsList nPCDetailsList = new PlayerSave.NPCDetailsList();
+                            ProtoReader.NoteObject(nPCDetailsList, reader);
+                            obj = nPCDetailsList;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.NPCDetailsList nPCDetailsList2 = new PlayerSave.NPCDetailsList();
+                            ProtoReader.NoteObject(nPCDetailsList2, reader);
+                            obj = nPCDetailsList2;
+                        }
+                        List<PlayerSave.NPCDetails> list = obj.npcList;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.NPCDetails>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.NPCDetails> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.NPCDetails item = ReadNPCDetails(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.NPCDetailsList nPCDetailsList3 = new PlayerSave.NPCDetailsList();
+            ProtoReader.NoteObject(nPCDetailsList3, reader);
+            obj = nPCDetailsList3;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes one ListListCustomizations per NPC under field 1; each holds its own nested lists.
+    /// </summary>
+    private static void WriteNPCOwnedCustomizationsList(PlayerSave.NPCOwnedCustomizationsList obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.NPCOwnedCustomizationsList))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.NPCOwnedCustomizationsList), obj.GetType());
+        }
+        List<PlayerSave.ListListCustomizations> npcList = obj.npcList;
+        if (npcList != null)
+        {
+            List<PlayerSave.ListListCustomizations>.Enumerator enumerator = npcList.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.ListListCustomizations listListCustomizations = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(listListCustomizations, writer);
+                WriteListListCustomizations(listListCustomizations, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads the owned customizations. Each NPC's entry is read into a new ListListCustomizations.
+    /// </summary>
+    private static PlayerSave.NPCOwnedCustomizationsList ReadNPCOwnedCustomizationsList(PlayerSave.NPCOwnedCustomizationsList obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.NPCOwnedCustomizationsList nPCOwnedCustomizationsList = new PlayerSave.NPCOwnedCustomizationsList();
+                            ProtoReader.NoteObject(nPCOwnedCustomizationsList, reader);
+                            obj = nPCOwnedCustomizationsList;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.NPCOwnedCustomizationsList nPCOwnedCustomizationsList2 = new PlayerSave.NPCOwnedCustomizationsList();
+                            ProtoReader.NoteObject(nPCOwnedCustomizationsList2, reader);
+                            obj = nPCOwnedCustomizationsList2;
+                        }
+                        List<PlayerSave.ListListCustomizations> list = obj.npcList;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.ListListCustomizations>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.ListListCustomizations> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.ListListCustomizations item = ReadListListCustomizations(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.NPCOwnedCustomizationsList nPCOwnedCustomizationsList3 = new PlayerSave.NPCOwnedCustomizationsList();
+            ProtoReader.NoteObject(nPCOwnedCustomizationsList3, reader);
+            obj = nPCOwnedCustomizationsList3;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes one sale as fields 1 to 5. The three times are signed varints (TwosComplement), and
+    /// each field is omitted at its default of null, "", false or 0.
+    /// </summary>
+    private static void WriteOneTimeSale(PlayerSave.OneTimeSale obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.OneTimeSale))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.OneTimeSale), obj.GetType());
+        }
+        string name = obj.name;
+        if (name != null && name != "")
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            ProtoWriter.WriteString(name, writer);
+        }
+        long startTime = obj.startTime;
+        if (startTime != 0L)
+        {
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+            ProtoWriter.WriteInt64(startTime, writer);
+        }
+        bool purchased = obj.purchased;
+        if (purchased)
+        {
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+            ProtoWriter.WriteBoolean(purchased, writer);
+        }
+        long purchaseTime = obj.purchaseTime;
+        if (purchaseTime != 0L)
+        {
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+            ProtoWriter.WriteInt64(purchaseTime, writer);
+        }
+        long endTime = obj.endTime;
+        if (endTime != 0L)
+        {
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
+            ProtoWriter.WriteInt64(endTime, writer);
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads one sale. The times must stay Int64 varint reads to match the writer.
+    /// </summary>
+    private static PlayerSave.OneTimeSale ReadOneTimeSale(PlayerSave.OneTimeSale obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale, reader);
+                            obj = oneTimeSale;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale2 = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale2, reader);
+                            obj = oneTimeSale2;
+                        }
+                        string name = reader.ReadString();
+                        if (name != null)
+                        {
+                            obj.name = name;
+                        }
+                        break;
+                    }
+                case 2:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale3 = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale3, reader);
+                            obj = oneTimeSale3;
+                        }
+                        long startTime = reader.ReadInt64();
+                        obj.startTime = startTime;
+                        break;
+                    }
+                case 3:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale4 = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale4, reader);
+                            obj = oneTimeSale4;
+                        }
+                        bool purchased = reader.ReadBoolean();
+                        obj.purchased = purchased;
+                        break;
+                    }
+                case 4:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale5 = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale5, reader);
+                            obj = oneTimeSale5;
+                        }
+                        long purchaseTime = reader.ReadInt64();
+                        obj.purchaseTime = purchaseTime;
+                        break;
+                    }
+                case 5:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSale oneTimeSale6 = new PlayerSave.OneTimeSale();
+                            ProtoReader.NoteObject(oneTimeSale6, reader);
+                            obj = oneTimeSale6;
+                        }
+                        long endTime = reader.ReadInt64();
+                        obj.endTime = endTime;
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.OneTimeSale oneTimeSale7 = new PlayerSave.OneTimeSale();
+            ProtoReader.NoteObject(oneTimeSale7, reader);
+            obj = oneTimeSale7;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes every sale as a field 1 entry, then the last unlocked special video as field 2 when it
+    /// is not empty.
+    /// </summary>
+    private static void WriteOneTimeSales(PlayerSave.OneTimeSales obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.OneTimeSales))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.OneTimeSales), obj.GetType());
+        }
+        List<PlayerSave.OneTimeSale> oneTimeSales = obj.oneTimeSales;
+        if (oneTimeSales != null)
+        {
+            List<PlayerSave.OneTimeSale>.Enumerator enumerator = oneTimeSales.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.OneTimeSale oneTimeSale = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(oneTimeSale, writer);
+                WriteOneTimeSale(oneTimeSale, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        string lastUnlockedSpecialVideo = obj.lastUnlockedSpecialVideo;
+        if (lastUnlockedSpecialVideo != null && lastUnlockedSpecialVideo != "")
+        {
+            ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+            ProtoWriter.WriteString(lastUnlockedSpecialVideo, writer);
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads the sales. Into an existing object, read sales are appended to the ones it holds.
+    /// </summary>
+    private static PlayerSave.OneTimeSales ReadOneTimeSales(PlayerSave.OneTimeSales obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSales oneTimeSales = new PlayerSave.OneTimeSales();
+                            ProtoReader.NoteObject(oneTimeSales, reader);
+                            obj = oneTimeSales;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSales oneTimeSales2 = new PlayerSave.OneTimeSales();
+                            ProtoReader.NoteObject(oneTimeSales2, reader);
+                            obj = oneTimeSales2;
+                        }
+                        List<PlayerSave.OneTimeSale> list = obj.oneTimeSales;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.OneTimeSale>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.OneTimeSale> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.OneTimeSale item = ReadOneTimeSale(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 2:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.OneTimeSales oneTimeSales3 = new PlayerSave.OneTimeSales();
+                            ProtoReader.NoteObject(oneTimeSales3, reader);
+                            obj = oneTimeSales3;
+                        }
+                        string lastUnlockedSpecialVideo = reader.ReadString();
+                        if (lastUnlockedSpecialVideo != null)
+                        {
+                            obj.lastUnlockedSpecialVideo = lastUnlockedSpecialVideo;
+                        }
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.OneTimeSales oneTimeSales4 = new PlayerSave.OneTimeSales();
+            ProtoReader.NoteObject(oneTimeSales4, reader);
+            obj = oneTimeSales4;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes the clothing state as fields 1 to 7. Fields 3 to 6 share one element type, so only the
+    /// field number tells the four lists apart.
+    /// </summary>
+    private static void WritePlayerClothingData(PlayerSave.PlayerClothingData obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.PlayerClothingData))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.PlayerClothingData), obj.GetType());
+        }
+        string firstName = obj.firstName;
+        if (firstName != null && firstName != "")
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            ProtoWriter.WriteString(firstName, writer);
+        }
+        List<PlayerSave.IntCustomizationPair> playerCustomizations = obj.playerCustomizations;
+        if (playerCustomizations != null)
+        {
+            List<PlayerSave.IntCustomizationPair>.Enumerator enumerator = playerCustomizations.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntCustomizationPair intCustomizationPair = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(intCustomizationPair, writer);
+                WriteIntCustomizationPair(intCustomizationPair, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        List<PlayerSave.IntListCustomizationPair> ownedCustomizations = obj.ownedCustomizations;
+        if (ownedCustomizations != null)
+        {
+            List<PlayerSave.IntListCustomizationPair>.Enumerator enumerator = ownedCustomizations.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntListCustomizationPair ownedCustomization = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(ownedCustomization, writer);
+                WriteIntListCustomizationPair(ownedCustomization, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        List<PlayerSave.IntListCustomizationPair> ownedColors = obj.ownedColors;
+        if (ownedColors != null)
+        {
+            List<PlayerSave.IntListCustomizationPair>.Enumerator enumerator = ownedColors.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntListCustomizationPair ownedColor = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(ownedColor, writer);
+                WriteIntListCustomizationPair(ownedColor, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        List<PlayerSave.IntListCustomizationPair> availableCustomizations = obj.availableCustomizations;
+        if (availableCustomizations != null)
+        {
+            List<PlayerSave.IntListCustomizationPair>.Enumerator enumerator = availableCustomizations.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntListCustomizationPair availableCustomization = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(availableCustomization, writer);
+                WriteIntListCustomizationPair(availableCustomization, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        List<PlayerSave.IntListCustomizationPair> availableColors = obj.availableColors;
+        if (availableColors != null)
+        {
+            List<PlayerSave.IntListCustomizationPair>.Enumerator enumerator = availableColors.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntListCustomizationPair availableColor = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(availableColor, writer);
+                WriteIntListCustomizationPair(availableColor, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        long lastDressedTime = obj.lastDressedTime;
+        if (lastDressedTime != 0L)
+        {
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
+            ProtoWriter.WriteInt64(lastDressedTime, writer);
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads the clothing state. Each case must keep its own field number and list, or data moves
+    /// between the owned and available lists without any error.
+    /// </summary>
+    private static PlayerSave.PlayerClothingData ReadPlayerClothingData(PlayerSave.PlayerClothingData obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData, reader);
+                            obj = playerClothingData;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData2 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData2, reader);
+                            obj = playerClothingData2;
+                        }
+                        string firstName = reader.ReadString();
+                        if (firstName != null)
+                        {
+                            obj.firstName = firstName;
+                        }
+                        break;
+                    }
+                case 2:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData3 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData3, reader);
+                            obj = playerClothingData3;
+                        }
+                        List<PlayerSave.IntCustomizationPair> list = obj.playerCustomizations;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntCustomizationPair item = ReadIntCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 3:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData4 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData4, reader);
+                            obj = playerClothingData4;
+                        }
+                        List<PlayerSave.IntListCustomizationPair> list = obj.ownedCustomizations;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntListCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntListCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntListCustomizationPair item = ReadIntListCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 4:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData5 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData5, reader);
+                            obj = playerClothingData5;
+                        }
+                        List<PlayerSave.IntListCustomizationPair> list = obj.ownedColors;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntListCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntListCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntListCustomizationPair item = ReadIntListCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 5:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData6 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData6, reader);
+                            obj = playerClothingData6;
+                        }
+                        List<PlayerSave.IntListCustomizationPair> list = obj.availableCustomizations;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntListCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntListCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntListCustomizationPair item = ReadIntListCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 6:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData7 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData7, reader);
+                            obj = playerClothingData7;
+                        }
+                        List<PlayerSave.IntListCustomizationPair> list = obj.availableColors;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntListCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntListCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntListCustomizationPair item = ReadIntListCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+                case 7:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerClothingData playerClothingData8 = new PlayerSave.PlayerClothingData();
+                            ProtoReader.NoteObject(playerClothingData8, reader);
+                            obj = playerClothingData8;
+                        }
+                        long lastDressedTime = reader.ReadInt64();
+                        obj.lastDressedTime = lastDressedTime;
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.PlayerClothingData playerClothingData9 = new PlayerSave.PlayerClothingData();
+            ProtoReader.NoteObject(playerClothingData9, reader);
+            obj = playerClothingData9;
+        }
+        return obj;
+    }
+
+    /// <summary>
+    /// Writes the worn customizations under field 1, the same layout as field 2 of PlayerClothingData.
+    /// </summary>
+    private static void WritePlayerCurrentClothing(PlayerSave.PlayerCurrentClothing obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(PlayerSave.PlayerCurrentClothing))
+        {
+            ThrowUnexpectedSubtype(typeof(PlayerSave.PlayerCurrentClothing), obj.GetType());
+        }
+        List<PlayerSave.IntCustomizationPair> playerCustomizations = obj.playerCustomizations;
+        if (playerCustomizations != null)
+        {
+            List<PlayerSave.IntCustomizationPair>.Enumerator enumerator = playerCustomizations.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                PlayerSave.IntCustomizationPair intCustomizationPair = enumerator.Current;
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(intCustomizationPair, writer);
+                WriteIntCustomizationPair(intCustomizationPair, writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+        }
+        ProtoWriter.AppendExtensionData(obj, writer);
+    }
+
+    /// <summary>
+    /// Reads the worn customizations. Each pair is read into a new IntCustomizationPair.
+    /// </summary>
+    private static PlayerSave.PlayerCurrentClothing ReadPlayerCurrentClothing(PlayerSave.PlayerCurrentClothing obj, ProtoReader reader)
+    {
+        int num;
+        while ((num = reader.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                default:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerCurrentClothing playerCurrentClothing = new PlayerSave.PlayerCurrentClothing();
+                            ProtoReader.NoteObject(playerCurrentClothing, reader);
+                            obj = playerCurrentClothing;
+                        }
+                        reader.AppendExtensionData((IExtensible)obj);
+                        break;
+                    }
+                case 1:
+                    {
+                        if (obj == null)
+                        {
+                            PlayerSave.PlayerCurrentClothing playerCurrentClothing2 = new PlayerSave.PlayerCurrentClothing();
+                            ProtoReader.NoteObject(playerCurrentClothing2, reader);
+                            obj = playerCurrentClothing2;
+                        }
+                        List<PlayerSave.IntCustomizationPair> list = obj.playerCustomizations;
+                        if (list == null)
+                        {
+                            list = new List<PlayerSave.IntCustomizationPair>();
+                        }
+                        num = reader.FieldNumber;
+                        do
+                        {
+                            List<PlayerSave.IntCustomizationPair> list2 = list;
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            PlayerSave.IntCustomizationPair item = ReadIntCustomizationPair(null, reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            list2.Add(item);
+                        }
+                        while (reader.TryReadFieldHeader(num));
+                        break;
+                    }
+            }
+        }
+        if (obj == null)
+        {
+            PlayerSave.PlayerCurrentClothing playerCurrentClothing3 = new PlayerSave.PlayerCurrentClothing();
+            ProtoReader.NoteObject(playerCurrentClothing3, reader);
+            obj = playerCurrentClothing3;
         }
         return obj;
     }

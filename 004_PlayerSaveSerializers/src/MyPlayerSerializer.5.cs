@@ -4,6 +4,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 // THIS FILE IS AUTO-GENERATED. DO NOT MODIFY!!!
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel {
         /// <summary>
         /// Writes one PlayerGameData as protobuf fields 1 to 55 in ascending tag order, then any

@@ -4,6 +4,7 @@ using PlayerSave;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
 {
 	/// <summary>

@@ -1,4 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE0079, IDE1006
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
 {
     /// <summary>

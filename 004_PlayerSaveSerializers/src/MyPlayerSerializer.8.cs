@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
 	/// <summary>
@@ -197,7 +198,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag2 = num != 0;
 		if (flag2)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			// Negative Int32 values are sign-extended as varints and take 10 bytes. Small positive
 			// values take 1 byte.
 			ProtoWriter.WriteInt32(num, writer);
@@ -206,14 +207,14 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag3 = num2 != 0;
 		if (flag3)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num2, writer);
 		}
 		int num3 = obj.lastStartedStage;
 		bool flag4 = num3 != 0;
 		if (flag4)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num3, writer);
 		}
 		string text = obj.platformType;
@@ -237,7 +238,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag7 = num5 != 0U;
 		if (flag7)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			// Unsigned varint takes up to 5 bytes. Values above int.MaxValue are written without
 			// loss.
 			ProtoWriter.WriteUInt32(num5, writer);
@@ -261,7 +262,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag10 = num8 != 0;
 		if (flag10)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num8, writer);
 		}
 		string text2 = obj.instantTweeterListInfo;
@@ -521,28 +522,28 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag3 = num != 0;
 		if (flag3)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num, writer);
 		}
 		int num2 = obj.roleId;
 		bool flag4 = num2 != 0;
 		if (flag4)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num2, writer);
 		}
 		int num3 = obj.prefixId;
 		bool flag5 = num3 != 0;
 		if (flag5)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num3, writer);
 		}
 		int num4 = obj.numSerializedTasks;
 		bool flag6 = num4 != 0;
 		if (flag6)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num4, writer);
 		}
 		// Extension data goes last, after all known fields.
@@ -772,7 +773,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 		bool flag4 = num != 0;
 		if (flag4)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num, writer);
 		}
 		ProtoWriter.AppendExtensionData(obj, writer);

@@ -3,6 +3,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 
+namespace PlayerSaveSerializers;
 public sealed partial class MyPlayerSerializer : TypeModel
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using LZ4Sharp;
+using PlayerSaveSerializers;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;

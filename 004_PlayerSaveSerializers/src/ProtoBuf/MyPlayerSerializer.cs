@@ -9,7 +9,7 @@ using Object = System.Object;
 using String = System.String;
 using Type = System.Type;
 using Version = System.Version;
-namespace ProtoBuf
+namespace PlayerSaveSerializers
 {
     public sealed partial class MyPlayerSerializer : TypeModel
     {
