@@ -1,0 +1,364 @@
+// Stands in for the Unity engine's audio: AudioClip holds its samples (Create/GetData/SetData, and
+// WAV files read from bytes); AudioSource keeps play state and time against AudioSettings.dspTime
+// (the frames' real time) but sends nothing to a device; Microphone has no device.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        float[] data = new float[0];
+        int sampleCount;
+        int channelCount = 1;
+        int sampleRate = 44100;
+
+        public delegate void PCMReaderCallback(float[] data);
+
+        public delegate void PCMSetPositionCallback(int position);
+
+        AudioClip()
+        {
+        }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            AudioClip clip = new AudioClip();
+            clip.name = name;
+            clip.sampleCount = Math.Max(0, lengthSamples);
+            clip.channelCount = Math.Max(1, channels);
+            clip.sampleRate = frequency;
+            clip.data = new float[clip.sampleCount * clip.channelCount];
+            return clip;
+        }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback)
+        {
+            AudioClip clip = Create(name, lengthSamples, channels, frequency, stream);
+            if (pcmreadercallback != null)
+                pcmreadercallback(clip.data);
+            return clip;
+        }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback)
+        {
+            return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback);
+        }
+
+        public float length { get { return sampleRate == 0 ? 0f : (float)sampleCount / sampleRate; } }
+        public int samples { get { return sampleCount; } }
+        public int channels { get { return channelCount; } }
+        public int frequency { get { return sampleRate; } }
+        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
+
+        public bool LoadAudioData()
+        {
+            return true;
+        }
+
+        public bool UnloadAudioData()
+        {
+            return true;
+        }
+
+        // Fills the array with interleaved samples from the given sample frame on, wrapping at the end.
+        public bool GetData(float[] target, int offsetSamples)
+        {
+            if (data.Length == 0)
+                return false;
+            int start = ((offsetSamples * channelCount) % data.Length + data.Length) % data.Length;
+            for (int i = 0; i < target.Length; i++)
+                target[i] = data[(start + i) % data.Length];
+            return true;
+        }
+
+        // Writes interleaved samples from the given sample frame on, wrapping at the end.
+        public bool SetData(float[] source, int offsetSamples)
+        {
+            if (data.Length == 0)
+                return false;
+            int start = ((offsetSamples * channelCount) % data.Length + data.Length) % data.Length;
+            for (int i = 0; i < source.Length; i++)
+                data[(start + i) % data.Length] = source[i];
+            return true;
+        }
+
+        // A clip from the bytes of a file: PCM (8/16/24/32-bit) or float WAV; others give an empty clip.
+        internal static AudioClip FromFileBytes(string name, byte[] bytes, AudioType type)
+        {
+            AudioClip clip = new AudioClip();
+            clip.name = name ?? "";
+            if (bytes == null || bytes.Length < 44 || bytes[0] != 'R' || bytes[1] != 'I' || bytes[2] != 'F' || bytes[3] != 'F')
+                return clip;
+            int pos = 12, format = 1, bits = 16;
+            while (pos + 8 <= bytes.Length)
+            {
+                string id = System.Text.Encoding.ASCII.GetString(bytes, pos, 4);
+                int len = BitConverter.ToInt32(bytes, pos + 4);
+                int body = pos + 8;
+                if (id == "fmt ")
+                {
+                    format = BitConverter.ToInt16(bytes, body);
+                    clip.channelCount = Math.Max(1, (int)BitConverter.ToInt16(bytes, body + 2));
+                    clip.sampleRate = BitConverter.ToInt32(bytes, body + 4);
+                    bits = BitConverter.ToInt16(bytes, body + 14);
+                }
+                else if (id == "data")
+                {
+                    len = Math.Min(len, bytes.Length - body);
+                    int bytesPer = bits / 8;
+                    int count = len / bytesPer;
+                    float[] samples = new float[count];
+                    for (int i = 0; i < count; i++)
+                    {
+                        int o = body + i * bytesPer;
+                        if (format == 3 && bits == 32)
+                            samples[i] = BitConverter.ToSingle(bytes, o);
+                        else if (bits == 8)
+                            samples[i] = (bytes[o] - 128) / 128f;
+                        else if (bits == 16)
+                            samples[i] = BitConverter.ToInt16(bytes, o) / 32768f;
+                        else if (bits == 24)
+                            samples[i] = ((bytes[o] | (bytes[o + 1] << 8) | ((sbyte)bytes[o + 2] << 16))) / 8388608f;
+                        else if (bits == 32)
+                            samples[i] = BitConverter.ToInt32(bytes, o) / 2147483648f;
+                    }
+                    clip.data = samples;
+                    clip.sampleCount = count / clip.channelCount;
+                }
+                pos = body + len + (len & 1);
+            }
+            return clip;
+        }
+    }
+
+    public enum AudioDataLoadState
+    {
+        Unloaded,
+        Loading,
+        Loaded,
+        Failed
+    }
+
+    public enum AudioType
+    {
+        UNKNOWN = 0,
+        ACC = 1,
+        AIFF = 2,
+        IT = 10,
+        MOD = 12,
+        MPEG = 13,
+        OGGVORBIS = 14,
+        S3M = 17,
+        WAV = 20,
+        XM = 21,
+        XMA = 22,
+        VAG = 23,
+        AUDIOQUEUE = 24
+    }
+
+    public enum FFTWindow
+    {
+        Rectangular,
+        Triangle,
+        Hamming,
+        Hanning,
+        Blackman,
+        BlackmanHarris
+    }
+
+    public sealed class AudioSettings
+    {
+        public static double dspTime { get { return Time.realtimeSinceStartup; } }
+        public static int outputSampleRate { get; set; } = 44100;
+    }
+
+    public sealed class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        AudioClip audioClip;
+        bool playing;
+        bool paused;
+        double startDsp;
+        float startOffset;
+        float pausedAt;
+
+        public AudioClip clip
+        {
+            get { return audioClip; }
+            set
+            {
+                audioClip = value;
+                playing = false;
+            }
+        }
+
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float panStereo { get; set; }
+        public float spatialBlend { get; set; }
+        public int priority { get; set; } = 128;
+        public bool ignoreListenerPause { get; set; }
+
+        float Elapsed
+        {
+            get
+            {
+                if (paused)
+                    return pausedAt;
+                double now = AudioSettings.dspTime;
+                return now < startDsp ? startOffset : (float)(now - startDsp) * Math.Abs(pitch) + startOffset;
+            }
+        }
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!playing || paused || audioClip == null)
+                    return false;
+                if (AudioSettings.dspTime < startDsp)
+                    return true;
+                return loop || Elapsed < audioClip.length;
+            }
+        }
+
+        public float time
+        {
+            get
+            {
+                if (audioClip == null || audioClip.length <= 0f || !playing)
+                    return 0f;
+                float e = Elapsed;
+                return loop ? e % audioClip.length : Math.Min(e, audioClip.length);
+            }
+            set
+            {
+                startOffset = value;
+                pausedAt = value;
+                startDsp = AudioSettings.dspTime;
+            }
+        }
+
+        public int timeSamples
+        {
+            get { return audioClip == null ? 0 : (int)(time * audioClip.frequency); }
+            set { time = audioClip == null ? 0f : (float)value / audioClip.frequency; }
+        }
+
+        public void Play()
+        {
+            PlayScheduled(AudioSettings.dspTime);
+        }
+
+        public void Play(ulong delay)
+        {
+            Play();
+        }
+
+        public void PlayDelayed(float delay)
+        {
+            PlayScheduled(AudioSettings.dspTime + delay);
+        }
+
+        public void PlayScheduled(double dspTime)
+        {
+            playing = true;
+            paused = false;
+            startDsp = dspTime;
+            startOffset = 0f;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+        }
+
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+        }
+
+        public void Stop()
+        {
+            playing = false;
+            paused = false;
+        }
+
+        public void Pause()
+        {
+            if (!playing || paused)
+                return;
+            pausedAt = Elapsed;
+            paused = true;
+        }
+
+        public void UnPause()
+        {
+            if (!paused)
+                return;
+            paused = false;
+            startOffset = pausedAt;
+            startDsp = AudioSettings.dspTime;
+        }
+
+        // Nothing is played, so the spectrum is silent.
+        public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
+        {
+            Array.Clear(samples, 0, samples.Length);
+        }
+
+        public void GetOutputData(float[] samples, int channel)
+        {
+            Array.Clear(samples, 0, samples.Length);
+        }
+
+        internal override void EngineEnable()
+        {
+            if (playOnAwake && audioClip != null && !playing)
+                Play();
+        }
+    }
+
+    // No microphone is attached.
+    public sealed class Microphone
+    {
+        public static string[] devices { get { return new string[0]; } }
+
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            Debug.LogError("Microphone: no recording device");
+            return null;
+        }
+
+        public static void End(string deviceName)
+        {
+        }
+
+        public static bool IsRecording(string deviceName)
+        {
+            return false;
+        }
+
+        public static int GetPosition(string deviceName)
+        {
+            return 0;
+        }
+
+        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq)
+        {
+            minFreq = 0;
+            maxFreq = 0;
+        }
+    }
+}

@@ -1,4 +1,0 @@
-// Stands in for the Unity engine, which is not part of this repo.
-namespace UnityEngine
-{
-}
