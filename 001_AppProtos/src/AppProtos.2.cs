@@ -201,8 +201,22 @@ namespace AppProtos {
       /// </summary>
       [global::ProtoBuf.ProtoEnum(Name="FeatureIsBanned", Value=21)]
       FeatureIsBanned = 21,
+            
+      [global::ProtoBuf.ProtoEnum(Name="NO_CHANGE", Value=22)]
+      NO_CHANGE = 22,
+            
+      [global::ProtoBuf.ProtoEnum(Name="GRANT_FAILED", Value=23)]
+      GRANT_FAILED = 23,
+            
+      [global::ProtoBuf.ProtoEnum(Name="DUPLICATE_UPSERT", Value=24)]
+      DUPLICATE_UPSERT = 24,
+            
+      [global::ProtoBuf.ProtoEnum(Name="CORRUPT_CLIENT_APP", Value=25)]
+      CORRUPT_CLIENT_APP = 25,
       // The game's names for "no error".
       NONE = None, OK = None,
+      // The game's names for other codes above, same meaning.
+      CREATE_PROFILE = UserNotFound, BANNED_USER = FeatureIsBanned, MERGE_CONFLICT = MultipleAccountsToMerge, FIRST_DEVICE_UNSYNCED = MultipleAccountsToMerge, INVALID_SESSION = BadAuthentication, MISSING_OR_OLD_CLIENT = InvalidChecksum,
     }
   
     /// <summary>

@@ -2960,6 +2960,18 @@ namespace AppProtoSerializers
                     case global::AppProtos.Error.ErrorMessage.FeatureIsBanned:
                         global::ProtoBuf.ProtoWriter.WriteInt32(21, writer);
                         break;
+                    case global::AppProtos.Error.ErrorMessage.NO_CHANGE:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(22, writer);
+                        break;
+                    case global::AppProtos.Error.ErrorMessage.GRANT_FAILED:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(23, writer);
+                        break;
+                    case global::AppProtos.Error.ErrorMessage.DUPLICATE_UPSERT:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(24, writer);
+                        break;
+                    case global::AppProtos.Error.ErrorMessage.CORRUPT_CLIENT_APP:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(25, writer);
+                        break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.message);
                         break;
@@ -3003,6 +3015,10 @@ namespace AppProtoSerializers
                                 case 19: value = global::AppProtos.Error.ErrorMessage.NotificationsSendCapExceeded; break;
                                 case 20: value = global::AppProtos.Error.ErrorMessage.AlreadyAwardedSubscriber; break;
                                 case 21: value = global::AppProtos.Error.ErrorMessage.FeatureIsBanned; break;
+                                case 22: value = global::AppProtos.Error.ErrorMessage.NO_CHANGE; break;
+                                case 23: value = global::AppProtos.Error.ErrorMessage.GRANT_FAILED; break;
+                                case 24: value = global::AppProtos.Error.ErrorMessage.DUPLICATE_UPSERT; break;
+                                case 25: value = global::AppProtos.Error.ErrorMessage.CORRUPT_CLIENT_APP; break;
                                 default:
                                     reader.ThrowEnumException(typeof(global::AppProtos.Error.ErrorMessage), key);
                                     value = default;
@@ -3089,6 +3105,18 @@ namespace AppProtoSerializers
                 case global::AppProtos.Error.ErrorMessage.FeatureIsBanned:
                     global::ProtoBuf.ProtoWriter.WriteInt32(21, writer);
                     break;
+                case global::AppProtos.Error.ErrorMessage.NO_CHANGE:
+                    global::ProtoBuf.ProtoWriter.WriteInt32(22, writer);
+                    break;
+                case global::AppProtos.Error.ErrorMessage.GRANT_FAILED:
+                    global::ProtoBuf.ProtoWriter.WriteInt32(23, writer);
+                    break;
+                case global::AppProtos.Error.ErrorMessage.DUPLICATE_UPSERT:
+                    global::ProtoBuf.ProtoWriter.WriteInt32(24, writer);
+                    break;
+                case global::AppProtos.Error.ErrorMessage.CORRUPT_CLIENT_APP:
+                    global::ProtoBuf.ProtoWriter.WriteInt32(25, writer);
+                    break;
                 default:
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
                     break;
@@ -3163,6 +3191,18 @@ namespace AppProtoSerializers
                     break;
                 case 21:
                     result = global::AppProtos.Error.ErrorMessage.FeatureIsBanned;
+                    break;
+                case 22:
+                    result = global::AppProtos.Error.ErrorMessage.NO_CHANGE;
+                    break;
+                case 23:
+                    result = global::AppProtos.Error.ErrorMessage.GRANT_FAILED;
+                    break;
+                case 24:
+                    result = global::AppProtos.Error.ErrorMessage.DUPLICATE_UPSERT;
+                    break;
+                case 25:
+                    result = global::AppProtos.Error.ErrorMessage.CORRUPT_CLIENT_APP;
                     break;
                 default:
                     reader.ThrowEnumException(typeof(global::AppProtos.Error.ErrorMessage), fieldNumber);
