@@ -1,8 +1,9 @@
 // Stands in for the Unity engine's Application: paths under a data folder that the host sets
 // (Application.SetDataFolder), platform and version (SetPlatform/SetVersion), the log events,
-// and level loading handed to EngineLoop (EngineLoop.LoadLevelHandler, set by the scene manager).
+// and level loading handed to SceneManager.
 using System;
 using System.IO;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -71,39 +72,35 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        // The scene the host or scene manager says is loaded.
-        public static int loadedLevel { get { return EngineLoop.ActiveSceneIndex; } }
-        public static string loadedLevelName { get { return EngineLoop.ActiveSceneName; } }
+        // The scene SceneManager has made the active one.
+        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
+        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
         public static bool isLoadingLevel { get { return false; } }
 
         public static void LoadLevel(string name)
         {
-            EngineLoop.LoadLevel(name, -1, false);
+            SceneManager.LoadScene(name, LoadSceneMode.Single);
         }
 
         public static void LoadLevel(int index)
         {
-            EngineLoop.LoadLevel(null, index, false);
+            SceneManager.LoadScene(index, LoadSceneMode.Single);
         }
 
         public static void LoadLevelAdditive(string name)
         {
-            EngineLoop.LoadLevel(name, -1, true);
+            SceneManager.LoadScene(name, LoadSceneMode.Additive);
         }
 
         public static void LoadLevelAdditive(int index)
         {
-            EngineLoop.LoadLevel(null, index, true);
+            SceneManager.LoadScene(index, LoadSceneMode.Additive);
         }
 
+        // Scenes are names here (none is written), so any named scene can be loaded.
         public static bool CanStreamedLevelBeLoaded(string levelName)
         {
-            return EngineLoop.SceneIndex(levelName) >= 0;
-        }
-
-        public static bool CanStreamedLevelBeLoaded(int levelIndex)
-        {
-            return levelIndex >= 0 && levelIndex < EngineLoop.SceneNames.Length;
+            return !string.IsNullOrEmpty(levelName);
         }
 
         public static void OpenURL(string url)

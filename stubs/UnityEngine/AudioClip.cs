@@ -207,6 +207,7 @@ namespace UnityEngine
         public float spatialBlend { get; set; }
         public int priority { get; set; } = 128;
         public bool ignoreListenerPause { get; set; }
+        public UnityEngine.Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
         float Elapsed
         {

@@ -23,38 +23,8 @@ namespace UnityEngine
         // Length of a frame when RunFrame() is called without one (seconds, before Time.timeScale).
         public static float DefaultFrameTime = 1f / 30f;
 
-        // Called with the scene name and "additive" by Application.LoadLevel/LoadLevelAdditive (set by
-        // the scene manager side); when not set, a load clears the non-persistent objects (unless
-        // additive) and makes the scene the loaded one.
+        // Set by the scene manager side to its loader. Application.LoadLevel calls SceneManager itself.
         public static Action<string, bool> LoadLevelHandler;
-
-        // The scenes of the build, in build order (set by the host); the loaded one's name and index.
-        public static string[] SceneNames = new string[0];
-        public static string ActiveSceneName = "";
-        public static int ActiveSceneIndex = -1;
-
-        public static int SceneIndex(string name)
-        {
-            return Array.IndexOf(SceneNames, name);
-        }
-
-        internal static void LoadLevel(string name, int index, bool additive)
-        {
-            if (name == null)
-                name = index >= 0 && index < SceneNames.Length ? SceneNames[index] : index.ToString();
-            if (LoadLevelHandler != null)
-            {
-                LoadLevelHandler(name, additive);
-                return;
-            }
-            if (!additive)
-            {
-                DestroySceneObjects();
-                ActiveSceneName = name;
-                ActiveSceneIndex = SceneIndex(name);
-                Time.LevelLoaded();
-            }
-        }
 
         // Calls a message on every active script (OnApplicationQuit, OnApplicationPause ...).
         public static void SendToAll(string message)
