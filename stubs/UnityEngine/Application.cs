@@ -65,7 +65,7 @@ namespace UnityEngine
         public static string companyName { get; set; } = "";
         public static string unityVersion { get { return "5.3.0f1"; } }
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return !quitting; } }
+        public static bool isPlaying { get { return true; } }
         public static bool isShowingSplashScreen { get { return false; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
@@ -112,6 +112,7 @@ namespace UnityEngine
             if (quitting)
                 return;
             EngineLoop.SendToAll("OnApplicationQuit");
+            PlayerPrefs.Save();
             quitting = true;
         }
 

@@ -12,9 +12,9 @@ namespace UnityEngine
         [NonSerialized] internal bool keepOnLoad;
         [NonSerialized] bool active = true;
 
-        public string tag = "Untagged";
-        public int layer;
-        public bool isStatic;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
 
         public GameObject() : this("New Game Object")
         {
