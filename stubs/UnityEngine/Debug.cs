@@ -121,7 +121,7 @@ namespace UnityEngine
 
         internal static string StackTraceHere()
         {
-            return new StackTrace(3, true).ToString();
+            return new StackTrace(3, false).ToString();
         }
     }
 

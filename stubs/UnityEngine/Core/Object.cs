@@ -135,9 +135,13 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
+        // The array's element type is the type asked for, so it may be cast to that array type.
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineLoop.FindObjects(type)).ToArray();
+            List<Object> found = new List<Object>(EngineLoop.FindObjects(type));
+            Object[] result = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+            found.CopyTo(result);
+            return result;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
