@@ -3,8 +3,8 @@ using UnityEngine;
  
  
 /// <summary>
-/// Shadows UnityEngine.Debug for code in the global namespace, so Debug.LogException calls route
-/// through the group and severity checks first.
+/// Shadows UnityEngine.Debug for code in the global namespace, so Debug.Log, LogWarning, LogError
+/// and LogException calls route through the group and severity checks first.
 /// </summary>
 public sealed class Debug {
  
@@ -35,6 +35,58 @@ public sealed class Debug {
         {
             UnityEngine.Debug.LogException(exception);
         }
+    }
+
+    public static void Log(object message)
+    {
+        LogHelper(message, StarLogType.Log);
+    }
+
+    public static void LogWarning(object message)
+    {
+        LogHelper(message, StarLogType.Warning);
+    }
+
+    public static void LogError(object message)
+    {
+        LogHelper(message, StarLogType.Error);
+    }
+
+    /// <summary>
+    /// These messages carry no group, so they fall in the default group: disabling "default"
+    /// silences them, as does a type under the minimum level.
+    /// </summary>
+    private static void LogHelper(object message, StarLogType logType)
+    {
+        StarLogger.DebugGroup debugGroup = null;
+        string text = StarLogger.UpdateDebugGroup(ref debugGroup, message == null ? "Null" : message.ToString());
+        if (!StarLogger.LogCheckHelper(debugGroup, logType, text))
+        {
+            return;
+        }
+
+        if (logType == StarLogType.Error)
+        {
+            UnityEngine.Debug.LogError(text);
+        }
+        else if (logType == StarLogType.Warning)
+        {
+            UnityEngine.Debug.LogWarning(text);
+        }
+        else
+        {
+            UnityEngine.Debug.Log(text);
+        }
+    }
+
+    public static void DrawLine(Vector3 start, Vector3 end, Color color)
+    {
+        UnityEngine.Debug.DrawLine(start, end, color);
+    }
+
+    public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
+    {
+        UnityEngine.Debug.DrawLine(start, end, color, duration);
     }
 
   

@@ -165,14 +165,22 @@ public class StarLogger
         return true;
     }
 
+    /// <summary>
+    /// Logs in the default group, through the same checks as Debug.Log.
+    /// </summary>
+    public static void Log(string message)
+    {
+        Debug.Log(message);
+    }
+
     static void ClearStringBuilder()
     {
         sb.Length = 0;
     }
 
     /// <summary>
-    /// Only Assert and Exception messages are group-tagged and checked; other Unity log types are
-    /// ignored here.
+    /// Every message the engine logs goes to the log file while file logging is on. Only Assert
+    /// and Exception messages are group-tagged and checked here; the others were checked by Debug.
     /// </summary>
     private static void LogCallback(string message, string stackTrace, UnityEngine.LogType type)
     {
@@ -182,10 +190,18 @@ public class StarLogger
             message = UpdateDebugGroup(ref debugGroup, "Exception:" + message, true);
             message += stackTrace;
 
-            LogCheckHelper(debugGroup, StarLogType.Exception, message);
+            if (!LogCheckHelper(debugGroup, StarLogType.Exception, message))
+            {
+                return;
+            }
 
         }
 
+        if (fileLoggingEnabled && logFile != null)
+        {
+            logFile.WriteLine(message);
+            logFile.Flush();
+        }
     }
 
     #region Debug Group Methods
