@@ -12,7 +12,9 @@ namespace UnityEngine
 
         public static float time { get { return scaledTime; } }
         public static float timeSinceLevelLoad { get { return scaledTime - levelLoadTime; } }
-        public static float deltaTime { get { return frameDelta; } }
+        public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
+
+        internal static bool inFixedStep;
         public static float unscaledTime { get { return unscaledTimeTotal; } }
         public static float unscaledDeltaTime { get { return unscaledDelta; } }
         public static float smoothDeltaTime { get { return frameDelta; } }

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's player loop. The engine itself runs frames; here the host calls
 // EngineLoop.RunFrame()/RunFrames(n). Each frame: Time advances, pending Start() calls run, then
-// Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
+// FixedUpdate, Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
 // LateUpdate, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
 // Awake/OnEnable run when a component is added to an active object or its object becomes active,
 // OnDisable/OnDestroy when it is disabled/destroyed. Messages are found by name, public or not.
@@ -68,6 +68,7 @@ namespace UnityEngine
         {
             Time.BeginFrame(deltaTime);
             RunPendingStarts();
+            RunFixedUpdates();
             foreach (MonoBehaviour mb in ActiveBehaviours())
                 if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
                     Messages.Call(mb, "Update");
@@ -171,6 +172,32 @@ namespace UnityEngine
                 }
             }
             return list;
+        }
+
+        static float fixedTimeOwed;
+
+        // FixedUpdate runs once for each Time.fixedDeltaTime the frame covered (at most
+        // Time.maximumDeltaTime's worth); Time.deltaTime is the fixed step meanwhile.
+        static void RunFixedUpdates()
+        {
+            fixedTimeOwed += Math.Min(Time.deltaTime, Time.maximumDeltaTime);
+            if (Time.fixedDeltaTime <= 0f || fixedTimeOwed < Time.fixedDeltaTime)
+                return;
+            Time.inFixedStep = true;
+            try
+            {
+                while (fixedTimeOwed >= Time.fixedDeltaTime)
+                {
+                    fixedTimeOwed -= Time.fixedDeltaTime;
+                    foreach (MonoBehaviour mb in ActiveBehaviours())
+                        if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
+                            Messages.Call(mb, "FixedUpdate");
+                }
+            }
+            finally
+            {
+                Time.inFixedStep = false;
+            }
         }
 
         static void RunPendingStarts()
