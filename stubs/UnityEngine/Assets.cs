@@ -531,30 +531,61 @@ namespace UnityEngine
         }
     }
 
-    // The engine's download cache for asset bundles; nothing is cached here.
+    // The engine's download cache for asset bundles (WWW.LoadFromCacheOrDownload): files under
+    // <Application.temporaryCachePath>/AssetBundles, one per url and version.
     public sealed class Caching
     {
         public static long maximumAvailableDiskSpace { get; set; } = 4L * 1024 * 1024 * 1024;
-        public static long spaceOccupied { get { return 0; } }
-        public static long spaceFree { get { return maximumAvailableDiskSpace; } }
         public static bool compressionEnabled { get; set; } = true;
         public static bool enabled { get; set; } = true;
         public static bool ready { get { return true; } }
         public static int expirationDelay { get; set; } = 150 * 24 * 3600;
 
+        static string Folder
+        {
+            get { return Path.Combine(Application.temporaryCachePath, "AssetBundles"); }
+        }
+
+        internal static string FileFor(string url, string version)
+        {
+            string key = Convert.ToBase64String(Encoding.UTF8.GetBytes(url ?? "")).Replace('/', '_').Replace('+', '-');
+            if (key.Length > 120)
+                key = key.Substring(key.Length - 120);
+            return Path.Combine(Folder, key + "." + version);
+        }
+
+        public static long spaceOccupied
+        {
+            get
+            {
+                long total = 0;
+                if (Directory.Exists(Folder))
+                    foreach (string f in Directory.GetFiles(Folder))
+                        total += new FileInfo(f).Length;
+                return total;
+            }
+        }
+
+        public static long spaceFree
+        {
+            get { return Math.Max(0, maximumAvailableDiskSpace - spaceOccupied); }
+        }
+
         public static bool CleanCache()
         {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
             return true;
         }
 
         public static bool IsVersionCached(string url, int version)
         {
-            return false;
+            return File.Exists(FileFor(url, version.ToString()));
         }
 
         public static bool IsVersionCached(string url, Hash128 hash)
         {
-            return false;
+            return File.Exists(FileFor(url, hash.ToString()));
         }
     }
 }

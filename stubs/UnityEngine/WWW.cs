@@ -1,7 +1,7 @@
 // Stands in for the Unity engine's WWW: a real HTTP request (HttpClient) running in the background;
 // yield it in a coroutine to wait until isDone. file:// URLs read the local file. Without post data
 // it is a GET, with post data (or a WWWForm) a POST; response header names are upper-cased as the
-// engine gives them.
+// engine gives them. LoadFromCacheOrDownload keeps what it downloads in Caching's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient();
 
         readonly string requestUrl;
+        readonly string cacheFile;
         readonly object gate = new object();
         volatile bool done;
         byte[] responseBytes = new byte[0];
@@ -36,9 +37,20 @@ namespace UnityEngine
         {
         }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, null)
+        {
+        }
+
+        // With a cache file: read from it when it exists, else download and keep the body in it.
+        WWW(string url, byte[] postData, Dictionary<string, string> headers, string cacheFile)
         {
             requestUrl = url;
+            this.cacheFile = cacheFile;
+            if (cacheFile != null && File.Exists(cacheFile))
+            {
+                ReadFile(new Uri(cacheFile).AbsoluteUri);
+                return;
+            }
             if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 ReadFile(url);
@@ -100,6 +112,17 @@ namespace UnityEngine
             catch (Exception e)
             {
                 error = e.InnerException != null ? e.InnerException.Message : e.Message;
+            }
+            if (error == null && cacheFile != null)
+            {
+                try
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(cacheFile));
+                    File.WriteAllBytes(cacheFile, body);
+                }
+                catch (IOException)
+                {
+                }
             }
             lock (gate)
             {
@@ -198,24 +221,25 @@ namespace UnityEngine
             return AudioClip.FromFileBytes(Path.GetFileNameWithoutExtension(requestUrl), bytes, audioType);
         }
 
+        // Kept by Caching under the temporary cache folder, one file per url and version.
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
-            return new WWW(url);
+            return new WWW(url, null, null, Caching.FileFor(url, version.ToString()));
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
         {
-            return new WWW(url);
+            return LoadFromCacheOrDownload(url, version);
         }
 
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash)
         {
-            return new WWW(url);
+            return new WWW(url, null, null, Caching.FileFor(url, hash.ToString()));
         }
 
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc)
         {
-            return new WWW(url);
+            return LoadFromCacheOrDownload(url, hash);
         }
 
         public static string EscapeURL(string s)
