@@ -225,12 +225,17 @@ namespace UnityEngine
     }
 
     // A root canvas in a screen-space mode covers the screen: its RectTransform is sized to the screen
-    // (divided by scaleFactor) when it comes alive and when its mode changes.
+    // (divided by scaleFactor); an overlay canvas sits at the screen's pixel center, a camera canvas
+    // fills the camera's view planeDistance in front of it. Active canvases are fitted again at the
+    // end of every frame (ForceUpdateCanvases), as the engine does before drawing.
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
+        static readonly List<Canvas> active = new List<Canvas>();
+
         RenderMode mode;
         float scale = 1f;
+        Camera camera;
 
         public RenderMode renderMode
         {
@@ -238,7 +243,12 @@ namespace UnityEngine
             set { mode = value; FitToScreen(); }
         }
 
-        public Camera worldCamera { get; set; }
+        public Camera worldCamera
+        {
+            get { return camera; }
+            set { camera = value; FitToScreen(); }
+        }
+
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
@@ -277,9 +287,22 @@ namespace UnityEngine
             }
         }
 
-        internal override void EngineAwake()
+        internal override void EngineEnable()
         {
+            if (!active.Contains(this))
+                active.Add(this);
             FitToScreen();
+        }
+
+        internal override void EngineDisable()
+        {
+            active.Remove(this);
+        }
+
+        internal override void DestroyNow()
+        {
+            active.Remove(this);
+            base.DestroyNow();
         }
 
         void FitToScreen()
@@ -292,12 +315,27 @@ namespace UnityEngine
             rt.anchorMax = Vector2.zero;
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = new Vector2(Screen.width / s, Screen.height / s);
+            if (mode == RenderMode.ScreenSpaceCamera && camera != null)
+            {
+                Transform ct = camera.transform;
+                float viewHeight = camera.orthographic ? 2f * camera.orthographicSize
+                    : 2f * (float)Math.Tan(camera.fieldOfView * Mathf.Deg2Rad / 2f) * planeDistance;
+                float worldScale = viewHeight / (Screen.height / s);
+                rt.localScale = new Vector3(worldScale, worldScale, worldScale);
+                rt.rotation = ct.rotation;
+                rt.position = ct.position + ct.forward * planeDistance;
+                return;
+            }
             rt.localScale = new Vector3(s, s, s);
-            rt.anchoredPosition = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            rt.rotation = Quaternion.identity;
+            rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
         }
 
         public static void ForceUpdateCanvases()
         {
+            foreach (Canvas c in active.ToArray())
+                if (c.isActiveAndEnabled)
+                    c.FitToScreen();
         }
     }
 

@@ -1,7 +1,7 @@
 // Stands in for the Unity engine's player loop. The engine itself runs frames; here the host calls
 // EngineLoop.RunFrame()/RunFrames(n). Each frame: Time advances, pending Start() calls run, then
 // FixedUpdate, Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
-// LateUpdate, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
+// LateUpdate, canvas layout, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
 // Awake/OnEnable run when a component is added to an active object or its object becomes active,
 // OnDisable/OnDestroy when it is disabled/destroyed. Messages are found by name, public or not.
 using System;
@@ -78,6 +78,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in ActiveBehaviours())
                 if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
                     Messages.Call(mb, "LateUpdate");
+            Canvas.ForceUpdateCanvases();
             ResumeCoroutines(true);
             ProcessDestroys();
             Time.EndFrame();
