@@ -17,7 +17,6 @@ namespace UnityEngine
         static string dataFolder = Path.Combine(Path.GetTempPath(), "unity-standin-data");
         static RuntimePlatform currentPlatform = RuntimePlatform.LinuxPlayer;
         static string appVersion = "1.0";
-        static bool quitting;
 
         // Root of every path below; persistentDataPath = <folder>/persistent, temporaryCachePath =
         // <folder>/cache, dataPath = <folder>/data, streamingAssetsPath = <folder>/data/StreamingAssets.
@@ -60,41 +59,24 @@ namespace UnityEngine
         }
 
         public static string version { get { return appVersion; } }
-        public static string bundleIdentifier { get; set; } = "";
-        public static string productName { get; set; } = "";
-        public static string companyName { get; set; } = "";
-        public static string unityVersion { get { return "5.3.0f1"; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isShowingSplashScreen { get { return false; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         // The scene SceneManager has made the active one.
         public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
         public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        public static bool isLoadingLevel { get { return false; } }
 
         public static void LoadLevel(string name)
         {
             SceneManager.LoadScene(name, LoadSceneMode.Single);
         }
 
-        public static void LoadLevel(int index)
-        {
-            SceneManager.LoadScene(index, LoadSceneMode.Single);
-        }
-
         public static void LoadLevelAdditive(string name)
         {
             SceneManager.LoadScene(name, LoadSceneMode.Additive);
-        }
-
-        public static void LoadLevelAdditive(int index)
-        {
-            SceneManager.LoadScene(index, LoadSceneMode.Additive);
         }
 
         // Scenes are names here (none is written), so any named scene can be loaded.
@@ -107,27 +89,7 @@ namespace UnityEngine
         {
         }
 
-        public static void Quit()
-        {
-            if (quitting)
-                return;
-            EngineLoop.SendToAll("OnApplicationQuit");
-            PlayerPrefs.Save();
-            quitting = true;
-        }
-
-        // Host query: whether the program asked to quit.
-        public static bool QuitRequested
-        {
-            get { return quitting; }
-        }
-
         public static void RegisterLogCallback(LogCallback handler)
-        {
-            registeredCallback = handler;
-        }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler)
         {
             registeredCallback = handler;
         }
@@ -170,23 +132,11 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        OSXWebPlayer = 3,
-        OSXDashboardPlayer = 4,
-        WindowsWebPlayer = 5,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        XBOX360 = 10,
-        PS3 = 9,
         Android = 11,
         LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17,
         WP8Player = 21,
-        BlackBerryPlayer = 22,
-        TizenPlayer = 23
+        BlackBerryPlayer = 22
     }
 
     public enum NetworkReachability
@@ -196,26 +146,9 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown
-    }
-
     public class UnityException : Exception
     {
-        public UnityException()
-        {
-        }
-
         public UnityException(string message) : base(message)
-        {
-        }
-
-        public UnityException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }
