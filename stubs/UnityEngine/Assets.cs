@@ -15,10 +15,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this(new byte[0])
-        {
-        }
-
         internal TextAsset(byte[] data)
         {
             this.data = data;
@@ -164,21 +160,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return new ResourceRequest(Load(path));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return new ResourceRequest(Load<T>(path));
-        }
-
-        public static Object[] LoadAll(string path)
-        {
-            return LoadAll(path, typeof(Object));
-        }
-
         public static T[] LoadAll<T>(string path) where T : Object
         {
             List<T> list = new List<T>();
@@ -187,7 +168,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             List<Object> list = new List<Object>();
             string dir = Path.Combine(Folder, path.Replace('\\', '/'));
@@ -235,24 +216,6 @@ namespace UnityEngine
                 return new Font(Path.GetFileNameWithoutExtension(path));
             return Load(path, type);
         }
-
-        public static T GetBuiltinResource<T>(string path) where T : Object
-        {
-            return (T)GetBuiltinResource(typeof(T), path);
-        }
-    }
-
-    public sealed class ResourceRequest : AsyncOperation
-    {
-        readonly Object loadedAsset;
-
-        internal ResourceRequest(Object asset)
-        {
-            loadedAsset = asset;
-            SetDone();
-        }
-
-        public Object asset { get { return loadedAsset; } }
     }
 
     public sealed class AssetBundle : Object
@@ -323,23 +286,11 @@ namespace UnityEngine
             }
         }
 
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            return new AssetBundleCreateRequest(LoadFromMemory(binary));
-        }
-
-        public Object mainAsset { get { return null; } }
-
         public string[] GetAllAssetNames()
         {
             List<string> names = new List<string>(entries.Keys);
             names.Sort(StringComparer.Ordinal);
             return names.ToArray();
-        }
-
-        public bool Contains(string name)
-        {
-            return FindEntry(name) != null;
         }
 
         // By full entry name, or by file name with or without extension (case ignored).
@@ -378,20 +329,10 @@ namespace UnityEngine
             return (T)LoadAsset(name, typeof(T));
         }
 
-        public Object LoadAsset(string name, Type type)
+        Object LoadAsset(string name, Type type)
         {
             string key = FindEntry(name);
             return key == null ? null : Make(key, type);
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            return new AssetBundleRequest(LoadAsset(name, type));
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            return new AssetBundleRequest(LoadAsset(name, typeof(T)));
         }
 
         public Object[] LoadAssetWithSubAssets(string name)
@@ -407,15 +348,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Object[] LoadAssetWithSubAssets(string name, Type type)
+        Object[] LoadAssetWithSubAssets(string name, Type type)
         {
             Object o = LoadAsset(name, type);
             return o == null ? new Object[0] : new Object[] { o };
-        }
-
-        public Object[] LoadAllAssets()
-        {
-            return LoadAllAssets(typeof(Object));
         }
 
         public T[] LoadAllAssets<T>() where T : Object
@@ -426,7 +362,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Object[] LoadAllAssets(Type type)
+        Object[] LoadAllAssets(Type type)
         {
             List<Object> list = new List<Object>();
             foreach (string key in GetAllAssetNames())
@@ -449,48 +385,19 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AssetBundleCreateRequest : AsyncOperation
-    {
-        readonly AssetBundle bundle;
-
-        internal AssetBundleCreateRequest(AssetBundle bundle)
-        {
-            this.bundle = bundle;
-            SetDone();
-        }
-
-        public AssetBundle assetBundle { get { return bundle; } }
-    }
-
-    public sealed class AssetBundleRequest : AsyncOperation
-    {
-        readonly Object loaded;
-
-        internal AssetBundleRequest(Object asset)
-        {
-            loaded = asset;
-            SetDone();
-        }
-
-        public Object asset { get { return loaded; } }
-        public Object[] allAssets { get { return loaded == null ? new Object[0] : new Object[] { loaded }; } }
-    }
-
     // Version hash of an asset bundle: 128 bits written as 32 hex digits.
     [Serializable]
     public struct Hash128
     {
         uint u32_0, u32_1, u32_2, u32_3;
 
-        public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3)
+        Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3)
         {
             this.u32_0 = u32_0;
             this.u32_1 = u32_1;
             this.u32_2 = u32_2;
             this.u32_3 = u32_3;
         }
-
-        public bool isValid { get { return u32_0 != 0 || u32_1 != 0 || u32_2 != 0 || u32_3 != 0; } }
 
         public static Hash128 Parse(string hashString)
         {
@@ -509,26 +416,6 @@ namespace UnityEngine
         {
             return string.Format("{0:x8}{1:x8}{2:x8}{3:x8}", u32_0, u32_1, u32_2, u32_3);
         }
-
-        public static bool operator ==(Hash128 a, Hash128 b)
-        {
-            return a.u32_0 == b.u32_0 && a.u32_1 == b.u32_1 && a.u32_2 == b.u32_2 && a.u32_3 == b.u32_3;
-        }
-
-        public static bool operator !=(Hash128 a, Hash128 b)
-        {
-            return !(a == b);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is Hash128 && this == (Hash128)obj;
-        }
-
-        public override int GetHashCode()
-        {
-            return (int)(u32_0 ^ u32_1 ^ u32_2 ^ u32_3);
-        }
     }
 
     // The engine's download cache for asset bundles (WWW.LoadFromCacheOrDownload): files under
@@ -537,9 +424,6 @@ namespace UnityEngine
     {
         public static long maximumAvailableDiskSpace { get; set; } = 4L * 1024 * 1024 * 1024;
         public static bool compressionEnabled { get; set; } = true;
-        public static bool enabled { get; set; } = true;
-        public static bool ready { get { return true; } }
-        public static int expirationDelay { get; set; } = 150 * 24 * 3600;
 
         static string Folder
         {
@@ -552,40 +436,6 @@ namespace UnityEngine
             if (key.Length > 120)
                 key = key.Substring(key.Length - 120);
             return Path.Combine(Folder, key + "." + version);
-        }
-
-        public static long spaceOccupied
-        {
-            get
-            {
-                long total = 0;
-                if (Directory.Exists(Folder))
-                    foreach (string f in Directory.GetFiles(Folder))
-                        total += new FileInfo(f).Length;
-                return total;
-            }
-        }
-
-        public static long spaceFree
-        {
-            get { return Math.Max(0, maximumAvailableDiskSpace - spaceOccupied); }
-        }
-
-        public static bool CleanCache()
-        {
-            if (Directory.Exists(Folder))
-                Directory.Delete(Folder, true);
-            return true;
-        }
-
-        public static bool IsVersionCached(string url, int version)
-        {
-            return File.Exists(FileFor(url, version.ToString()));
-        }
-
-        public static bool IsVersionCached(string url, Hash128 hash)
-        {
-            return File.Exists(FileFor(url, hash.ToString()));
         }
     }
 }

@@ -227,21 +227,6 @@ namespace UnityEngine
             return new WWW(url, null, null, Caching.FileFor(url, version.ToString()));
         }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
-        {
-            return LoadFromCacheOrDownload(url, version);
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash)
-        {
-            return new WWW(url, null, null, Caching.FileFor(url, hash.ToString()));
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc)
-        {
-            return LoadFromCacheOrDownload(url, hash);
-        }
-
         public static string EscapeURL(string s)
         {
             return EscapeURL(s, Encoding.UTF8);
