@@ -94,15 +94,31 @@ namespace UnityEngine
 
         static Object CloneAsset(Object original)
         {
-            Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
+            Object copy = (Object)NewInstance(original.GetType());
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceComparer.Instance);
             map[original] = copy;
             CopyFields(original, copy, map, 0);
+            if (IsEngineType(original.GetType()))
+                for (Type t = original.GetType(); t != typeof(Object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.IsInitOnly && !f.IsNotSerialized)
+                            f.SetValue(copy, f.GetValue(original));
             copy.name = original.name + "(Clone)";
             ScriptableObject so = copy as ScriptableObject;
             if (so != null)
                 so.Created();
             return copy;
+        }
+
+        // Made with its parameterless constructor (field initializers run) when it has one.
+        static object NewInstance(Type t)
+        {
+            if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            if (o is Object)
+                typeof(Object).GetConstructor(Type.EmptyTypes).Invoke(o, null);
+            return o;
         }
 
         static bool IsEngineType(Type t)
@@ -178,15 +194,7 @@ namespace UnityEngine
             }
             if (vt.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(vt) && !(value is Type))
             {
-                object dst;
-                try
-                {
-                    dst = Activator.CreateInstance(vt, true);
-                }
-                catch (MissingMethodException)
-                {
-                    dst = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
-                }
+                object dst = NewInstance(vt);
                 CopyFields(value, dst, map, depth + 1);
                 copied = dst;
                 return true;
