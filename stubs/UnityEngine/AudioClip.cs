@@ -13,10 +13,6 @@ namespace UnityEngine
         int channelCount = 1;
         int sampleRate = 44100;
 
-        public delegate void PCMReaderCallback(float[] data);
-
-        public delegate void PCMSetPositionCallback(int position);
-
         AudioClip()
         {
         }
@@ -32,34 +28,10 @@ namespace UnityEngine
             return clip;
         }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback)
-        {
-            AudioClip clip = Create(name, lengthSamples, channels, frequency, stream);
-            if (pcmreadercallback != null)
-                pcmreadercallback(clip.data);
-            return clip;
-        }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback, PCMSetPositionCallback pcmsetpositioncallback)
-        {
-            return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback);
-        }
-
         public float length { get { return sampleRate == 0 ? 0f : (float)sampleCount / sampleRate; } }
         public int samples { get { return sampleCount; } }
         public int channels { get { return channelCount; } }
         public int frequency { get { return sampleRate; } }
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-
-        public bool LoadAudioData()
-        {
-            return true;
-        }
-
-        public bool UnloadAudioData()
-        {
-            return true;
-        }
 
         // Fills the array with interleaved samples from the given sample frame on, wrapping at the end.
         public bool GetData(float[] target, int offsetSamples)
@@ -132,29 +104,12 @@ namespace UnityEngine
         }
     }
 
-    public enum AudioDataLoadState
-    {
-        Unloaded,
-        Loading,
-        Loaded,
-        Failed
-    }
-
     public enum AudioType
     {
         UNKNOWN = 0,
-        ACC = 1,
-        AIFF = 2,
-        IT = 10,
-        MOD = 12,
         MPEG = 13,
         OGGVORBIS = 14,
-        S3M = 17,
-        WAV = 20,
-        XM = 21,
-        XMA = 22,
-        VAG = 23,
-        AUDIOQUEUE = 24
+        WAV = 20
     }
 
     public enum FFTWindow
@@ -171,12 +126,6 @@ namespace UnityEngine
     {
         public static double dspTime { get { return Time.realtimeSinceStartup; } }
         public static int outputSampleRate { get; set; } = 44100;
-    }
-
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public sealed class AudioSource : Behaviour
@@ -202,11 +151,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float panStereo { get; set; }
-        public float spatialBlend { get; set; }
-        public int priority { get; set; } = 128;
-        public bool ignoreListenerPause { get; set; }
         public UnityEngine.Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
         float Elapsed
@@ -260,34 +204,12 @@ namespace UnityEngine
             PlayScheduled(AudioSettings.dspTime);
         }
 
-        public void Play(ulong delay)
-        {
-            Play();
-        }
-
-        public void PlayDelayed(float delay)
-        {
-            PlayScheduled(AudioSettings.dspTime + delay);
-        }
-
         public void PlayScheduled(double dspTime)
         {
             playing = true;
             paused = false;
             startDsp = dspTime;
             startOffset = 0f;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
         }
 
         public void Stop()
@@ -317,17 +239,6 @@ namespace UnityEngine
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window)
         {
             Array.Clear(samples, 0, samples.Length);
-        }
-
-        public void GetOutputData(float[] samples, int channel)
-        {
-            Array.Clear(samples, 0, samples.Length);
-        }
-
-        internal override void EngineEnable()
-        {
-            if (playOnAwake && audioClip != null && !playing)
-                Play();
         }
     }
 

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's WWW: a real HTTP request (HttpClient) running in the background;
 // yield it in a coroutine to wait until isDone. file:// URLs read the local file. Without post data
-// it is a GET, with post data (or a WWWForm) a POST; response header names are upper-cased as the
+// it is a GET, with post data a POST; response header names are upper-cased as the
 // engine gives them. LoadFromCacheOrDownload keeps what it downloads in Caching's folder.
 using System;
 using System.Collections.Generic;
@@ -26,10 +26,6 @@ namespace UnityEngine
         Texture2D loadedTexture;
 
         public WWW(string url) : this(url, null, (Dictionary<string, string>)null)
-        {
-        }
-
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
         {
         }
 
@@ -139,10 +135,6 @@ namespace UnityEngine
 
         public float progress { get { return done ? 1f : 0f; } }
 
-        public float uploadProgress { get { return done ? 1f : 0f; } }
-
-        public int bytesDownloaded { get { return done ? responseBytes.Length : 0; } }
-
         public string error
         {
             get { lock (gate) return done ? responseError : null; }
@@ -152,8 +144,6 @@ namespace UnityEngine
         {
             get { lock (gate) return done ? responseBytes : new byte[0]; }
         }
-
-        public int size { get { return bytes.Length; } }
 
         public string text
         {
@@ -184,11 +174,6 @@ namespace UnityEngine
             }
         }
 
-        public void LoadImageIntoTexture(Texture2D tex)
-        {
-            tex.LoadImage(bytes);
-        }
-
         public AssetBundle assetBundle
         {
             get
@@ -199,19 +184,9 @@ namespace UnityEngine
             }
         }
 
-        public AudioClip audioClip
-        {
-            get { return GetAudioClip(false); }
-        }
-
         public AudioClip GetAudioClip(bool threeD)
         {
             return GetAudioClip(threeD, false, AudioType.UNKNOWN);
-        }
-
-        public AudioClip GetAudioClip(bool threeD, bool stream)
-        {
-            return GetAudioClip(threeD, stream, AudioType.UNKNOWN);
         }
 
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
@@ -233,7 +208,7 @@ namespace UnityEngine
         }
 
         // Form-style escaping: space becomes '+', other reserved bytes %xx (lower-case hex).
-        public static string EscapeURL(string s, Encoding e)
+        static string EscapeURL(string s, Encoding e)
         {
             if (s == null)
                 return null;
@@ -251,90 +226,8 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static string UnEscapeURL(string s)
-        {
-            return s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' '));
-        }
-
         public void Dispose()
         {
-        }
-    }
-
-    // Stands in for the Unity engine's WWWForm: url-encoded fields, or multipart when binary data is added.
-    public sealed class WWWForm
-    {
-        readonly List<KeyValuePair<string, byte[]>> fields = new List<KeyValuePair<string, byte[]>>();
-        readonly List<string[]> fileInfo = new List<string[]>();
-        bool multipart;
-        const string boundary = "----UnityStandInFormBoundary";
-
-        public void AddField(string fieldName, string value)
-        {
-            fields.Add(new KeyValuePair<string, byte[]>(fieldName, Encoding.UTF8.GetBytes(value ?? "")));
-            fileInfo.Add(null);
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            multipart = true;
-            fields.Add(new KeyValuePair<string, byte[]>(fieldName, contents));
-            fileInfo.Add(new[] { fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream" });
-        }
-
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
-
-        public byte[] data
-        {
-            get
-            {
-                MemoryStream ms = new MemoryStream();
-                if (!multipart)
-                {
-                    for (int i = 0; i < fields.Count; i++)
-                    {
-                        string part = (i > 0 ? "&" : "") + WWW.EscapeURL(fields[i].Key) + "=" + WWW.EscapeURL(Encoding.UTF8.GetString(fields[i].Value));
-                        byte[] b = Encoding.UTF8.GetBytes(part);
-                        ms.Write(b, 0, b.Length);
-                    }
-                    return ms.ToArray();
-                }
-                for (int i = 0; i < fields.Count; i++)
-                {
-                    StringBuilder head = new StringBuilder();
-                    head.Append("--").Append(boundary).Append("\r\n");
-                    if (fileInfo[i] == null)
-                        head.Append("Content-Disposition: form-data; name=\"").Append(fields[i].Key).Append("\"\r\nContent-Type: text/plain; charset=\"utf-8\"\r\n\r\n");
-                    else
-                        head.Append("Content-Disposition: form-data; name=\"").Append(fields[i].Key).Append("\"; filename=\"").Append(fileInfo[i][0])
-                            .Append("\"\r\nContent-Type: ").Append(fileInfo[i][1]).Append("\r\n\r\n");
-                    byte[] hb = Encoding.UTF8.GetBytes(head.ToString());
-                    ms.Write(hb, 0, hb.Length);
-                    ms.Write(fields[i].Value, 0, fields[i].Value.Length);
-                    ms.Write(new byte[] { 13, 10 }, 0, 2);
-                }
-                byte[] end = Encoding.UTF8.GetBytes("--" + boundary + "--\r\n");
-                ms.Write(end, 0, end.Length);
-                return ms.ToArray();
-            }
         }
     }
 }

@@ -1,8 +1,8 @@
 // Stands in for the Unity engine's coroutines and yield instructions. A coroutine runs to its first
-// yield when started, then EngineLoop resumes it: null/WaitForFixedUpdate -> next frame,
+// yield when started, then EngineLoop resumes it: null (or any other value) -> next frame,
 // WaitForSeconds -> when Time.time reaches it, WaitForEndOfFrame -> at the end of the frame,
 // a Coroutine -> when that one ends, an IEnumerator -> runs it nested, WWW/AsyncOperation ->
-// when done, CustomYieldInstruction (WaitUntil/WaitWhile) -> when keepWaiting is false.
+// when done.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,9 +63,6 @@ namespace UnityEngine
             AsyncOperation op = w as AsyncOperation;
             if (op != null)
                 return op.isDone;
-            CustomYieldInstruction custom = w as CustomYieldInstruction;
-            if (custom != null)
-                return !custom.keepWaiting;
             return true;
         }
 
@@ -100,7 +97,7 @@ namespace UnityEngine
                 }
                 object current = top.Current;
                 IEnumerator nested = current as IEnumerator;
-                if (nested != null && !(current is CustomYieldInstruction))
+                if (nested != null)
                 {
                     stack.Push(nested);
                     continue;
@@ -110,8 +107,6 @@ namespace UnityEngine
                 WaitForSeconds wait = current as WaitForSeconds;
                 if (wait != null)
                     resumeTime = Time.time + wait.seconds;
-                if (current is CustomYieldInstruction && !((CustomYieldInstruction)current).keepWaiting)
-                    continue;
                 return;
             }
         }
@@ -131,65 +126,11 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
-    }
-
     // An engine operation finishing later (scene loads, web requests); yield it to wait for it.
     public class AsyncOperation : YieldInstruction
     {
         readonly Func<bool> doneCheck;
         bool done;
-        float progressValue;
 
         internal AsyncOperation()
         {
@@ -204,12 +145,6 @@ namespace UnityEngine
         internal void SetDone()
         {
             done = true;
-            progressValue = 1f;
-        }
-
-        internal void SetProgress(float value)
-        {
-            progressValue = value;
         }
 
         public bool isDone
@@ -221,14 +156,5 @@ namespace UnityEngine
                 return done;
             }
         }
-
-        public float progress
-        {
-            get { return isDone ? 1f : progressValue; }
-        }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; }
     }
 }
