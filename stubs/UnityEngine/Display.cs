@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's Screen, Camera, Canvas, CanvasRenderer and CanvasGroup. Nothing
-// is drawn; the screen has a fixed size (Screen.SetResolution changes it) and cameras convert
+// is drawn; the screen has a fixed size (the host may change it with Screen.SetResolution) and cameras convert
 // between world, viewport and screen points with real projection math.
 using System;
 using System.Collections.Generic;
@@ -14,50 +14,14 @@ namespace UnityEngine
         public static int width { get { return screenWidth; } }
         public static int height { get { return screenHeight; } }
         public static float dpi { get { return 160f; } }
-        public static bool fullScreen { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
-        public static Resolution currentResolution
-        {
-            get
-            {
-                Resolution r = new Resolution();
-                r.width = screenWidth;
-                r.height = screenHeight;
-                r.refreshRate = 60;
-                return r;
-            }
-        }
-
+        // The host's way to give the screen another size (default 1280 x 720).
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             screenWidth = width;
             screenHeight = height;
-            fullScreen = fullscreen;
         }
-    }
-
-    public struct Resolution
-    {
-        public int width;
-        public int height;
-        public int refreshRate;
-    }
-
-    public enum ScreenOrientation
-    {
-        Unknown,
-        Portrait,
-        PortraitUpsideDown,
-        LandscapeLeft,
-        LandscapeRight,
-        AutoRotation,
-        Landscape = 3
     }
 
     public sealed class SleepTimeout
@@ -69,9 +33,6 @@ namespace UnityEngine
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
         Nothing = 4
     }
 
@@ -81,13 +42,12 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
-        public float fieldOfView { get; set; } = 60f;
+        internal float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
@@ -100,21 +60,6 @@ namespace UnityEngine
                         return c;
                 return null;
             }
-        }
-
-        public static Camera current
-        {
-            get { return main; }
-        }
-
-        public static Camera[] allCameras
-        {
-            get { return cameras.FindAll(c => c.isActiveAndEnabled).ToArray(); }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
         }
 
         internal override void EngineEnable()
@@ -134,17 +79,17 @@ namespace UnityEngine
             base.DestroyNow();
         }
 
-        public int pixelWidth
+        internal int pixelWidth
         {
             get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); }
         }
 
-        public int pixelHeight
+        internal int pixelHeight
         {
             get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); }
         }
 
-        public Rect pixelRect
+        internal Rect pixelRect
         {
             get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); }
         }
@@ -183,7 +128,7 @@ namespace UnityEngine
             return new Vector3(pr.x + position.x * pr.width, pr.y + position.y * pr.height, position.z);
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position)
+        internal Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect pr = pixelRect;
             return new Vector3((position.x - pr.x) / pr.width, (position.y - pr.y) / pr.height, position.z);
@@ -199,7 +144,7 @@ namespace UnityEngine
             return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
-        public Ray ViewportPointToRay(Vector3 position)
+        internal Ray ViewportPointToRay(Vector3 position)
         {
             Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
             if (orthographic)
@@ -210,10 +155,6 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position)
         {
             return ViewportPointToRay(ScreenToViewportPoint(position));
-        }
-
-        public void Render()
-        {
         }
     }
 
@@ -227,7 +168,7 @@ namespace UnityEngine
     // A root canvas in a screen-space mode covers the screen: its RectTransform is sized to the screen
     // (divided by scaleFactor); an overlay canvas sits at the screen's pixel center, a camera canvas
     // fills the camera's view planeDistance in front of it. Active canvases are fitted again at the
-    // end of every frame (ForceUpdateCanvases), as the engine does before drawing.
+    // end of every frame, as the engine does before drawing.
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
@@ -250,12 +191,9 @@ namespace UnityEngine
         }
 
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public bool overrideSorting { get; set; }
-        public bool pixelPerfect { get; set; }
         public float planeDistance { get; set; } = 100f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
 
         public float scaleFactor
         {
@@ -269,21 +207,6 @@ namespace UnityEngine
             {
                 Transform p = transform.parent;
                 return p == null || p.GetComponentInParent<Canvas>() == null;
-            }
-        }
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (Transform t = transform.parent; t != null; t = t.parent)
-                {
-                    Canvas c = t.GetComponent<Canvas>();
-                    if (c != null)
-                        root = c;
-                }
-                return root;
             }
         }
 
@@ -331,7 +254,7 @@ namespace UnityEngine
             rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
         }
 
-        public static void ForceUpdateCanvases()
+        internal static void ForceUpdateCanvases()
         {
             foreach (Canvas c in active.ToArray())
                 if (c.isActiveAndEnabled)
@@ -341,15 +264,6 @@ namespace UnityEngine
 
     public sealed class CanvasRenderer : Component
     {
-        Color color = Color.white;
-        float alpha = 1f;
-
-        public void SetColor(Color value) { color = value; }
-        public Color GetColor() { return color; }
-        public void SetAlpha(float value) { alpha = value; }
-        public float GetAlpha() { return alpha; }
-        public bool cull { get; set; }
-        public void Clear() { }
     }
 
     public sealed class CanvasGroup : Behaviour
