@@ -18,72 +18,32 @@ namespace UnityEngine
         public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
         public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 
-        public Vector3 GetPoint(float distance)
+        internal Vector3 GetPoint(float distance)
         {
             return m_Origin + m_Direction * distance;
         }
 
-        public override string ToString()
-        {
-            return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
-        }
     }
 
     public struct RaycastHit
     {
-        internal Collider hitCollider;
-
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Collider collider { get { return hitCollider; } }
-        public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
     }
 
     public struct LayerMask
     {
-        int mask;
-
-        public int value { get { return mask; } set { mask = value; } }
-
-        public static implicit operator int(LayerMask m) { return m.mask; }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask m = new LayerMask();
-            m.mask = intVal;
-            return m;
-        }
-
         static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
         public static int NameToLayer(string layerName)
         {
             return Array.IndexOf(builtIn, layerName);
         }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < builtIn.Length ? builtIn[layer] : "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0)
-                    m |= 1 << l;
-            }
-            return m;
-        }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
 
         // The collider's box in world space (its shape scaled by the transform).
         public virtual Bounds bounds
@@ -119,22 +79,17 @@ namespace UnityEngine
                 if (tMin > tMax)
                     return false;
             }
-            hitInfo.hitCollider = this;
             hitInfo.distance = tMin;
             hitInfo.point = ray.GetPoint(tMin);
             return true;
         }
 
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            return bounds.ClosestPoint(position);
-        }
     }
 
     public sealed class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
+        internal Vector3 center { get; set; }
+        internal Vector3 size { get; set; } = Vector3.one;
         public Vector3 extents { get { return size * 0.5f; } set { size = value * 2f; } }
 
         public override Bounds bounds
@@ -151,8 +106,8 @@ namespace UnityEngine
 
     public sealed class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
+        internal Vector3 center { get; set; }
+        internal float radius { get; set; } = 0.5f;
 
         public override Bounds bounds
         {
@@ -168,7 +123,6 @@ namespace UnityEngine
     public sealed class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
 
         public override Bounds bounds
         {
@@ -184,29 +138,9 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-    }
-
     public sealed class Physics
     {
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
-        public static bool Raycast(Ray ray)
-        {
-            return false;
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
             return false;
@@ -216,17 +150,6 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             return false;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray)
-        {
-            return new RaycastHit[0];
         }
     }
 
