@@ -61,7 +61,7 @@ namespace UnityEngine
                 tex.LoadImage(bytes);
                 tex.name = name;
                 if (type == typeof(Sprite))
-                    asset = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                    asset = Sprite.Create(tex);
                 else
                     asset = tex;
             }
@@ -213,7 +213,11 @@ namespace UnityEngine
         public static Object GetBuiltinResource(Type type, string path)
         {
             if (type == typeof(Font))
-                return new Font(Path.GetFileNameWithoutExtension(path));
+            {
+                Font font = new Font();
+                font.name = Path.GetFileNameWithoutExtension(path);
+                return font;
+            }
             return Load(path, type);
         }
     }

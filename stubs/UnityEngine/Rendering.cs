@@ -12,11 +12,8 @@ namespace UnityEngine
         internal int w;
         internal int h;
 
-        public virtual int width { get { return w; } set { w = value; } }
-        public virtual int height { get { return h; } set { h = value; } }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; }
+        public int width { get { return w; } }
+        public int height { get { return h; } }
 
         public IntPtr GetNativeTexturePtr()
         {
@@ -28,7 +25,7 @@ namespace UnityEngine
     {
         Color32[] pixels;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
+        internal Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
         {
         }
 
@@ -36,65 +33,10 @@ namespace UnityEngine
         {
             w = width;
             h = height;
-            this.format = format;
             pixels = new Color32[Math.Max(0, width * height)];
         }
 
-        public TextureFormat format { get; private set; }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (pixels.Length == 0)
-                return Color.clear;
-            x = Mathf.Clamp(x, 0, w - 1);
-            y = Mathf.Clamp(y, 0, h - 1);
-            return pixels[y * w + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < w && y < h)
-                pixels[y * w + x] = color;
-        }
-
-        public Color[] GetPixels()
-        {
-            Color[] result = new Color[pixels.Length];
-            for (int i = 0; i < pixels.Length; i++)
-                result[i] = pixels[i];
-            return result;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            for (int i = 0; i < pixels.Length && i < colors.Length; i++)
-                pixels[i] = colors[i];
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])pixels.Clone();
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            for (int i = 0; i < pixels.Length && i < colors.Length; i++)
-                pixels[i] = colors[i];
-        }
-
-        public bool Resize(int width, int height)
-        {
-            w = width;
-            h = height;
-            pixels = new Color32[width * height];
-            return true;
-        }
-
         public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
         {
         }
 
@@ -120,32 +62,6 @@ namespace UnityEngine
         public byte[] EncodeToPNG()
         {
             return ImageFiles.EncodePng(pixels, w, h);
-        }
-
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                Color32[] white = new Color32[16];
-                for (int i = 0; i < 16; i++)
-                    white[i] = new Color32(255, 255, 255, 255);
-                t.SetPixels32(white);
-                return t;
-            }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                Color32[] black = new Color32[16];
-                for (int i = 0; i < 16; i++)
-                    black[i] = new Color32(0, 0, 0, 255);
-                t.SetPixels32(black);
-                return t;
-            }
         }
     }
 
@@ -326,103 +242,29 @@ namespace UnityEngine
             w = width;
             h = height;
         }
-
-        public static RenderTexture active { get; set; }
-
-        public bool Create()
-        {
-            return true;
-        }
-
-        public void Release()
-        {
-        }
     }
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
         RGBA32 = 4,
-        ARGB32 = 5,
-        RGB565 = 7,
-        DXT1 = 10,
-        DXT5 = 12,
-        RGBA4444 = 13,
-        BGRA32 = 14,
-        PVRTC_RGB2 = 30,
-        PVRTC_RGBA2 = 31,
-        PVRTC_RGB4 = 32,
-        PVRTC_RGBA4 = 33,
-        ETC_RGB4 = 34,
-        ATC_RGB4 = 35,
-        ATC_RGBA8 = 36,
-        ETC2_RGB = 45,
-        ETC2_RGBA8 = 47
-    }
-
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat,
-        Clamp
+        RGBA4444 = 13
     }
 
     public sealed class Sprite : Object
     {
         Texture2D tex;
-        Rect spriteRect;
-        Vector2 spritePivot;
-        float ppu = 100f;
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        // A sprite showing the whole texture.
+        internal static Sprite Create(Texture2D texture)
         {
             Sprite s = new Sprite();
             s.tex = texture;
-            s.spriteRect = rect;
-            s.spritePivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-            s.ppu = pixelsPerUnit;
-            if (texture != null)
-                s.name = texture.name;
+            s.name = texture.name;
             return s;
         }
 
         public Texture2D texture { get { return tex; } }
-        public Rect rect { get { return spriteRect; } }
-        public Rect textureRect { get { return spriteRect; } }
-        public Vector2 pivot { get { return spritePivot; } }
-        public float pixelsPerUnit { get { return ppu; } }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 size = spriteRect.size / ppu;
-                Vector2 center = (spriteRect.size * 0.5f - spritePivot) / ppu;
-                return new Bounds(center, size);
-            }
-        }
-
-        public Vector2[] vertices
-        {
-            get
-            {
-                Bounds b = bounds;
-                return new Vector2[] { b.min, new Vector2(b.min.x, b.max.y), b.max, new Vector2(b.max.x, b.min.y) };
-            }
-        }
     }
 
     public sealed class Shader : Object
@@ -432,11 +274,6 @@ namespace UnityEngine
             Shader s = new Shader();
             s.name = name;
             return s;
-        }
-
-        public static int PropertyToID(string name)
-        {
-            return name.GetHashCode();
         }
     }
 
@@ -449,31 +286,19 @@ namespace UnityEngine
             this.shader = shader;
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            foreach (KeyValuePair<string, object> p in source.properties)
-                properties[p.Key] = p.Value;
-            name = source.name;
-        }
-
         public Shader shader { get; set; }
-        public int renderQueue { get; set; }
 
         public Color color
         {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
+            get { return Get("_Color", Color.white); }
+            set { properties["_Color"] = value; }
         }
 
         public Texture mainTexture
         {
-            get { return GetTexture("_MainTex"); }
+            get { return Get<Texture>("_MainTex", null); }
             set { SetTexture("_MainTex", value); }
         }
-
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
 
         T Get<T>(string key, T fallback)
         {
@@ -481,19 +306,9 @@ namespace UnityEngine
             return properties.TryGetValue(key, out v) && v is T ? (T)v : fallback;
         }
 
-        public bool HasProperty(string propertyName) { return properties.ContainsKey(propertyName); }
-        public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }
-        public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
         public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
-        public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-        public void SetInt(string propertyName, int value) { properties[propertyName] = (float)value; }
-        public int GetInt(string propertyName) { return (int)Get(propertyName, 0f); }
         public void SetVector(string propertyName, Vector4 vector) { properties[propertyName] = vector; }
-        public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
         public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
-        public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
-        public void EnableKeyword(string keyword) { properties["keyword:" + keyword] = true; }
-        public void DisableKeyword(string keyword) { properties.Remove("keyword:" + keyword); }
     }
 
     public sealed class Mesh : Object
@@ -504,17 +319,15 @@ namespace UnityEngine
             normals = new Vector3[0];
             uv = new Vector2[0];
             triangles = new int[0];
-            colors = new Color[0];
         }
 
         public Vector3[] vertices { get; set; }
         public Vector3[] normals { get; set; }
         public Vector2[] uv { get; set; }
         public int[] triangles { get; set; }
-        public Color[] colors { get; set; }
-        public int vertexCount { get { return vertices.Length; } }
+        internal int vertexCount { get { return vertices.Length; } }
 
-        public Bounds bounds
+        internal Bounds bounds
         {
             get
             {
@@ -533,15 +346,6 @@ namespace UnityEngine
             normals = new Vector3[0];
             uv = new Vector2[0];
             triangles = new int[0];
-            colors = new Color[0];
-        }
-
-        public void RecalculateBounds()
-        {
-        }
-
-        public void RecalculateNormals()
-        {
         }
     }
 
@@ -559,12 +363,6 @@ namespace UnityEngine
             }
             set { m = value; }
         }
-
-        public Mesh sharedMesh
-        {
-            get { return mesh; }
-            set { m = value; }
-        }
     }
 
     public class Renderer : Component
@@ -578,30 +376,16 @@ namespace UnityEngine
             set { isEnabled = value; }
         }
 
-        public bool isVisible { get { return isEnabled && gameObject.activeInHierarchy; } }
-
         public Material material
         {
             get { return mats.Length > 0 ? mats[0] : null; }
             set { mats = new Material[] { value }; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-
         public Material[] materials
         {
             get { return mats; }
             set { mats = value ?? new Material[0]; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return mats; }
-            set { materials = value; }
         }
 
         public int sortingOrder { get; set; }
@@ -622,9 +406,9 @@ namespace UnityEngine
             get
             {
                 MeshFilter f = GetComponent<MeshFilter>();
-                if (f == null || f.sharedMesh.vertexCount == 0)
+                if (f == null || f.mesh.vertexCount == 0)
                     return base.bounds;
-                Bounds local = f.sharedMesh.bounds;
+                Bounds local = f.mesh.bounds;
                 Bounds b = new Bounds(transform.TransformPoint(local.min), Vector3.zero);
                 b.Encapsulate(transform.TransformPoint(local.max));
                 return b;
@@ -635,16 +419,11 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public sealed class LineRenderer : Renderer
     {
         Vector3[] positions = new Vector3[0];
-
-        public bool useWorldSpace { get; set; } = true;
 
         public void SetVertexCount(int count)
         {
@@ -655,22 +434,11 @@ namespace UnityEngine
         {
             positions[index] = position;
         }
-
-        public void SetColors(Color start, Color end)
-        {
-        }
-
-        public void SetWidth(float start, float end)
-        {
-        }
     }
 
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
-        public Font font { get; set; }
     }
 
     public enum FontStyle
@@ -694,18 +462,6 @@ namespace UnityEngine
         LowerRight
     }
 
-    public enum HorizontalWrapMode
-    {
-        Wrap,
-        Overflow
-    }
-
-    public enum VerticalWrapMode
-    {
-        Truncate,
-        Overflow
-    }
-
     public struct CharacterInfo
     {
         public int index;
@@ -717,33 +473,12 @@ namespace UnityEngine
     // Glyphs are taken as half an em wide (no font files are read).
     public sealed class Font : Object
     {
-        public Font()
-        {
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
-
         public Material material { get; set; }
         public CharacterInfo[] characterInfo { get; set; } = new CharacterInfo[0];
-        public int fontSize { get; set; } = 16;
-        public bool dynamic { get { return true; } }
-
-        public void RequestCharactersInTexture(string characters)
-        {
-            RequestCharactersInTexture(characters, 0, FontStyle.Normal);
-        }
-
-        public void RequestCharactersInTexture(string characters, int size)
-        {
-            RequestCharactersInTexture(characters, size, FontStyle.Normal);
-        }
 
         public void RequestCharactersInTexture(string characters, int size, FontStyle style)
         {
-            List<CharacterInfo> infos = new List<CharacterInfo>(characterInfo);
+            List<CharacterInfo> infos = new List<CharacterInfo>(characterInfo ?? new CharacterInfo[0]);
             foreach (char ch in characters)
             {
                 if (infos.Exists(i => i.index == ch && i.size == size && i.style == style))
@@ -752,50 +487,17 @@ namespace UnityEngine
                 info.index = ch;
                 info.size = size;
                 info.style = style;
-                info.advance = Math.Max(1, (size == 0 ? fontSize : size) / 2);
+                info.advance = Math.Max(1, (size == 0 ? 16 : size) / 2);
                 infos.Add(info);
             }
             characterInfo = infos.ToArray();
-        }
-
-        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
-        {
-            foreach (CharacterInfo i in characterInfo)
-                if (i.index == ch && i.size == size && i.style == style)
-                {
-                    info = i;
-                    return true;
-                }
-            info = new CharacterInfo();
-            return false;
-        }
-
-        public bool HasCharacter(char c)
-        {
-            return true;
         }
     }
 
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
         public Color32 color;
-        public Vector2 uv0;
-        public Vector2 uv1;
-        public Vector4 tangent;
-
-        public static UIVertex simpleVert
-        {
-            get
-            {
-                UIVertex v = new UIVertex();
-                v.normal = Vector3.back;
-                v.color = new Color32(255, 255, 255, 255);
-                v.tangent = new Vector4(1f, 0f, 0f, -1f);
-                return v;
-            }
-        }
     }
 
     public struct TextGenerationSettings
@@ -805,85 +507,50 @@ namespace UnityEngine
         public int fontSize;
         public float lineSpacing;
         public bool richText;
-        public float scaleFactor;
         public FontStyle fontStyle;
         public TextAnchor textAnchor;
-        public bool resizeTextForBestFit;
-        public int resizeTextMinSize;
-        public int resizeTextMaxSize;
-        public bool updateBounds;
-        public VerticalWrapMode verticalOverflow;
-        public HorizontalWrapMode horizontalOverflow;
         public Vector2 generationExtents;
-        public Vector2 pivot;
-        public bool generateOutOfBounds;
-    }
-
-    public struct UILineInfo
-    {
-        public int startCharIdx;
-        public int height;
     }
 
     // Lays text out in lines of glyphs half an em wide (wrapping at the extents' width when given), one
-    // quad of four vertices per character, from the top-left of the extents.
+    // quad of four vertices per character, from the top-left of the extents (centered on the origin).
     public sealed class TextGenerator
     {
         readonly List<UIVertex> vertices = new List<UIVertex>();
-        readonly List<UILineInfo> lineInfos = new List<UILineInfo>();
-        string lastText;
-
-        public TextGenerator()
-        {
-        }
-
-        public TextGenerator(int initialCapacity)
-        {
-        }
+        int lines;
 
         public IList<UIVertex> verts { get { return vertices; } }
-        public IList<UILineInfo> lines { get { return lineInfos; } }
-        public int lineCount { get { return lineInfos.Count; } }
-        public int vertexCount { get { return vertices.Count; } }
-        public int characterCount { get { return vertices.Count / 4; } }
+        public int lineCount { get { return lines; } }
 
         public void Invalidate()
         {
             vertices.Clear();
-            lineInfos.Clear();
-            lastText = null;
+            lines = 0;
         }
 
         public bool Populate(string str, TextGenerationSettings settings)
         {
             Invalidate();
-            lastText = str ?? "";
+            string text = str ?? "";
             int size = settings.fontSize > 0 ? settings.fontSize : 14;
             float advance = size * 0.5f;
             float lineHeight = size * (settings.lineSpacing > 0f ? settings.lineSpacing : 1f);
-            float maxWidth = settings.horizontalOverflow == HorizontalWrapMode.Overflow ? 0f : settings.generationExtents.x;
-            float left = -settings.pivot.x * settings.generationExtents.x;
-            float top = (1f - settings.pivot.y) * settings.generationExtents.y;
+            float maxWidth = settings.generationExtents.x;
+            float left = -0.5f * settings.generationExtents.x;
+            float top = 0.5f * settings.generationExtents.y;
             float x = 0f;
-            int line = 0;
-            UILineInfo first = new UILineInfo();
-            first.height = (int)lineHeight;
-            lineInfos.Add(first);
-            for (int i = 0; i < lastText.Length; i++)
+            lines = 1;
+            for (int i = 0; i < text.Length; i++)
             {
-                char c = lastText[i];
+                char c = text[i];
                 if (c == '\n' || (maxWidth > 0f && x + advance > maxWidth && x > 0f))
                 {
-                    line++;
+                    lines++;
                     x = 0f;
-                    UILineInfo li = new UILineInfo();
-                    li.startCharIdx = c == '\n' ? i + 1 : i;
-                    li.height = (int)lineHeight;
-                    lineInfos.Add(li);
                     if (c == '\n')
                         continue;
                 }
-                float y0 = top - line * lineHeight;
+                float y0 = top - (lines - 1) * lineHeight;
                 AddQuad(left + x, y0 - lineHeight, left + x + advance, y0, settings.color);
                 x += advance;
             }
@@ -892,7 +559,7 @@ namespace UnityEngine
 
         void AddQuad(float x0, float y0, float x1, float y1, Color color)
         {
-            UIVertex v = UIVertex.simpleVert;
+            UIVertex v = new UIVertex();
             v.color = color;
             v.position = new Vector3(x0, y1);
             vertices.Add(v);
@@ -902,20 +569,6 @@ namespace UnityEngine
             vertices.Add(v);
             v.position = new Vector3(x0, y0);
             vertices.Add(v);
-        }
-
-        public float GetPreferredWidth(string str, TextGenerationSettings settings)
-        {
-            float widest = 0f;
-            foreach (string l in (str ?? "").Split('\n'))
-                widest = Math.Max(widest, l.Length * (settings.fontSize > 0 ? settings.fontSize : 14) * 0.5f);
-            return widest;
-        }
-
-        public float GetPreferredHeight(string str, TextGenerationSettings settings)
-        {
-            Populate(str, settings);
-            return lineCount * (settings.fontSize > 0 ? settings.fontSize : 14) * (settings.lineSpacing > 0f ? settings.lineSpacing : 1f);
         }
     }
 }
