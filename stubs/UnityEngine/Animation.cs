@@ -51,6 +51,8 @@ namespace UnityEngine
 
         public int length { get { return m_Keys.Count; } }
 
+        public Keyframe this[int index] { get { return m_Keys[index]; } }
+
         void Sort()
         {
             m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
