@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's Color (floats 0..1) and Color32 (bytes).
+// Stands in for the Unity engine's Color (floats 0..1), with the byte form images use.
 using System;
 
 namespace UnityEngine
@@ -35,34 +35,6 @@ namespace UnityEngine
         public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
         public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
-        public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return r;
-                    case 1: return g;
-                    case 2: return b;
-                    case 3: return a;
-                    default: throw new IndexOutOfRangeException("Invalid Color index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: r = value; break;
-                    case 1: g = value; break;
-                    case 2: b = value; break;
-                    case 3: a = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Color index!");
-                }
-            }
-        }
-
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -74,12 +46,6 @@ namespace UnityEngine
         {
             Color32 c = this;
             return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
-        }
-
-        public string ToHexStringRGB()
-        {
-            Color32 c = this;
-            return string.Format("{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b);
         }
 
         public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
@@ -99,9 +65,6 @@ namespace UnityEngine
         {
             return !(lhs == rhs);
         }
-
-        public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
 
         public bool Equals(Color other)
         {
@@ -124,8 +87,8 @@ namespace UnityEngine
         }
     }
 
-    [Serializable]
-    public struct Color32
+    // Bytes 0..255 a channel (what images hold).
+    internal struct Color32
     {
         public byte r;
         public byte g;

@@ -6,18 +6,18 @@ namespace UnityEngine
     [Serializable]
     public struct Matrix4x4
     {
-        public float m00, m01, m02, m03;
-        public float m10, m11, m12, m13;
-        public float m20, m21, m22, m23;
-        public float m30, m31, m32, m33;
+        internal float m00, m01, m02, m03;
+        internal float m10, m11, m12, m13;
+        internal float m20, m21, m22, m23;
+        internal float m30, m31, m32, m33;
 
-        public float this[int row, int column]
+        internal float this[int row, int column]
         {
             get { return this[row + column * 4]; }
             set { this[row + column * 4] = value; }
         }
 
-        public float this[int index]
+        internal float this[int index]
         {
             get
             {
@@ -43,7 +43,7 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 identity
+        internal static Matrix4x4 identity
         {
             get
             {
@@ -53,9 +53,9 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
+        internal static Matrix4x4 zero { get { return new Matrix4x4(); } }
 
-        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+        internal static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             Vector3 cx = q * new Vector3(s.x, 0f, 0f);
             Vector3 cy = q * new Vector3(0f, s.y, 0f);
@@ -69,14 +69,7 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 Scale(Vector3 v)
-        {
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = v.x; m.m11 = v.y; m.m22 = v.z; m.m33 = 1f;
-            return m;
-        }
-
-        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        internal static Matrix4x4 Multiply(Matrix4x4 a, Matrix4x4 b)
         {
             Matrix4x4 r = new Matrix4x4();
             for (int i = 0; i < 4; i++)
@@ -99,14 +92,7 @@ namespace UnityEngine
                 m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
         }
 
-        public Vector3 MultiplyPoint(Vector3 v)
-        {
-            Vector4 r = this * new Vector4(v.x, v.y, v.z, 1f);
-            float w = r.w == 0f ? 1f : r.w;
-            return new Vector3(r.x / w, r.y / w, r.z / w);
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 v)
+        internal Vector3 MultiplyPoint3x4(Vector3 v)
         {
             return new Vector3(
                 m00 * v.x + m01 * v.y + m02 * v.z + m03,
@@ -114,7 +100,7 @@ namespace UnityEngine
                 m20 * v.x + m21 * v.y + m22 * v.z + m23);
         }
 
-        public Vector3 MultiplyVector(Vector3 v)
+        internal Vector3 MultiplyVector(Vector3 v)
         {
             return new Vector3(
                 m00 * v.x + m01 * v.y + m02 * v.z,
@@ -122,22 +108,12 @@ namespace UnityEngine
                 m20 * v.x + m21 * v.y + m22 * v.z);
         }
 
-        public Vector4 GetColumn(int i)
-        {
-            return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
-        }
-
-        public Vector4 GetRow(int i)
-        {
-            return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
-        }
-
-        public Matrix4x4 inverse
+        internal Matrix4x4 inverse
         {
             get { return Inverse(this); }
         }
 
-        public static Matrix4x4 Inverse(Matrix4x4 m)
+        internal static Matrix4x4 Inverse(Matrix4x4 m)
         {
             // Gauss-Jordan elimination with partial pivoting
             float[,] a = new float[4, 8];
@@ -178,30 +154,6 @@ namespace UnityEngine
                 for (int j = 0; j < 4; j++)
                     inv[i, j] = a[i, j + 4];
             return inv;
-        }
-
-        public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
-        {
-            Matrix4x4 m = identity;
-            m.m00 = 2f / (right - left);
-            m.m11 = 2f / (top - bottom);
-            m.m22 = -2f / (zFar - zNear);
-            m.m03 = -(right + left) / (right - left);
-            m.m13 = -(top + bottom) / (top - bottom);
-            m.m23 = -(zFar + zNear) / (zFar - zNear);
-            return m;
-        }
-
-        public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
-        {
-            float f = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad / 2f);
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = f / aspect;
-            m.m11 = f;
-            m.m22 = (zFar + zNear) / (zNear - zFar);
-            m.m23 = 2f * zFar * zNear / (zNear - zFar);
-            m.m32 = -1f;
-            return m;
         }
     }
 }

@@ -497,7 +497,6 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position;
-        public Color32 color;
     }
 
     public struct TextGenerationSettings
@@ -551,16 +550,15 @@ namespace UnityEngine
                         continue;
                 }
                 float y0 = top - (lines - 1) * lineHeight;
-                AddQuad(left + x, y0 - lineHeight, left + x + advance, y0, settings.color);
+                AddQuad(left + x, y0 - lineHeight, left + x + advance, y0);
                 x += advance;
             }
             return true;
         }
 
-        void AddQuad(float x0, float y0, float x1, float y1, Color color)
+        void AddQuad(float x0, float y0, float x1, float y1)
         {
             UIVertex v = new UIVertex();
-            v.color = color;
             v.position = new Vector3(x0, y1);
             vertices.Add(v);
             v.position = new Vector3(x1, y1);

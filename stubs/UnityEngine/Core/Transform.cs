@@ -55,12 +55,12 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public Matrix4x4 localToWorldMatrix
+        internal Matrix4x4 localToWorldMatrix
         {
             get
             {
                 Matrix4x4 local = Matrix4x4.TRS(localPosition, m_LocalRotation, m_LocalScale);
-                return parentTransform == null ? local : parentTransform.localToWorldMatrix * local;
+                return parentTransform == null ? local : Matrix4x4.Multiply(parentTransform.localToWorldMatrix, local);
             }
         }
 
@@ -95,19 +95,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
         }
 
         public Vector3 TransformPoint(Vector3 position)
@@ -125,24 +112,9 @@ namespace UnityEngine
             return worldToLocalMatrix.MultiplyPoint3x4(position);
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
+        Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return localToWorldMatrix.MultiplyVector(vector);
         }
 
         public Vector3 InverseTransformVector(Vector3 vector)
@@ -152,83 +124,17 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
+            position += TransformDirection(translation);
         }
 
         public void Rotate(Vector3 eulerAngles)
         {
-            Rotate(eulerAngles, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            Quaternion r = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self)
-                localRotation = m_LocalRotation * r;
-            else
-                rotation = r * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+            localRotation = m_LocalRotation * Quaternion.Euler(eulerAngles);
         }
 
         public void Rotate(Vector3 axis, float angle)
         {
-            Rotate(axis, angle, Space.Self);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self)
-                localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-            else
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 0f)
-                rotation = Quaternion.LookRotation(d, worldUp);
+            localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
         }
 
         public Transform parent
@@ -335,20 +241,6 @@ namespace UnityEngine
             SetSiblingIndex(int.MaxValue);
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray())
-                child.SetParent(null, true);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-                if (t == parent)
-                    return true;
-            return false;
-        }
-
         // A name, or a path of names separated by '/', below this transform.
         public Transform Find(string name)
         {
@@ -400,11 +292,5 @@ namespace UnityEngine
             destroyed = true;
             return t;
         }
-    }
-
-    public enum Space
-    {
-        World,
-        Self
     }
 }
