@@ -1,3 +1,5 @@
+using Zenmetor.Plugins;
+
 public class APluginManager
 {
     public static AInAppPurchaseZenmetorAnalyticsIntegration mAInAppPurchaseZenmetorAnalyticsIntegration;

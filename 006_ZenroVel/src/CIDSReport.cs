@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Zenmetor.Plugins;
 public class CIDSReport : MonoBehaviour
 {
     static readonly string cidsURL = "https://identity.example/v1/identity";

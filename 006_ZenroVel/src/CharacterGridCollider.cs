@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 using gtCommonData;
 using gtMessaging;
 using pellaNo.Manager;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 
-using Moments;
 
 public class ChatEmoteScrollItem : StarScrollListUIEntry
 {

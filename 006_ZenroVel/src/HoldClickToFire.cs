@@ -1,9 +1,6 @@
 using System;
-using TouchScript.Behaviors;
-using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.Events;
-using TouchScript.Layers;
 
 // Hold a set number of touches for X seconds to fire an event
 public class HoldClickToFire : MonoBehaviour

@@ -6,8 +6,6 @@ using UnityEngine.Events;
 using System.Linq;
 using ZenroVel.Animation.Tweeners;
 using ZenroVel.Core;
-using Smooth.Algebra;
-using Smooth.Slinq;
 
 /// <summary>
 /// Mediates between the pinned single-quest view and the sliding full list. quests and questViews

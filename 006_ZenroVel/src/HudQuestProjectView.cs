@@ -2,7 +2,6 @@ using System;
 using ValterenUI.Mediator;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI.Extensions;
 
 public class HudQuestProjectView : BaseView
 {

@@ -1,6 +1,5 @@
 using System;
 
-using DigitalOpus.MB.Core;
 using UnityEngine;
 using UnityEngine.Events;
 using pellaNo;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using AppProtos;
-using AJavaTools;
+using static Zenmetor.Plugins.AJavaTools;
 using UnityEngine;
 using StarLogger;
 using AppProtoSerializers;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AJavaTools;
+using static Zenmetor.Plugins.AJavaTools;
 
 /// <summary>
 /// Recording screen. It requests the microphone permission on entry and stops any recording on

@@ -3,7 +3,6 @@ using System.IO;
 
 using ProtoBuf;
 
-using LZ4Sharp;
 
 using System.Collections.Generic;
 

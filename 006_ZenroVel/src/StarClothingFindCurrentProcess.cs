@@ -14,7 +14,6 @@ using pellaNo.IO.FileSystem;
 
 using UnityEngine;
 
-using MovementEffects;
 
 /// <summary>
 /// Caches current clothing and full clothing per player id, filled by server replies.

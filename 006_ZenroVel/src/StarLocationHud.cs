@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using HighlightingSystem;
 using pellaNo.GameSystems;
 using pellaNo.Manager;
 using pellaNo.UI;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using pellaNo;
 using pellaNo.Manager;
+using Zenmetor.Plugins;
 
 
 public class StarNotificationManager : MonoBehaviour

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Text;
 using pellaNo;
 using pellaNo.Manager;
+using Zenmetor.Plugins;
 
 
 /// <summary>

@@ -9,7 +9,6 @@ using System.Linq;
 
 using StarRealityFramework;
 
-using Boomlagoon.JSON;
 using pellaNo;
 using pellaNo.Collections;
 using pellaNo.GameSystems;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using SimpleJSON;
+using Zenmetor.Plugins;
 
 public class StarProjectLoadScene : MonoBehaviour
 {

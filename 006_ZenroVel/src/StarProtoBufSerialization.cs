@@ -1,4 +1,3 @@
-using LZ4Sharp;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;

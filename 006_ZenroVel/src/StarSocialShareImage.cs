@@ -3,9 +3,10 @@ using UnityEngine;
 using pellaNo.Manager;
 using pellaNo.Utils;
 using Zenmetor.Plugins.ASocial;
-using Zenmetor.Plugins.ASocial.Facebook;
+using static Zenmetor.Plugins.ASocial.Facebook;
 using System.Collections.Generic;
 using AppProtos;
+using Zenmetor.Plugins;
 
 
 public class StarSocialShareImage : MonoBehaviour

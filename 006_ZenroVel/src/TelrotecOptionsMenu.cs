@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using pellaNo;
 using pellaNo.Manager;
+using Zenmetor.Plugins;
 
 public class TelrotecOptionsMenu : MonoBehaviour
 {

@@ -5,6 +5,7 @@ using pellaNo.Objects;
 using pellaNo.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using Zenmetor.Plugins;
 
 namespace pellaNo.gtDebug
 {

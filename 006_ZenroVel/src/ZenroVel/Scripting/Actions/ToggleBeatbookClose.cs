@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TMPro;
 using pellaNo.Manager;
 using Zenmetor.Localization;
 using pellaNo.Objects;
