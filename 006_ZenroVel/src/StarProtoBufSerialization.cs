@@ -1,3 +1,4 @@
+using PlayerSaveSerializers;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;
