@@ -1,7 +1,7 @@
 // Stands in for the Unity engine's player loop. The engine itself runs frames; here the host calls
 // EngineLoop.RunFrame()/RunFrames(n). Each frame: Time advances, pending Start() calls run, then
-// Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
-// LateUpdate, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
+// FixedUpdate, Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
+// LateUpdate, canvas layout, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
 // Awake/OnEnable run when a component is added to an active object or its object becomes active,
 // OnDisable/OnDestroy when it is disabled/destroyed. Messages are found by name, public or not.
 using System;
@@ -23,38 +23,8 @@ namespace UnityEngine
         // Length of a frame when RunFrame() is called without one (seconds, before Time.timeScale).
         public static float DefaultFrameTime = 1f / 30f;
 
-        // Called with the scene name and "additive" by Application.LoadLevel/LoadLevelAdditive (set by
-        // the scene manager side); when not set, a load clears the non-persistent objects (unless
-        // additive) and makes the scene the loaded one.
+        // Set by the scene manager side to its loader. Application.LoadLevel calls SceneManager itself.
         public static Action<string, bool> LoadLevelHandler;
-
-        // The scenes of the build, in build order (set by the host); the loaded one's name and index.
-        public static string[] SceneNames = new string[0];
-        public static string ActiveSceneName = "";
-        public static int ActiveSceneIndex = -1;
-
-        public static int SceneIndex(string name)
-        {
-            return Array.IndexOf(SceneNames, name);
-        }
-
-        internal static void LoadLevel(string name, int index, bool additive)
-        {
-            if (name == null)
-                name = index >= 0 && index < SceneNames.Length ? SceneNames[index] : index.ToString();
-            if (LoadLevelHandler != null)
-            {
-                LoadLevelHandler(name, additive);
-                return;
-            }
-            if (!additive)
-            {
-                DestroySceneObjects();
-                ActiveSceneName = name;
-                ActiveSceneIndex = SceneIndex(name);
-                Time.LevelLoaded();
-            }
-        }
 
         // Calls a message on every active script (OnApplicationQuit, OnApplicationPause ...).
         public static void SendToAll(string message)
@@ -98,6 +68,7 @@ namespace UnityEngine
         {
             Time.BeginFrame(deltaTime);
             RunPendingStarts();
+            RunFixedUpdates();
             foreach (MonoBehaviour mb in ActiveBehaviours())
                 if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
                     Messages.Call(mb, "Update");
@@ -107,6 +78,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in ActiveBehaviours())
                 if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
                     Messages.Call(mb, "LateUpdate");
+            Canvas.ForceUpdateCanvases();
             ResumeCoroutines(true);
             ProcessDestroys();
             Time.EndFrame();
@@ -201,6 +173,32 @@ namespace UnityEngine
                 }
             }
             return list;
+        }
+
+        static float fixedTimeOwed;
+
+        // FixedUpdate runs once for each Time.fixedDeltaTime the frame covered (at most
+        // Time.maximumDeltaTime's worth); Time.deltaTime is the fixed step meanwhile.
+        static void RunFixedUpdates()
+        {
+            fixedTimeOwed += Math.Min(Time.deltaTime, Time.maximumDeltaTime);
+            if (Time.fixedDeltaTime <= 0f || fixedTimeOwed < Time.fixedDeltaTime)
+                return;
+            Time.inFixedStep = true;
+            try
+            {
+                while (fixedTimeOwed >= Time.fixedDeltaTime)
+                {
+                    fixedTimeOwed -= Time.fixedDeltaTime;
+                    foreach (MonoBehaviour mb in ActiveBehaviours())
+                        if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
+                            Messages.Call(mb, "FixedUpdate");
+                }
+            }
+            finally
+            {
+                Time.inFixedStep = false;
+            }
         }
 
         static void RunPendingStarts()
