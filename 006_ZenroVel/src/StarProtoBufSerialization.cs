@@ -1,4 +1,3 @@
-using LZ4Sharp;
 using PlayerSaveSerializers;
 using ProtoBuf;
 using ProtoBuf.Meta;
