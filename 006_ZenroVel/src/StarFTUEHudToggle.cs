@@ -16,7 +16,7 @@ public class StarFTUEHudToggle : MonoBehaviour
     static int hudProgHash = 0;
     void Awake() {
         if (hudProgHash == 0) {
-            hudProgHash = pellaNo.gtHelpers.Hash("hud_progress");
+            hudProgHash = gtHelpers.Hash("hud_progress");
         }
     }
 

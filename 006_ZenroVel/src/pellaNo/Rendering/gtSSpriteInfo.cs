@@ -76,7 +76,7 @@ namespace pellaNo.Rendering {
 		 */
 		[Serializable]
 		public class SSpriteInfo {
-			public static readonly int kBlSpriteFileDataCode = pellaNo.gtHelpers.FourCC( 'B', 'L', 'S', 'P' );
+			public static readonly int kBlSpriteFileDataCode = gtHelpers.FourCC( 'B', 'L', 'S', 'P' );
             public static readonly int kBlSpriteFileVersionWindows = 2;
             public static readonly int kBlSpriteFileVersion = 5;
 

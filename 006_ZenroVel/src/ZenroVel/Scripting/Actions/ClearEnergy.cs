@@ -17,7 +17,7 @@ namespace ZenroVel.Scripting.Actions
         public override bool Execute(ScriptManager.ScriptInstance instance)
         {
             // Sets the currency hashed from "energy" straight to 0 instead of spending it.
-            StarPlayerInfo.Instance.SetCurrency(pellaNo.Extensions.gtHelpers.Hash("energy"), 0);
+            StarPlayerInfo.Instance.SetCurrency(gtHelpers.Hash("energy"), 0);
             return false;
         }
     }
