@@ -58,20 +58,12 @@ public static class Utilities
     }
 
     /// <summary>
-    /// True when the pointer (the mouse, or the first touch) is over a UI element that takes
-    /// raycasts, so world input under it should be ignored.
+    /// True when the pointer is over a UI element that takes raycasts, so world input under it
+    /// should be ignored. False when there is no event system.
     /// </summary>
     public static bool IsPointerOverUIObject()
     {
-        if (EventSystem.current == null)
-        {
-            return false;
-        }
-        PointerEventData eventData = new PointerEventData(EventSystem.current);
-        eventData.position = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
-        List<RaycastResult> results = new List<RaycastResult>();
-        EventSystem.current.RaycastAll(eventData, results);
-        return results.Count > 0;
+        return EventSystem.current != null && EventSystem.current.IsPointerOverGameObject();
     }
 
     /// <summary>
