@@ -1,8 +1,9 @@
 // Stands in for the Unity engine's Application: paths under a data folder that the host sets
 // (Application.SetDataFolder), platform and version (SetPlatform/SetVersion), the log events,
-// and level loading handed to EngineLoop (EngineLoop.LoadLevelHandler, set by the scene manager).
+// and level loading handed to SceneManager.
 using System;
 using System.IO;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -16,7 +17,6 @@ namespace UnityEngine
         static string dataFolder = Path.Combine(Path.GetTempPath(), "unity-standin-data");
         static RuntimePlatform currentPlatform = RuntimePlatform.LinuxPlayer;
         static string appVersion = "1.0";
-        static bool quitting;
 
         // Root of every path below; persistentDataPath = <folder>/persistent, temporaryCachePath =
         // <folder>/cache, dataPath = <folder>/data, streamingAssetsPath = <folder>/data/StreamingAssets.
@@ -59,77 +59,37 @@ namespace UnityEngine
         }
 
         public static string version { get { return appVersion; } }
-        public static string bundleIdentifier { get; set; } = "";
-        public static string productName { get; set; } = "";
-        public static string companyName { get; set; } = "";
-        public static string unityVersion { get { return "5.3.0f1"; } }
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return !quitting; } }
-        public static bool isShowingSplashScreen { get { return false; } }
+        public static bool isPlaying { get { return true; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        // The scene the host or scene manager says is loaded.
-        public static int loadedLevel { get { return EngineLoop.ActiveSceneIndex; } }
-        public static string loadedLevelName { get { return EngineLoop.ActiveSceneName; } }
-        public static bool isLoadingLevel { get { return false; } }
+        // The scene SceneManager has made the active one.
+        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
+        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
 
         public static void LoadLevel(string name)
         {
-            EngineLoop.LoadLevel(name, -1, false);
-        }
-
-        public static void LoadLevel(int index)
-        {
-            EngineLoop.LoadLevel(null, index, false);
+            SceneManager.LoadScene(name, LoadSceneMode.Single);
         }
 
         public static void LoadLevelAdditive(string name)
         {
-            EngineLoop.LoadLevel(name, -1, true);
+            SceneManager.LoadScene(name, LoadSceneMode.Additive);
         }
 
-        public static void LoadLevelAdditive(int index)
-        {
-            EngineLoop.LoadLevel(null, index, true);
-        }
-
+        // Scenes are names here (none is written), so any named scene can be loaded.
         public static bool CanStreamedLevelBeLoaded(string levelName)
         {
-            return EngineLoop.SceneIndex(levelName) >= 0;
-        }
-
-        public static bool CanStreamedLevelBeLoaded(int levelIndex)
-        {
-            return levelIndex >= 0 && levelIndex < EngineLoop.SceneNames.Length;
+            return !string.IsNullOrEmpty(levelName);
         }
 
         public static void OpenURL(string url)
         {
         }
 
-        public static void Quit()
-        {
-            if (quitting)
-                return;
-            EngineLoop.SendToAll("OnApplicationQuit");
-            quitting = true;
-        }
-
-        // Host query: whether the program asked to quit.
-        public static bool QuitRequested
-        {
-            get { return quitting; }
-        }
-
         public static void RegisterLogCallback(LogCallback handler)
-        {
-            registeredCallback = handler;
-        }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler)
         {
             registeredCallback = handler;
         }
@@ -172,23 +132,11 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        OSXWebPlayer = 3,
-        OSXDashboardPlayer = 4,
-        WindowsWebPlayer = 5,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        XBOX360 = 10,
-        PS3 = 9,
         Android = 11,
         LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17,
         WP8Player = 21,
-        BlackBerryPlayer = 22,
-        TizenPlayer = 23
+        BlackBerryPlayer = 22
     }
 
     public enum NetworkReachability
@@ -198,26 +146,9 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown
-    }
-
     public class UnityException : Exception
     {
-        public UnityException()
-        {
-        }
-
         public UnityException(string message) : base(message)
-        {
-        }
-
-        public UnityException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }
