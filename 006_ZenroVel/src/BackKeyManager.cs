@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -108,23 +107,6 @@ public partial class BackKeyManager
         {
             callback();
         }
-    }
-
-    /// <summary>
-    /// The answer to the exit prompt (and a native quit request): quits the application.
-    /// </summary>
-    public void ExitGame(object data)
-    {
-        Application.Quit();
-    }
-
-    /// <summary>
-    /// Quits at the end of the frame, after the dialog that asked for it has closed.
-    /// </summary>
-    public IEnumerator CoQuit()
-    {
-        yield return new WaitForEndOfFrame();
-        Application.Quit();
     }
 
     /// <summary>

@@ -1,9 +1,10 @@
+using System.Collections;
 using UnityEngine;
 using pellaNo;
 using pellaNo.Objects;
 
 /// <summary>
-/// The key press itself and the exit prompt, shown with the game's dialog.
+/// The key press itself, the exit prompt (shown with the game's dialog) and quitting.
 /// </summary>
 public partial class BackKeyManager
 {
@@ -49,5 +50,22 @@ public partial class BackKeyManager
         dialogs.SetupDialogDoubleButton("Exit Game?", "Are you sure you want to exit the game?",
                                         gtVariableTable.GetString("general_no"), gtVariableTable.GetString("general_yes"),
                                         dialogs.HideSelf, ExitGame, null);
+    }
+
+    /// <summary>
+    /// The answer to the exit prompt (and a native quit request): quits the application.
+    /// </summary>
+    public void ExitGame(object data)
+    {
+        Application.Quit();
+    }
+
+    /// <summary>
+    /// Quits at the end of the frame, after the dialog that asked for it has closed.
+    /// </summary>
+    public IEnumerator CoQuit()
+    {
+        yield return new WaitForEndOfFrame();
+        Application.Quit();
     }
 }
