@@ -89,6 +89,11 @@ namespace UnityEngine
         {
         }
 
+        // The host decides when its loop ends; quitting asks for nothing more here.
+        public static void Quit()
+        {
+        }
+
         public static void RegisterLogCallback(LogCallback handler)
         {
             registeredCallback = handler;

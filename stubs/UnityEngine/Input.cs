@@ -51,6 +51,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
+        Escape = 27,
         BackQuote = 96,
         A = 97,
         W = 119,
@@ -66,6 +67,12 @@ namespace UnityEngine
     // same between runs.
     public sealed class SystemInfo
     {
+        // This machine's memory, in megabytes.
+        public static int systemMemorySize
+        {
+            get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
+        }
+
         public static string deviceUniqueIdentifier
         {
             get

@@ -145,6 +145,10 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius)
         {
         }
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
     }
 
     public sealed class GL
