@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's ScriptableObject: a data object outside the scene; Awake and
-// OnEnable are called when it is created.
+// OnEnable are called when it is created, after its serialized fields got their defaults.
 using System;
 
 namespace UnityEngine
@@ -31,6 +31,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            SerializedDefaults.Fill(so);
             so.Created();
             return so;
         }

@@ -117,6 +117,7 @@ namespace UnityEngine
                 return transformComponent;
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            SerializedDefaults.Fill(c);
             c.Attach(this);
             components.Add(c);
             EngineLoop.ComponentAdded(c);
