@@ -18,7 +18,7 @@ public enum StarLogType
 /// <summary>
 /// All state is static; Init must run before logging so the base groups exist and are registered.
 /// </summary>
-public class StarLogger
+public partial class StarLogger
 {
 
     public const string UNITY_IOS = "UNITY_IOS";

@@ -1,6 +1,5 @@
 using pellaNo.Objects;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using DG.Tweening;
 using AppProtos;

@@ -1,7 +1,6 @@
 using System;
 using pellaNo.Objects;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using DG.Tweening;
 using AppProtos;

@@ -29,7 +29,7 @@ public class StarLocationHud : gtUIObject
 		SetLocation ();
 	}
 
-	public override void Update()
+	public void Update()
 	{
 		// Nothing is updated while there is no project or no active project instance.
 		if (gtVariableTable.GetValue (gtHelpers.Hash ("has_project")) != 0) {
