@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Utilities;
+using pellaNo.Utilities;
 using gt = pellaNo;
 
 /// <summary>
