@@ -1,6 +1,9 @@
 // Stands in for the Unity engine's EventSystem, UIBehaviour, input modules and raycasters (namespace
-// UnityEngine.EventSystems). There are no input devices here: nothing is raycast or polled; the
-// event system keeps the selected object and is the one "current" while enabled.
+// UnityEngine.EventSystems). There are no input devices here, so nothing is polled: the event system
+// keeps the selected object, is the one "current" while enabled, and raycasts a given pointer
+// position through the enabled raycasters.
+using System.Collections.Generic;
+
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
@@ -72,6 +75,18 @@ namespace UnityEngine.EventSystems
             return false;
         }
 
+        // What every enabled raycaster finds under the event's position.
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            raycastResults.Clear();
+            foreach (BaseRaycaster module in BaseRaycaster.s_Raycasters.ToArray())
+            {
+                if (module == null || !module.IsActive())
+                    continue;
+                module.Raycast(eventData, raycastResults);
+            }
+        }
+
         internal override void EngineEnable()
         {
             if (current == null)
@@ -97,7 +112,27 @@ namespace UnityEngine.EventSystems
     {
     }
 
+    public struct RaycastResult
+    {
+        public GameObject gameObject;
+        public BaseRaycaster module;
+    }
+
     public abstract class BaseRaycaster : UIBehaviour
     {
+        internal static readonly List<BaseRaycaster> s_Raycasters = new List<BaseRaycaster>();
+
+        public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
+
+        internal override void EngineEnable()
+        {
+            if (!s_Raycasters.Contains(this))
+                s_Raycasters.Add(this);
+        }
+
+        internal override void EngineDisable()
+        {
+            s_Raycasters.Remove(this);
+        }
     }
 }

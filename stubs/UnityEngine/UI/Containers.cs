@@ -1,6 +1,7 @@
 // Stands in for the Unity engine's UI containers and helpers (namespace UnityEngine.UI): ScrollRect,
 // Dropdown, CanvasScaler, GraphicRaycaster, LayoutElement and LayoutGroup. They hold their settings
-// and raise their events when changed; no layout is computed and nothing is raycast or drawn.
+// and raise their events when changed; the scaler sets its canvas's scale from the screen size and
+// the raycaster finds the graphics under a screen point; no layout is computed and nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -129,9 +130,7 @@ namespace UnityEngine.UI
             get { return m_Value; }
             set
             {
-                int v = Mathf.Clamp(value, 0, m_Options.Count - 1);
-                if (v < 0)
-                    v = 0;
+                int v = Math.Max(0, Math.Min(value, m_Options.Count - 1));
                 if (m_Value == v)
                     return;
                 m_Value = v;
@@ -156,16 +155,13 @@ namespace UnityEngine.UI
     {
         public enum ScaleMode
         {
-            ConstantPixelSize,
-            ScaleWithScreenSize,
-            ConstantPhysicalSize
+            ConstantPixelSize = 0,
+            ScaleWithScreenSize = 1
         }
 
         public enum ScreenMatchMode
         {
-            MatchWidthOrHeight,
-            Expand,
-            Shrink
+            MatchWidthOrHeight = 0
         }
 
         [SerializeField] protected ScaleMode m_UiScaleMode = ScaleMode.ConstantPixelSize;
@@ -203,12 +199,80 @@ namespace UnityEngine.UI
             get { return m_MatchWidthOrHeight; }
             set { m_MatchWidthOrHeight = value; }
         }
+
+        protected virtual void Update()
+        {
+            Handle();
+        }
+
+        // A root screen-space canvas is scaled by the screen's size against the reference
+        // resolution: the width and height ratios are blended on a log2 scale by matchWidthOrHeight
+        // (0 width, 1 height). At constant pixel size the scale is 1.
+        protected virtual void Handle()
+        {
+            Canvas canvas = GetComponent<Canvas>();
+            if (canvas == null || !canvas.isRootCanvas || canvas.renderMode == RenderMode.WorldSpace)
+                return;
+
+            float scaleFactor = 1;
+            if (m_UiScaleMode == ScaleMode.ScaleWithScreenSize && m_ReferenceResolution.x > 0 && m_ReferenceResolution.y > 0)
+            {
+                double logWidth = Math.Log(Screen.width / m_ReferenceResolution.x, 2);
+                double logHeight = Math.Log(Screen.height / m_ReferenceResolution.y, 2);
+                double logWeightedAverage = logWidth + (logHeight - logWidth) * Math.Max(0f, Math.Min(m_MatchWidthOrHeight, 1f));
+                scaleFactor = (float)Math.Pow(2, logWeightedAverage);
+            }
+            if (canvas.scaleFactor != scaleFactor)
+                canvas.scaleFactor = scaleFactor;
+        }
     }
 
     public class GraphicRaycaster : BaseRaycaster
     {
         protected GraphicRaycaster()
         {
+        }
+
+        // Every active graphic of this canvas whose rectangle holds the point, unless a CanvasGroup
+        // above it stops raycasts. An overlay canvas is in screen pixels; the others are seen
+        // through the canvas's camera.
+        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
+        {
+            Canvas canvas = GetComponent<Canvas>();
+            if (canvas == null)
+                return;
+            Camera eventCamera = canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
+
+            foreach (Graphic graphic in canvas.GetComponentsInChildren<Graphic>())
+            {
+                if (!graphic.IsActive() || graphic.rectTransform == null || !RaycastsAllowed(graphic.transform))
+                    continue;
+                Vector2 local;
+                if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(graphic.rectTransform, eventData.position, eventCamera, out local))
+                    continue;
+                Rect r = graphic.rectTransform.rect;
+                if (local.x < r.xMin || local.x > r.xMax || local.y < r.yMin || local.y > r.yMax)
+                    continue;
+                RaycastResult result = new RaycastResult();
+                result.gameObject = graphic.gameObject;
+                result.module = this;
+                resultAppendList.Add(result);
+            }
+        }
+
+        private static bool RaycastsAllowed(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group == null || !group.enabled)
+                    continue;
+                if (!group.blocksRaycasts)
+                    return false;
+                if (group.ignoreParentGroups)
+                    break;
+            }
+            return true;
         }
     }
 

@@ -1,5 +1,6 @@
 // Stands in for the Unity engine's UI graphics (namespace UnityEngine.UI): Graphic, MaskableGraphic,
 // Image and RawImage hold what they would draw (color, sprite, texture, fill); nothing is drawn.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -119,7 +120,7 @@ namespace UnityEngine.UI
             get { return m_FillAmount; }
             set
             {
-                float v = Mathf.Clamp01(value);
+                float v = Math.Max(0f, Math.Min(value, 1f));
                 if (m_FillAmount == v)
                     return;
                 m_FillAmount = v;

@@ -56,8 +56,8 @@ namespace UnityEngine.UI
                 if (m_Text == value)
                     return;
                 m_Text = value;
-                m_AnchorPos = Mathf.Min(m_AnchorPos, m_Text.Length);
-                m_FocusPos = Mathf.Min(m_FocusPos, m_Text.Length);
+                m_AnchorPos = Math.Min(m_AnchorPos, m_Text.Length);
+                m_FocusPos = Math.Min(m_FocusPos, m_Text.Length);
                 m_OnValueChange.Invoke(m_Text);
                 UpdateLabel();
             }
@@ -111,13 +111,13 @@ namespace UnityEngine.UI
         public int selectionAnchorPosition
         {
             get { return m_AnchorPos; }
-            set { m_AnchorPos = Mathf.Clamp(value, 0, m_Text.Length); }
+            set { m_AnchorPos = Math.Max(0, Math.Min(value, m_Text.Length)); }
         }
 
         public int selectionFocusPosition
         {
             get { return m_FocusPos; }
-            set { m_FocusPos = Mathf.Clamp(value, 0, m_Text.Length); }
+            set { m_FocusPos = Math.Max(0, Math.Min(value, m_Text.Length)); }
         }
 
         // Starts editing with the caret at the end, unless the field is inactive or not

@@ -229,7 +229,7 @@ namespace UnityEngine.UI
         // onValueChanged.
         public virtual float value
         {
-            get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+            get { return m_WholeNumbers ? (float)Math.Round(m_Value) : m_Value; }
             set { Set(value, true); }
         }
 
@@ -241,9 +241,9 @@ namespace UnityEngine.UI
 
         private float ClampValue(float input)
         {
-            float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            float newValue = Math.Max(m_MinValue, Math.Min(input, m_MaxValue));
             if (m_WholeNumbers)
-                newValue = Mathf.Round(newValue);
+                newValue = (float)Math.Round(newValue);
             return newValue;
         }
 

@@ -1,5 +1,7 @@
 // Stands in for the Unity engine's UI Text (namespace UnityEngine.UI): holds its string and font
 // settings; its preferred size is worked out from the string, as no font is rasterised here.
+using System;
+
 namespace UnityEngine.UI
 {
     public class Text : MaskableGraphic
@@ -99,9 +101,12 @@ namespace UnityEngine.UI
             }
         }
 
-        public override Texture mainTexture
+        // The layout the text is drawn with is made again whenever the text or its look changes.
+        public override void SetVerticesDirty()
         {
-            get { return m_Font != null && m_Font.material != null ? m_Font.material.mainTexture : base.mainTexture; }
+            base.SetVerticesDirty();
+            RectTransform rt = rectTransform;
+            cachedTextGenerator.Populate(m_Text, GetGenerationSettings(rt != null ? rt.rect.size : Vector2.zero));
         }
 
         public void FontTextureChanged()
@@ -130,7 +135,7 @@ namespace UnityEngine.UI
             {
                 float widest = 0;
                 foreach (string line in VisibleText().Split('\n'))
-                    widest = Mathf.Max(widest, line.Length * m_FontSize * 0.5f);
+                    widest = Math.Max(widest, line.Length * m_FontSize * 0.5f);
                 return widest;
             }
         }
@@ -145,7 +150,7 @@ namespace UnityEngine.UI
                 foreach (string line in VisibleText().Split('\n'))
                 {
                     float w = line.Length * m_FontSize * 0.5f;
-                    lines += width > 0 && w > width ? Mathf.CeilToInt(w / width) : 1;
+                    lines += width > 0 && w > width ? (int)Math.Ceiling(w / width) : 1;
                 }
                 return lines * m_FontSize * m_LineSpacing;
             }
