@@ -19,7 +19,7 @@ namespace UnityEngine
         static string appVersion = "1.0";
 
         // Root of every path below; persistentDataPath = <folder>/persistent, temporaryCachePath =
-        // <folder>/cache, dataPath = <folder>/data, streamingAssetsPath = <folder>/data/StreamingAssets.
+        // <folder>/cache, dataPath = <folder>/data.
         public static void SetDataFolder(string folder)
         {
             dataFolder = Path.GetFullPath(folder);
@@ -45,7 +45,6 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
         public static string dataPath { get { return Folder("data"); } }
-        public static string streamingAssetsPath { get { return Folder(Path.Combine("data", "StreamingAssets")); } }
 
         public static RuntimePlatform platform { get { return currentPlatform; } }
 
@@ -94,13 +93,13 @@ namespace UnityEngine
             registeredCallback = handler;
         }
 
-        internal static void Log(LogType type, object message, Object context)
+        internal static void Log(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
             Write(type, text, Debug.StackTraceHere());
         }
 
-        internal static void LogException(Exception exception, Object context)
+        internal static void LogException(Exception exception)
         {
             string text = exception.GetType().Name + ": " + exception.Message;
             Write(LogType.Exception, text, exception.StackTrace ?? "");

@@ -56,7 +56,7 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in cameras)
-                    if (c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera"))
+                    if (c.isActiveAndEnabled && c.gameObject.tag == "MainCamera")
                         return c;
                 return null;
             }

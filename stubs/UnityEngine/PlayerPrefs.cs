@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's PlayerPrefs: keys with int, float or string values, kept in
+// Stands in for the Unity engine's PlayerPrefs: keys with int or string values, kept in
 // memory and written by Save() (and when the application quits) to <Application.persistentDataPath>/
 // PlayerPrefs.txt, one "type<TAB>key<TAB>value" line a key (key and string values base64-encoded).
 using System;
@@ -9,13 +9,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error)
-        {
-        }
-    }
-
     public sealed class PlayerPrefs
     {
         static Dictionary<string, object> values;
@@ -46,8 +39,6 @@ namespace UnityEngine
                         string key = Encoding.UTF8.GetString(Convert.FromBase64String(parts[1]));
                         if (parts[0] == "i")
                             values[key] = int.Parse(parts[2], CultureInfo.InvariantCulture);
-                        else if (parts[0] == "f")
-                            values[key] = float.Parse(parts[2], CultureInfo.InvariantCulture);
                         else
                             values[key] = Encoding.UTF8.GetString(Convert.FromBase64String(parts[2]));
                     }
@@ -57,11 +48,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value)
-        {
-            Values[key] = value;
-        }
-
-        public static void SetFloat(string key, float value)
         {
             Values[key] = value;
         }
@@ -80,17 +66,6 @@ namespace UnityEngine
         {
             object v;
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
         public static string GetString(string key)
@@ -114,11 +89,6 @@ namespace UnityEngine
             Values.Remove(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();
@@ -127,8 +97,6 @@ namespace UnityEngine
                 string key = Convert.ToBase64String(Encoding.UTF8.GetBytes(p.Key));
                 if (p.Value is int)
                     sb.Append("i\t").Append(key).Append('\t').Append(((int)p.Value).ToString(CultureInfo.InvariantCulture));
-                else if (p.Value is float)
-                    sb.Append("f\t").Append(key).Append('\t').Append(((float)p.Value).ToString("R", CultureInfo.InvariantCulture));
                 else
                     sb.Append("s\t").Append(key).Append('\t').Append(Convert.ToBase64String(Encoding.UTF8.GetBytes((string)p.Value)));
                 sb.Append('\n');

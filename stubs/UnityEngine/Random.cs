@@ -7,20 +7,6 @@ namespace UnityEngine
     public sealed class Random
     {
         static System.Random generator = new System.Random();
-        static int currentSeed;
-
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { InitState(value); }
-        }
-
-        public static void InitState(int seed)
-        {
-            currentSeed = seed;
-            generator = new System.Random(seed);
-        }
-
         public static float value
         {
             get { return (float)generator.NextDouble(); }
@@ -56,35 +42,6 @@ namespace UnityEngine
                 while (v.sqrMagnitude > 1f);
                 return v;
             }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 v;
-                do
-                    v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do
-                    v = insideUnitSphere;
-                while (v.sqrMagnitude < 1E-06f);
-                return v.normalized;
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
         }
     }
 }

@@ -17,18 +17,7 @@ namespace UnityEngine
             Messages.Call(this, "OnEnable");
         }
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(className);
-                if (t != null)
-                    return CreateInstance(t);
-            }
-            return null;
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.Created();
@@ -38,10 +27,6 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject
         {
             return (T)CreateInstance(typeof(T));
-        }
-
-        public void SetDirty()
-        {
         }
     }
 }

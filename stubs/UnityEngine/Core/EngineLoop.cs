@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's player loop. The engine itself runs frames; here the host calls
 // EngineLoop.RunFrame()/RunFrames(n). Each frame: Time advances, pending Start() calls run, then
-// FixedUpdate, Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested), Invoke timers,
+// FixedUpdate, Update, coroutines (yield null / WaitForSeconds / WWW / AsyncOperation / nested),
 // LateUpdate, canvas layout, WaitForEndOfFrame coroutines, and last the objects given to Destroy are destroyed.
 // Awake/OnEnable run when a component is added to an active object or its object becomes active,
 // OnDisable/OnDestroy when it is disabled/destroyed. Messages are found by name, public or not.
@@ -74,7 +74,6 @@ namespace UnityEngine
                     Messages.Call(mb, "Update");
             RunPendingStarts();
             ResumeCoroutines(false);
-            RunInvokes();
             foreach (MonoBehaviour mb in ActiveBehaviours())
                 if (mb.enabled && started.Contains(mb) && mb.isActiveAndEnabled && !mb.destroyed)
                     Messages.Call(mb, "LateUpdate");
@@ -396,7 +395,6 @@ namespace UnityEngine
             if (mb == null)
                 return;
             mb.StopAllCoroutines();
-            mb.CancelInvoke();
             pendingStart.Remove(mb);
             started.Remove(mb);
         }
@@ -437,52 +435,6 @@ namespace UnityEngine
                 }
                 if (co.IsReady(endOfFrame))
                     co.Advance();
-            }
-        }
-
-        // ---- Invoke ----
-
-        internal sealed class PendingInvoke
-        {
-            public string methodName;
-            public float due;
-            public float repeatRate;
-        }
-
-        static readonly List<MonoBehaviour> invokers = new List<MonoBehaviour>();
-
-        internal static void AddInvoke(MonoBehaviour mb, string methodName, float time, float repeatRate)
-        {
-            PendingInvoke inv = new PendingInvoke();
-            inv.methodName = methodName;
-            inv.due = Time.time + time;
-            inv.repeatRate = repeatRate;
-            mb.invokes.Add(inv);
-            if (!invokers.Contains(mb))
-                invokers.Add(mb);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (MonoBehaviour mb in invokers.ToArray())
-            {
-                if (mb.destroyed || mb.invokes.Count == 0)
-                {
-                    invokers.Remove(mb);
-                    continue;
-                }
-                foreach (PendingInvoke inv in mb.invokes.ToArray())
-                {
-                    if (inv.due > Time.time || !mb.invokes.Contains(inv))
-                        continue;
-                    if (inv.repeatRate > 0f)
-                        inv.due += inv.repeatRate;
-                    else
-                        mb.invokes.Remove(inv);
-                    Messages.Call(mb, inv.methodName);
-                    if (mb.destroyed)
-                        break;
-                }
             }
         }
     }
@@ -564,14 +516,6 @@ namespace UnityEngine
                 Invoke(c, m, value);
             }
             return received;
-        }
-
-        internal static IEnumerator CallForEnumerator(MonoBehaviour target, string name, object value)
-        {
-            MethodInfo m = Pick(Find(target.GetType(), name), value, value != null);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-                return null;
-            return Invoke(target, m, value) as IEnumerator;
         }
     }
 }

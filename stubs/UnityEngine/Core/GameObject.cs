@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public GameObject() : this("New Game Object")
         {
@@ -89,11 +88,6 @@ namespace UnityEngine
                 EngineLoop.Deactivate(this);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -105,10 +99,9 @@ namespace UnityEngine
                 return transformComponent;
             foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent rc = (RequireComponent)a;
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null && !req.IsAbstract)
-                        AddComponent(req);
+                Type req = ((RequireComponent)a).m_Type0;
+                if (req != null && GetComponent(req) == null && !req.IsAbstract)
+                    AddComponent(req);
             }
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
@@ -123,7 +116,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c))
@@ -136,15 +129,7 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type)
-                    return c;
-            return null;
-        }
-
-        public Component[] GetComponents(Type type)
+        internal Component[] GetComponents(Type type)
         {
             List<Component> found = new List<Component>();
             foreach (Component c in components)
@@ -162,18 +147,12 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
-        public Component GetComponentInChildren(Type type)
+        internal Component GetComponentInChildren(Type type)
         {
             return GetComponentInChildren(type, false);
         }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        internal Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy)
                 return null;
@@ -194,17 +173,12 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
+        internal Component[] GetComponentsInChildren(Type type)
         {
             return GetComponentsInChildren(type, false);
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        internal Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> found = new List<Component>();
             CollectInChildren(type, includeInactive, found);
@@ -234,13 +208,7 @@ namespace UnityEngine
             return result;
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
-        public Component GetComponentInParent(Type type)
+        internal Component GetComponentInParent(Type type)
         {
             for (Transform t = transformComponent; t != null; t = t.parent)
             {
@@ -258,54 +226,16 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T));
         }
 
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> found = new List<Component>();
-            for (Transform t = transformComponent; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                    found.AddRange(t.gameObject.GetComponents(type));
-            return found.ToArray();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            Component[] found = GetComponentsInParent(typeof(T), includeInactive);
-            T[] result = new T[found.Length];
-            for (int i = 0; i < found.Length; i++)
-                result[i] = (T)(object)found[i];
-            return result;
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        internal void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = Messages.Send(this, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName)
-        {
-            SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessageUpwards(string methodName, object value)
@@ -313,12 +243,7 @@ namespace UnityEngine
             SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            SendMessageUpwards(methodName, null, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        internal void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
             for (Transform t = transformComponent; t != null; t = t.parent)
@@ -335,11 +260,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object parameter)
         {
             BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
         }
 
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
@@ -390,11 +310,6 @@ namespace UnityEngine
                 if (go.activeInHierarchy && go.tag == tag)
                     return go;
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

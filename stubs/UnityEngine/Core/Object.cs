@@ -88,24 +88,15 @@ namespace UnityEngine
             return (T)ObjectCloner.Clone(original, null, null);
         }
 
+        // Destroyed at the end of the frame.
         public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj))
                 return;
-            EngineLoop.ScheduleDestroy(obj, t);
+            EngineLoop.ScheduleDestroy(obj, 0f);
         }
 
         public static void DestroyImmediate(Object obj)
-        {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             if (IsNull(obj))
                 return;

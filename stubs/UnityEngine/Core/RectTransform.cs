@@ -12,14 +12,6 @@ namespace UnityEngine
             Vertical
         }
 
-        public enum Edge
-        {
-            Left,
-            Right,
-            Top,
-            Bottom
-        }
-
         [NonSerialized] Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         [NonSerialized] Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         [NonSerialized] Vector2 m_AnchoredPosition;
@@ -137,25 +129,6 @@ namespace UnityEngine
             Vector2 sd = m_SizeDelta;
             sd[i] = size - ParentRect.size[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
             sizeDelta = sd;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float anchor = end ? 1f : 0f;
-            Vector2 v = m_AnchorMin;
-            v[axis] = anchor;
-            m_AnchorMin = v;
-            v = m_AnchorMax;
-            v[axis] = anchor;
-            m_AnchorMax = v;
-            Vector2 sd = m_SizeDelta;
-            sd[axis] = size;
-            m_SizeDelta = sd;
-            Vector2 ap = m_AnchoredPosition;
-            ap[axis] = end ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-            anchoredPosition = ap;
         }
 
         // Corners in this transform's space: bottom-left, top-left, top-right, bottom-right.
