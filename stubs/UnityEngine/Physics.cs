@@ -9,14 +9,14 @@ namespace UnityEngine
         Vector3 m_Origin;
         Vector3 m_Direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             m_Origin = origin;
             m_Direction = direction.normalized;
         }
 
-        public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
+        internal Vector3 origin { get { return m_Origin; } }
+        internal Vector3 direction { get { return m_Direction; } }
 
         internal Vector3 GetPoint(float distance)
         {
