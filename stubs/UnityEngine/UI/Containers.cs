@@ -18,7 +18,6 @@ namespace UnityEngine.UI
 
         [SerializeField] private RectTransform m_Content;
         [SerializeField] private bool m_Horizontal = true;
-        [SerializeField] private bool m_Vertical = true;
         [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
         private Vector2 m_NormalizedPosition = new Vector2(0, 1);
@@ -34,12 +33,6 @@ namespace UnityEngine.UI
         {
             get { return m_Horizontal; }
             set { m_Horizontal = value; }
-        }
-
-        public bool vertical
-        {
-            get { return m_Vertical; }
-            set { m_Vertical = value; }
         }
 
         public Vector2 velocity

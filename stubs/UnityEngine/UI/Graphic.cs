@@ -36,11 +36,6 @@ namespace UnityEngine.UI
             get { return GetComponentInParent<Canvas>(); }
         }
 
-        public CanvasRenderer canvasRenderer
-        {
-            get { return GetComponent<CanvasRenderer>(); }
-        }
-
         public virtual Material material
         {
             get { return m_Material; }

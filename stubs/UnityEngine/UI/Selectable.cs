@@ -21,8 +21,6 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Graphic m_TargetGraphic;
 
-        private SelectionState m_CurrentSelectionState = SelectionState.Normal;
-
         public bool interactable
         {
             get { return m_Interactable; }
@@ -35,28 +33,17 @@ namespace UnityEngine.UI
             }
         }
 
-        // Set in the editor; when nothing was set, the Graphic on the same object, as the editor
-        // picks when the control is added.
-        public Graphic targetGraphic
+        // The target graphic is set in the editor; when nothing was set, the Graphic on the same
+        // object, as the editor picks when the control is added.
+        public Image image
         {
             get
             {
                 if (m_TargetGraphic == null)
                     m_TargetGraphic = GetComponent<Graphic>();
-                return m_TargetGraphic;
+                return m_TargetGraphic as Image;
             }
             set { m_TargetGraphic = value; }
-        }
-
-        public Image image
-        {
-            get { return targetGraphic as Image; }
-            set { m_TargetGraphic = value; }
-        }
-
-        protected SelectionState currentSelectionState
-        {
-            get { return m_CurrentSelectionState; }
         }
 
         // Interactable unless it or a CanvasGroup above it says otherwise (up to a group that
@@ -98,19 +85,17 @@ namespace UnityEngine.UI
         private void InternalEvaluateAndTransitionToSelectionState(bool instant)
         {
             SelectionState state = IsInteractable() ? SelectionState.Normal : SelectionState.Disabled;
-            m_CurrentSelectionState = state;
             if (IsActive())
                 DoStateTransition(state, instant);
         }
 
-        // The look of a state (tint, sprite swap or animation) is not drawn here; the state is kept.
+        // The look of a state (tint, sprite swap or animation) is not drawn here.
         protected virtual void DoStateTransition(SelectionState state, bool instant)
         {
-            m_CurrentSelectionState = state;
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -134,11 +119,6 @@ namespace UnityEngine.UI
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            Press();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
         {
             Press();
         }
