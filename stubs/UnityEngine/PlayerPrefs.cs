@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's PlayerPrefs: keys with int or string values, kept in
-// memory and written by Save() (and when the application quits) to <Application.persistentDataPath>/
+// memory and written by Save() to <Application.persistentDataPath>/
 // PlayerPrefs.txt, one "type<TAB>key<TAB>value" line a key (key and string values base64-encoded).
 using System;
 using System.Collections.Generic;

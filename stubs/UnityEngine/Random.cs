@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's Random: one seeded generator; Range(int, int) excludes max,
+// Stands in for the Unity engine's Random: one generator; Range(int, int) excludes max,
 // Range(float, float) includes it.
 using System;
 

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's Component, Behaviour and MonoBehaviour: scripts attached to a
 // GameObject; EngineLoop calls their messages (Awake, OnEnable, Start, Update, ...) and runs their
-// coroutines and invokes.
+// coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
