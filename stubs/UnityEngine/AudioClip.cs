@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's audio: AudioClip holds its samples (Create/GetData/SetData, and
 // WAV files read from bytes); AudioSource keeps play state and time against AudioSettings.dspTime
-// (the frames' real time) but sends nothing to a device; Microphone has no device.
+// (the real clock) but sends nothing to a device; Microphone has no device.
 using System;
 using System.IO;
 

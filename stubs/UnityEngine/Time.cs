@@ -1,10 +1,13 @@
-// Stands in for the Unity engine's Time: frame times advanced by EngineLoop.RunFrame.
+// Stands in for the Unity engine's Time: frame times advanced by EngineLoop.RunFrame (time, deltaTime,
+// frameCount follow the frames the host runs); realtimeSinceStartup is the real clock, as in the engine.
+using System.Diagnostics;
+
 namespace UnityEngine
 {
     public sealed class Time
     {
+        static readonly Stopwatch clock = Stopwatch.StartNew();
         static float scaledTime;
-        static float unscaledTimeTotal;
         static float frameDelta;
         static int frames;
         static float scale = 1f;
@@ -17,8 +20,7 @@ namespace UnityEngine
         internal static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get { return frames; } }
 
-        // Seconds of (simulated) real time since start: the sum of the frames' unscaled lengths.
-        public static float realtimeSinceStartup { get { return unscaledTimeTotal; } }
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
         public static float timeScale
         {
@@ -30,12 +32,7 @@ namespace UnityEngine
         {
             frames++;
             frameDelta = unscaled * scale;
-            unscaledTimeTotal += unscaled;
             scaledTime += frameDelta;
-        }
-
-        internal static void EndFrame()
-        {
         }
     }
 }

@@ -80,7 +80,6 @@ namespace UnityEngine
             Canvas.ForceUpdateCanvases();
             ResumeCoroutines(true);
             ProcessDestroys();
-            Time.EndFrame();
         }
 
         // Destroys every object that was not kept with DontDestroyOnLoad (a scene change).
