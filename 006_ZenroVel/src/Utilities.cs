@@ -58,12 +58,21 @@ public static class Utilities
     }
 
     /// <summary>
-    /// True when the pointer is over a UI element that takes raycasts, so world input under it
-    /// should be ignored. False when there is no event system.
+    /// True when the pointer (the first touch, else the mouse) is over a UI element that takes
+    /// raycasts, so world input under it should be ignored. Raycasts at the position rather than
+    /// asking IsPointerOverGameObject, which only knows the mouse pointer, not touches.
     /// </summary>
     public static bool IsPointerOverUIObject()
     {
-        return EventSystem.current != null && EventSystem.current.IsPointerOverGameObject();
+        if (EventSystem.current == null)
+        {
+            return false;
+        }
+        PointerEventData eventData = new PointerEventData(EventSystem.current);
+        eventData.position = Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
+        List<RaycastResult> results = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(eventData, results);
+        return results.Count > 0;
     }
 
     /// <summary>

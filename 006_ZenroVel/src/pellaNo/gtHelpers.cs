@@ -276,18 +276,19 @@ public static partial class gtHelpers
     }
 
     /// <summary>
-    /// Draws the rect's outline with the current Gizmos colour.
+    /// Draws the rect's outline in the current Gizmos colour (callers set it in OnDrawGizmos).
     /// </summary>
     public static void DrawDebugRectangle(Rect rect)
     {
+        Color colour = Gizmos.color;
         Vector3 a = new Vector3(rect.xMin, rect.yMin, 0);
         Vector3 b = new Vector3(rect.xMax, rect.yMin, 0);
         Vector3 c = new Vector3(rect.xMax, rect.yMax, 0);
         Vector3 d = new Vector3(rect.xMin, rect.yMax, 0);
-        Gizmos.DrawLine(a, b);
-        Gizmos.DrawLine(b, c);
-        Gizmos.DrawLine(c, d);
-        Gizmos.DrawLine(d, a);
+        Debug.DrawLine(a, b, colour);
+        Debug.DrawLine(b, c, colour);
+        Debug.DrawLine(c, d, colour);
+        Debug.DrawLine(d, a, colour);
     }
 
     /// <summary>
