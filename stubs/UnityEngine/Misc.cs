@@ -145,10 +145,6 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius)
         {
         }
-
-        public static void DrawLine(Vector3 from, Vector3 to)
-        {
-        }
     }
 
     public sealed class GL

@@ -17,18 +17,7 @@ namespace UnityEngine
             Messages.Call(this, "OnEnable");
         }
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(className);
-                if (t != null)
-                    return CreateInstance(t);
-            }
-            return null;
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             SerializedDefaults.Fill(so);
@@ -39,10 +28,6 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject
         {
             return (T)CreateInstance(typeof(T));
-        }
-
-        public void SetDirty()
-        {
         }
     }
 }
