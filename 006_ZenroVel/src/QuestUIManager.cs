@@ -5,7 +5,6 @@ using pellaNo.UI;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using UnityEngine;
-using Vector2 = UnityEngine.Vector2;
 using GtResources.Load;
 using pellaNo.Save;
 
