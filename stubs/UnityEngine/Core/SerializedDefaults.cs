@@ -54,7 +54,12 @@ namespace UnityEngine
             if (IsList(t))
                 return Activator.CreateInstance(t);
             if (IsPlainClass(t) && !t.IsValueType)
-                return Activator.CreateInstance(t, true);
+            {
+                // made with its parameterless constructor when it has one, else left unconstructed
+                if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    return Activator.CreateInstance(t, true);
+                return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            }
             return null;
         }
 
@@ -89,9 +94,7 @@ namespace UnityEngine
                 return false;
             if (t.Assembly == typeof(object).Assembly || (t.Namespace != null && t.Namespace.StartsWith("System")))
                 return false;
-            if (!t.IsDefined(typeof(SerializableAttribute), false))
-                return false;
-            return t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            return t.IsDefined(typeof(SerializableAttribute), false);
         }
     }
 }
