@@ -46,6 +46,12 @@ namespace pellaNo
         public object UserData;
         
         /// <summary>
+        /// An event with no target and no user data.
+        /// </summary>
+        public gtEvent(Enum type) : this(type, null)
+        {
+        }
+        /// <summary>
         /// Target is null, so this form suits events that are not aimed at a GameObject.
         /// </summary>
         public gtEvent(Enum type, object userData)

@@ -7,7 +7,7 @@ namespace pellaNo
     /// <summary>
     /// Static manager that runs and removes tween objects.
     /// </summary>
-    public static class gtTweener
+    public partial class gtTweener
     {
         public enum ESpaceType
         {

@@ -105,6 +105,10 @@ namespace pellaNo.Manager
         {
             get { return managerInstance; }
         }
+        public static gtGameManager Instance
+        {
+            get { return managerInstance; }
+        }
         public static pellaNo.Social.gtFacebook Facebook
         {
             get { return facebookInstance; }

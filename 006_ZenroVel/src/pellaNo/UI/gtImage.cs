@@ -57,6 +57,14 @@ namespace pellaNo.UI
 			}
 		}
 
+		/// <summary>
+		/// Starts a tween of this image (see gtTweener.AddTween).
+		/// </summary>
+		public gtTweenObject AddTween(double durationMS, gtTweener.EProgressStyle progressStyle = gtTweener.EProgressStyle.Linear, bool useFixedTime = false, bool rect = false)
+		{
+			return gtTweener.AddTween(this, durationMS, progressStyle, useFixedTime, rect);
+		}
+
 		#region Static
 
         public static gtImage CreateUIImage()
