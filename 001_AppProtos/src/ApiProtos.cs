@@ -651,7 +651,10 @@ namespace AppProtos
             [global::ProtoBuf.ProtoEnum(Name=@"USER", Value=1)]
             USER = 1,
             [global::ProtoBuf.ProtoEnum(Name=@"REALRAP", Value=2)]
-            REALRAP = 2
+            REALRAP = 2,
+            // The serializer's and the game's names for the same two values.
+            DefaultReportType = USER, UGC = REALRAP,
+            userName = USER, PROFILE = USER, rap = REALRAP, PERFORMANCE = REALRAP, SONG = REALRAP,
         }
   
     }
