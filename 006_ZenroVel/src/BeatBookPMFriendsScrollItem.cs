@@ -4,7 +4,6 @@ using UnityEngine.Rendering;
 using UnityEngine.UI;
 using DG.Tweening;
 using AppProtos;
-using Starlist.GameProtobufs;
 
 /// <summary>
 /// List entry for one friend that can be picked as the target of a private message.

@@ -5,10 +5,7 @@ using AppProtos;
 using DG.Tweening;
 using pellaNo;
 using pellaNo.Collections;
-using MyJetPack;
-using Client.DynScrollList;
 
-using chat_protos;
 
 /// <summary>
 /// Singleton feed page for the Beatbook. Each request loads one page of feeds, filtered by

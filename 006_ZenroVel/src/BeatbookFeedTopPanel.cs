@@ -4,9 +4,6 @@ using AppProtos;
 using DG.Tweening;
 using pellaNo;
 
-using AssetManifests;
-using ldraClient;
-using OTProtos;
 using UnityEngine.SceneManagement;
 
 /// <summary>

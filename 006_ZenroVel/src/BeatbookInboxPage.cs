@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using AssetManifests;
 using pellaNo.Collections;
 using MiniJSON;
-using MyJetPack;
 
-using chat_protos;
 using AppProtos;
 
 public class BeatbookInboxPage : MonoBehaviour {

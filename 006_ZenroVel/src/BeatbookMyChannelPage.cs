@@ -2,7 +2,7 @@ using AppProtos;
 using pellaNo;
 using pellaNo.Collections;
 using pellaNo.Manager;
-using MainMenu;
+using static MainMenu;
 using System;
 using System.Collections;
 using System.Collections.Generic;

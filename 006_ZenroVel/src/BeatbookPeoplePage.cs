@@ -4,10 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using pellaNo;
-using pellaNo.Social.gtFacebook;
+using static pellaNo.Social.gtFacebook;
 using pellaNo.Collections;
 using AppProtos;
-using StarChart;
 using UnityEngine.UI;
 
 #pragma warning disable 162

@@ -1,10 +1,8 @@
 using Boomlagoon.JSON;
-using gtCommonData;
-using gtMessaging;
 using pellaNo.Manager;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using pellaNo.gtLogger;
+using static pellaNo.gtLogger;
 
 /// <summary>
 /// Character grid collider.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using pellaNo.Utilities;
 using Spine;
 using UnityEngine;
-using pellaNo.gtLogger;
+using static pellaNo.gtLogger;
 
 /// <summary>
 /// Character movement animations controller.

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using PlayerData;
 
 // parts of this are borrowed from the HealthBar script to show chat text above players
 

@@ -1,4 +1,4 @@
-using MainMenu;
+using static MainMenu;
 using UnityEngine;
 using UnityEngine.UI;
 using pellaNo.Manager;

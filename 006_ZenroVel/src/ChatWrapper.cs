@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using zenmetor.Gluon;
 using pellaNo;
-using pellaNo.Utility;
 using System.Text;
 using System.Text.RegularExpressions;
 using AppProtos;

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using System;
-using GameServices.Player;
 
 
 using UnityEngine; 
 using Zenmetor.Localization;
-using GameServices.Contracts.ActionTypes;
 
-using Zenmetor.UI;
-using Zenmetor.StarMP.Game;
-using Zenmetor.Contracts;
-using GameServices.Perks;
-using Objects;
 using pellaNo;
 using pellaNo.Objects;
 

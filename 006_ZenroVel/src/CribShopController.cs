@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
-using Tweening;
 using pellaNo.Manager;
 using pellaNo;
 

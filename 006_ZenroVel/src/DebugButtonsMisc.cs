@@ -5,7 +5,7 @@ using ZenroVel.Scripting.Actions;
 using System;
 using AppProtos;
 using pellaNo.Objects;
-using StarLogger;
+using static StarLogger;
 
 public class DebugButtonsMisc : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using pellaNo.Collections;
 using pellaNo.Manager;
-using pellaNo.Utils;
 
 using UnityEngine;
 using UnityEngine.UI;

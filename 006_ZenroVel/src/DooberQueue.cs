@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using pellaNo;
-using pellaNo.Model;
 using pellaNo.Manager;
 
 public class DooberQueue : MonoBehaviour

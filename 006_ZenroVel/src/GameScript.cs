@@ -582,6 +582,20 @@ public class GameScript : ScriptableObject
         #endregion
     }
 
+    /// <summary>
+    /// Some actions name the script attributes as GameScript.Internal.*; these are the same
+    /// attributes under that name.
+    /// </summary>
+    public static class Internal
+    {
+        public class ScriptCategoriesAttribute : global::ScriptCategoriesAttribute
+        {
+            public ScriptCategoriesAttribute(Categories category) : base(category) { }
+        }
+
+        public class ScriptActionAttribute : global::ScriptActionAttribute { }
+    }
+
 }
 
 #region ATTRIBUTES

@@ -1,6 +1,5 @@
 using UnityEngine;
 using pellaNo;
-using pellaNo.GameEventData;
 using pellaNo.Manager;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
-using pellaNo.GameEventData;
 
 /// <summary>
 /// Shows fan count and rank, refreshing them on Fans and Rank events.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Game;
 using pellaNo.Manager;
 using pellaNo;
 

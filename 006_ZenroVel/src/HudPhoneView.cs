@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ZenroVel.Scripting.Actions.OpenPhone;
+using static ZenroVel.Scripting.Actions.OpenPhone;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

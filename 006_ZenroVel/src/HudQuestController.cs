@@ -1,8 +1,6 @@
-using Game;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Social.Manager.StarPlayerInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Linq;
 using ZenroVel.Animation.Tweeners;
-using ZenroVel.Core;
 using Smooth.Algebra;
 using Smooth.Slinq;
 

@@ -1,5 +1,4 @@
 using System;
-using ValterenUI.Mediator;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI.Extensions;

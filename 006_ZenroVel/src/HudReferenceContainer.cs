@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValterenUI.Mediator;
 
 /// <remarks>
 /// This class is just a container for hud specefic reference objects on the blue-print.

@@ -4,7 +4,6 @@ using DigitalOpus.MB.Core;
 using UnityEngine;
 using UnityEngine.Events;
 using pellaNo;
-using pellaNo.AdvButton;
 using pellaNo.Utilities;
 using DG.Tweening;
 

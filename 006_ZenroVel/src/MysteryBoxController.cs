@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using pellaNo;
-using pellaNo.Scene;
 using pellaNo.Manager;
 using pellaNo.Collections;
 

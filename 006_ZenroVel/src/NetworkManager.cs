@@ -5,7 +5,7 @@ using System.Text;
 using AppProtos;
 using AJavaTools;
 using UnityEngine;
-using StarLogger;
+using static StarLogger;
 using AppProtoSerializers;
 
 public class NetworkManager

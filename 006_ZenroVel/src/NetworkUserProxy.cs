@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using App;
 using UnityEngine;
 using pellaNo;
 using AppProtos;
 using AppProtoSerializers;
-using Delight;
-using StarLogger;
+using static StarLogger;
 using PlayerSave;
 
 public class UserWebInfo

@@ -1,7 +1,6 @@
 using pellaNo;
 using pellaNo.Collections;
 using pellaNo.Manager;
-using pellaNo.MathExp.Binding.Collections.Extensions;
 using pellaNo.Objects;
 using System;
 using System.Collections.Generic;

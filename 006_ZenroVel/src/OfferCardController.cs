@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using AppEnums;
 using pellaNo;
 
 // This class was written as a quick way to populate an offer ("card item").

@@ -1,4 +1,3 @@
-using pellaNo.Prototype;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using AppProtos;
 using pellaNo.Objects;
-using StarLoggerDll;
 
 public class PlayerReporting : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using pellaNo;
 using pellaNo.Collections;
 using pellaNo.GameSystems;
-using pellaNo.Variables;
 using pellaNo.Manager;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -11,7 +10,6 @@ using pellaNo.Utilities;
 using System.Xml.Serialization;
 using System.IO;
 using ProtoBuf;
-using StarProtoBufModels;
 
 /// <summary>
 /// Picks one optional side quest at a time from the non-promo CSV tables, loads its quest package,

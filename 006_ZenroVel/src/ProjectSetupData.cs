@@ -2,8 +2,6 @@ using pellaNo;
 using pellaNo.Collections;
 using pellaNo.Manager;
 using pellaNo.Utilities;
-using smVector3;
-using Starcounter;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using pellaNo;
 using pellaNo.Collections;
-using pellaNo.Variables;
 
 /// <summary>
 /// Keeps per-package copies of a quest package's variables and swaps them into the global variable

@@ -5,8 +5,6 @@ using pellaNo.UI;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using UnityEngine;
-using GtResources.Load;
-using pellaNo.Save;
 
 /// <summary>
 /// Mirrors the quest manager's callbacks into goal entries and the goals HUD, and queues completed

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using pellaNo;
 using pellaNo.Manager;
-using pellaNo.Audio;
-using pellaNo.Variables;
 using pellaNo.Collections;
 
 public class RuntimeScriptConsole : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Tweening;
 
 /// <summary>
 /// List entry showing one shop item. It redraws from its Context whenever a Context property

@@ -3,7 +3,6 @@ using UnityEngine.Events;
 using pellaNo;
 using pellaNo.Manager;
 using UnityEngine.UI;
-using pellaNo.Server;
 using AppProtos;
 
 /// <summary>

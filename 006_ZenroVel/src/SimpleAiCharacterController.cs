@@ -1,5 +1,4 @@
 using pellaNo;
-using pellaNo.Prototype;
 using UnityEngine;
 
 public class SimpleAiCharacterController : BaseCharacterController 

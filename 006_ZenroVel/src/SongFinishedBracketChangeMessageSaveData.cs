@@ -1,5 +1,4 @@
 using pellaNo;
-using pellaNo.Prototype;
 
 public class SongFinishedBracketChangeMessageSaveData
 {

@@ -8,7 +8,6 @@ using Zenmetor.Plugins.ZenmetorAnalytics;
 using pellaNo.Objects;
 using pellaNo;
 
-using PlayerVariableType;
 using pellaNo.Manager;
 
 public class StarAnalytics : MonoBehaviour

@@ -1,6 +1,3 @@
-using gtApp.Player;
-using gtCommon.Entities;
-using gtProtos.PlayerData;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;

@@ -3,7 +3,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using Utilities;
+using static Utilities;
 
 /// <summary>
 /// Button that, while a tutorial is active, only animates and responds to clicks if it matches an

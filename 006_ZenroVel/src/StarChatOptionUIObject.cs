@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using smVector2;
 using pellaNo;
 using pellaNo.UI;
-using pellaNo.Managers;
 using pellaNo.Manager;
 using UnityEngine;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
-using pellaNo.Util;
 using pellaNo.Objects;
-using StarProtos;
 
 /// <summary>
 /// Singleton hub between the chat data layer and chat windows; windows add and remove themselves,

@@ -10,7 +10,6 @@ using PlayerSave;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Collections;
-using pellaNo.IO.FileSystem;
 
 using UnityEngine;
 

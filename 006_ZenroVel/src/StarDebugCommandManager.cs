@@ -5,7 +5,6 @@ using AppProtos;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Mini;
 using UnityEngine;
 
 /// <summary>

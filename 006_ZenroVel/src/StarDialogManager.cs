@@ -1,5 +1,4 @@
 using System;
-using Cylario;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;

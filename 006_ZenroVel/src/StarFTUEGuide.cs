@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using pellaNo;
-using StarLogging;
 
 public class PendingPointTo
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using pellaNo.Utils;
 using pellaNo.Manager;
 
 /// <summary>

@@ -4,8 +4,6 @@ using pellaNo.Manager;
 using System.Collections.Generic;
 using UnityEngine;
 using pellaNo;
-using pellaNo.Component;
-using pellaNo.Serializable;
 using SimpleJSON;
 
 /// <summary>

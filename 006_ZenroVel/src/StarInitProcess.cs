@@ -5,7 +5,6 @@ using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Serialization;
 
 using AppProtos;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
-using smVector3;
 using pellaNo;
 using pellaNo.Utilities;
-using Starcounter;
 
 /// <summary>
 /// The Star Framework NPC component that also handles the interface of display owner.

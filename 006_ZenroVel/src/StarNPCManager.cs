@@ -5,7 +5,7 @@ using System.IO;
 using pellaNo;
 using pellaNo.Collections;
 using pellaNo.GameSystems;
-using pellaNo.gtVariableTable;
+using static pellaNo.gtVariableTable;
 using pellaNo.Manager;
 using PlayerSave;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using pellaNo.GameSystems;
 using pellaNo.Collections;
-using pellaNo.gtVariableTable;
+using static pellaNo.gtVariableTable;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using pellaNo;
 using pellaNo.Objects;
-using pellaNo.Manager.Events;
 using pellaNo.Manager;
 
 public class StarNameEntry : MonoBehaviour {

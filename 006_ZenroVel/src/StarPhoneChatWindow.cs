@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using pellaNo.UI;
 using pellaNo.Manager;
 using pellaNo.Utilities;
-using pellaNo.gtLogger;
+using static pellaNo.gtLogger;
 
 /// <summary>
 /// Star phone chat window.

@@ -6,8 +6,6 @@ using pellaNo;
 using pellaNo.Collections;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Classes;
-using pellaNo.Components;
 
 /// <summary>
 /// Character creation screen: spawns both avatars, switches between them, dresses the selected one

@@ -1,11 +1,9 @@
 using AppProtos;
-using pellaNo.Components;
 using System;
 using UnityEngine;
 using UnityEngine.Events;
 using pellaNo;
 using pellaNo.Objects;
-using pellaNo.Components.Chat;
 using pellaNo.Manager;
 using PlayerSaveSerializers;
 using AppProtoSerializers;

@@ -12,7 +12,6 @@ using pellaNo.GameSystems;
 using ProtoBuf.Meta;
 using System.IO;
 using System.Linq;
-using pellaNo.Components;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;

@@ -7,7 +7,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Linq;
 
-using StarRealityFramework;
 
 using Boomlagoon.JSON;
 using pellaNo;

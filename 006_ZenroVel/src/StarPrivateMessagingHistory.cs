@@ -1,7 +1,5 @@
 using AppProtos;
-using AppProtos.AppRequests;
 using pellaNo.Objects;
-using pellaNo.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

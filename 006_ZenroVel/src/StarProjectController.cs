@@ -1,4 +1,3 @@
-using StarRealityFramework;
 
 using pellaNo;
 using pellaNo.Manager;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
 using pellaNo;
-using gtHelpers;
+using static gtHelpers;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using pellaNo.GameSystems;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using gtHelpers;
+using static gtHelpers;
 using pellaNo;
 using pellaNo.Objects;
 using pellaNo.Manager;

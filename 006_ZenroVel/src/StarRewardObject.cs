@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using gtHelpers;
+using static gtHelpers;
 using pellaNo;
 using pellaNo.Objects;
 using pellaNo.Manager;

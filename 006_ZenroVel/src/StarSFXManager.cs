@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 using pellaNo.Collections;
 using pellaNo;
-using gtHelpers;
+using static gtHelpers;
 using pellaNo.Objects;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using System;
 using pellaNo;
-using pellaNo.Serializable;
 using System.Collections.Generic;
 
 public class StarServerEndpoint

@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using pellaNo.Manager;
-using pellaNo.Utils;
 using Zenmetor.Plugins.ASocial;
 using Zenmetor.Plugins.ASocial.Facebook;
 using System.Collections.Generic;

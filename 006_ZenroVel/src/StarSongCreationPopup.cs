@@ -4,7 +4,6 @@ using pellaNo;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using pellaNo.GameSystems;
-using pellaNo.MinigameManagers;
 
 public class StarSongCreationPopup : MonoBehaviour 
 {

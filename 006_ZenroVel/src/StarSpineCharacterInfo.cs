@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using pellaNo;
-using pellaNo.Classes;
-using pellaNo.CsvProcessing;
 using pellaNo.Objects;
 using UnityEngine;
 

@@ -6,7 +6,7 @@ using Spine.Unity;
 using UnityEngine;
 using pellaNo.Collections;
 using pellaNo;
-using pellaNo.gtVariableTable;
+using static pellaNo.gtVariableTable;
 using pellaNo.Manager;
 
 using Skeleton = Spine.Skeleton;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using pellaNo.gtVariableTable;
+using static pellaNo.gtVariableTable;
 
 /// <summary>
 /// Star string manager text behavior

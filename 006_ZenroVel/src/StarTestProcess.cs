@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using pellaNo;
-using pellaNo.Serializable;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using gtPlayerSave;
 using pellaNo.UI;
 using pellaNo;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using pellaNo;
 using pellaNo.Manager;
-using Star;
 using System.Linq;
 
 /// <summary>

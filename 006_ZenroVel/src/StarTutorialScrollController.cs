@@ -2,7 +2,6 @@ using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
 using DG.Tweening;
-using Star;
 
 /// <summary>
 /// Shows an arrow pointing from the camera toward a trigger volume, telling the player which way to

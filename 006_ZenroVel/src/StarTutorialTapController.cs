@@ -1,7 +1,6 @@
 using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
-using Star;
 
 /// <summary>
 /// Places a tapping-finger pointer over a grid tile on the scene's world canvas.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System;
 using pellaNo;
-using pellaNo.Component;
 
 public class StarVideoTools : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using ZenroVel.Flipbook;
 using UnityEngine;
 
 /// <summary>

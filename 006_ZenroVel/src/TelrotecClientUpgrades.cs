@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using pellaNo;
 using pellaNo.Objects;
-using pellaNo.Serialization;
 using pellaNo.Manager;
 using SimpleJSON;
 using System;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Utilities;
+using static Utilities;
 using gt = pellaNo;
 
 /// <summary>

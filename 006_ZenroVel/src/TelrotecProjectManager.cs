@@ -8,7 +8,6 @@ using pellaNo.Objects;
 using pellaNo.Manager;
 using UnityEngine;
 using ProtoBuf;
-using MarkerAndQuestStatus;
 
 //Manages and provides data for the current
 //active project in the game.

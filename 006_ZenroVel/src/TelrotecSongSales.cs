@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.GameSystems;
-using pellaNo.GameSystems.Projects;
 
 using AppProtos;
 

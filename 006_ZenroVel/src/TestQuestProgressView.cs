@@ -5,7 +5,6 @@ using pellaNo;
 using pellaNo.Manager;
 using UnityEngine;
 using UnityEngine.UI;
-using UITextureCache;
 using UnityEngine.Events;
 using pellaNo.Objects;
 

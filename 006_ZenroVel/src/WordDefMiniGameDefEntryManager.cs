@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using pellaNo;
-using pellaNo.Util;
 using System.Linq;
 using pellaNo.Manager;
 using System.Text.RegularExpressions;

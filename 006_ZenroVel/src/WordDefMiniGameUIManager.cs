@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pellaNo.Util;
 using pellaNo.Manager;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using pellaNo.Util;
 using pellaNo.Manager;
 
 /// <summary>

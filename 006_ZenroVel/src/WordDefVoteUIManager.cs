@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using pellaNo;
-using pellaNo.Util;
 using pellaNo.Manager;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using pellaNo;
-using pellaNo.Serializable;
 
 public sealed class iOSMessageHandle : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using pellaNo.Serialization;
 
 
 #pragma warning disable 1591

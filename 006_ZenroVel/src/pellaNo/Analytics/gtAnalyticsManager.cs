@@ -3,7 +3,6 @@ namespace pellaNo.Analytics
     using System.Collections.Generic;
 
 	using pellaNo.Objects;
-	using pellaNo.Serializable;
 
 	/// Singleton class to handle the native additions to Unity analytics services.
 	public class gtAnalyticsManager : gtStaticComponent<gtAnalyticsManager>

@@ -1,4 +1,3 @@
-using pellaNo.Helpers;
 using pellaNo.Objects;
 using pellaNo.Rendering;
 using System;

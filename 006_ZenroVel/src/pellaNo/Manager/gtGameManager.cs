@@ -6,21 +6,14 @@ using System.Runtime.InteropServices;
 
 using UnityEngine;
 
-using AppProtocol;
 
 using pellaNo.Analytics;
 using pellaNo.GameSystems;
 using pellaNo.Objects;
-using pellaNo.Procedurals;
-using pellaNo.Procedurals.Actions;
-using pellaNo.Quests;
 using pellaNo.Social;
-using pellaNo.Task;
 using pellaNo.UI;
 using pellaNo.Utilities;
-using pellaNo.Villain;
 using pellaNo.gtDebug;
-using elriLio.Framework;
 
 namespace pellaNo.Manager
 {

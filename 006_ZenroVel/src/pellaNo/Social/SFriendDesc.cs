@@ -1,6 +1,5 @@
 // Friend Description for dynamic friends screen
 
-using ZENMETORSocial;
 
 namespace pellaNo.Social
 {

@@ -1,4 +1,3 @@
-using AppProtoSerializers.Base;
 
 namespace zenmetor.Gluon
 {

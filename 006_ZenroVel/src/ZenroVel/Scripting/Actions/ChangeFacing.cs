@@ -1,5 +1,4 @@
-using GameScriptReflection;
-using GameScript;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,5 +1,4 @@
-using GameScript;
-using GameScriptReflection;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,5 +1,5 @@
 using pellaNo;
-using GameScript;
+using static GameScript;
 using pellaNo.Objects;
 
 namespace ZenroVel.Scripting.Actions

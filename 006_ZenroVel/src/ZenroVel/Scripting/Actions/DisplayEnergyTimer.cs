@@ -1,4 +1,4 @@
-using GameScript;
+using static GameScript;
 using UnityEngine;
 
 namespace ZenroVel.Scripting.Actions

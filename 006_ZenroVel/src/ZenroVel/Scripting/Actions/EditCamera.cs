@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameScript;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {

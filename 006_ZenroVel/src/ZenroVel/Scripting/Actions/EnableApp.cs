@@ -1,6 +1,6 @@
-using GameScript;
+using static GameScript;
 using pellaNo;
-using Objects;
+using pellaNo.Objects;
 
 namespace ZenroVel.Scripting.Actions
 {

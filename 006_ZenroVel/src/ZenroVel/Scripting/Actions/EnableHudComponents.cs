@@ -1,4 +1,4 @@
-using GameScript;
+using static GameScript;
 using pellaNo;
 using pellaNo.Manager;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZenroVel.Scripting.Types;
-using Utilities;
-using Utilities.Math;
+using static Utilities;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;

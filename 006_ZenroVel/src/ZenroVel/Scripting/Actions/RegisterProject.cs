@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using ZenroVel.Scripting.Types;
-using Utilities;
+using static Utilities;
 using pellaNo.Objects;
 
 namespace ZenroVel.Scripting.Actions

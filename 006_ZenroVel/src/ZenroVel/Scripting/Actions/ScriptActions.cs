@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using ZenroVel.Scripting;
-using ZenroVel.Scripting.Expressions;
 using AppProtos;
 using ZenroVel.Scripting.Actions;
 

@@ -1,7 +1,7 @@
 namespace ZenroVel.Scripting.Actions
 {
     using ZenroVel.Scripting.Types;
-    using GameScript;
+    using static GameScript;
     using pellaNo;
     using UnityEngine;
 

@@ -1,6 +1,6 @@
 namespace ZenroVel.Scripting.Actions
 {
-    using GameScript;
+    using static GameScript;
 
     [ScriptAction]
     [ScriptCategories(Categories.Quest)]

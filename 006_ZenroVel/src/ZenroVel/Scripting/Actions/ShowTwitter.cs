@@ -2,7 +2,6 @@ using ZenroVel.Scripting.Types;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Objects.Base;
 using System;
 using UnityEngine;
 

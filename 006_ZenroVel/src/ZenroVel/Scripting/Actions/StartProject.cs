@@ -1,6 +1,5 @@
 using pellaNo;
 using pellaNo.Objects;
-using pellaNo.Objects.Base;
 using System;
 
 namespace ZenroVel.Scripting.Actions

@@ -1,5 +1,4 @@
 using pellaNo;
-using pellaNo.Objects.Base;
 using System;
 
 namespace ZenroVel.Scripting.Actions

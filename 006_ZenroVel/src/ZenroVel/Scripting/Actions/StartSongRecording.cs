@@ -1,7 +1,6 @@
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.Objects;
-using pellaNo.Objects.Base;
 using System;
 
 namespace ZenroVel.Scripting.Actions

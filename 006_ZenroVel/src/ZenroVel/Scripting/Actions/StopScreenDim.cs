@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo;
 using pellaNo.Manager;
 

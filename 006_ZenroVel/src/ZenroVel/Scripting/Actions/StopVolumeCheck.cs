@@ -1,18 +1,10 @@
 using UnityEngine;
-using Zenmetor.StarMP.Game;
-using GameServices.Perks;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Objects;
 using pellaNo.Manager;
-using Zenmetor.StarMP.UI;
 using pellaNo;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 using ZenroVel.Scripting.Types;
-using Zenmetor.StarMP.Contracts;
-using Zenmetor.UI.Commands;
 using Zenmetor.Localization;
-using Zenmetor.Device;
 
 namespace ZenroVel.Scripting.Actions
 {

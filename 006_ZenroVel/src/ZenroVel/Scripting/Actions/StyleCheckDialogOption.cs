@@ -1,15 +1,11 @@
 using UnityEngine;
 using System;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Manager;
 using Zenmetor.Localization;
 using pellaNo.Objects;
 using pellaNo;
 using Zenmetor;
-using Zenmetor.StarMP.Game;
-using Zenmetor.StarMP.UI;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,14 +1,9 @@
 using UnityEngine;
-using Zenmetor.StarMP.Game;
-using GameScript;
-using GameScript.Internal;
+using static GameScript;
+using static GameScript.Internal;
 using pellaNo.Manager;
-using Zenmetor.StarMP.UI;
 using pellaNo;
 using Zenmetor.Localization;
-using Zenmetor.Objects;
-using Zenmetor.UI;
-using Zenmetor.UI.Commands;
 using Zenmetor;
 
 namespace ZenroVel.Scripting.Actions

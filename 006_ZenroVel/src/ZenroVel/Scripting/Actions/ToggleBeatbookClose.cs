@@ -4,15 +4,11 @@ using TMPro;
 using pellaNo.Manager;
 using Zenmetor.Localization;
 using pellaNo.Objects;
-using GameScript.Internal;
+using static GameScript.Internal;
 using UnityEngine.EventSystems;
 using pellaNo;
 using Zenmetor;
 using Object = UnityEngine.Object;
-using Zenmetor.StarMP.UI;
-using Zenmetor.StarMP.Game;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

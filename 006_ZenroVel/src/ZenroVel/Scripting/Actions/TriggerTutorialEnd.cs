@@ -1,24 +1,10 @@
 using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Objects;
-using Objects;
 using UnityEngine.EventSystems;
-using Zenmetor.StarMP.UI;
-using Zenmetor.StarMP.Game;
-using GameServices.Activity;
-using Zenmetor.Brands;
-using ProtoModels;
-using Zenmetor.ECS;
-using GameServices.Jukebox;
 using System;
-using GameServices.Realms;
-using Zenmetor.Core;
-using FacebookWrapper;
-using Zenmetor.UI.Commands;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,22 +1,10 @@
 using UnityEngine;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Manager;
-using GameServices.Contracts.ActionTypes;
 using pellaNo.Objects;
 using pellaNo;
-using ProtoModels;
-using Zenmetor.StarMP.Game;
-using GameServices.Contracts;
-using GameServices.Buildings;
-using Zenmetor.StarMP.UI;
-using pellaNo.Contracts;
-using Objects;
 using UnityEngine.UI;
-using Zenmetor.StarMP.UI.Commands;
-using Zenmetor.Contracts;
 using Zenmetor.Localization;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,16 +1,10 @@
 using UnityEngine;
-using Zenmetor.StarMP.Game;
-using ProtoModels;
-using GameServices.Contracts.ActionTypes;
-using GameServices.CribService;
 using pellaNo.Objects;
 using pellaNo;
 using ZenroVel.Scripting.Types;
 using pellaNo.Manager;
-using GameScript.Internal;
-using Objects;
-using Zenmetor.StarMP.UI;
-using GameScript;
+using static GameScript.Internal;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {

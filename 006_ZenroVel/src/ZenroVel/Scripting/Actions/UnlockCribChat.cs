@@ -1,11 +1,9 @@
 using UnityEngine;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo;
 using pellaNo.Objects;
-using Zenmetor.StarMP.Game;
 using pellaNo.Manager;
-using GameScript;
-using Zenmetor.StarMP.UI;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {

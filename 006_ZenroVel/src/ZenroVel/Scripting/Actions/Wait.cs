@@ -1,13 +1,9 @@
 using UnityEngine;
-using Zenmetor.StarMP.Game;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Manager;
-using Zenmetor.StarMP.UI;
 using pellaNo;
-using Objects;
+using pellaNo.Objects;
 using Zenmetor.Localization;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

@@ -1,14 +1,10 @@
 using UnityEngine;
 using System;
-using Zenmetor.StarMP.Game;
-using GameScript.Internal;
+using static GameScript.Internal;
 using pellaNo.Manager;
-using Zenmetor.StarMP.UI;
 using pellaNo;
-using Objects;
+using pellaNo.Objects;
 using Zenmetor.Localization;
-using Zenmetor.Objects;
-using Zenmetor.UI;
 
 namespace ZenroVel.Scripting.Actions
 {

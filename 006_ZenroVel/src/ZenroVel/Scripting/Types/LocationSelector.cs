@@ -1,5 +1,4 @@
 using System;
-using ZenroVel.Content;
 using UnityEngine;
 
 namespace ZenroVel.Scripting.Types
