@@ -5,6 +5,8 @@ using pellaNo;
 using pellaNo.Manager;
 using pellaNo.GameSystems;
 using pellaNo.Objects;
+using QuestOutcome = PlayerSave.QuestOutcome;
+using QuestGoalData = PlayerSave.QuestGoalData;
 
 public class StarEvergreenManager : MonoBehaviour
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using pellaNo.UI;
+using TaskSaveData = PlayerSave.TaskSaveData;
 
 
 namespace pellaNo.GameSystems

@@ -4,6 +4,7 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using QuestOutcome = PlayerSave.QuestOutcome;
 
 namespace pellaNo.Manager
 {

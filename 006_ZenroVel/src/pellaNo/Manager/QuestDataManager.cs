@@ -6,6 +6,7 @@ using pellaNo.Objects;
 using ProtoBuf;
 using UnityEngine;
 using Object = System.Object;
+using QuestOutcome = PlayerSave.QuestOutcome;
 
 namespace pellaNo.Manager
 {
