@@ -3,6 +3,7 @@ using System;
 using pellaNo.Objects;
 using pellaNo;
 using pellaNo.Manager;
+using Manager = pellaNo.Manager;
 
 /// <summary>
 /// Drives the phone chat: opens it for a known character, tracks visibility in shared variables and

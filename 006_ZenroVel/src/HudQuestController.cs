@@ -213,16 +213,16 @@ public class HudQuestController : BaseUiController
         GenericDialogView.GenericDialogButtonAction noBtn = new GenericDialogView.GenericDialogButtonAction()
         {
             action = noAction,
-            text = pellaNo.Objects.gtScriptableObject<pellaNo.Manager.gtStringManager>.Instance.GetString("rushtimer_no")
+            text = pellaNo.Objects.gtScriptableObject<pellaNo.gtStringManager>.Instance.GetString("rushtimer_no")
         };
         GenericDialogView.GenericDialogButtonAction yesBtn = new GenericDialogView.GenericDialogButtonAction()
         {
             action = yesAction,
-            text = pellaNo.Objects.gtScriptableObject<pellaNo.Manager.gtStringManager>.Instance.GetString("rushtimer_yes")
+            text = pellaNo.Objects.gtScriptableObject<pellaNo.gtStringManager>.Instance.GetString("rushtimer_yes")
         };
 
-        string title = pellaNo.Objects.gtScriptableObject<pellaNo.Manager.gtStringManager>.Instance.GetString("rushtimer_title");
-        string body = pellaNo.Objects.gtScriptableObject<pellaNo.Manager.gtStringManager>.Instance.GetString("rushtimer_body");
+        string title = pellaNo.Objects.gtScriptableObject<pellaNo.gtStringManager>.Instance.GetString("rushtimer_title");
+        string body = pellaNo.Objects.gtScriptableObject<pellaNo.gtStringManager>.Instance.GetString("rushtimer_body");
         // Uses the singular "Crown" when the cost is 1 and "Crowns" otherwise.
         body = body.Replace("%cost%", cost.ToString() + (cost == 1 ? " Crown " : " Crowns ")).Replace("%quest%", quest.QuestName);
 

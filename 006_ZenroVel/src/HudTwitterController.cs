@@ -3,6 +3,7 @@ using System;
 using pellaNo.Objects;
 using pellaNo;
 using pellaNo.Manager;
+using Manager = pellaNo.Manager;
 
 /// <summary>
 /// Shows social-media posts from scripts, with the fan change the post's fame reward would bring.

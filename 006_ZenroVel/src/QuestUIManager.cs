@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PlayerSave;
 using pellaNo;
 using pellaNo.UI;
 using pellaNo.Objects;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using pellaNo;
 using pellaNo.Objects;
-using pellaNo.Extensions;
 using pellaNo.GameSystems;
 using pellaNo.UI;
 using pellaNo.Manager;

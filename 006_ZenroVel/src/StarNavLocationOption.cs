@@ -1,5 +1,4 @@
 using UnityEngine;
-using pellaNo.Extensions;
 using pellaNo.UI;
 using pellaNo.Objects;
 

@@ -78,7 +78,7 @@ public class StarParallaxHelper : MonoBehaviour {
 				return;
 			}
 			
-			SceneCamera.Alignments alignment = (gameObject.name == "player_marker_default" && pellaNo.gtVariableTable.GetValue("is_outside") == 1 ? SceneCamera.Alignments.Left : SceneCamera.Alignments.RightTop);
+			SceneCamera.Alignments alignment = (gameObject.name == "player_marker_default" && pellaNo.gtVariableTable.GetValue("is_outside") == 1 ? SceneCamera.Alignments.MIDDLE_LEFT : SceneCamera.Alignments.UPPER_RIGHT);
 			GameObject.Find("SceneCamera").GetComponent<pellaNo.Objects.SceneCamera>().SetAlignment(alignment);
 		}
 	

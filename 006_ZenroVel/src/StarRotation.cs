@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using pellaNo.Extensions;
 
 public class StarRotation : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using pellaNo;
-using pellaNo.Extensions;
 using pellaNo.Manager;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using pellaNo.Extensions;
 
 /// <summary>
 /// Runs in the editor too, so the atlas is swapped when the 2x setting changes there as well.

@@ -41,7 +41,7 @@ namespace ZenroVel.Tests.Core
             Ticker owner = MakeTicker();
             var fired = new List<gtEvent>();
 
-            gtTimer.AddDelay(400, gtHelpers.Hash("test_timer"), owner, e => fired.Add(e), "data", 400, false);
+            gtTimer.AddDelay(400, 1, owner, e => fired.Add(e), "data", 400, false);
 
             Run(1);
             Assert.Empty(fired);
@@ -58,7 +58,7 @@ namespace ZenroVel.Tests.Core
         public void SameIdReplacesTheWaitingDelaySoACallbackCanAddItselfAgain()
         {
             Ticker owner = MakeTicker();
-            int id = gtHelpers.Hash("save_timer");
+            int id = 2;
             int fired = 0;
             gtEventHandler.CallbackFunction onSave = null;
             onSave = e => { fired++; gtTimer.AddDelay(400, id, owner, onSave, null, 400, false); };

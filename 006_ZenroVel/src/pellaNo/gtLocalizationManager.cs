@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using pellaNo;
 using pellaNo.Utilities;
-using pellaNo.Extensions;
 using pellaNo.Objects;
 using pellaNo.Localization;
 

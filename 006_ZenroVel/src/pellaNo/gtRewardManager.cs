@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using pellaNo;
-using pellaNo.Extensions;
 using pellaNo.Objects;
 
 using AppProtos;

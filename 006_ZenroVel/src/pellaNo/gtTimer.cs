@@ -21,11 +21,12 @@ namespace pellaNo
         }
 
         /// <summary>
-        /// Game time in milliseconds at the last fixed step, for tweens made with useFixedTime.
+        /// Game time in milliseconds at the start of the last fixed step (whole steps of
+        /// Time.fixedDeltaTime), for tweens made with useFixedTime.
         /// </summary>
         public static double CurrentFixedGameTime
         {
-            get { return Time.fixedTime * 1000.0; }
+            get { return Math.Floor(Time.time / Time.fixedDeltaTime) * Time.fixedDeltaTime * 1000.0; }
         }
 
         /// <summary>

@@ -293,9 +293,17 @@ namespace pellaNo
 
 
 
-        public static string FillInString(string src)
+        public static string FillInString(this string src)
         {
             return DoStringFillIn(src);
+        }
+
+        /// <summary>
+        /// The id of a name, as gtHelpers.Hash gives it: "quest_file".Hash().
+        /// </summary>
+        public static int Hash(this string text)
+        {
+            return gtHelpers.Hash(text);
         }
 
         static string GetString_WithNullReturn(int key)

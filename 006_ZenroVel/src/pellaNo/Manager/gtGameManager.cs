@@ -372,7 +372,7 @@ namespace pellaNo.Manager
 
 
         #region Event Handling
-        public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData)
+        public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData = null)
         {
             EventHandler.AddCallback(type, func, userData);
         }

@@ -187,7 +187,7 @@ namespace pellaNo.Rendering {
                 }
                 
 				// kNotBlFile is still read as sprite data, not rejected.
-				if ( errorCode != BlErrorCode.kNoError && errorCode != BlErrorCode.kNotBlFile ) {
+				if ( errorCode != BlErrorCode.kSuccess && errorCode != BlErrorCode.kNotBlFile ) {
 					pellaNo.Manager.gtBufferManager.FreeBuffer( buffer );
 					
 					fileData = null;

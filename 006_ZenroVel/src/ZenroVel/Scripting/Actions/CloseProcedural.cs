@@ -44,7 +44,7 @@ namespace ZenroVel.Scripting.Actions
                 {
                     // Following packages load from GameContent/Quests by name; missing ones or
                     // ones without scripts are skipped.
-                    QuestPackage nextPackage = pellaNo.Extensions.StarResources.Load<QuestPackage>("GameContent/Quests/" + p, string.Empty);
+                    QuestPackage nextPackage = StarResources.Load<QuestPackage>("GameContent/Quests/" + p, string.Empty);
                     if (nextPackage != null && nextPackage.scripts != null)
                     {
                         ScriptManager.Instance.LoadPackage(nextPackage, true, false);

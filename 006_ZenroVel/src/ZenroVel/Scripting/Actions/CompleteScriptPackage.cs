@@ -47,7 +47,7 @@ namespace ZenroVel.Scripting.Actions
                 {
                     // Missing following packages, or ones without scripts, are skipped without an
                     // error.
-                    QuestPackage nextPackage = pellaNo.Extensions.StarResources.Load<QuestPackage>("GameContent/Quests/"+p, string.Empty);
+                    QuestPackage nextPackage = StarResources.Load<QuestPackage>("GameContent/Quests/"+p, string.Empty);
                     if (nextPackage != null && nextPackage.scripts != null )
                     {
                         ScriptManager.Instance.LoadPackage(nextPackage, true, false);
