@@ -268,8 +268,8 @@ namespace pellaNo.Objects
             if (active[(int)gtTweener.ETweenType.Curved])
             {
                 float angle = curveFrom + (curveTo - curveFrom) * t;
-                Vector2 position = new Vector2(curveX + curveSide * curveRadius * (1f - Mathf.Cos(angle)),
-                                               curveY - curveRadius * Mathf.Sin(angle));
+                Vector2 position = new Vector2(curveX + curveSide * curveRadius * (1f - (float)Math.Cos(angle)),
+                                               curveY - curveRadius * (float)Math.Sin(angle));
                 SetPosition(true, position);
             }
 
