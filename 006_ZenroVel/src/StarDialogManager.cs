@@ -105,7 +105,7 @@ public class StarDialogManager : gtStaticComponent<StarDialogManager>
     /// <summary>
     /// sfxKey, fontSizeOverride and lineSpacingOverride are accepted but not used.
     /// </summary>
-    public void SetupDialog(string title, string main, string btnText, ButtonClicked btnCallback, object btnCallbackData, string sfxKey=null, int fontSizeOverride=-1, float lineSpacingOverride=-1)
+    public void SetupDialog(string title, string main, string btnText, ButtonClicked btnCallback=null, object btnCallbackData=null, string sfxKey=null, int fontSizeOverride=-1, float lineSpacingOverride=-1)
     {
 		Hide();
 

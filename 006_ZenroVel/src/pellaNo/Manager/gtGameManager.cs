@@ -14,6 +14,7 @@ using pellaNo.Social;
 using pellaNo.UI;
 using pellaNo.Utilities;
 using pellaNo.gtDebug;
+using elriLio.Framework;
 
 namespace pellaNo.Manager
 {
