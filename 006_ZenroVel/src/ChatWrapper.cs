@@ -11,6 +11,7 @@ using AppProtos;
 using pellaNo.Manager;
 using pellaNo.Collections;
 using pellaNo.Objects;
+using pellaNo.Utilities;
 
 public class ChatWrapper : MonoBehaviour 
 {

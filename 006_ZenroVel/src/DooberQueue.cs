@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using pellaNo;
 using pellaNo.Manager;
+using pellaNo.Utilities;
 
 public class DooberQueue : MonoBehaviour
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ZenroVel.Scripting.Actions;
 using pellaNo;
 using pellaNo.Manager;
+using pellaNo.Utilities;
 
 /// <summary>
 /// Holds in-game notifications sorted by priority and runs at most one at a time, only when a scene

@@ -1,5 +1,6 @@
 using pellaNo;
 using UnityEngine;
+using pellaNo.Utilities;
 
 public class SimpleAiCharacterController : BaseCharacterController 
 {

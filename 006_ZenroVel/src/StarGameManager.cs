@@ -604,7 +604,7 @@ public class StarGameManager : gtGameManager
     }
 
 	private List<AppProtos.AckEntry> privateMessageAcks;
-	public void ForceLongPollingCall(List<AppProtos.AckEntry> messageAcks)
+	public void ForceLongPollingCall(List<AppProtos.AckEntry> messageAcks = null)
 	{
 		doLongPolling = true;
 		privateMessageAcks = messageAcks;
@@ -980,7 +980,7 @@ public class StarGameManager : gtGameManager
         StarQuestEventHandler.QuestEvent(fea);
     }
 
-    public void SetupDialogError(string title, string main, string btnText, StarDialogManager.ButtonClicked btnCallback, object btnCallbackData, string sfxKey = null)
+    public void SetupDialogError(string title, string main, string btnText, StarDialogManager.ButtonClicked btnCallback, object btnCallbackData = null, string sfxKey = null)
     {
         if (IsTransitionActive() && !transitionObject.IsErrorDialogUp() )
         {
@@ -994,7 +994,7 @@ public class StarGameManager : gtGameManager
         }
     }
 
-    public void SetupDialogError(string title, string main, string btnText1, string btnText2, StarDialogManager.ButtonClicked btnCallback1, StarDialogManager.ButtonClicked btnCallback2, object btnCallbackData, string sfxKey = null)
+    public void SetupDialogError(string title, string main, string btnText1, string btnText2, StarDialogManager.ButtonClicked btnCallback1, StarDialogManager.ButtonClicked btnCallback2, object btnCallbackData = null, string sfxKey = null)
     {
         // Check if we are already up
         if (StarDialogManager.Instance != null && !StarDialogManager.Instance.isOpened)

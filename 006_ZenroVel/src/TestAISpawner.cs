@@ -1,4 +1,5 @@
 using UnityEngine;
+using pellaNo.Utilities;
 
 
 public class TestAISpawner : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using pellaNo.Utilities;
 
 /// <summary>
 /// Spawns a copy of VfxSystem at a random point inside the collider's bounds.
