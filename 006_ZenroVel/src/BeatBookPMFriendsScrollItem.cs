@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using AppProtos;
-using Starlist.GameProtobufs;
 
 /// <summary>
 /// List entry for one friend that can be picked as the target of a private message.

@@ -6,21 +6,14 @@ using System.Runtime.InteropServices;
 
 using UnityEngine;
 
-using AppProtocol;
 
 using pellaNo.Analytics;
 using pellaNo.GameSystems;
 using pellaNo.Objects;
-using pellaNo.Procedurals;
-using pellaNo.Procedurals.Actions;
-using pellaNo.Quests;
 using pellaNo.Social;
-using pellaNo.Task;
 using pellaNo.UI;
 using pellaNo.Utilities;
-using pellaNo.Villain;
 using pellaNo.gtDebug;
-using elriLio.Framework;
 
 namespace pellaNo.Manager
 {
@@ -102,6 +95,10 @@ namespace pellaNo.Manager
         public static readonly string frameworkVersion = "1.1.0";
 
         public static gtGameManager instance
+        {
+            get { return managerInstance; }
+        }
+        public static gtGameManager Instance
         {
             get { return managerInstance; }
         }
@@ -375,7 +372,7 @@ namespace pellaNo.Manager
 
 
         #region Event Handling
-        public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData)
+        public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData = null)
         {
             EventHandler.AddCallback(type, func, userData);
         }
