@@ -470,7 +470,7 @@ public class ChatWrapper : MonoBehaviour
 		// For debug, force the log-in
 		if(!StarChatManager.Instance.isLoginSuccess)
 		{
-			loginStatusText.SafeSetText("Starting login");
+			Safe.SetText(loginStatusText, "Starting login");
 			StarChatManager.Instance.InitGluon();
 			StarChatManager.Instance.StartGluonLogin(); // this will call getRoomMembers and SpawnPlayers();
 		}
@@ -915,7 +915,7 @@ public class ChatWrapper : MonoBehaviour
 
 	void HandleRemotePlayerLeftChat(RemotePlayer player)
 	{
-		StarChatManager.Instance.AddToChatLog(player.ZenmetorID, player.Name, "Left chat", true);
+		StarChatManager.Instance.AddToChatLog(player.ZenmetorID, player.Name, "Left chat", true, false, player.Fame);
 	}
 
 	bool IsPlayerAlreadySpawned(string zenmetorID)

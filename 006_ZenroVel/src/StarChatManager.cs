@@ -465,7 +465,7 @@ public class StarChatManager
     public void DoJoinChatRoom()
     {
         isConnectedToChatRoom = false;
-        if (myChatWrapper.GetChatType() == ChatWrapper.ChatRoomType.Global)
+        if (myChatWrapper.GetChatType() == EChatType.Public)
         {
             JoinGlobalRoom();
         }
@@ -577,7 +577,7 @@ public class StarChatManager
         {
             pellaNo.Objects.gtStaticComponent<StarDialogManager>.Instance.SetupDialog(string.Empty, 
                                           "We were unable to send your message..\n Please contact support for more information \n User ID: " + NetworkUserProxy.Instance.ClientLoginId, 
-                                          "Okay");
+                                          "Okay", null, null);
             return;
         }
 
@@ -592,7 +592,7 @@ public class StarChatManager
             return roomName;
         }
 
-        if (myChatWrapper.GetChatType() == ChatWrapper.ChatRoomType.Global)
+        if (myChatWrapper.GetChatType() == EChatType.Public)
         {
             return GetGlobalChatGroupName();
         }

@@ -8,6 +8,7 @@ public enum FacebookStatus
 	ERROR,
 	NOT_STARTED,
 	LOGGING_IN,
-	COMPLETE
+	COMPLETE,
+	NONE
 }
 }

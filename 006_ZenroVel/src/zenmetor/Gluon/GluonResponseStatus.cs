@@ -6,7 +6,7 @@ namespace zenmetor.Gluon
 /// <summary>
 /// SUCCESS is zero, so an unset status reads as success.
 /// </summary>
-public enum GluonResponseStatus
+public enum ResponseStatus
 {
     SUCCESS,
     FAILURE
