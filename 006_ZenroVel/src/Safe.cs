@@ -51,7 +51,7 @@ public static class Safe
         }
     }
 
-    public static void FireAction(Action action)
+    public static void FireAction(this Action action)
     {
         if (action != null)
         {

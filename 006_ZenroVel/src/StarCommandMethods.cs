@@ -20,7 +20,7 @@ public class StarCommandMethods
 
         BlErrorCode err = gtStaticComponent<gtCommandBufferManager>.Instance.RunCommandBuffer(fileName, CommandCB);
 
-        if (err == BlErrorCode.BLERROR_NONE)
+        if (err == BlErrorCode.kSuccess)
         {
             while (gtStaticComponent<gtCommandBufferManager>.Instance.HasActiveCommand())
             {
