@@ -72,6 +72,17 @@ namespace pellaNo.Manager
 			}
 		}
 
+		/// <summary>
+		/// The project setup table ("CSV/project_setup", the rows the "add_role" and "add_prefix"
+		/// commands carry) gives the roles and prefixes.
+		/// </summary>
+		protected override void OnAwake()
+		{
+			ProjectSetupData setupData = new ProjectSetupData();
+			setupData.LoadFromCSV("CSV/project_setup");
+			AddProjectSetup(setupData);
+		}
+
 		protected override void OnStart()
 		{
 			Controller.StartController();
@@ -154,6 +165,54 @@ namespace pellaNo.Manager
 			auditionThresholds.Add(threshold);
 		}
 
+		/// <summary>
+		/// Adds the roles and prefixes of a project setup table: a role's id is the hash of its
+		/// name, its ranges and rewards come from the table; a prefix's id is the hash of its name.
+		/// </summary>
+		public void AddProjectSetup(ProjectSetupData setupData)
+		{
+			foreach (ProjectSetupData.Role row in setupData.Roles.Values)
+			{
+				SProjectRole role = new SProjectRole();
+				role.name = row.name;
+				role.id = gtHelpers.Hash(row.name);
+				role.levelReq = row.level;
+				role.fameMin = row.fameRequirement.Min;
+				role.fameMax = row.fameRequirement.Max;
+				role.timeSeconds = row.time;
+				role.targetPerformance = row.performanceGoal;
+				role.fameRewardMin = row.rewardFame.Min;
+				role.fameRewardMax = row.rewardFame.Max;
+				role.relationRewardMin = row.rewardRelation.Min;
+				role.relationRewardMax = row.rewardRelation.Max;
+				foreach (KeyValuePair<string, pellaNo.Utilities.Range<int>> reward in row.rewardOther)
+				{
+					SProjectReward projectReward = new SProjectReward();
+					projectReward.minReward = reward.Value.Min;
+					projectReward.maxReward = reward.Value.Max;
+					role.projectRewards[gtHelpers.Hash(reward.Key)] = projectReward;
+				}
+				role.numProjectRewards = row.rewardOther.Count;
+				AddProjectRole(role);
+			}
+
+			foreach (ProjectSetupData.Prefix row in setupData.Prefixes.Values)
+			{
+				SProjectPrefix prefix = new SProjectPrefix();
+				prefix.name = row.name;
+				prefix.id = gtHelpers.Hash(row.name);
+				prefix.fameRewardScale = row.rewardFameScale;
+				foreach (KeyValuePair<string, float> scale in row.rewardOtherScale)
+				{
+					SProjectRewardScale rewardScale = new SProjectRewardScale();
+					rewardScale.scale = scale.Value;
+					prefix.projectRewardScales[gtHelpers.Hash(scale.Key)] = rewardScale;
+				}
+				prefix.numProjectRewardScales = row.rewardOtherScale.Count;
+				AddProjectPrefix(prefix);
+			}
+		}
+
 		#endregion
 
 		#region Instances
@@ -226,6 +285,7 @@ namespace pellaNo.Manager
 			}
 			instance.markedForDeletion = false;
 			currActiveProject = instance;
+			ApplyRole(instance);
 			StartStage(instance, (int)EProjectStage.Pending);
 			gtVariableTable.SetValue("has_project", 1);
 
@@ -236,7 +296,7 @@ namespace pellaNo.Manager
 		/// <summary>
 		/// Moves a project on from its stage. Pending goes to the Audition, which draws the style
 		/// threshold for the bonus; the Audition goes to Working, which gives the bonus when the
-		/// player's style reaches the threshold, sets the role's time and target and places the
+		/// player's style reaches the threshold, takes the role's time and target and places the
 		/// NPCs; Working goes to WaitForWorkingFinished; succeeding that completes the project.
 		/// bonusPoints are added to the performance rating (kept within 0 and 1).
 		/// </summary>
@@ -261,11 +321,7 @@ namespace pellaNo.Manager
 					{
 						Controller.PresentAuditionBonusPoints(instance, instance.projectDef.auditionStage);
 					}
-					if (instance.role != null)
-					{
-						instance.basicData.workingStageDuration = (uint)Mathf.Max(0, instance.role.timeSeconds);
-						instance.basicData.targetPerformanceRating = instance.role.targetPerformance;
-					}
+					ApplyRole(instance);
 					StartStage(instance, (int)EProjectStage.Working);
 					Controller.HandlePlacedNpcs(instance, instance.projectDef.workingStage);
 					Controller.SetSceneVariablesForProject(instance);
@@ -281,6 +337,19 @@ namespace pellaNo.Manager
 					break;
 			}
 			MarkForSave();
+		}
+
+		/// <summary>
+		/// The working stage lasts the role's time and aims at its target performance (shown from
+		/// the start, the audition's timer shows the whole working time).
+		/// </summary>
+		private void ApplyRole(ProjectInstance instance)
+		{
+			if (instance.role != null)
+			{
+				instance.basicData.workingStageDuration = (uint)Mathf.Max(0, instance.role.timeSeconds);
+				instance.basicData.targetPerformanceRating = instance.role.targetPerformance;
+			}
 		}
 
 		private void StartStage(ProjectInstance instance, int stage)
