@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using PlayerSave;
 using pellaNo;
 using pellaNo.UI;
 using pellaNo.Objects;
 using pellaNo.Manager;
 using UnityEngine;
-using GtResources.Load;
-using pellaNo.Save;
 
 /// <summary>
 /// Mirrors the quest manager's callbacks into goal entries and the goals HUD, and queues completed
