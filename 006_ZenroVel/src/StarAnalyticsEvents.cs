@@ -1346,6 +1346,7 @@ public class StarAnalyticsEvents {
 		StarAnalytics.AnalyticEvent(recipientId, "SOCIAL", "PM_SENT", StarPlayerInfo.Instance.m_ProjectsComplete, 0, data);
 	}
 
+	public enum SourceContext: int{EVENT}; // the source type an event reward is logged under
 	public enum ChatRoomType: int{QuickChat, CribChat}; //chatrooms_quickchat / cribs_chat
 	public static void EnterChatEvent(string environmentName, ChatRoomType chatRoomType, string cribOwnerZenmetorID, int occupancy)
 	{

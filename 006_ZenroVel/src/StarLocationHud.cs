@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using pellaNo.GameSystems;
 using pellaNo.Manager;
+using pellaNo.Objects;
 using pellaNo.UI;
 
 public class StarLocationHud : gtUIObject
