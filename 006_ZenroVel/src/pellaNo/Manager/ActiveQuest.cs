@@ -67,5 +67,21 @@ namespace pellaNo.Manager
             }
             return false;
         }
+
+        /// <summary>
+        /// True when a goal of this quest of the given type ("time", "project" ...) has the status.
+        /// </summary>
+        public bool hasGoalType(GoalStatus status, string goalTypeName)
+        {
+            for (int i = 0; i < activeGoals.Count; i++)
+            {
+                if (activeGoals[i].currentStatus == status &&
+                    activeGoals[i].linkedGoal.goalTypeName == goalTypeName)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }
