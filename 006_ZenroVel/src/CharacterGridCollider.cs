@@ -1,9 +1,7 @@
-using gtCommonData;
-using gtMessaging;
 using pellaNo.Manager;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using pellaNo.gtLogger;
+using static pellaNo.gtLogger;
 
 /// <summary>
 /// Character grid collider.

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Linq;
 using ZenroVel.Animation.Tweeners;
-using ZenroVel.Core;
 
 /// <summary>
 /// Mediates between the pinned single-quest view and the sliding full list. quests and questViews

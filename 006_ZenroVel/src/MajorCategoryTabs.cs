@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 using pellaNo;
-using pellaNo.AdvButton;
 using pellaNo.Utilities;
 using DG.Tweening;
 
