@@ -161,7 +161,7 @@ namespace pellaNo.Objects
 		/// <param name="type">Type.</param>
 		/// <param name="func">Func.</param>
 		/// <param name="userData">User data.</param>
-		public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData)
+		public void AddCallback(Enum type, gtEventHandler.CallbackFunction func, object userData = null)
 		{
 			// The func overload passes true as the fourth argument and the MethodInfo overload
 			// does not.
