@@ -62,6 +62,10 @@ public enum CharacterOrientation
 	Down = 4,
 	Left = 8,
 	Right = 16,
+	UpLeft = Up | Left,
+	UpRight = Up | Right,
+	DownLeft = Down | Left,
+	DownRight = Down | Right,
 }
 
 public enum CharacterTestEditorMode

@@ -177,7 +177,7 @@ public class ScriptDialogueManager
                         i.animation.animationName = string.IsNullOrEmpty(i.overrideAnimationName) ? i.animation.animationName : i.overrideAnimationName;
 
                         if(spineComponent.HasAnimation(i.animation.animationName))
-                            spineComponent.PlayAnimation(i.animation.animationName);
+                            spineComponent.PlayAnimation(i.animation.animationName, true);
                     }
                 }
 

@@ -2425,7 +2425,7 @@ public class ScriptManager : MonoBehaviour
 	}
 	
 	
-	public void QueueScriptTrigger(TriggerType trigger, string triggerData, string triggerContext = "")
+	public void QueueScriptTrigger(TriggerType trigger, string triggerData = "", string triggerContext = "")
 	{
 		//queue up script from trigger
 		QueueScriptTrigger(new QueueTrigger(trigger, triggerData, triggerContext));

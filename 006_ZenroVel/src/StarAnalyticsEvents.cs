@@ -410,7 +410,7 @@ public class StarAnalyticsEvents {
 		}
 	}
 
-	public static void SinkEvent(string cur, string sinkGrandCategory, string sinkCategory, string sinkName, int amount, string destination)
+	public static void SinkEvent(string cur, string sinkGrandCategory, string sinkCategory, string sinkName, int amount, string destination = "self")
 	{
 		if(amount == 0)
 			return;
@@ -506,7 +506,7 @@ public class StarAnalyticsEvents {
 			StarAnalytics.AnalyticEvent(ChatFile, "ECO", "CHARM_DECISION", StarPlayerInfo.Instance.m_ProjectsComplete, charmChosen? 1 : 0, data);
 	}
 	
-	public static void ItemSourceEvent(string itemCat, string grandCategory, string itemId, int amount)
+	public static void ItemSourceEvent(string itemCat, string grandCategory, string itemId, int amount = 1)
 	{
 		Dictionary<string, string> data = new Dictionary<string, string>();
 		AddPlayerStateGroup(pellaNo.gtVariableTable.GetString("analyticType"), ref data);

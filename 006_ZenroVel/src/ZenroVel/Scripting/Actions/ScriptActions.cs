@@ -5,6 +5,7 @@ using System.Linq;
 using ZenroVel.Scripting;
 using AppProtos;
 using ZenroVel.Scripting.Actions;
+using static GameScript;
 
 namespace ZenroVel.Scripting.Actions
 {
