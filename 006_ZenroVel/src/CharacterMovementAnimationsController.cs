@@ -170,7 +170,7 @@ public class CharacterMovementAnimationsController : MonoBehaviour
                 if (IsBackOriented && ShouldReorientOnIdle())
                 {
                     // most likely never again going to flip to the forward facing orientation - Back-Left == Forward-Left. Same for Back-Right == Forward-Right.
-                    var bitFlag = orientationController.HasBitFlag(orientationController.CurrentOrientation, CharacterOrientation.Left) ? CharacterOrientation.BackLeft : CharacterOrientation.BackRight;
+                    var bitFlag = orientationController.HasBitFlag(orientationController.CurrentOrientation, CharacterOrientation.Left) ? CharacterOrientation.Left : CharacterOrientation.Right;
                     var targetReorient = CharacterOrientation.Down | bitFlag;
                     orientationController.Reorient(targetReorient);
                 }

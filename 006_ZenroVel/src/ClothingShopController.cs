@@ -245,7 +245,7 @@ public class ClothingShopController : ShopController
         customizationImages = new Dictionary<string, List<string>>();
 
         IsCustomizingGirl = !playerisboy;
-        StarDisplayCharacterSpawner.SpawnableCharacters spawnType = IsCustomizingGirl ? StarDisplayCharacterSpawner.SpawnableCharacters.Girl : StarDisplayCharacterSpawner.SpawnableCharacters.Boy;
+        StarDisplayCharacterSpawner.SpawnableCharacters spawnType = IsCustomizingGirl ? StarDisplayCharacterSpawner.SpawnableCharacters.Girl : StarDisplayCharacterSpawner.SpawnableCharacters.Guy;
 
         currentPlayerCustomizations = new pellaNo.Collections.gtHashTable<StarPlayerInfo.Customization>();
 

@@ -157,7 +157,7 @@ public class DialogNickisPicksWinnerView : MonoBehaviour
             parentHeight = rt.sizeDelta.y;
         }
 
-        var character = displayCharacterSpawner.Spawn(isBoy ? StarDisplayCharacterSpawner.SpawnableCharacters.male : StarDisplayCharacterSpawner.SpawnableCharacters.female, string.Empty);
+        var character = displayCharacterSpawner.Spawn(isBoy ? StarDisplayCharacterSpawner.SpawnableCharacters.Guy : StarDisplayCharacterSpawner.SpawnableCharacters.Girl, string.Empty);
 
         if (faceOtherDirection)
         {

@@ -58,7 +58,7 @@ public class MysteryBoxPreviewUI : MonoBehaviour
 		if (displayChar == null)
 		{
 			displayChar = charSpawner.Spawn(StarPlayerInfo.Instance.m_isBoy ?
-											StarDisplayCharacterSpawner.SpawnableCharacters.Boy :
+											StarDisplayCharacterSpawner.SpawnableCharacters.Guy :
 											StarDisplayCharacterSpawner.SpawnableCharacters.Girl, string.Empty);
 
 			displayChar.transform.SetParent(charSpawner.transform);

@@ -296,7 +296,7 @@ public class OfferAndEventsDialogController : MonoBehaviour
             original.Add(key, new StarPlayerInfo.Customization(StarPlayerInfo.Instance.m_PlayerCustomizations[key]));
         }
         if (charController == null)
-            charController = view.CharSpawner.Spawn(StarPlayerInfo.Instance.m_isBoy ? StarDisplayCharacterSpawner.SpawnableCharacters.Boy : StarDisplayCharacterSpawner.SpawnableCharacters.Girl, string.Empty);
+            charController = view.CharSpawner.Spawn(StarPlayerInfo.Instance.m_isBoy ? StarDisplayCharacterSpawner.SpawnableCharacters.Guy : StarDisplayCharacterSpawner.SpawnableCharacters.Girl, string.Empty);
         StarSpineComponent cs = charController.GetFrontSpine();
         cs.Initialize(string.Empty);
         

@@ -548,10 +548,10 @@ public class StarSFXManager : MonoBehaviour
 	{	
 		int eventKey = gtHelpers.Hash(fileName);
 		
-		sfxTriggerEvent sfxType = sfxTriggerEvent.EventSFX;
+		sfxTriggerEvent sfxType = sfxTriggerEvent.OnSFXQuestEvent;
 		
 		// Names starting with "VO_" play on the voice group, all else on the event group.
-		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.VO;}
+		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.OnVOQuestEvent;}
 		
 		// Loop applies to the whole group and stays set for later clips until changed.
 		triggerGroups[(int)sfxType].Loop = loop;
@@ -569,14 +569,14 @@ public class StarSFXManager : MonoBehaviour
 	public void StopEventSFX()
 	{
 		// Only turns looping off; the current loop finishes its pass instead of stopping.
-		triggerGroups[(int)sfxTriggerEvent.EventSFX].Loop = false;
+		triggerGroups[(int)sfxTriggerEvent.OnSFXQuestEvent].Loop = false;
 	}
 
 	public float GetEventSFXLength(string fileName)
 	{
-		sfxTriggerEvent sfxType = sfxTriggerEvent.EventSFX;
+		sfxTriggerEvent sfxType = sfxTriggerEvent.OnSFXQuestEvent;
             
-		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.VO;}
+		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.OnVOQuestEvent;}
 		
 		int eventKey = gtHelpers.Hash(fileName);
 		if (triggerGroups[(int)sfxType].ContainsKey(eventKey))
