@@ -438,7 +438,7 @@ public class BeatbookMyChannelPage : MonoBehaviour
     /// Picks whose channel OnBecomeActive will show. The local player's own id is turned into null,
     /// so the page uses the player data path instead of fetching them as another user.
     /// </summary>
-    public void SetZenmetorIDOfPlayerToView(string zenmetorID, string selectedFeedId)
+    public void SetZenmetorIDOfPlayerToView(string zenmetorID, string selectedFeedId = null)
     {
         if(zenmetorID == NetworkUserProxy.Instance.ZenmetorId)
         {

@@ -85,7 +85,7 @@ public class ClothingStoreDataModel
         return data.Where(c => c.IsFree && c.available).Select(c => c.Copy());
     }
 
-    public IEnumerable<ClothingCardData> GetStoreItems(bool getUnavailable, bool checkBrandsVar = false){
+    public IEnumerable<ClothingCardData> GetStoreItems(bool getUnavailable = false, bool checkBrandsVar = false){
         IEnumerable<ClothingCardData> result = data;
 
         IEnumerable<ClothingCardData> brands = new List<ClothingCardData>();

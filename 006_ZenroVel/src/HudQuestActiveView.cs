@@ -193,7 +193,7 @@ public class HudQuestActiveView : MonoBehaviour
 	/// </summary>
 	/// <param name="oData">The Objective data to set</param>
 	/// <param name="isCompleted">Is the objective completed ?</param>
-	public void UpdateObjective( HudObjectiveData oData, bool isCompleted )
+	public void UpdateObjective( HudObjectiveData oData, bool isCompleted = false )
 	{
 	    // A completed update applies at once; anything else queues behind running transitions.
 	    if ( isCompleted )

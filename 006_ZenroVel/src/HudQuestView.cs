@@ -101,6 +101,17 @@ public class HudQuestView : BaseView
         ShowOnlyRelevatCompletes();
     }
 
+    public override BaseView.ValidationViewInfo Validate()
+    {
+        BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
+        CheckForNull(ElementsPanel, "Elements Panel", info, false);
+        CheckForNull(objectivesPrefab, "Objectives Prefab", info, false);
+        CheckForNull(headerView, "Header View", info, false);
+        CheckForNull(setCurrentBtn, "Set Current Button", info, true);
+        CheckForNull(PromoImage, "Promo Image", info, false);
+        return info;
+    }
+
     public void UpdateObjective(int objectiveID, HudObjectiveStatus status)
     {
         var objView = objectiveViews.FirstOrDefault(o => o.ID == objectiveID);

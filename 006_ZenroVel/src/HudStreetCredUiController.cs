@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using pellaNo.Objects;
 using pellaNo.Manager;
+using Manager = pellaNo.Manager;
 
 /// <summary>
 /// Binds the level and XP display to player info and the debug toggle; Initialize must run before

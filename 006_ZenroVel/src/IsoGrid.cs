@@ -242,7 +242,7 @@ public class IsoGrid : MonoBehaviour {
 	public bool IsCrib()
 	{
 		var isoScene = GetComponentInParent<StarIsoScene>();
-		if (isoScene != null && isoScene.Type == StarIsoScene.SceneType.HouseOrCrib) {
+		if (isoScene != null && isoScene.Type == StarIsoScene.LevelType.Crib) {
 			return true; 
 		}
 

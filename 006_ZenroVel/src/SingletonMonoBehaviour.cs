@@ -8,6 +8,8 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : SingletonMonoBe
 {
     public static T Instance { get; private set; }
 
+    public static bool Exists { get { return Instance != null; } }
+
     protected virtual void Awake()
     {
         Instance = (T)this;

@@ -130,7 +130,7 @@ public class StarDialogManager : gtStaticComponent<StarDialogManager>
         gtGameManager.instance.EventHandler.Raise(new gtEvent(EDialogPopups.Generic, currentDialog));
     }
 
-    public void SetupDialogDoubleButton(string title, string main, string btnTextLeft, string btnTextRight, ButtonClicked btnCallbackLeft, ButtonClicked btnCallbackRight, object btnCallbackData, string sfxKey=null, int fontSizeOverride=-1, float lineSpacingOverride=-1)
+    public void SetupDialogDoubleButton(string title, string main, string btnTextLeft, string btnTextRight, ButtonClicked btnCallbackLeft, ButtonClicked btnCallbackRight, object btnCallbackData=null, string sfxKey=null, int fontSizeOverride=-1, float lineSpacingOverride=-1)
 	{
         Hide();
 
@@ -244,7 +244,7 @@ public class StarDialogManager : gtStaticComponent<StarDialogManager>
 
 	}
 
-	public void LaunchAppStore(object data)
+	public void LaunchAppStore(object data = null)
 	{
 
 		AIAPManager.Instance.LaunchRateGame();

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using pellaNo;
 using pellaNo.UI;
 using pellaNo.Manager;
+using Manager = pellaNo.Manager;
 
 public class StarHudTweeter : MonoBehaviour {
 

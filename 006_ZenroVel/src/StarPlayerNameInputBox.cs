@@ -143,7 +143,7 @@ public class StarPlayerNameInputBox : MonoBehaviour {
         Regex regex;
         string testName = name;
         
-        string[] namelist = StarPlayerInfo.Instance.restrictedNamesData.restrictedList;
+        string[] namelist = StarPlayerInfo.Instance.restrictedNamesData.restrictedList.ToArray();
         for( int i = 0; i < namelist.Length; ++i ) {
             // List entries are used as regex text after their whitespace is removed, so regex
             // characters in an entry change the pattern.

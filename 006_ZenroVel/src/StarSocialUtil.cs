@@ -271,7 +271,7 @@ public class StarSocialUtil : MonoBehaviour
 		}
 	}
 
-	public void OpenBeatbook(string startingTab, string zenmetorID, bool showConfirmDialog = true, Action<bool> onResult = null, bool showIntroAnim = false, bool showRecentlyUploadedRapInfoDialog = false, string feedId = null, string subTab = null)
+	public void OpenBeatbook(string startingTab, string zenmetorID = null, bool showConfirmDialog = true, Action<bool> onResult = null, bool showIntroAnim = false, bool showRecentlyUploadedRapInfoDialog = false, string feedId = null, string subTab = null)
 	{
 		BeatBookManager exists = FindObjectOfType<BeatBookManager>();
 
