@@ -244,7 +244,7 @@ public class StarDialogManager : gtStaticComponent<StarDialogManager>
 
 	}
 
-	public void LaunchAppStore(object data)
+	public void LaunchAppStore(object data = null)
 	{
 
 		AIAPManager.Instance.LaunchRateGame();
