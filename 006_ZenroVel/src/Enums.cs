@@ -401,10 +401,8 @@ public enum sfxTriggerEvent
 	OnTalkShowDayIntro,
 	OnChatPrivateMessageSent,
 	OnChatPrivateMessageReceived,
-	EventSFX,
-	VO,
 	/// <summary>
-	/// Count equals 99, the number of triggers above it; new triggers go before it.
+	/// Count equals 97, the number of triggers above it; new triggers go before it.
 	/// </summary>
 	Count,
 }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using LitJson;
+using UnityEngine;
+using pellaNo.GameSystems;
 using pellaNo.Objects;
 using PlayerSave;
 
@@ -10,7 +13,7 @@ namespace pellaNo.Manager
     /// category (a quest category, or a project's), each holding one TaskSaveData per task id hash,
     /// and saved as "TMSD". Tasks register on Start and get back the callback they call when they
     /// complete; that callback marks the save and tells every listener added with
-    /// AddTaskCompleteCallback.
+    /// AddTaskCompleteCallback. Task definitions come from task files (LoadTaskFile).
     /// </summary>
     public class gtTaskManager : gtStaticComponent<gtTaskManager>
     {
@@ -20,6 +23,8 @@ namespace pellaNo.Manager
 
         private List<pellaNo.GameSystems.Task> registeredTasks = new List<pellaNo.GameSystems.Task>();
         private List<TaskCompletedCallback> taskCompleteCallbacks = new List<TaskCompletedCallback>();
+        private Dictionary<string, TaskDefinition> definitions = new Dictionary<string, TaskDefinition>();
+        private List<string> loadedTaskFiles = new List<string>();
 
         protected override void OnAwake()
         {
@@ -92,7 +97,34 @@ namespace pellaNo.Manager
                 }
                 task.SaveData = pair.value;
             }
+            AssignDefinition(task);
             return OnTaskCompleted;
+        }
+
+        /// <summary>
+        /// Reads a task file (a JSON array of task definitions, the TextAsset fileName from the
+        /// bundle or Resources) once, and gives the registered tasks their definitions.
+        /// </summary>
+        public void LoadTaskFile(string bundleName, string fileName)
+        {
+            if (!loadedTaskFiles.Contains(fileName))
+            {
+                loadedTaskFiles.Add(fileName);
+                TextAsset file = StarResources.Load<TextAsset>(fileName, bundleName);
+                if (file != null)
+                {
+                    JsonData tasks = JsonMapper.ToObject(file.text);
+                    for (int x = 0; x < tasks.Count; ++x)
+                    {
+                        TaskDefinition definition = ReadDefinition(tasks[x]);
+                        definitions[definition.TaskId] = definition;
+                    }
+                }
+            }
+            for (int x = 0; x < registeredTasks.Count; ++x)
+            {
+                AssignDefinition(registeredTasks[x]);
+            }
         }
 
         public void UnRegisterTask(pellaNo.GameSystems.Task task)
@@ -115,6 +147,91 @@ namespace pellaNo.Manager
             {
                 taskCompleteCallbacks[x](task);
             }
+        }
+
+        private void AssignDefinition(pellaNo.GameSystems.Task task)
+        {
+            TaskDefinition definition;
+            if (task.Definition == null && !string.IsNullOrEmpty(task.TaskDefinitionId) && definitions.TryGetValue(task.TaskDefinitionId, out definition))
+            {
+                task.Definition = definition;
+            }
+        }
+
+        private static TaskDefinition ReadDefinition(JsonData data)
+        {
+            TaskDefinition definition = new TaskDefinition();
+            definition.TaskId = ReadString(data, "TaskId");
+            definition.TaskIdHash = gtHelpers.Hash(definition.TaskId);
+            definition.CategoryId = ReadString(data, "CategoryId");
+            definition.Text = ReadString(data, "Text");
+            definition.PrevTaskId = ReadString(data, "PrevTaskId");
+            definition.TotalClicks = ReadInt(data, "TotalClicks");
+            definition.Cooldown = ReadInt(data, "Cooldown");
+            ReadAmounts(data, "Rewards", definition.Rewards);
+            ReadAmounts(data, "FirstTimeCosts", definition.FirstTimeCosts);
+            ReadAmounts(data, "PerClickCosts", definition.PerClickCosts);
+            foreach (JsonData entry in ReadList(data, "VarReqs"))
+            {
+                TaskVarReq req = new TaskVarReq();
+                req.NameHash = gtHelpers.Hash(ReadString(entry, "Name"));
+                req.Min = entry.ContainsKey("Min") ? (int)entry["Min"] : int.MinValue;
+                req.Max = entry.ContainsKey("Max") ? (int)entry["Max"] : int.MaxValue;
+                definition.VarReqs.Add(req);
+            }
+            foreach (JsonData entry in ReadList(data, "VarChanges"))
+            {
+                TaskVarChange change = new TaskVarChange();
+                change.NameHash = gtHelpers.Hash(ReadString(entry, "Name"));
+                change.Type = ReadString(entry, "Type");
+                change.Amount = ReadInt(entry, "Amount");
+                definition.VarChanges.Add(change);
+            }
+            foreach (JsonData entry in ReadList(data, "Events"))
+            {
+                TaskEvent taskEvent = new TaskEvent();
+                taskEvent.Name = ReadString(entry, "Name");
+                foreach (JsonData param in ReadList(entry, "EventParams"))
+                {
+                    taskEvent.EventParams.Add(param.IsInt ? (object)(int)param : param.ToString());
+                }
+                definition.Events.Add(taskEvent);
+            }
+            return definition;
+        }
+
+        private static void ReadAmounts(JsonData data, string key, List<TaskAmount> amounts)
+        {
+            foreach (JsonData entry in ReadList(data, key))
+            {
+                TaskAmount amount = new TaskAmount();
+                amount.Name = ReadString(entry, "Name");
+                amount.Amount = ReadInt(entry, "Amount");
+                amounts.Add(amount);
+            }
+        }
+
+        private static List<JsonData> ReadList(JsonData data, string key)
+        {
+            List<JsonData> list = new List<JsonData>();
+            if (data.ContainsKey(key) && data[key] != null && data[key].IsArray)
+            {
+                for (int x = 0; x < data[key].Count; ++x)
+                {
+                    list.Add(data[key][x]);
+                }
+            }
+            return list;
+        }
+
+        private static string ReadString(JsonData data, string key)
+        {
+            return (data.ContainsKey(key) && data[key] != null) ? data[key].ToString() : string.Empty;
+        }
+
+        private static int ReadInt(JsonData data, string key)
+        {
+            return (data.ContainsKey(key) && data[key] != null && data[key].IsInt) ? (int)data[key] : 0;
         }
 
         private ActiveCategory FindCategory(int categoryId, int projectId)
