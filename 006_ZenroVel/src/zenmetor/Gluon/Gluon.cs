@@ -142,12 +142,4 @@ namespace zenmetor.Gluon
 			GluonClient.Instance.Think();
 		}
 	}
-
-	/// <summary>
-	/// The sign-in platforms, stored by name (lower-cased) in the login prefs.
-	/// </summary>
-	public enum Platform
-	{
-		FACEBOOK
-	}
 }

@@ -9,7 +9,7 @@ namespace zenmetor.Gluon
 {
 	public class GluonClient
 	{
-		public const string NoService = "There is no sign-in or chat service here; nothing was sent.";
+		internal const string NoService = "There is no sign-in or chat service here; nothing was sent.";
 
 		private static readonly GluonClient instance = new GluonClient();
 
@@ -51,7 +51,7 @@ namespace zenmetor.Gluon
 			LogMessage(text.ToString(), LogLevel.LOG_LEVEL_ERROR);
 		}
 
-		public void Post(Action answer)
+		internal void Post(Action answer)
 		{
 			answers.Enqueue(answer);
 		}
@@ -59,7 +59,7 @@ namespace zenmetor.Gluon
 		/// <summary>
 		/// Queues callback(message) for the next Think. A null callback is skipped.
 		/// </summary>
-		public void Answer<T>(Action<T> callback, T message)
+		internal void Answer<T>(Action<T> callback, T message)
 		{
 			if (callback != null)
 			{
@@ -78,13 +78,13 @@ namespace zenmetor.Gluon
 			}
 		}
 
-		public static T NotLoggedIn<T>(T message) where T : GluonMessage
+		internal static T NotLoggedIn<T>(T message) where T : GluonMessage
 		{
 			message.Fail(ErrorType.NOT_LOGGED_IN, "Not signed in: " + NoService);
 			return message;
 		}
 
-		public static T NotConnected<T>(T message) where T : GluonMessage
+		internal static T NotConnected<T>(T message) where T : GluonMessage
 		{
 			message.Fail(ErrorType.NOT_CONNECTED, NoService);
 			return message;

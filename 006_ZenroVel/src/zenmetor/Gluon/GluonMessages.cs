@@ -27,7 +27,7 @@ namespace zenmetor.Gluon
 			}
 		}
 
-		public void Fail(ErrorType errorType, string description)
+		internal void Fail(ErrorType errorType, string description)
 		{
 			Answer.status = ResponseStatus.FAILURE;
 			Answer.errorType = errorType;
