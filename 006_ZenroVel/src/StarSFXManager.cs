@@ -548,10 +548,10 @@ public class StarSFXManager : MonoBehaviour
 	{	
 		int eventKey = gtHelpers.Hash(fileName);
 		
-		sfxTriggerEvent sfxType = sfxTriggerEvent.OnSFXQuestEvent;
+		sfxTriggerEvent sfxType = sfxTriggerEvent.EventSFX;
 		
 		// Names starting with "VO_" play on the voice group, all else on the event group.
-		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.OnVOQuestEvent;}
+		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.VO;}
 		
 		// Loop applies to the whole group and stays set for later clips until changed.
 		triggerGroups[(int)sfxType].Loop = loop;
@@ -569,14 +569,14 @@ public class StarSFXManager : MonoBehaviour
 	public void StopEventSFX()
 	{
 		// Only turns looping off; the current loop finishes its pass instead of stopping.
-		triggerGroups[(int)sfxTriggerEvent.OnSFXQuestEvent].Loop = false;
+		triggerGroups[(int)sfxTriggerEvent.EventSFX].Loop = false;
 	}
 
 	public float GetEventSFXLength(string fileName)
 	{
-		sfxTriggerEvent sfxType = sfxTriggerEvent.OnSFXQuestEvent;
+		sfxTriggerEvent sfxType = sfxTriggerEvent.EventSFX;
             
-		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.OnVOQuestEvent;}
+		if(fileName.StartsWith("VO_")){ sfxType = sfxTriggerEvent.VO;}
 		
 		int eventKey = gtHelpers.Hash(fileName);
 		if (triggerGroups[(int)sfxType].ContainsKey(eventKey))
