@@ -95,7 +95,7 @@ public class TestAISpawner : MonoBehaviour
 		var backSpine = spine.gameObject.transform.GetChild(0).GetComponent<StarSpineComponent>();
 		if (!enableBackSpine)
 		{
-			backSpine.SetActive(false);
+			backSpine.gameObject.SetActive(false);
 		}
 
 

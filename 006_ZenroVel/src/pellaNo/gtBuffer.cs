@@ -109,7 +109,7 @@ namespace pellaNo
         /// <summary>
         /// Copies data from the src blBuffer to the dest blBuffer using the specified size
         /// </summary>
-        public static BlErrorCode CopyBuffer(gtBuffer src, gtBuffer dst, int size)
+        public static BlErrorCode CopyBuffer(gtBuffer src, gtBuffer dst, int size = 0)
         {
             int srcOffset = src.currentIndex;
             if (size < 1)
