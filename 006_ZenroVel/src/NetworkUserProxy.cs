@@ -479,7 +479,7 @@ public class UserWebInfo
 
             List<String> albumIDs = leaderboardResponse.leaderboardEntries.Select(x => x.albumId).ToList();
 
-            RestFindAlbums.Send<FindAlbumsResponse>(albumIDs, (FindAlbumsResponse albumResponses) =>
+            RestFindAlbums.Send(albumIDs, (FindAlbumsResponse albumResponses) =>
             {
                 if (albumResponses.albums.Count == 0)
                 {
@@ -846,7 +846,7 @@ public class UserWebInfo
             // Extract lists of songs where needed.
             if (albumIDsBatch.Count > 0)
             {
-                RestRankLeaderboard.Send<RankLeaderboardResponse>(DesignVariables.GlobalLeaderboardKey, albumIDsBatch, (RankLeaderboardResponse findRanksSuccess) =>
+                RestRankLeaderboard.Send(DesignVariables.GlobalLeaderboardKey, albumIDsBatch, (RankLeaderboardResponse findRanksSuccess) =>
                 {
                     // Only the first leaderboard list in the reply is read.
                     List<LeaderboardEntry> leaderboardEntryList = findRanksSuccess.rankLeaderboardList[0].leaderboardEntries;

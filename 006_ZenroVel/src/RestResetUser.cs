@@ -10,6 +10,13 @@ public class RestResetUser : NetworkRestCall
 	public delegate void Success(RestResetUser userInfo);
 	public delegate void Failure(Error error);
 
+	/// What a reset may spare, one bit each (the request's flag carries the bits to reset);
+	/// StarResetUserProcess always spares the player's beats. The bit value is this client's choice.
+	public enum ResetBits
+	{
+		MMM_BEATS = 1,
+	}
+
 	private ResetPlayerRequest _payloadSent;
 	private ResetPlayerResponse _payloadReply;
 
