@@ -122,7 +122,7 @@ public class StarIAPOption : MonoBehaviour {
         DisplayCurrencyReward(rewardVal);
     }
 
-    public void SetupPopupOption(string bgImageName, ChatCostItem costVal, ChatCostItem rewardVal, bool showValueTag, int subscriptionReward, Product productData, bool isValuePack) {
+    public void SetupPopupOption(string bgImageName, ChatCostItem costVal, ChatCostItem rewardVal, bool showValueTag, int subscriptionReward, Product productData, bool isValuePack = false) {
         // fromPopup later picks the "popup" or "store" analytics source.
         fromPopup = true;
 

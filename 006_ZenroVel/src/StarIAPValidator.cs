@@ -7,6 +7,7 @@ using Zenmetor;
 using Zenmetor.IAP;
 using Zenmetor.Plugins.AInAppPurchase;
 using pellaNo;
+using Objects = pellaNo.Objects;
 using SimpleJSON;
 
 public class StarIAPValidator : MonoBehaviour
@@ -594,7 +595,7 @@ public class StarIAPValidator : MonoBehaviour
             if (StarAnalytics.exists())
             {
                 //record in analytics sink event here.
-                StarAnalyticsEvents.SinkEvent(productData.cost.costName, "IAPStore", receiptData.productID, "IAPStore", productData.cost.costValue);
+                StarAnalyticsEvents.SinkEvent(productData.cost.costName, "IAPStore", receiptData.productID, "IAPStore", productData.cost.costValue, "self");
                 StarAnalytics.RegisterValidPurchase(receiptData, productData);
             }
         }
@@ -853,7 +854,7 @@ public class StarIAPValidator : MonoBehaviour
                 catch (Exception ex)
                 {
                     Objects.gtStaticComponent<StarDialogManager>.Instance.SetupDialog("EXCEPTION CAUGHT!", "IAP Validator caught an exception: " + ex.Message + "\n Check the console log for a stack trace. " 
-                        + "Ignoring this exception means all future behavior is undefined, so please relaunch the game after saving the log.", "Okay");
+                        + "Ignoring this exception means all future behavior is undefined, so please relaunch the game after saving the log.", "Okay", null, null);
                 }
             }
         }
