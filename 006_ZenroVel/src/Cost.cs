@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// A reward set in the inspector: the currency or item named by costType, and how many.
+/// A cost or reward set in the inspector (a location's entrance, a mastery level's rewards): the
+/// currency named by costType, and how much.
 /// </summary>
 [Serializable]
 public class Cost

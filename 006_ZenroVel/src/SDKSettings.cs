@@ -5,7 +5,7 @@ using UnityEngine;
 /// placeholder that must be set per build.
 /// </summary>
 [ProjectConfigSection]
-public class SDKSettings : SingletonAsset<SDKSettings>
+public class SDKSettings : ScriptableObject
 {
     public string iTunesAppID = "YOUR_ITUNES_APP_ID";
     public string AdColonyAppID = "YOUR_ADCOLONY_APP_ID";
