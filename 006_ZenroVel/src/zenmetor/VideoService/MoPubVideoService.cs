@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Zenmetor.AOps;
+using Zenmetor.AOps.OperationBase;
 using Zenmetor.UnityAOps.Coroutines;
 
 namespace Zenmetor.VideoService
