@@ -854,7 +854,7 @@ public class StarIAPValidator : MonoBehaviour
                 catch (Exception ex)
                 {
                     Objects.gtStaticComponent<StarDialogManager>.Instance.SetupDialog("EXCEPTION CAUGHT!", "IAP Validator caught an exception: " + ex.Message + "\n Check the console log for a stack trace. " 
-                        + "Ignoring this exception means all future behavior is undefined, so please relaunch the game after saving the log.", "Okay", null, null);
+                        + "Ignoring this exception means all future behavior is undefined, so please relaunch the game after saving the log.", "Okay");
                 }
             }
         }
