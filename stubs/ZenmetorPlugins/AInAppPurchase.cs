@@ -129,17 +129,53 @@ namespace Zenmetor.Plugins.AInAppPurchase
 
         public static void QueryStoreItems(IList<string> skus)
         {
-            if (StoreItemsReceived != null)
+            Answer(() =>
             {
-                StoreItemsReceived(null, new StoreItemsReceivedEventArgs { Status = ResponseStatus.ResultBillingUnavailable, Items = new List<ItemDescription>() });
-            }
+                if (StoreItemsReceived != null)
+                {
+                    StoreItemsReceived(null, new StoreItemsReceivedEventArgs { Status = ResponseStatus.ResultBillingUnavailable, Items = new List<ItemDescription>() });
+                }
+            });
         }
 
         public static void RequestPurchase(string sku, ItemType itemType, string developerPayload)
         {
-            if (PurchaseFailed != null)
+            Answer(() =>
             {
-                PurchaseFailed(null, new ReceiptReceivedEventArgs { Sku = sku, Status = ResponseStatus.ResultBillingUnavailable, ResponseOrigin = ResponseOrigin.OriginPurchase });
+                if (PurchaseFailed != null)
+                {
+                    PurchaseFailed(null, new ReceiptReceivedEventArgs { Sku = sku, Status = ResponseStatus.ResultBillingUnavailable, ResponseOrigin = ResponseOrigin.OriginPurchase });
+                }
+            });
+        }
+
+        /// <summary>
+        /// The store answers on a later frame, as a store does, so the caller has set up its wait
+        /// for the answer first.
+        /// </summary>
+        static void Answer(Action answer)
+        {
+            if (answers == null)
+            {
+                UnityEngine.GameObject host = new UnityEngine.GameObject("AInAppPurchase");
+                UnityEngine.Object.DontDestroyOnLoad(host);
+                answers = host.AddComponent<PendingAnswers>();
+            }
+            answers.pending.Enqueue(answer);
+        }
+
+        static PendingAnswers answers;
+
+        class PendingAnswers : UnityEngine.MonoBehaviour
+        {
+            public readonly Queue<Action> pending = new Queue<Action>();
+
+            void Update()
+            {
+                for (int count = pending.Count; count > 0; count--)
+                {
+                    pending.Dequeue()();
+                }
             }
         }
     }
