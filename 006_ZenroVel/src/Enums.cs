@@ -401,8 +401,10 @@ public enum sfxTriggerEvent
 	OnTalkShowDayIntro,
 	OnChatPrivateMessageSent,
 	OnChatPrivateMessageReceived,
+	EventSFX,
+	VO,
 	/// <summary>
-	/// Count equals 97, the number of triggers above it; new triggers go before it.
+	/// Count equals 99, the number of triggers above it; new triggers go before it.
 	/// </summary>
 	Count,
 }
