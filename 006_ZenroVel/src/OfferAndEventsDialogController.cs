@@ -2,6 +2,7 @@ using pellaNo;
 using pellaNo.Collections;
 using pellaNo.Manager;
 using pellaNo.Objects;
+using pellaNo.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using pellaNo.Utilities;
 
 /// <summary>
 /// Screen where the player fills the blanks of each rap line; owns the option buttons, the proceed

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using pellaNo.Utilities;
 
 /// <summary>
 /// One lyric line. Each "}" in the text is replaced by a run of non-breaking spaces, and an edit

@@ -85,7 +85,7 @@ public class StarSocialUtil : MonoBehaviour
 	{
 		if (StarGameManager.Instance.friendBan)
 		{
-			gtStaticComponent<StarDialogManager>.Instance.SetupDialog(string.Empty, "Unable to send the friend request..\n Please contact support for more information \n User ID: " + NetworkUserProxy.Instance.ClientLoginId);
+			gtStaticComponent<StarDialogManager>.Instance.SetupDialog(string.Empty, "Unable to send the friend request..\n Please contact support for more information \n User ID: " + NetworkUserProxy.Instance.ClientLoginId, "Okay");
 		}
 		else
 		{
@@ -185,7 +185,7 @@ public class StarSocialUtil : MonoBehaviour
 				WebMsgFriendInvite msg = (WebMsgFriendInvite)item;
 				if (msg.SourceType == SourceType.Friend && msg.FriendZenmetorID == zenmetorID)
 				{
-					msg.AckMessage(AckEntry.AckType.Delete);
+					msg.AckMessage(AckEntry.AckType.Delete, null);
 				}
 			}
 		}

@@ -340,7 +340,7 @@ namespace UnityEngine
             }
         }
 
-        public void Clear()
+        public void Clear(bool keepVertexLayout = true)
         {
             vertices = new Vector3[0];
             normals = new Vector3[0];

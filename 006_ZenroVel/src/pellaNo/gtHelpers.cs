@@ -190,6 +190,15 @@ public static partial class gtHelpers
     }
 
     /// <summary>
+    /// Only the largest non-zero unit, rounded down: "2d", "5h", "12m", "30s"; upperCase gives "2D".
+    /// </summary>
+    public static string SecondsDurationInFriendlyReallyShort(uint seconds, bool upperCase)
+    {
+        string text = SecondsDurationInFriendlyReallyShort(seconds);
+        return upperCase ? text.ToUpper() : text;
+    }
+
+    /// <summary>
     /// Only the largest non-zero unit, rounded down: "2d", "5h", "12m", "30s".
     /// </summary>
     public static string SecondsDurationInFriendlyReallyShort(uint seconds)

@@ -26,7 +26,7 @@ namespace pellaNo.Manager
 		}
 		public static Camera Hud
 		{
-			get { return GetValidCamera( ( int )ECamera_Type.kHUD_Camera ); }
+			get { return GetValidCamera( ( int )ECamera_Type.Hud ); }
 		}
 
 		public static void Create()
@@ -63,7 +63,7 @@ namespace pellaNo.Manager
 				return;
 
 			// main camera is special, should not clear
-			if ( type == ECamera_Type.kMain_Camera )
+			if ( camera == Main )
 				camera.nearClipPlane = 0.0f;
 
 			cameraList[( int ) type] = camera;

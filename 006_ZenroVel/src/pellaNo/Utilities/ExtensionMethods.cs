@@ -23,6 +23,14 @@ namespace pellaNo.Utilities
         }
 
         /// <summary>
+        /// True when index points at an element of the list (0 to Count - 1).
+        /// </summary>
+        public static bool IsValidIndex<T>(this List<T> list, int index)
+        {
+            return index >= 0 && index < list.Count;
+        }
+
+        /// <summary>
         /// Sorts the list in place; stable, so equal elements keep their order.
         /// </summary>
         public static void InsertionSort<T>(this List<T> list, Comparison<T> comparison)
