@@ -167,7 +167,7 @@ public class StarChatWindow : BaseChatWindow
 		{
 			if(chatNode.startSoundId != null && chatNode.startSoundId.Length > 0)
 			{
-				gtSingleton<StarSFXManager>.Instance.RegisterSFXTrigger(sfxTriggerEvent.OnConvoAppear, chatNode.startSoundId, chatNode.projectNameHash);
+				StarSFXManager.Instance.RegisterSFXTrigger(sfxTriggerEvent.OnConvoAppear, chatNode.startSoundId, chatNode.projectNameHash);
 				m_startSoundHash = chatNode.projectNameHash;
 			}
 			else
@@ -206,7 +206,7 @@ public class StarChatWindow : BaseChatWindow
                 onRight = chatNode.chat_facingOverride > 0;
             }
 
-			m_chatWindow.SetStyle(!onRight, isQuest);
+			m_chatWindow.SetStyle(!onRight, isQuest, false, false);
 			// Example: left-side windows sit at (-140, 408), right-side ones at (100, 408).
 			ChatWindowCanvas.transform.localPosition = new Vector2((!onRight ? -140.0f : 100.0f), 408.0f);
 
