@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using pellaNo.Collections;
-using gtHelpers = global::gtHelpers;
 using gtCSV = pellaNo.Utilities.gtCSV;
 using gtVariableTable = pellaNo.gtVariableTable;
 

@@ -111,7 +111,7 @@ public class OfferAndEventsDialogController : MonoBehaviour
             if (isSpecialSale)
                 return;
             bool attemptedPurchase = false;
-            if (currentOffer.CurrencyType != TelrotecOneTimeSaleManager.CurrencyType.IAP)
+            if (currentOffer.CurrencyType != TelrotecOneTimeSaleManager.SaleEvent.ECurrencyType.IAP)
             {
                 // Affordable premium-currency purchases go through a confirm dialog; otherwise the
                 // purchase is still attempted directly so its failure path can report the
@@ -390,7 +390,7 @@ public class OfferAndEventsDialogController : MonoBehaviour
     private void SetOfferPrice(TelrotecOneTimeSaleManager.SaleEvent offer, OfferSalesData salesData)
     {
         // Non-IAP offers show a premium-currency price; IAP offers show the store's price.
-        if (offer.CurrencyType != TelrotecOneTimeSaleManager.CurrencyType.IAP)
+        if (offer.CurrencyType != TelrotecOneTimeSaleManager.SaleEvent.ECurrencyType.IAP)
         {
             salesData.currencyType = "prem";
             salesData.price = offer.analytics_price;

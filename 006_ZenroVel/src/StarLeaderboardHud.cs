@@ -190,7 +190,7 @@ public class StarLeaderboardHud : SingletonMonoBehaviour<StarLeaderboardHud>
 
                 var leaderboardResult = response.leaderboardEntries.Find(x => x.albumId == album.id);
                 int rank = leaderboardResult.rank;
-                long score = leaderboardResult.score;
+                long score = (long)leaderboardResult.score;
 
                 // Negative ranks or scores are left off the board.
                 if (rank < 0 || score < 0)
@@ -357,7 +357,7 @@ public class StarLeaderboardHud : SingletonMonoBehaviour<StarLeaderboardHud>
 
                 var leaderboardResult = response.leaderboardEntries.Find(x => x.albumId == album.id);
                 int rank = leaderboardResult.rank;
-                long score = leaderboardResult.score;
+                long score = (long)leaderboardResult.score;
 
                 if (rank < 0 || score < 0)
                 {
@@ -463,7 +463,7 @@ public class StarLeaderboardHud : SingletonMonoBehaviour<StarLeaderboardHud>
                             Album album = activeAlbums.Find(x => x.id == leaderboardEntry.albumId);
 
                             int rank = leaderboardEntry.rank;
-                            long score = leaderboardEntry.score;
+                            long score = (long)leaderboardEntry.score;
 
                             // Entries with a negative rank or score are dropped, the same as
                             // finished singles.

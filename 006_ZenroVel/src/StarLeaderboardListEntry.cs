@@ -166,7 +166,7 @@ public class StarLeaderboardListEntry : StarScrollListUIEntry
             });
             // The call runs on the game manager, so it keeps going if this row is disabled or
             // recycled.
-            pellaNo.Objects.gtStaticComponent<StarGameManager>.Instance.StartCoroutine(NetworkManager.Instance.RestCall(restCall));
+            StarGameManager.Instance.StartCoroutine(NetworkManager.Instance.RestCall(restCall));
 
         }
     }
