@@ -959,7 +959,7 @@ public class ClothingShopController : ShopController
         }
 
         // First pass - populate selected cards
-        foreach (var cust in currentPlayerCustomizations.Values)
+        foreach (StarPlayerInfo.Customization cust in currentPlayerCustomizations.Values)
         {
             foreach (var cardData in AllCardData)
             {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using pellaNo.Collections;
-using gtHelpers = global::gtHelpers;
 using gtCSV = pellaNo.Utilities.gtCSV;
 using gtVariableTable = pellaNo.gtVariableTable;
 
@@ -185,7 +184,7 @@ public class ClothingStoreDataModel
     public int GetStyleForCustomizations(IEnumerable<StarPlayerInfo.Customization> customizations){
         // Pairs each card with its customization so worn items can be matched back to their style
         // points.
-        var tempData = data.Select(s => new ye<StarPlayerInfo.Customization, ClothingCardData>(s.ToCustomization(), s));
+        var tempData = data.Select(s => new { cust = s.ToCustomization(), data = s });
 
         int score = 0;
 
@@ -424,6 +423,14 @@ public class ClothingStoreDataModel
                 card.brand = brand;
             }
             return card;
+        }
+
+        /// <summary>
+        /// The worn form of this card, as SetupCustomization builds it: the colour type is the
+        /// colour name. ConvertCustomizationToCard goes the other way.
+        /// </summary>
+        public StarPlayerInfo.Customization ToCustomization(){
+            return new StarPlayerInfo.Customization(customizationName, asset_slot_name) { customizationIndex = asset_index, colorName = color_type, colorIndex = color_index };
         }
     }
 

@@ -61,6 +61,14 @@ public class ColorStoreDataModel {
                 isHighlight = this.isHighlight
             };
         }
+
+        /// <summary>
+        /// The owned form of this swatch: slot "&lt;colour type&gt;_colors", as Customization.Compare
+        /// matches it.
+        /// </summary>
+        public StarPlayerInfo.Customization ToCustomization(){
+            return new StarPlayerInfo.Customization(0, colorType + "_colors") { colorName = colorType, colorIndex = index };
+        }
     }
 
     public const string freeColors = "CSV/color_store";
