@@ -126,7 +126,7 @@ public class BeatBookFeedScrollItem : StarScrollListUIEntry, ImageGroupDownloade
             Safe.SetActive(chartTimeTextGroup, false);
         }
 
-        long songSaleValue = entryData.feed.salesValue;
+        long songSaleValue = (long)entryData.feed.salesValue;
         // Negative sales are clamped to zero before formatting.
         if (songSaleValue < 0) { songSaleValue = 0; }
         Safe.SetText(songSalesText, StarUtilities.FormatNumber(songSaleValue));

@@ -231,7 +231,7 @@ public class BeatBookSongScrollItem : StarScrollListUIEntry, ImageGroupDownloade
     /// Times are Unix milliseconds. With no end time, the vote window runs from creation; at the 7
     /// day default that adds 604,800,000 ms.
     /// </summary>
-    static public string GetFeedTimeString(Feed feed, bool asTimeLeft)
+    static public string GetFeedTimeString(Feed feed, bool asTimeLeft = false)
     {
         DateTime now = gtHelpers.GetCurrentTimeDateTime();
         if (asTimeLeft)

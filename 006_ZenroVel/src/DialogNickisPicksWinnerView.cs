@@ -109,7 +109,7 @@ public class DialogNickisPicksWinnerView : MonoBehaviour
         // Unlike OnViewProfileClick, this does not check StarGameManager.Instance for null first.
         var socialUtil = StarGameManager.Instance.GetComponent<StarSocialUtil>();
 
-        socialUtil.OpenBeatbook("feed", filterName: "nickis_picks");
+        socialUtil.OpenBeatbook("feed", subTab: "nickis_picks");
 
         Destroy(this.gameObject);
     }

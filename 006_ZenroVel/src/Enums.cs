@@ -8,6 +8,8 @@ public enum AudioMergeType
 	JUSTA,
 	JUSTB,
 	WEIGHTED_AVG,
+	// The names the mixer code uses for the weighted mix, where the vocal weight fades the base layer back.
+	Weighted = WEIGHTED_AVG, BASELAYERFADEBACK = WEIGHTED_AVG,
 }
 
 /// <summary>

@@ -444,7 +444,7 @@ public class RealRapPlaySongOverlay : MonoBehaviour
     /// This loads and instantiates the overlay prefab, fills the feed item inside it, and wires the
     /// callbacks. It does nothing if the prefab is missing.
     /// </summary>
-    public static void BringUpRealRapPlaySongOverlay(BeatBookSongScrollItem.Data data, System.Action<int, GameObject, int> OnPrevNextClickedCB, System.Func<int, int, bool> GetEntryExistsInDirectionCB, bool _fromProfile)
+    public static void BringUpRealRapPlaySongOverlay(BeatBookSongScrollItem.Data data, System.Action<int, GameObject, int> OnPrevNextClickedCB, System.Func<int, int, bool> GetEntryExistsInDirectionCB = null, bool _fromProfile = false)
     {
         var overlayPrefab = Resources.Load("ui/UnsortedPrefabs/Beatbook/MyFeedPage_PlaySong");
 

@@ -52,9 +52,9 @@ public class TestOpacityController : MonoBehaviour
 				}
 				foreach(var slotHash in currentPlayerCustomizations.Keys)
 				{
-					if(colorNameCheck(currentPlayerCustomizations[slotHash].colorName))
+					if(colorNameCheck(((StarPlayerInfo.Customization)currentPlayerCustomizations[slotHash]).colorName))
 					{
-						var customization = currentPlayerCustomizations[slotHash];
+						var customization = (StarPlayerInfo.Customization)currentPlayerCustomizations[slotHash];
 						// Changes the entry held in the table, which only takes effect if
 						// Customization is a reference type.
 						customization.opacity = opacity ? TransparentLevel : OpaqueLevel;
