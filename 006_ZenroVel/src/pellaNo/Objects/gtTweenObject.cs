@@ -221,11 +221,11 @@ namespace pellaNo.Objects
                 case gtTweener.EProgressStyle.Cubic:
                     return t * t * t;
                 case gtTweener.EProgressStyle.EaseIn:
-                    return t * t;
+                    return pellaNo.Utilities.gtMath.EaseIn(t);
                 case gtTweener.EProgressStyle.EaseOut:
                     return 1f - (1f - t) * (1f - t);
                 case gtTweener.EProgressStyle.EaseInOut:
-                    return t * t * (3f - 2f * t);
+                    return pellaNo.Utilities.gtMath.EaseInEaseOut(t);
                 default:
                     return t;
             }

@@ -4,7 +4,7 @@ namespace pellaNo.Utilities
 {
     /// <summary>
     /// Easing curves over a 0..1 progress, as the camera pans and zooms and the travel list use
-    /// them (the same curves gtTweenObject gives the tweener's EaseIn and EaseInOut styles).
+    /// them (and gtTweenObject for the tweener's EaseIn and EaseInOut styles).
     /// </summary>
     public class gtMath
     {
