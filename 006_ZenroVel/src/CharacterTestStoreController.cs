@@ -56,7 +56,7 @@ public class CharacterTestStoreController : ClothingShopController
 		// NOTE!!! we use the store's account_asset_data table to drive learned_date... 
 		//				not the test character data this controller uses to spawn things
 		// this is intentional until further notice
-		AllCardData = clothesDataModel.GetStoreItems(includeNonGender: true, removeUnluckyEggs: false).ToList();
+		AllCardData = clothesDataModel.GetStoreItems(getUnavailable: true).ToList();
 
 		colorDataModel = new ColorStoreDataModel(StarPlayerInfo.Instance.DefinedColors, false);
 
@@ -98,7 +98,7 @@ public class CharacterTestStoreController : ClothingShopController
 		StartCoroutine(DelayedCharacterUpdate());
 
 		LoadCategory(ClothingMajorCategory.Shirts);
-		OnOpen();
+		OnOpen.Invoke();
 	}
 
 	protected override void UpdateBuyButtonText()
@@ -199,7 +199,7 @@ public class CharacterTestStoreController : ClothingShopController
 
 				//Always set the active color type to roots, jank jank jank
 				ChangeToColorRoots();
-				OnSelectedColorCard("roots");
+				OnSelectedColorCard.Invoke("roots");
 
 			}
 			else
@@ -254,7 +254,7 @@ public class CharacterTestStoreController : ClothingShopController
 		{
 			SetBuyColorPanel(context);
 			ColorBuyCurrencyText.text = cardData.price_1.ToString();
-			ColorBuyCurrencyTypeSet(cardData.currency_type_1);
+			ColorBuyCurrencyTypeSet.Invoke(cardData.currency_type_1);
 		}
 		else
 		{
