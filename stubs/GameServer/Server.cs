@@ -93,6 +93,7 @@ namespace GameServer
         readonly HttpListener listener = new HttpListener();
         readonly Dictionary<string, object> areas = new Dictionary<string, object>();
         readonly object gate = new object();
+        bool stopped;
         public readonly MySerializer Serializer = new MySerializer();
 
         public int Port { get; private set; }
@@ -128,11 +129,14 @@ namespace GameServer
 
         public void Stop()
         {
-            if (listener.IsListening)
+            lock (listener)
             {
-                listener.Stop();
+                if (!stopped)
+                {
+                    stopped = true;
+                    listener.Close();
+                }
             }
-            listener.Close();
         }
 
         public void Dispose()
