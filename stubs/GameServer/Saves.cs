@@ -142,6 +142,7 @@ namespace GameServer
             Keep(server);
 
             response.payloadSecurity = Account.Security(server, player);
+            Messages.Deliver(server, player.zenmetorId, response);
             return response;
         }
     }

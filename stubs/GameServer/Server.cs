@@ -9,6 +9,7 @@
 //   posts). An unknown endpoint answers 404. A request's "hash" header is checked as
 //   NetworkManager.ComputeHash makes it; a bad one answers 400 with a serialized Error, as an
 //   endpoint's ApiError does.
+// - GET of ".../api/<name>/<id>": the raw endpoint "<name>/", when there is one (what the game uploaded).
 // Endpoints are static methods found by reflection, one file an area. What an area keeps lives in
 // memory and in <state>/<area>.json, read back when a server first needs it.
 using System;
@@ -170,6 +171,23 @@ namespace GameServer
             File.Move(file + ".tmp", file, true);
         }
 
+        /// <summary>
+        /// Called by an endpoint that holds its answer (a long poll): lets other requests run until
+        /// Pulse or the timeout.
+        /// </summary>
+        public void Wait(TimeSpan timeout)
+        {
+            Monitor.Wait(gate, timeout);
+        }
+
+        /// <summary>
+        /// Wakes the endpoints waiting in Wait.
+        /// </summary>
+        public void Pulse()
+        {
+            Monitor.PulseAll(gate);
+        }
+
         static Dictionary<string, MethodInfo> FindEndpoints()
         {
             Dictionary<string, MethodInfo> found = new Dictionary<string, MethodInfo>(StringComparer.Ordinal);
@@ -242,6 +260,16 @@ namespace GameServer
 
         Reply Get(string path)
         {
+            // A GET of ".../api/<name>/<id>" goes to the raw endpoint "<name>/" (files the game uploaded).
+            int api = path.IndexOf("/api/", StringComparison.Ordinal);
+            MethodInfo method;
+            if (api >= 0 && path.IndexOf('/', api + 5) > 0 && endpoints.TryGetValue(path.Substring(api + 5, path.IndexOf('/', api + 5) - api - 4), out method))
+            {
+                lock (gate)
+                {
+                    return (Reply)Invoke(method, new Request { Server = this, Path = path, Body = new byte[0] });
+                }
+            }
             string file = Path.GetFullPath(Path.Combine(DataFolder, path.TrimStart('/')));
             if (Path.GetRelativePath(DataFolder, file).StartsWith("..", StringComparison.Ordinal))
             {

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's audio: AudioClip holds its samples (Create/GetData/SetData, and
 // WAV files read from bytes); AudioSource keeps play state and time against AudioSettings.dspTime
-// (the real clock) but sends nothing to a device; Microphone has no device.
+// (the real clock) but sends nothing to a device; Microphone records silence on the same clock.
 using System;
 using System.IO;
 
@@ -242,33 +242,57 @@ namespace UnityEngine
         }
     }
 
-    // No microphone is attached.
+    // One microphone is attached; it hears silence. A recording is a clip of the asked length whose
+    // write position follows the real clock (as AudioSource's playback does) from Start on, up to the
+    // clip's end (round and round when looping), until End.
     public sealed class Microphone
     {
-        public static string[] devices { get { return new string[0]; } }
+        const string DeviceName = "Microphone";
+        static AudioClip recording;
+        static bool looping;
+        static double startedAt;
+
+        public static string[] devices { get { return new string[] { DeviceName }; } }
 
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
-            Debug.LogError("Microphone: no recording device");
-            return null;
+            if (lengthSec <= 0 || frequency <= 0)
+            {
+                Debug.LogError("Microphone: a recording needs a length and a frequency");
+                return null;
+            }
+            recording = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+            looping = loop;
+            startedAt = AudioSettings.dspTime;
+            return recording;
         }
 
         public static void End(string deviceName)
         {
+            recording = null;
         }
 
         public static bool IsRecording(string deviceName)
         {
-            return false;
+            return recording != null && (looping || Elapsed() < recording.samples);
         }
 
         public static int GetPosition(string deviceName)
         {
-            return 0;
+            if (recording == null)
+                return 0;
+            long elapsed = Elapsed();
+            return (int)(looping ? elapsed % recording.samples : Math.Min(elapsed, recording.samples));
+        }
+
+        static long Elapsed()
+        {
+            return (long)((AudioSettings.dspTime - startedAt) * recording.frequency);
         }
 
         public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq)
         {
+            // Any frequency.
             minFreq = 0;
             maxFreq = 0;
         }

@@ -1,7 +1,9 @@
-// Stands in for the core of the Gluon client SDK (class Gluon), a sign-in and real-time chat service
-// that is not rebuilt here. Nothing leaves the machine and nothing connects: the player is never
-// signed in, a login answers that it failed, and every room call answers that it failed, with no
-// members and no rooms. The answers are delivered from Think(), as the SDK's were.
+// Stands in for the core of the Gluon client SDK (class Gluon), a sign-in and real-time chat client
+// that is not rebuilt here. It talks to ChatService, the chat service in this process: nothing leaves
+// the machine and nothing connects to the addresses in Config.cs. LogInToGluon signs the game's own
+// player in under its login id; the room calls (join, managed join, leave, say, members, joined rooms)
+// are answered from what the service keeps. Answers and the service's pushes (room messages, room
+// changes) are delivered from Think(), as the SDK's were.
 using System;
 using System.Collections.Generic;
 
@@ -46,7 +48,8 @@ namespace zenmetor.Gluon
 
 		/// <summary>
 		/// Keeps the game's settings and its log delegate. onDisconnected and onConnected are never
-		/// called: no connection is ever made. The last two options are ignored.
+		/// called: the service is in this process, so the connection is never lost. The last two
+		/// options are ignored.
 		/// </summary>
 		public void InitGluon(string gameId, FacebookWrapper facebookWrapper, OnLogMessageDelegate onLogMessage, OnDisconnectedDelegate onDisconnected, Action<bool> onConnected, string edgeDistributorUri, string store, bool secure, bool debug)
 		{
@@ -54,84 +57,181 @@ namespace zenmetor.Gluon
 			this.facebookWrapper = facebookWrapper;
 			this.store = store;
 			GluonClient.Instance.onLogMessage = onLogMessage;
-			GluonClient.Instance.LogMessage("[Gluon] Initialized; there is no chat service here, so no connection is made.", LogLevel.LOG_LEVEL_INFO);
+			GluonClient.Instance.LogMessage("[Gluon] Initialized on the chat service in this process.", LogLevel.LOG_LEVEL_INFO);
 		}
 
+		private bool signedIn;
+		private readonly List<Action<object>> roomMessageCallbacks = new List<Action<object>>();
+		private readonly List<Action<RoomChangeNotification>> roomChangeCallbacks = new List<Action<RoomChangeNotification>>();
+
 		/// <summary>
-		/// Never signed in: answers LOGIN_IN_PROGRESS, then, at the next Think, records the error and
-		/// calls onLogin with false.
+		/// Signs the player in under loginId: ALREADY_LOGGED_IN when it is signed in under that id (no
+		/// callback), else LOGIN_IN_PROGRESS and onLogin at the next Think (false, with loginError,
+		/// for an empty id).
 		/// </summary>
 		public LoginState LogInToGluon(string loginId, OnLoginDelegate onLogin)
 		{
+			if (signedIn && !string.IsNullOrEmpty(loginId) && loginId == playerInfo.playerId)
+			{
+				return LoginState.ALREADY_LOGGED_IN;
+			}
 			GluonClient.Instance.Post(delegate
 			{
-				loginError = ErrorType.NOT_CONNECTED;
-				loginErrorDescription = GluonClient.NoService;
+				bool success = !string.IsNullOrEmpty(loginId);
+				if (success)
+				{
+					if (signedIn && playerInfo.playerId != loginId)
+					{
+						ChatService.Instance.SignOut(playerInfo.playerId);
+					}
+					playerInfo = ChatService.Instance.SignIn(loginId, this);
+					this.loginId = loginId;
+					signedIn = true;
+					loginError = ErrorType.NO_ERROR;
+					loginErrorDescription = string.Empty;
+				}
+				else
+				{
+					loginError = ErrorType.INVALID_PLAYERID;
+					loginErrorDescription = "No login id to sign in with.";
+				}
 				if (onLogin != null)
 				{
-					onLogin(false);
+					onLogin(success);
 				}
 			});
 			return LoginState.LOGIN_IN_PROGRESS;
 		}
 
+		/// <summary>
+		/// Renames the signed in player; fails when not signed in or the new name is empty.
+		/// </summary>
 		public void ChangeNickName(string currentNickName, string newNickName, OnChangeNickNameDelegate onChanged, float timeout)
 		{
+			bool success = signedIn && !string.IsNullOrEmpty(newNickName);
+			if (success)
+			{
+				ChatService.Instance.SetNickName(playerInfo.playerId, newNickName);
+				playerInfo.nickName = newNickName;
+			}
 			GluonClient.Instance.Post(delegate
 			{
 				if (onChanged != null)
 				{
-					onChanged(false, new List<string>());
+					onChanged(success, new List<string>());
 				}
 			});
 		}
 
 		public void AddReceiveRoomMessageCallback(Action<object> onReceiveRoomMessage)
 		{
-			// No room is ever joined, so no room message arrives.
+			roomMessageCallbacks.Add(onReceiveRoomMessage);
 		}
 
 		public void AddRoomChangeCallback(Action<RoomChangeNotification> onRoomChange)
 		{
-			// No room is ever joined, so no room changes.
+			roomChangeCallbacks.Add(onRoomChange);
+		}
+
+		/// <summary>
+		/// A push from the service, handed to the callbacks at the next Think.
+		/// </summary>
+		internal void Deliver(ReceiveRoomMessageNotification notification)
+		{
+			GluonClient.Instance.Post(delegate
+			{
+				foreach (Action<object> callback in roomMessageCallbacks.ToArray())
+				{
+					callback(notification);
+				}
+			});
+		}
+
+		internal void Deliver(RoomChangeNotification notification)
+		{
+			GluonClient.Instance.Post(delegate
+			{
+				foreach (Action<RoomChangeNotification> callback in roomChangeCallbacks.ToArray())
+				{
+					callback(notification);
+				}
+			});
+		}
+
+		/// <summary>
+		/// The answer of a room call: failed NOT_LOGGED_IN when not signed in, failed with the
+		/// service's error, or made by fill.
+		/// </summary>
+		private void AnswerRoomCall<T>(Action<T> callback, T message, Func<ErrorType> call, Action fill = null) where T : GluonMessage
+		{
+			ErrorType error = signedIn ? call() : ErrorType.NOT_LOGGED_IN;
+			if (error == ErrorType.NOT_LOGGED_IN)
+			{
+				GluonClient.NotLoggedIn(message);
+			}
+			else if (error != ErrorType.NO_ERROR)
+			{
+				message.Fail(error, error.ToString());
+			}
+			else if (fill != null)
+			{
+				fill();
+			}
+			GluonClient.Instance.Answer(callback, message);
 		}
 
 		public void JoinRoom(string roomName, Action<JoinRoomMessage> callback)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new JoinRoomMessage()));
+			JoinRoomMessage message = new JoinRoomMessage();
+			AnswerRoomCall(callback, message, () => ChatService.Instance.Join(roomName, playerInfo.playerId), () => message.response.roomName = roomName);
 		}
 
+		/// <summary>
+		/// Joins the service's room of that base name that has a place.
+		/// </summary>
 		public void JoinManagedRoom(string playerId, string baseRoomName, Action<JoinManagedRoomMessage> callback)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new JoinManagedRoomMessage()));
+			JoinManagedRoomMessage message = new JoinManagedRoomMessage();
+			string roomName = ChatService.Instance.ManagedRoomName(baseRoomName, playerInfo.playerId);
+			AnswerRoomCall(callback, message, () => ChatService.Instance.Join(roomName, playerInfo.playerId), () => message.response.roomName = roomName);
 		}
 
 		public void LeaveRoom(string roomName, Action<LeaveRoomMessage> callback, float timeout)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new LeaveRoomMessage()));
+			AnswerRoomCall(callback, new LeaveRoomMessage(), () => ChatService.Instance.Leave(roomName, playerInfo.playerId));
 		}
 
 		public void SendRoomMessage(string roomName, string message, Action<SendRoomMessageMessage> callback, float timeout)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new SendRoomMessageMessage()));
+			AnswerRoomCall(callback, new SendRoomMessageMessage(), () => ChatService.Instance.Say(roomName, playerInfo.playerId, message));
 		}
 
 		/// <summary>
-		/// A failed answer carries no member list (players is null).
+		/// The room's members in join order (empty for a room nobody is in); a failed answer carries
+		/// no member list (players is null).
 		/// </summary>
 		public void GetChatRoomMembers(string roomName, string filter, Action<GetChatRoomMembersMessage> callback, float timeout)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new GetChatRoomMembersMessage()));
+			GetChatRoomMembersMessage message = new GetChatRoomMembersMessage();
+			AnswerRoomCall(callback, message, () => ErrorType.NO_ERROR, () => message.response.players = ChatService.Instance.Members(roomName ?? string.Empty));
 		}
 
 		public void GetJoinedRooms(Action<GetJoinedRoomsMessage> callback, float timeout)
 		{
-			GluonClient.Instance.Answer(callback, GluonClient.NotLoggedIn(new GetJoinedRoomsMessage()));
+			GetJoinedRoomsMessage message = new GetJoinedRoomsMessage();
+			AnswerRoomCall(callback, message, () => ErrorType.NO_ERROR, () => message.response.rooms = ChatService.Instance.JoinedRooms(playerInfo.playerId));
 		}
 
+		/// <summary>
+		/// Signs out: the player leaves its rooms.
+		/// </summary>
 		public void Disconnect()
 		{
-			// Nothing is connected.
+			if (signedIn)
+			{
+				ChatService.Instance.SignOut(playerInfo.playerId);
+				signedIn = false;
+			}
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace zenmetor.Gluon
 {
 	public class GluonClient
 	{
-		internal const string NoService = "There is no sign-in or chat service here; nothing was sent.";
+		internal const string NoService = "There is no sign-in service here; nothing was sent.";
 
 		private static readonly GluonClient instance = new GluonClient();
 
@@ -80,7 +80,7 @@ namespace zenmetor.Gluon
 
 		internal static T NotLoggedIn<T>(T message) where T : GluonMessage
 		{
-			message.Fail(ErrorType.NOT_LOGGED_IN, "Not signed in: " + NoService);
+			message.Fail(ErrorType.NOT_LOGGED_IN, "Not signed in to the chat service.");
 			return message;
 		}
 

@@ -1,5 +1,6 @@
 // Stands in for the Gluon client SDK's GluonImpl, the Gluon that DefaultGluonFactory hands out (a
-// sign-in and chat service not rebuilt here). Connect never reaches a server: it answers false.
+// sign-in and chat service not rebuilt here). Connect, which only the Facebook sign-in uses, never
+// reaches a server: it answers false.
 using System;
 
 namespace zenmetor.Gluon

@@ -1,6 +1,6 @@
 // Stands in for the Gluon client SDK's request/answer message classes (a sign-in and chat service
-// not rebuilt here). A message holds what was asked (request) and the answer (response); the
-// stand-in only ever fills in failed answers (see Gluon, GluonInternal).
+// not rebuilt here). A message holds what was asked (request) and the answer (response); sign-in
+// answers always fail (GluonInternal), room answers come from the chat service (Gluon, ChatService).
 using System.Collections.Generic;
 
 namespace zenmetor.Gluon
