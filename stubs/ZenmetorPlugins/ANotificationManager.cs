@@ -1,6 +1,7 @@
 // Stands in for the local and push notification plug-in (Zenmetor.Plugins.ANotificationManager).
-// Nothing is registered off this machine: there is no push token, and scheduled notifications are
-// only written to the log.
+// Nothing is registered off this machine: the push token is made on this machine (once, kept in
+// PlayerPrefs) and handed over at once, nothing is ever pushed, and scheduled notifications are only
+// written to the log.
 
 using System;
 using UnityEngine;
@@ -17,7 +18,7 @@ namespace Zenmetor.Plugins
         }
 
         /// <summary>
-        /// Never raised: there is no push service to register with.
+        /// Raised by RegisterWithGcm with this machine's token.
         /// </summary>
         public static event EventHandler<RegisteredEventArgs> RegisteredWithGcm;
 
@@ -37,6 +38,15 @@ namespace Zenmetor.Plugins
 
         public static void RegisterWithGcm()
         {
+            const string key = "ANotificationManager.pushToken";
+            if (!PlayerPrefs.HasKey(key))
+            {
+                PlayerPrefs.SetString(key, Guid.NewGuid().ToString("N"));
+            }
+            if (RegisteredWithGcm != null)
+            {
+                RegisteredWithGcm(null, new RegisteredEventArgs { Token = PlayerPrefs.GetString(key) });
+            }
         }
 
         public static void ScheduleNotificationSecFromNow(int seconds, string message, string sound)
