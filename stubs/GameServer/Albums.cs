@@ -204,11 +204,14 @@ namespace GameServer
                 if (rap != null)
                 {
                     rap.rap.likesCounter = voters.Count;
+                    RealRaps.Keep(server);
+                }
+                else
+                {
+                    server.Keep(Area);
                 }
             }
 
-            server.Keep(Area);
-            RealRaps.Keep(server);
             response.payloadSecurity = Account.Security(server, player);
             return response;
         }

@@ -121,9 +121,10 @@ namespace GameServer
             Acknowledge(server, player.zenmetorId, request.ackEntries);
             Mailbox mailbox = MailboxOf(server, player.zenmetorId);
             DateTime until = DateTime.UtcNow.AddSeconds(HoldSeconds);
-            while (mailbox.privateMsgs.Count == 0 && DateTime.UtcNow < until)
+            TimeSpan left;
+            while (mailbox.privateMsgs.Count == 0 && (left = until - DateTime.UtcNow) > TimeSpan.Zero)
             {
-                server.Wait(until - DateTime.UtcNow);
+                server.Wait(left);
                 mailbox = MailboxOf(server, player.zenmetorId);
             }
 
