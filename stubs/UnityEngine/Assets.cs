@@ -1,8 +1,9 @@
 // Stands in for the Unity engine's assets: TextAsset, Resources (files under a folder the host sets
 // with Resources.SetFolder; default <Application.dataPath>/Resources) and AssetBundle (a zip file,
 // or a plain folder, whose entries are the assets: "assets/<path>.<ext>", names lower-cased).
-// Text files come back as TextAsset, .png/.jpg as Texture2D or Sprite, .wav as AudioClip; prefabs
-// and ScriptableObject assets are not in this form and load as null.
+// Text files come back as TextAsset, .png/.jpg as Texture2D or Sprite, .wav as AudioClip, .asset files
+// as the ScriptableObject they hold (JSON of its serialized fields, SerializedJson); prefabs are not in
+// this form and load as null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +56,15 @@ namespace UnityEngine
             string ext = Path.GetExtension(fileName);
             string name = Path.GetFileNameWithoutExtension(fileName);
             Object asset = null;
+            if (ext.ToLowerInvariant() == ".asset")
+            {
+                if (type != null && !typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAssignableFrom(typeof(ScriptableObject)))
+                    return null;
+                asset = SerializedJson.Read(type != null && typeof(ScriptableObject).IsAssignableFrom(type) ? type : null, bytes);
+                if (asset != null && asset.name == "")
+                    asset.name = name;
+                return asset;
+            }
             if (IsImage(ext))
             {
                 Texture2D tex = new Texture2D(2, 2);

@@ -1,7 +1,8 @@
 // Stands in for the Unity engine's WWW: a real HTTP request (HttpClient) running in the background;
 // yield it in a coroutine to wait until isDone. file:// URLs read the local file. Without post data
 // it is a GET, with post data a POST; response header names are upper-cased as the
-// engine gives them. LoadFromCacheOrDownload keeps what it downloads in Caching's folder.
+// engine gives them. LoadFromCacheOrDownload keeps what it downloads in Caching's folder. Host names
+// go through the host table (Hosts).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +53,8 @@ namespace UnityEngine
                 ReadFile(url);
                 return;
             }
-            Task.Run(() => Send(url, postData, headers));
+            string sendUrl = Hosts.Map(url);
+            Task.Run(() => Send(sendUrl, postData, headers));
         }
 
         void ReadFile(string url)

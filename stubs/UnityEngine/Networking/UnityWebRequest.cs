@@ -1,7 +1,7 @@
 // Stands in for the Unity engine's UnityWebRequest and download handlers (namespace
 // UnityEngine.Experimental.Networking): real HTTP through HttpClient. Send starts the request and
 // returns an AsyncOperation that a coroutine can yield on; it is done when the response (or the
-// failure) has arrived.
+// failure) has arrived. Host names go through the host table (Hosts).
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -80,7 +80,7 @@ namespace UnityEngine.Experimental.Networking
         {
             try
             {
-                using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(m_Method), m_Url))
+                using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(m_Method), Hosts.Map(m_Url)))
                 using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
                 {
                     m_ResponseCode = (long)response.StatusCode;

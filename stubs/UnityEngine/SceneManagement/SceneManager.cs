@@ -4,7 +4,8 @@
 // scene's contents. As in the engine the load happens in the next frame: a single load destroys
 // every object not kept with DontDestroyOnLoad and makes the scene the active one; then sceneLoaded
 // is raised (a host builds the scene's objects there) and, for a single load, every active script
-// gets OnLevelWasLoaded(buildIndex). Build indexes are given in the order scenes are first loaded,
+// gets OnLevelWasLoaded(buildIndex), except for the first scene (the one the player opens with,
+// which the engine does not report so). Build indexes are given in the order scenes are first loaded,
 // so the first scene loaded is 0.
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -125,6 +126,7 @@ namespace UnityEngine.SceneManagement
                     index = s_SceneNames.Count - 1;
                 }
                 Scene scene = new Scene(load.name, index);
+                bool first = s_ActiveScene.buildIndex < 0;
 
                 if (load.mode == LoadSceneMode.Single)
                 {
@@ -135,7 +137,7 @@ namespace UnityEngine.SceneManagement
                 if (sceneLoaded != null)
                     sceneLoaded(scene, load.mode);
 
-                if (load.mode == LoadSceneMode.Single)
+                if (load.mode == LoadSceneMode.Single && !first)
                 {
                     foreach (GameObject go in EngineLoop.AllGameObjects())
                         if (go && go.activeInHierarchy)
