@@ -228,8 +228,7 @@ public class StarGameDataDownload : MonoBehaviour
     }
 
     /// <summary>
-    /// Without an "abtests" bundle or its ABTests file the load stage advances here; otherwise it
-    /// does not advance in this method.
+    /// Does not advance the load stage; LoadManagersCo, which waits on it, does.
     /// </summary>
     public IEnumerator DownloadABCasesCo()
     {
@@ -240,7 +239,6 @@ public class StarGameDataDownload : MonoBehaviour
             testCases = StarAssetBundleManager.Instance.LoadAssetFile<TextAsset>("abtests", "ABTests");
         if (testCases == null)
         {
-            StarProjectLoadScene.NextLoadStage();
             yield break;
         }
 

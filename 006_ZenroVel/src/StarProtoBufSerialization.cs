@@ -353,7 +353,12 @@ public class StarProtoBufSerialization : MonoBehaviour
         using (MemoryStream memoryStream = new MemoryStream(compressedData))
         {
             using (CryptoStream cryptoStream = new CryptoStream(memoryStream, StarGameManager.Instance.tdes.CreateDecryptor(), CryptoStreamMode.Read))
-                cryptoStream.Read(compressedData, 0, compressedData.Length);
+            {
+                // One read may give fewer bytes than asked for, so it is repeated until the end.
+                int read = 0, count;
+                while ((count = cryptoStream.Read(compressedData, read, compressedData.Length - read)) > 0)
+                    read += count;
+            }
             decryptedData = memoryStream.ToArray();
         }
 

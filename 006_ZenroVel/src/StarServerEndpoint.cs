@@ -126,6 +126,7 @@ public class StarServerEndpoint
                     // Showing stores the hash, and this branch does not advance the stage;
                     // DialogOkay does.
                     PlayerPrefs.SetString("MOTD", MOTDHash);
+                    StarDialogManager.Instance.SetupDialog(string.Empty, messageText, "OK", DialogOkay);
                 }
                 else
                     StarProjectLoadScene.NextLoadStage();

@@ -1,0 +1,109 @@
+// The start: what the engine does for the game until its first scene is loaded, and no more. It sets
+// the data folders and the host table, makes the objects that the first scene, "loadscene", holds
+// (LoadScene.cs) with the inspector values the code reads, and runs the player loop until the game has
+// left loadscene (through TransitionScene) for its first scene. Scenes and prefabs are not written.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace ZenroVelHost
+{
+    public static class Host
+    {
+        // The names the code calls (config host, CDN, game and long-poll servers, identity report,
+        // receipt validation) and the game host that the served config's serverPath names.
+        public static readonly string[] HostNames =
+        {
+            "config.example", "assets.example", "cdn.gamedata.example", "prod.backend.example",
+            "ums-prod.backend.example", "game-prod.example", "identity.example", "receipts.example",
+            "subscriptions.example"
+        };
+
+        // How long the start may take (real time) before it is given up. Frames run as fast as the
+        // machine allows; the code's own waits are in game time (1/30 s a frame).
+        public static TimeSpan Timeout = TimeSpan.FromMinutes(2);
+
+        static string firstScene;
+        static bool listening;
+
+        // The scene the program loaded after loadscene and TransitionScene (null while it has not).
+        public static string FirstScene { get { return firstScene; } }
+
+        // Starts the program on the data folder (Application's folders: persistent data, cache)
+        // against the stand-in server at serverAddress ("127.0.0.1:8090"); returns the first scene
+        // once it is loaded. Throws when it is not loaded within MaxFrames.
+        public static string Start(string dataFolder, string serverAddress)
+        {
+            Application.SetDataFolder(dataFolder);
+            Resources.SetFolder(Path.Combine(RepoRoot(), "006_ZenroVel", "Resources"));
+            Application.SetPlatform(RuntimePlatform.Android);
+            Hosts.Clear();
+            foreach (string name in HostNames)
+                Hosts.Set(name, serverAddress);
+
+            firstScene = null;
+            stage = -2;
+            Stopwatch clock = Stopwatch.StartNew();
+            if (!listening)
+            {
+                SceneManager.sceneLoaded += OnSceneLoaded;
+                Application.logMessageReceived += OnLog;
+            }
+            listening = true;
+            SceneManager.LoadScene(LoadScene.Name);
+            while (firstScene == null)
+            {
+                if (clock.Elapsed > Timeout)
+                    throw new TimeoutException("The first scene was not loaded; the load stopped at stage " + (StarProjectLoadScene.ELoadStage)StarProjectLoadScene.m_CurrentLoadingStage);
+                EngineLoop.RunFrame();
+                ShowStage();
+                Thread.Sleep(1);
+            }
+            return firstScene;
+        }
+
+        static int stage;
+
+        // Prints the load stage when it has changed. Looked at every frame and every log line, as a
+        // stage that passes within a frame leaves one ("Load Stage: <stage>") as it ends.
+        static void ShowStage()
+        {
+            if (StarProjectLoadScene.m_CurrentLoadingStage == stage)
+                return;
+            stage = StarProjectLoadScene.m_CurrentLoadingStage;
+            Console.WriteLine("host: load stage " + (StarProjectLoadScene.ELoadStage)stage);
+        }
+
+        // The engine's log shows an exception's stack trace with it.
+        static void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception)
+                Console.Error.WriteLine(stackTrace);
+            ShowStage();
+        }
+
+        static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            Console.WriteLine("host: scene loaded " + scene.name);
+            if (scene.name == LoadScene.Name)
+                LoadScene.Make();
+            else if (scene.name == LoadScene.TransitionSceneName)
+                LoadScene.MakeTransitionScene();
+            else if (firstScene == null)
+                firstScene = scene.name;
+        }
+
+        // The folder holding ZenroVel.sln, above the running program or the current folder.
+        public static string RepoRoot()
+        {
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+                for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+                    if (File.Exists(Path.Combine(d.FullName, "ZenroVel.sln")))
+                        return d.FullName;
+            throw new DirectoryNotFoundException("ZenroVel.sln not found above " + AppContext.BaseDirectory);
+        }
+    }
+}
