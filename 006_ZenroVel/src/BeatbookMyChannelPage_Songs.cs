@@ -94,7 +94,7 @@ public class BeatbookMyChannelPage_Songs : MonoBehaviour
         }
         else {
             // The last argument is the current time in milliseconds, seconds multiplied by 1000.
-            RestFindUserFeeds.Send(zenmetorId, FindFeedsRequest.RequestFeedType.PRODUCTION, FindFeedsRequest.HotBeatsFilterType.RECENT, itemsPerPage, pageNumber, 1000 * gtHelpers.GetCurrentTimeSeconds(),
+            RestFindUserFeeds.Send(zenmetorId, FindFeedsRequest.RequestFeedType.PRODUCTION, FindFeedsRequest.HotBeatsFilterType.RECENT, itemsPerPage, pageNumber, 1000L * gtHelpers.GetCurrentTimeSeconds(),
             (response) => {
                 if (response != null && response.feeds != null){
                     raps = response.feeds;

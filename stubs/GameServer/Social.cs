@@ -113,7 +113,7 @@ namespace GameServer
         /// PROFILE (the game's PRODUCTION): the player's own posts, newest first. HOTBEATS (USER_FEEDS):
         /// everyone's, by the filter: most liked (MOSTLIKESINTIMEWINDOW, MOSTLIKES), newest first
         /// (MOSTRECENT), picked ones only (NICKIPICKSUP), or the player's friends' (FRIENDSONLY).
-        /// Only posts made up to upperTime (when given), one page of pageSize.
+        /// Only posts made up to the second of upperTime (when given), one page of pageSize.
         /// </summary>
         [Endpoint("findNewfeeds")]
         static FindFeedsResponse FindFeeds(FindFeedsRequest request, Server server)
@@ -126,7 +126,8 @@ namespace GameServer
                 return response;
             }
 
-            IEnumerable<Feed> feeds = Posts(server, player.zenmetorId).Where(f => request.upperTime == 0 || f.dateCreated <= request.upperTime);
+            // The game sends upperTime in whole seconds (as milliseconds): posts made within that second count.
+            IEnumerable<Feed> feeds = Posts(server, player.zenmetorId).Where(f => request.upperTime == 0 || f.dateCreated < request.upperTime + 1000);
             if (request.requestFeedType == FindFeedsRequest.RequestFeedType.PROFILE)
             {
                 feeds = feeds.Where(f => f.zenmetorId == request.zenmetorId).OrderByDescending(f => f.dateCreated);
