@@ -11,7 +11,7 @@ public class RapSubscriptionWindow : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		subscriptionInfo = StarIAPValidator.Instance.validProducts["com.example.rapstudio.sub.raps1mth"];
+		subscriptionInfo = StarIAPValidator.Instance.validProducts[StarIAPValidator.subscriptionProductID];
 		costText.text = subscriptionInfo.priceAsString;
 	}
 	

@@ -1,6 +1,7 @@
 // Stands in for the store billing plug-in (namespace Zenmetor.Plugins.AInAppPurchase). There is no
 // store on this machine: billing answers unpaid. Nothing is owned, store items come back with an
-// error and no items, and every purchase request fails.
+// error and no items, and every purchase request fails. Only a test's own call (SetPaid) makes the
+// store list one item and answer its next purchase with a receipt, which the game then validates.
 
 using System;
 using System.Collections.Generic;
@@ -98,7 +99,8 @@ namespace Zenmetor.Plugins.AInAppPurchase
     public static class AInAppPurchase
     {
         /// <summary>
-        /// Never raised: nothing is ever bought or owned.
+        /// Raised only for a purchase that a test's SetPaid marked paid: nothing else is bought or
+        /// owned.
         /// </summary>
         public static event EventHandler<ReceiptReceivedEventArgs> ReceiptReceived;
 
@@ -127,19 +129,61 @@ namespace Zenmetor.Plugins.AInAppPurchase
         {
         }
 
+        /// <summary>
+        /// For a test only: the store lists the item at the given price and answers its next
+        /// purchase request with a receipt of the given type, as a store does once paid.
+        /// </summary>
+        public static void SetPaid(string sku, ItemType type, decimal priceValue, string currencyCode)
+        {
+            paid[sku] = new KeyValuePair<ItemType, ItemDescription>(type, new ItemDescription { Sku = sku, Price = priceValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + currencyCode, PriceValue = priceValue, CurrencyCode = currencyCode });
+        }
+
+        static readonly Dictionary<string, KeyValuePair<ItemType, ItemDescription>> paid = new Dictionary<string, KeyValuePair<ItemType, ItemDescription>>();
+
+        static int orders;
+
         public static void QueryStoreItems(IList<string> skus)
         {
+            List<ItemDescription> listed = new List<ItemDescription>();
+            foreach (string sku in skus)
+            {
+                if (paid.ContainsKey(sku))
+                {
+                    listed.Add(paid[sku].Value);
+                }
+            }
             Answer(() =>
             {
                 if (StoreItemsReceived != null)
                 {
-                    StoreItemsReceived(null, new StoreItemsReceivedEventArgs { Status = ResponseStatus.ResultBillingUnavailable, Items = new List<ItemDescription>() });
+                    StoreItemsReceived(null, new StoreItemsReceivedEventArgs { Status = listed.Count > 0 ? ResponseStatus.ResultOk : ResponseStatus.ResultBillingUnavailable, Items = listed });
                 }
             });
         }
 
         public static void RequestPurchase(string sku, ItemType itemType, string developerPayload)
         {
+            KeyValuePair<ItemType, ItemDescription> item;
+            if (paid.TryGetValue(sku, out item))
+            {
+                paid.Remove(sku);
+                string token = "order." + (++orders) + "." + DateTime.UtcNow.Ticks;
+                Receipt receipt = new Receipt
+                {
+                    Sku = sku,
+                    Type = item.Key,
+                    Token = token,
+                    Data = "{\"orderId\":\"" + token + "\",\"productId\":\"" + sku + "\",\"purchaseTime\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"purchaseState\":0,\"purchaseToken\":\"" + token + "\",\"developerPayload\":\"" + (developerPayload ?? string.Empty).Replace("\"", "\\\"") + "\"}"
+                };
+                Answer(() =>
+                {
+                    if (ReceiptReceived != null)
+                    {
+                        ReceiptReceived(null, new ReceiptReceivedEventArgs { Sku = sku, Receipt = receipt, Status = ResponseStatus.ResultOk, ResponseOrigin = ResponseOrigin.OriginPurchase });
+                    }
+                });
+                return;
+            }
             Answer(() =>
             {
                 if (PurchaseFailed != null)

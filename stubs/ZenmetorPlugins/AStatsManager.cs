@@ -1,6 +1,7 @@
 // Stands in for the stats bridge (AStatsManager) over the analytics plug-in. No analytics service
-// is reached from this machine: events are dropped and there is no analytics instance. The device
-// fields describe this machine.
+// is reached from this machine: the analytics instance is the plug-in stand-in's LocalAnalytics,
+// which keeps the events handed on to it here; purchases and revenue are written as a log line. The
+// device fields describe this machine.
 
 using System;
 using System.Collections.Generic;
@@ -10,6 +11,8 @@ using Zenmetor.Plugins.ZenmetorAnalytics;
 public class AStatsManager
 {
     private static AStatsManager mInstance;
+
+    private static readonly LocalAnalytics mAnalytics = new LocalAnalytics();
 
     public static string MAKE;
     public static string MODEL;
@@ -31,11 +34,11 @@ public class AStatsManager
     }
 
     /// <summary>
-    /// Always null: no analytics instance is made on this machine.
+    /// The one analytics instance, which keeps its events on this machine.
     /// </summary>
     public static IZenmetorAnalytics analytics
     {
-        get { return null; }
+        get { return mAnalytics; }
     }
 
     public static void Init()
@@ -66,15 +69,29 @@ public class AStatsManager
     {
     }
 
+    /// <summary>
+    /// Hands the event on to the analytics instance; a missing level or value goes as 0.
+    /// </summary>
     public void LogEvent(string name, string st1, string st2, string st3, int? level, int? value, Dictionary<string, string> data)
     {
+        Dictionary<string, object> values = new Dictionary<string, object>();
+        if (data != null)
+        {
+            foreach (KeyValuePair<string, string> pair in data)
+            {
+                values[pair.Key] = pair.Value;
+            }
+        }
+        mAnalytics.LogEvent(name, st1, st2, st3, value ?? 0, level ?? 0, values);
     }
 
     public void LogIAPInUsd(decimal priceInUsd, string productId, string missionId, string missionType, string tier, int hcBalance, int scBalance, int secondsInGame, Dictionary<string, object> userData)
     {
+        UnityEngine.Debug.Log("AStatsManager: purchase " + productId + " " + priceInUsd + " USD");
     }
 
     public void TrackRevenueInUsd(decimal usd)
     {
+        UnityEngine.Debug.Log("AStatsManager: revenue " + usd + " USD");
     }
 }
