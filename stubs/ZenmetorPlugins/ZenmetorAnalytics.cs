@@ -4,7 +4,6 @@
 // for each.
 
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace Zenmetor.Plugins.ZenmetorAnalytics
@@ -48,8 +47,7 @@ namespace Zenmetor.Plugins.ZenmetorAnalytics
             {
                 Events.Add(e);
             }
-            Debug.Log("Analytics: " + name + " [" + st1 + ", " + st2 + ", " + st3 + "] value " + value + " level " + level +
-                      string.Concat(e.Data.Select(p => " " + p.Key + "=" + p.Value)));
+            Debug.Log("Analytics: " + name + " [" + st1 + ", " + st2 + ", " + st3 + "] value " + value + " level " + level);
         }
 
         public string GetAnalyticsDeviceIdentifier()
