@@ -3,7 +3,7 @@
 // or a plain folder, whose entries are the assets: "assets/<path>.<ext>", names lower-cased).
 // Text files come back as TextAsset, .png/.jpg as Texture2D or Sprite, .wav as AudioClip, .asset files
 // as the ScriptableObject they hold (JSON of its serialized fields, SerializedJson); prefabs are not in
-// this form and load as null.
+// this form: one loads only when the host or a test has set an object for it (Resources.SetPrefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,6 +104,7 @@ namespace UnityEngine
     {
         static string folder;
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
         // Where Resources.Load reads from: Load("CSV/level_data") reads <folder>/CSV/level_data.<ext>.
         public static void SetFolder(string path)
@@ -153,10 +154,24 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
+        // Prefabs are not written as files: the host or a test makes the object a prefab holds (kept
+        // inactive, so that only its copies wake) and sets it here under the prefab's Resources path,
+        // where Load finds it as a GameObject. Null takes it away.
+        public static void SetPrefab(string path, GameObject prefab)
+        {
+            if (prefab == null)
+                prefabs.Remove(path);
+            else
+                prefabs[path] = prefab;
+        }
+
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null)
                 return null;
+            GameObject prefab;
+            if (prefabs.TryGetValue(path, out prefab) && prefab && systemTypeInstance.IsAssignableFrom(typeof(GameObject)))
+                return prefab;
             string key = systemTypeInstance.FullName + ":" + path;
             Object cached;
             if (loaded.TryGetValue(key, out cached) && cached)
