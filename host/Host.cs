@@ -27,14 +27,14 @@ namespace ZenroVelHost
         public static TimeSpan Timeout = TimeSpan.FromMinutes(2);
 
         static string firstScene;
-        static bool listening;
 
         // The scene the program loaded after loadscene and TransitionScene (null while it has not).
         public static string FirstScene { get { return firstScene; } }
 
         // Starts the program on the data folder (Application's folders: persistent data, cache)
         // against the stand-in server at serverAddress ("127.0.0.1:8090"); returns the first scene
-        // once it is loaded. Throws when it is not loaded within MaxFrames.
+        // once it is loaded. Throws when it is not loaded within Timeout. Once a process: the engine
+        // opens its first scene once, and the game keeps static state from then on.
         public static string Start(string dataFolder, string serverAddress)
         {
             Application.SetDataFolder(dataFolder);
@@ -44,28 +44,31 @@ namespace ZenroVelHost
             foreach (string name in HostNames)
                 Hosts.Set(name, serverAddress);
 
-            firstScene = null;
-            stage = -2;
-            Stopwatch clock = Stopwatch.StartNew();
-            if (!listening)
-            {
-                SceneManager.sceneLoaded += OnSceneLoaded;
-                Application.logMessageReceived += OnLog;
-            }
-            listening = true;
+            SceneManager.sceneLoaded += OnSceneLoaded;
+            Application.logMessageReceived += OnLog;
             SceneManager.LoadScene(LoadScene.Name);
-            while (firstScene == null)
+            if (!RunUntil(() => firstScene != null, Timeout))
+                throw new TimeoutException("The first scene was not loaded; the load stopped at stage " + (StarProjectLoadScene.ELoadStage)StarProjectLoadScene.m_CurrentLoadingStage);
+            return firstScene;
+        }
+
+        // Runs frames, as the host does, until the condition holds or the time is up; returns whether
+        // it holds.
+        public static bool RunUntil(Func<bool> condition, TimeSpan timeout)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
             {
-                if (clock.Elapsed > Timeout)
-                    throw new TimeoutException("The first scene was not loaded; the load stopped at stage " + (StarProjectLoadScene.ELoadStage)StarProjectLoadScene.m_CurrentLoadingStage);
+                if (clock.Elapsed > timeout)
+                    return false;
                 EngineLoop.RunFrame();
                 ShowStage();
                 Thread.Sleep(1);
             }
-            return firstScene;
+            return true;
         }
 
-        static int stage;
+        static int stage = -1;
 
         // Prints the load stage when it has changed. Looked at every frame and every log line, as a
         // stage that passes within a frame leaves one ("Load Stage: <stage>") as it ends.

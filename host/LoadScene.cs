@@ -18,16 +18,15 @@ namespace ZenroVelHost
         public const string TransitionSceneName = "TransitionScene";
         public const string FirstScene = "character_creation";
 
-        // The components of the game manager's object (StarGameManager, then those the code gets from it).
+        // The components of the game manager's object: StarGameManager, then those the code finds on it.
         static readonly Type[] ManagerComponents =
         {
-            typeof(StarGameManager), typeof(StarPlayerInfo), typeof(StarDialogManager), typeof(ScriptManager), typeof(ProceduralsManager),
-            typeof(RewardAmountsManager),
-            typeof(StarNPCPrefabManager), typeof(StarNPCManager), typeof(StarContactManager), typeof(StarMusicManager),
-            typeof(StarSFXManager), typeof(StarIAPValidator), typeof(StarFTUEGuide), typeof(StarSocialUtil),
-            typeof(UISceneManager), typeof(StarNotificationManager), typeof(StarEvergreenManager), typeof(StarFacebookManager),
-            typeof(StarSharedAssetLoader), typeof(StarVideoAds), typeof(StarNoticeProcess),
-            typeof(RealRapsBackingSongManager), typeof(HelpShiftHandler), typeof(StarInterstitialAds)
+            typeof(StarGameManager), typeof(StarPlayerInfo), typeof(StarDialogManager), typeof(ScriptManager),
+            typeof(ProceduralsManager), typeof(RewardAmountsManager), typeof(StarNPCPrefabManager), typeof(StarNPCManager),
+            typeof(StarContactManager), typeof(StarMusicManager), typeof(StarSFXManager), typeof(StarIAPValidator),
+            typeof(StarFTUEGuide), typeof(StarSocialUtil), typeof(UISceneManager), typeof(StarNotificationManager),
+            typeof(StarEvergreenManager), typeof(StarFacebookManager), typeof(StarSharedAssetLoader), typeof(StarVideoAds),
+            typeof(StarNoticeProcess), typeof(RealRapsBackingSongManager), typeof(HelpShiftHandler), typeof(StarInterstitialAds)
         };
 
         // The gtComponent prefabs the manager makes copies of once the game data is loaded.
@@ -53,7 +52,9 @@ namespace ZenroVelHost
             for (int i = 0; i < AdditionalComponents.Length; i++)
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
-            manager.GetComponent<ScriptManager>().DefaultPackages = new[] { "Tutorial" };
+            ScriptManager scripts = manager.GetComponent<ScriptManager>();
+            scripts.DefaultPackages = new[] { "Tutorial" };
+            scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");
