@@ -1,7 +1,6 @@
 using System.Linq;
 using GameServer;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Zenmetor.Plugins.AInAppPurchase;
@@ -27,54 +26,40 @@ namespace ZenroVel.Tests.Services
         // its restore button, its tabs (one a currency table) and its offer slots.
         static StarIAPController OpenStore(StartedProgram program)
         {
-            GameObject hud = new GameObject("HudCurrency", typeof(StarIAPEntryPoint));
-            bool loaded = false;
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> made = (scene, mode) => loaded |= scene.name == "iap_store";
-            SceneManager.sceneLoaded += made;
-            hud.GetComponent<StarIAPEntryPoint>().OpenPremiumStore();
-            Assert.True(program.RunUntil(() => loaded));
-            SceneManager.sceneLoaded -= made;
+            GameObject hud = Screens.Child(null, "HudCurrency", typeof(StarIAPEntryPoint));
+            Screens.Load(program, "iap_store", hud.GetComponent<StarIAPEntryPoint>().OpenPremiumStore);
             Object.Destroy(hud);
 
-            GameObject canvas = new GameObject("iapStoreCanvas", typeof(RectTransform));
+            GameObject canvas = Screens.Child(null, "iapStoreCanvas");
             canvas.SetActive(false);
-            new GameObject("CloseButton", typeof(RectTransform), typeof(Button)).transform.SetParent(canvas.transform);
-            GameObject window = Child(canvas, "Window");
-            GameObject store = Child(window, "Store");
-            Child(store, "RestoreButton");
-            GameObject slots = Child(store, "Options");
+            Screens.Child(canvas, "CloseButton", typeof(Button));
+            GameObject store = Screens.Child(Screens.Child(canvas, "Window"), "Store");
+            Screens.Child(store, "RestoreButton");
+            GameObject slots = Screens.Child(store, "Options");
             StarIAPController controller = store.AddComponent<StarIAPController>();
             controller.iapOptionContainer = slots.transform;
             for (int i = 0; i < 3; i++)
             {
-                GameObject slot = Child(slots, "Option" + i);
-                StarIAPOption option = slot.AddComponent<StarIAPOption>();
-                option.centeredCostText = Child(slot, "CenteredCost").AddComponent<Text>();
-                option.currencyCostText = Child(slot, "CurrencyCost").AddComponent<Text>();
-                option.premCostIcon = Child(slot, "PremIcon");
-                option.rewardText = Child(slot, "Reward").AddComponent<Text>();
-                option.bonusFlag = Child(slot, "BonusFlag");
-                option.bonusPctText = Child(option.bonusFlag, "Pct").AddComponent<Text>();
-                option.localizedMoreText = Child(option.bonusFlag, "More").AddComponent<Text>();
+                StarIAPOption option = Screens.Child(slots, "Option" + i, typeof(StarIAPOption)).GetComponent<StarIAPOption>();
+                option.centeredCostText = Screens.Make<Text>(option.gameObject, "CenteredCost");
+                option.currencyCostText = Screens.Make<Text>(option.gameObject, "CurrencyCost");
+                option.premCostIcon = Screens.Child(option.gameObject, "PremIcon");
+                option.rewardText = Screens.Make<Text>(option.gameObject, "Reward");
+                option.bonusFlag = Screens.Child(option.gameObject, "BonusFlag");
+                option.bonusPctText = Screens.Make<Text>(option.bonusFlag, "Pct");
+                option.localizedMoreText = Screens.Make<Text>(option.bonusFlag, "More");
             }
-            GameObject tabs = Child(store, "TypePanel");
+            GameObject tabs = Screens.Child(store, "TypePanel");
             foreach (string table in new[] { "iap_prem", "iap_cash", "iap_energy" })
             {
-                GameObject tab = Child(tabs, table);
-                tab.AddComponent<StarIAPTab>().csvName = table;
-                tab.GetComponent<StarIAPTab>().selectionIndicator = Child(tab, "Selected");
+                StarIAPTab tab = Screens.Child(tabs, table, typeof(StarIAPTab)).GetComponent<StarIAPTab>();
+                tab.csvName = table;
+                tab.selectionIndicator = Screens.Child(tab.gameObject, "Selected");
             }
             tabs.AddComponent<StarIAPTabController>();
             canvas.SetActive(true);
             Assert.True(program.RunUntil(() => slots.GetComponentsInChildren<StarIAPOption>().Any(o => !string.IsNullOrEmpty(o.rewardText.text))));
             return controller;
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform);
-            return go;
         }
 
         static StarIAPOption Offer(StarIAPController store, string rewardText)
@@ -147,18 +132,16 @@ namespace ZenroVel.Tests.Services
             int refused = receipts.refused.Count;
 
             // the offer window, as its prefab holds it: the price text and the "no thanks" button
-            GameObject holder = new GameObject("RapSubscription", typeof(RectTransform));
-            GameObject go = new GameObject("Window", typeof(RectTransform));
+            GameObject holder = Screens.Child(null, "RapSubscription");
+            GameObject go = Screens.Child(holder, "Window");
             go.SetActive(false);
-            go.transform.SetParent(holder.transform);
-            new GameObject("BtnNoThanks", typeof(RectTransform), typeof(Button)).transform.SetParent(go.transform);
+            Screens.Child(go, "BtnNoThanks", typeof(Button));
             RapSubscriptionWindow window = go.AddComponent<RapSubscriptionWindow>();
-            window.costText = new GameObject("Cost", typeof(RectTransform)).AddComponent<Text>();
+            window.costText = Screens.Make<Text>(go, "Cost");
             go.SetActive(true);
             try
             {
-                int frames = 0;
-                program.RunUntil(() => frames++ > 0);
+                Screens.Frames(program, 1);
                 window.OnClickSubscribe();
                 Assert.True(program.RunUntil(() => receipts.refused.Count > refused && !StarIAPValidator.Instance.isSubscriber()));
                 Assert.Equal(sub, receipts.refused.Last().productId);
