@@ -28,6 +28,12 @@ namespace ZenroVel.Tests.Services
             return Child(parent, name, typeof(T)).GetComponent<T>();
         }
 
+        /// <summary>An inspector field that the class keeps private ([SerializeField]), set as the scene's serializer sets it.</summary>
+        public static void SetField(object component, string field, object value)
+        {
+            component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(component, value);
+        }
+
         /// <summary>Does what opens a scene and runs frames until the game has loaded it.</summary>
         public static void Load(StartedProgram program, string sceneName, Action open)
         {
