@@ -52,6 +52,7 @@ namespace ZenroVelHost
             for (int i = 0; i < AdditionalComponents.Length; i++)
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
+            manager.GetComponent<StarSFXManager>().triggerDefs = new[] { new StarSFXManager.SFXTriggerDef { triggerID = sfxTriggerEvent.OnConfirm, sfxFileName = "ui_confirm" } };
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
             scripts.DefaultPackages = new[] { "Tutorial" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
