@@ -75,8 +75,7 @@ public class CIDSReport : MonoBehaviour
 
         jsonReqBody.Add("credentials", credentials);
 
-        // The body is the Dictionary's ToString result, not serialized JSON.
-        WWW www = new WWW(cidsURL, System.Text.Encoding.Default.GetBytes(jsonReqBody.ToString()));
+        WWW www = new WWW(cidsURL, System.Text.Encoding.Default.GetBytes(LitJson.JsonMapper.ToJson(jsonReqBody)));
         yield return www;
 
         StarProjectLoadScene.NextLoadStage();

@@ -34,6 +34,8 @@ namespace ZenroVel.Tests.Start
             Assert.Equal((int)StarProjectLoadScene.ELoadStage.LoadLevel, StarProjectLoadScene.m_CurrentLoadingStage);
             Assert.False(StarGameManager.Instance.IsLoading);
             Assert.False(string.IsNullOrEmpty(NetworkUserProxy.Instance.ZenmetorId));
+            // the identity report (CIDSLogin) reached its host as JSON naming the player
+            Assert.Contains("\"playerId\": \"" + NetworkUserProxy.Instance.ZenmetorId + "\"", File.ReadAllText(Path.Combine(program.Server.StateFolder, "account.json")));
             // from the bundles the load downloaded: lists, npcs, abtests
             Assert.Equal("30", gtVariableTable.ListManager.GetItemAtIndex("designer_variables:save_time", 0));
             Assert.Equal("Dee", StarGameManager.Instance.GetComponent<StarNPCPrefabManager>().GetNPC("Dee").DisplayName);
