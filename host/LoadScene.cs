@@ -55,6 +55,8 @@ namespace ZenroVelHost
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
             scripts.DefaultPackages = new[] { "Tutorial" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
+            // Scenes without the HUD: their scene triggers do not wait for it.
+            scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");

@@ -3,7 +3,7 @@
 // or a plain folder, whose entries are the assets: "assets/<path>.<ext>", names lower-cased).
 // Text files come back as TextAsset, .png/.jpg as Texture2D or Sprite, .wav as AudioClip, .asset files
 // as the ScriptableObject they hold (JSON of its serialized fields, SerializedJson); prefabs are not in
-// this form and load as null.
+// this form: one that a test or host makes is put under its path with Resources.SetPrefab.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,6 +110,14 @@ namespace UnityEngine
         {
             folder = Path.GetFullPath(path);
             loaded.Clear();
+        }
+
+        // A prefab made in code (kept inactive, as the host keeps its prefabs) that Load gives for its
+        // path, as the engine gives a prefab kept under a Resources folder.
+        public static void SetPrefab(string path, GameObject prefab)
+        {
+            loaded[typeof(Object).FullName + ":" + path] = prefab;
+            loaded[typeof(GameObject).FullName + ":" + path] = prefab;
         }
 
         static string Folder
