@@ -17,6 +17,7 @@ namespace ZenroVelHost
         public const string Name = "loadscene";
         public const string TransitionSceneName = "TransitionScene";
         public const string FirstScene = "character_creation";
+        public const string HudSceneName = "MainHud";
 
         // The components of the game manager's object: StarGameManager, then those the code finds on it.
         static readonly Type[] ManagerComponents =
@@ -57,6 +58,10 @@ namespace ZenroVelHost
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
             // Scenes without the HUD: their scene triggers do not wait for it.
             scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
+            // The UI scene each kind of game scene loads over itself.
+            UISceneManager ui = manager.GetComponent<UISceneManager>();
+            ui.CribUIScenes = ui.InteriorUIScenes = ui.ExteriorUIScenes = new[] { HudSceneName };
+            ui.IgnoreScenes = new[] { Name, TransitionSceneName };
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");

@@ -47,7 +47,6 @@ namespace ZenroVel.Tests.World
             EnterName("Rhymer");
             Assert.True(program.RunUntil(() => Application.loadedLevelName == Scenes.Crib));
             string player = NetworkUserProxy.Instance.ZenmetorId;
-            StarGameManager.Instance.DemandSave();
             Assert.True(program.RunUntil(() => Saves.Of(program.Server, player).user.username == "Rhymer"));
             Assert.True(Saves.Of(program.Server, player).user.isBoy);
         }

@@ -35,6 +35,77 @@ namespace ZenroVel.Tests.World
         {
             if (scene == Creation)
                 MakeCreation();
+            else if (scene == Crib)
+                MakeCrib();
+            else if (scene == ZenroVelHost.LoadScene.HudSceneName)
+                MakeHud();
+        }
+
+        // The player's crib room.
+        static void MakeCrib()
+        {
+            new GameObject("Location", typeof(pellaNo.GameSystems.Location));
+            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+        }
+
+        // MainHud: the HUD canvas with its views, shops and popups.
+        static void MakeHud()
+        {
+            GameObject root = Ui.Make("MainHud", null, typeof(Canvas), typeof(CanvasGroup));
+            root.SetActive(false);
+            Transform t = root.transform;
+            HudManagerView hud = root.AddComponent<HudManagerView>();
+            Ui.Set(hud, "HudCanvasGrp", root.GetComponent<CanvasGroup>());
+            Ui.Set(hud, "BottomHud", (RectTransform)Ui.Make("BottomHud", t).transform);
+            hud.StreetCred = Ui.Make<HudStreetCredView>("StreetCred", t);
+            hud.Cash = Ui.Make<HudCashView>("Cash", t);
+            hud.Crowns = Ui.Make<HudCrownsView>("Crowns", t);
+            hud.Energy = Ui.Make<HudEnergyView>("Energy", t);
+            hud.Currency = Ui.Make<HudCurrencyView>("Currency", t);
+            hud.Fans = Ui.Make<HudFansView>("Fans", t);
+            hud.Sales = Ui.Make<HudSongSales>("Sales", t);
+            hud.Location = Ui.Make<HudLocationView>("Location", t);
+            hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
+            hud.Clothing = Ui.Make<HudCustomizeView>("Clothing", t);
+            hud.CustomizeCrib = Ui.Make<HudCustomizeCribView>("CustomizeCrib", t);
+            hud.BeatbookBtn = Ui.Make("BeatbookBtn", t).transform;
+            hud.QuickChatBtn = Ui.Make("QuickChatBtn", t).transform;
+            hud.Phone = Ui.Make<HudPhoneView>("Phone", t);
+            hud.HouseParty = Ui.Make<HudHousePartyView>("HouseParty", t);
+            hud.PhoneNotification = Ui.Make<HudPhoneNotificationView>("PhoneNotification", t);
+            hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
+            hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
+            hud.cribShop = Ui.Make<CribShopController>("CribShop", t);
+            hud.clothingShop = Ui.Make<ClothingShopController>("ClothingShop", t);
+            hud.scriptFade = Ui.Make<StarImageFade>("ScriptFade", t);
+            hud.chatPanel = Ui.Make("ChatPanel", t);
+            hud.chatTypingField = Ui.Make("ChatTypingField", hud.chatPanel.transform, typeof(InputField));
+            hud.chatOptions = Ui.Make("ChatOptions", hud.chatPanel.transform);
+            hud.chatLogButton = Ui.Make("ChatLogButton", t);
+            hud.chatLogGroupController = Ui.Make<ChatLogGroupController>("ChatLog", t);
+            hud.objectivePanel = Ui.Make("ObjectivePanel", t);
+            hud.chatLogScrollList = Ui.Make<StarScrollListUI>("ChatLogList", t);
+            hud.chatPlayersScrollList = Ui.Make<StarScrollListUI>("ChatPlayersList", t);
+            hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
+            hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
+            hud.dialogPopups = Popups(t);
+            hud.cribShopButton = Ui.Make("CribShopButton", t);
+            hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
+            hud.quickChatInterface = Ui.Make("QuickChat", t);
+            hud.quickChatScrollList = Ui.Make<StarScrollListUI>("QuickChatList", hud.quickChatInterface.transform);
+            Ui.Set(hud.Currency, "energyView", hud.Energy);
+            Ui.Set(hud.Currency, "cashView", hud.Cash);
+            Ui.Set(hud.Currency, "crownView", hud.Crowns);
+            foreach (MonoBehaviour view in root.GetComponentsInChildren<MonoBehaviour>(true))
+                Ui.Fill(view);
+            foreach (HudQuestObjectiveView objective in root.GetComponentsInChildren<HudQuestObjectiveView>(true))
+                Ui.Button(objective.transform.Find("rushPanel"), "RushButton");
+            // The active quest's objective wakes before the active quest sets it up.
+            foreach (HudQuestActiveView active in root.GetComponentsInChildren<HudQuestActiveView>(true))
+                active.GetComponentsInChildren<HudQuestObjectiveView>(true)[0].transform.SetParent(t, false);
+            hud.cribShop.gameObject.SetActive(false);
+            hud.clothingShop.gameObject.SetActive(false);
+            root.SetActive(true);
         }
 
         /// <summary>Runs frames until the program is in the scene and done loading it; goes there first when it is elsewhere.</summary>
@@ -79,8 +150,9 @@ namespace ZenroVel.Tests.World
         public static GameObject DisplayCharacter(string name)
         {
             GameObject root = Ui.Prefab(name);
-            GameObject front = Ui.Make("Front", root.transform, typeof(MeshRenderer), typeof(Spine.Unity.SkeletonAnimation), typeof(StarSpineComponent));
-            front.GetComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+            GameObject front = Ui.Make("Front", root.transform);
+            Ui.Skeleton(front);
+            front.AddComponent<StarSpineComponent>();
             Ui.Set(root.AddComponent<TelrotecDisplayCharacterController>(), "frontSpine", front.GetComponent<StarSpineComponent>());
             return root;
         }

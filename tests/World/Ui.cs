@@ -58,6 +58,71 @@ namespace ZenroVel.Tests.World
             throw new MissingFieldException(target.GetType().Name, field);
         }
 
+        /// <summary>
+        /// Gives each inspector reference of a view that is still empty an object of its own under
+        /// the view (a child with that component, its own references given the same way, depth
+        /// levels down), as a scene's views have theirs all set. References the test sets itself
+        /// are set before.
+        /// </summary>
+        public static T Fill<T>(T view, int depth = 2) where T : Component
+        {
+            FillFields(view, view.GetType(), view.transform, depth);
+            return view;
+        }
+
+        static void FillFields(object target, System.Type type, Transform parent, int depth)
+        {
+            for (System.Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)))
+                        continue;
+                    object value = f.GetValue(target);
+                    System.Type ft = f.FieldType;
+                    if (ft == typeof(GameObject))
+                    {
+                        if ((GameObject)value == null)
+                            f.SetValue(target, Make(f.Name, parent));
+                    }
+                    else if (typeof(Component).IsAssignableFrom(ft))
+                    {
+                        if ((Component)value != null || ft.IsAbstract)
+                            continue;
+                        if (ft == typeof(Transform) || ft == typeof(RectTransform))
+                        {
+                            f.SetValue(target, Make(f.Name, parent).transform);
+                            continue;
+                        }
+                        GameObject holder = Make(f.Name, parent);
+                        if (ft == typeof(StarSpineComponent))
+                            Skeleton(holder);
+                        Component made = holder.AddComponent(ft);
+                        f.SetValue(target, made);
+                        if (depth > 0 && ft.Assembly == typeof(StarPlayerInfo).Assembly)
+                            FillFields(made, ft, made.transform, depth - 1);
+                    }
+                    else if (depth > 0 && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Assembly == typeof(StarPlayerInfo).Assembly
+                        && !typeof(UnityEventBase).IsAssignableFrom(ft) && ft.GetConstructor(System.Type.EmptyTypes) != null)
+                    {
+                        if (value == null)
+                        {
+                            value = Activator.CreateInstance(ft);
+                            f.SetValue(target, value);
+                        }
+                        FillFields(value, ft, parent, depth - 1);
+                    }
+                }
+            }
+        }
+
+        /// <summary>The skeleton a spine component's object holds: its renderer, animation and data asset.</summary>
+        public static void Skeleton(GameObject go)
+        {
+            go.AddComponent<MeshRenderer>();
+            go.AddComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+        }
+
         public static Text Text(Transform parent, string name)
         {
             return Make<Text>(name, parent);
