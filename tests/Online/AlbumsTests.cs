@@ -1,0 +1,72 @@
+using System.Linq;
+using AppProtos;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using ZenroVel.Tests.Start;
+using Object = UnityEngine.Object;
+
+namespace ZenroVel.Tests.Online
+{
+    /// <summary>Job: albums, votes and leaderboards.</summary>
+    [Collection(StartedProgram.Collection)]
+    public class AlbumsTests
+    {
+        readonly StartedProgram program;
+
+        public AlbumsTests(StartedProgram program)
+        {
+            this.program = program;
+            Beatbook.Hook();
+        }
+
+        // The "leaderboard" scene: the leaderboard screen with its bracket buttons and list.
+        static void MakeLeaderboard()
+        {
+            new GameObject("Location").AddComponent<pellaNo.GameSystems.Location>();
+            GameObject screen = new GameObject("Leaderboard", typeof(RectTransform), typeof(Canvas));
+            screen.SetActive(false);
+            StarLeaderboardHud hud = screen.AddComponent<StarLeaderboardHud>();
+            hud.globalButton = Scenes.Add<Button>(screen, "Global");
+            hud.localButton = Scenes.Add<Button>(screen, "Local");
+            hud.scrollList = Beatbook.List<StarLeaderboardListEntry>(screen, "Entries");
+            hud.mySinglesScrollList = Beatbook.List<StarLeaderboardListEntry>(screen, "MySingles");
+            screen.SetActive(true);
+        }
+
+        [Fact]
+        public void A_published_album_liked_in_the_feed_ranks_first_on_the_leaderboard()
+        {
+            OtherPlayer author = new OtherPlayer(program.ServerAddress, "album-author", "Goldie");
+            string older = author.PublishAlbum("B-Side");
+            string album = author.PublishAlbum("Gold Rush");
+
+            Beatbook.Open(program, BeatBookManager.feedPageID);
+            GameObject.Find("liked").GetComponent<RadioButton>().OnClicked();
+            Assert.True(program.RunUntil(() => SocialTests.FeedItem(album) != null));
+            BeatBookFeedScrollItem item = SocialTests.FeedItem(album);
+            Assert.Equal(Feed.FeedType.ALBUM, item.entryData.feed.type);
+            Assert.Equal(0, item.entryData.feed.likesCounter);
+            item.OnLikeClicked();
+            Assert.True(program.RunUntil(() => Scenes.Kept(program, "albums").Contains(NetworkUserProxy.Instance.ZenmetorId)));
+
+            var onLoad = Scenes.OnLoad("leaderboard", MakeLeaderboard);
+            try
+            {
+                pellaNo.Manager.gtGameManager.StartSceneTransition("leaderboard");
+                StarScrollListUI list = null;
+                Assert.True(program.RunUntil(() => StarLeaderboardHud.Exists && (list = StarLeaderboardHud.Instance.scrollList).GetNumDataRecords() > 0));
+                StarLeaderboardListEntry.Data first = (StarLeaderboardListEntry.Data)list.GetDataAt(0);
+                Assert.Equal(album, first.album.id);
+                Assert.Equal(1, first.rank);
+                Assert.Equal(1, first.totalSales);
+                Assert.Contains(Enumerable.Range(0, list.GetNumDataRecords()), i => ((StarLeaderboardListEntry.Data)list.GetDataAt(i)).album.id == older);
+                Assert.Equal("Goldie", first.album.creatorName);
+            }
+            finally
+            {
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded -= onLoad;
+            }
+        }
+    }
+}

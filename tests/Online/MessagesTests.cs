@@ -1,0 +1,55 @@
+using System.Linq;
+using AppProtos;
+using UnityEngine;
+using Xunit;
+using ZenroVel.Tests.Start;
+using Object = UnityEngine.Object;
+
+namespace ZenroVel.Tests.Online
+{
+    /// <summary>Job: private messages by long polling, and the Beatbook's messages list.</summary>
+    [Collection(StartedProgram.Collection)]
+    public class MessagesTests
+    {
+        readonly StartedProgram program;
+
+        public MessagesTests(StartedProgram program)
+        {
+            this.program = program;
+            Beatbook.Hook();
+        }
+
+        internal static StarPrivateMessagingHistory History
+        {
+            get { return pellaNo.Objects.gtSingleton<StarPrivateMessagingHistory>.Instance; }
+        }
+
+        /// <summary>The other player's game sends a private message to this player.</summary>
+        internal static void Send(OtherPlayer sender, string text)
+        {
+            NotificationRequest notice = new NotificationRequest();
+            NotificationUserPrivateMsg pm = new NotificationUserPrivateMsg { message = text };
+            pm.receiverIds.Add(NetworkUserProxy.Instance.ZenmetorId);
+            pm.parameters.Add(gtHelpers.GetCurrentTimeMilliSeconds().ToString());
+            notice.notificationUserPrivateMsgs.Add(pm);
+            sender.Post<NotificationResponse>("notice", notice);
+        }
+
+        [Fact]
+        public void A_private_message_from_another_player_arrives_by_long_polling_and_shows_in_the_messages_list()
+        {
+            OtherPlayer sender = new OtherPlayer(program.ServerAddress, "pm-sender", "Rhyme Fan");
+            Send(sender, "yo, nice rhymes");
+            Assert.True(program.RunUntil(() => History.GetNumUnreadMessages(sender.ZenmetorId) == 1));
+
+            Beatbook.Open(program, BeatBookManager.messagesPageID);
+            StarScrollListUI list = Object.FindObjectOfType<BeatbookMessagesPage>().messagePlayersScrollList;
+            Assert.True(program.RunUntil(() => Enumerable.Range(0, list.GetNumDataRecords()).Any(i => ((PrivateMessagePlayersScrollItem.Data)list.GetDataAt(i)).name == "Rhyme Fan")));
+            PrivateMessagePlayersScrollItem.Data row = Enumerable.Range(0, list.GetNumDataRecords()).Select(i => (PrivateMessagePlayersScrollItem.Data)list.GetDataAt(i)).First(d => d.zenmetorID == sender.ZenmetorId);
+            Assert.Equal("yo, nice rhymes", row.lastMessage);
+            Assert.Equal(1, row.numUnreadMessages);
+            // the next poll acknowledges it: the server keeps it no more
+            Assert.True(program.RunUntil(() => !Scenes.Kept(program, "messages").Contains("yo, nice rhymes")));
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using ZenroVel.Tests.Start;
+using Object = UnityEngine.Object;
+
+namespace ZenroVel.Tests.Online
+{
+    /// <summary>Job: real raps, recorded over a beat, uploaded and found.</summary>
+    [Collection(StartedProgram.Collection)]
+    public class RealRapsTests
+    {
+        readonly StartedProgram program;
+
+        public RealRapsTests(StartedProgram program)
+        {
+            this.program = program;
+            Beatbook.Hook();
+        }
+
+        [Fact]
+        public void A_rap_recorded_over_a_beat_is_saved_as_wav_uploaded_and_found_on_the_profile()
+        {
+            var onLoad = Scenes.OnLoad("RealRaps", RealRapsScene.Make);
+            try
+            {
+                Beatbook.Open(program, BeatBookManager.feedPageID);
+                Object.FindObjectOfType<BeatbookFeedTopPanel>().OnRecordNewRealRapClick();
+                Assert.True(program.RunUntil(() => Object.FindObjectsOfType<RapBeatOption>().Any(o => o.beatInfo != null && o.beatInfo.trackName == "Beat01_Main")));
+
+                RealRapsNavigation nav = Object.FindObjectOfType<RealRapsNavigation>();
+                Object.FindObjectsOfType<RapBeatOption>().First(o => o.beatInfo != null).OnTrackClicked();
+                Assert.True(program.RunUntil(() => RapBeatOption.selectedOption.isLoaded() && nav.forwardButton.interactable));
+                nav.forwardButton.onClick.Invoke();
+                RecordingControls controls = Object.FindObjectOfType<RecordingControls>();
+                controls.playbackButton.onClick.Invoke();
+                Assert.True(program.RunUntil(() => controls.actionLabel.text == "STOP RECORDING"));
+                Assert.True(program.RunUntil(() => controls.actionLabel.text == "PLAY"));
+                nav.forwardButton.onClick.Invoke();
+
+                string wav = Path.Combine(StarGameManager.Instance.persistentDataPath, "recorded_rap.wav");
+                Assert.True(File.Exists(wav));
+                AudioClip saved = Object.FindObjectOfType<MicrophoneRecorder>().playbackSrc.clip;
+                Assert.Equal(44 + saved.samples * 2, new FileInfo(wav).Length);
+
+                Object.FindObjectOfType<RapInfoEditor>().rapName.text = "First Take";
+                nav.forwardButton.onClick.Invoke();
+                Assert.True(program.RunUntil(() => Object.FindObjectsOfType<BeatBookSongScrollItem>().Any(i => i.entryData != null && i.entryData.feed.name == "First Take")));
+            }
+            finally
+            {
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded -= onLoad;
+            }
+        }
+    }
+}
