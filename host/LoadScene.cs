@@ -53,8 +53,10 @@ namespace ZenroVelHost
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
-            scripts.DefaultPackages = new[] { "Tutorial" };
+            scripts.DefaultPackages = new[] { "Tutorial", "Story" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
+            scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
+            manager.GetComponent<StarNPCPrefabManager>().npcAssetList = Resources.Load<NPCList>("GameContent/NPCs/NPC List");
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");

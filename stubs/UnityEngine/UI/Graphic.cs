@@ -36,9 +36,27 @@ namespace UnityEngine.UI
             get { return GetComponentInParent<Canvas>(); }
         }
 
+        static Material s_DefaultUI;
+
+        // The material a graphic draws with when none is assigned, shared by every graphic.
+        public static Material defaultGraphicMaterial
+        {
+            get
+            {
+                if (s_DefaultUI == null)
+                    s_DefaultUI = new Material(Shader.Find("UI/Default"));
+                return s_DefaultUI;
+            }
+        }
+
+        public virtual Material defaultMaterial
+        {
+            get { return defaultGraphicMaterial; }
+        }
+
         public virtual Material material
         {
-            get { return m_Material; }
+            get { return m_Material != null ? m_Material : defaultMaterial; }
             set
             {
                 if (m_Material == value)
