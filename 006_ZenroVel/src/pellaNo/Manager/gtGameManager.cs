@@ -990,6 +990,7 @@ namespace pellaNo.Manager
                 //wait for an asset bundle or timeout the load
                 yield return StartCoroutine(StarAssetBundleManager.Instance.LoadAssetBundle("strings", false));
             }
+            gtScriptableObject<gtLocalizationManager>.Create();
             gtScriptableObject<gtStringManager>.Create();
             if (!ignoreAssetBundlesGameData)
             {
