@@ -17,6 +17,7 @@ namespace ZenroVelHost
         public const string Name = "loadscene";
         public const string TransitionSceneName = "TransitionScene";
         public const string FirstScene = "character_creation";
+        public const string HudSceneName = "MainHud";
 
         // The components of the game manager's object: StarGameManager, then those the code finds on it.
         static readonly Type[] ManagerComponents =
@@ -52,10 +53,16 @@ namespace ZenroVelHost
             for (int i = 0; i < AdditionalComponents.Length; i++)
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
+            manager.GetComponent<StarSFXManager>().triggerDefs = new[] { new StarSFXManager.SFXTriggerDef { triggerID = sfxTriggerEvent.OnConfirm, sfxFileName = "ui_confirm" } };
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
             scripts.DefaultPackages = new[] { "Tutorial", "Story" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
+            // Scenes without the HUD: their scene triggers do not wait for it.
             scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
+            // The UI scene each kind of game scene loads over itself.
+            UISceneManager ui = manager.GetComponent<UISceneManager>();
+            ui.CribUIScenes = ui.InteriorUIScenes = ui.ExteriorUIScenes = new[] { HudSceneName };
+            ui.IgnoreScenes = new[] { Name, TransitionSceneName };
             manager.GetComponent<StarNPCPrefabManager>().npcAssetList = Resources.Load<NPCList>("GameContent/NPCs/NPC List");
             manager.SetActive(true);
 

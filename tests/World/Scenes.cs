@@ -1,0 +1,209 @@
+using System;
+using UnityEditor.Events;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using ZenroVel.Tests.Start;
+
+namespace ZenroVel.Tests.World
+{
+    /// <summary>
+    /// The objects of the scenes and prefabs the world's jobs open, made as the scenes hold them
+    /// when the engine loads them (the scenes are not written): character_creation, the player's
+    /// crib room, the additive MainHud; and the Resources prefabs the code loads by path.
+    /// </summary>
+    static class Scenes
+    {
+        public const string Creation = "character_creation";
+        public const string Crib = "NYC_Studio_Room01";
+
+        static bool hooked;
+
+        /// <summary>Makes each scene's objects as it loads from now on (and those of the scene already open).</summary>
+        public static void Hook()
+        {
+            if (hooked)
+                return;
+            hooked = true;
+            Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
+            SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
+            if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
+                Make(Application.loadedLevelName);
+        }
+
+        static void Make(string scene)
+        {
+            if (scene == Creation)
+                MakeCreation();
+            else if (scene == Crib)
+                MakeCrib();
+            else if (scene == ZenroVelHost.LoadScene.HudSceneName)
+                MakeHud();
+        }
+
+        // The player's crib room.
+        static void MakeCrib()
+        {
+            new GameObject("Location", typeof(pellaNo.GameSystems.Location));
+            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+        }
+
+        // MainHud: the HUD canvas with its views, shops and popups.
+        static void MakeHud()
+        {
+            GameObject root = Ui.Make("MainHud", null, typeof(Canvas), typeof(CanvasGroup));
+            root.SetActive(false);
+            Transform t = root.transform;
+            HudManagerView hud = root.AddComponent<HudManagerView>();
+            Ui.Set(hud, "HudCanvasGrp", root.GetComponent<CanvasGroup>());
+            Ui.Set(hud, "BottomHud", (RectTransform)Ui.Make("BottomHud", t).transform);
+            hud.StreetCred = Ui.Make<HudStreetCredView>("StreetCred", t);
+            hud.Cash = Ui.Make<HudCashView>("Cash", t);
+            hud.Crowns = Ui.Make<HudCrownsView>("Crowns", t);
+            hud.Energy = Ui.Make<HudEnergyView>("Energy", t);
+            hud.Currency = Ui.Make<HudCurrencyView>("Currency", t);
+            hud.Fans = Ui.Make<HudFansView>("Fans", t);
+            hud.Sales = Ui.Make<HudSongSales>("Sales", t);
+            hud.Location = Ui.Make<HudLocationView>("Location", t);
+            hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
+            hud.Clothing = Ui.Make<HudCustomizeView>("Clothing", t);
+            hud.CustomizeCrib = Ui.Make<HudCustomizeCribView>("CustomizeCrib", t);
+            hud.BeatbookBtn = Ui.Make("BeatbookBtn", t).transform;
+            hud.QuickChatBtn = Ui.Make("QuickChatBtn", t).transform;
+            hud.Phone = Ui.Make<HudPhoneView>("Phone", t);
+            hud.HouseParty = Ui.Make<HudHousePartyView>("HouseParty", t);
+            hud.PhoneNotification = Ui.Make<HudPhoneNotificationView>("PhoneNotification", t);
+            hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
+            hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
+            hud.cribShop = Ui.Make<CribShopController>("CribShop", t);
+            hud.clothingShop = Ui.Make<ClothingShopController>("ClothingShop", t);
+            hud.scriptFade = Ui.Make<StarImageFade>("ScriptFade", t);
+            hud.chatPanel = Ui.Make("ChatPanel", t);
+            hud.chatTypingField = Ui.Make("ChatTypingField", hud.chatPanel.transform, typeof(InputField));
+            hud.chatOptions = Ui.Make("ChatOptions", hud.chatPanel.transform);
+            hud.chatLogButton = Ui.Make("ChatLogButton", t);
+            hud.chatLogGroupController = Ui.Make<ChatLogGroupController>("ChatLog", t);
+            hud.objectivePanel = Ui.Make("ObjectivePanel", t);
+            hud.chatLogScrollList = Ui.Make<StarScrollListUI>("ChatLogList", t);
+            hud.chatPlayersScrollList = Ui.Make<StarScrollListUI>("ChatPlayersList", t);
+            hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
+            hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
+            hud.dialogPopups = Popups(t);
+            hud.cribShopButton = Ui.Make("CribShopButton", t);
+            hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
+            hud.quickChatInterface = Ui.Make("QuickChat", t);
+            hud.quickChatScrollList = Ui.Make<StarScrollListUI>("QuickChatList", hud.quickChatInterface.transform);
+            Ui.Set(hud.Currency, "energyView", hud.Energy);
+            Ui.Set(hud.Currency, "cashView", hud.Cash);
+            Ui.Set(hud.Currency, "crownView", hud.Crowns);
+            foreach (MonoBehaviour view in root.GetComponentsInChildren<MonoBehaviour>(true))
+                Ui.Fill(view);
+            foreach (HudQuestObjectiveView objective in root.GetComponentsInChildren<HudQuestObjectiveView>(true))
+                Ui.Button(objective.transform.Find("rushPanel"), "RushButton");
+            // The active quest's objective wakes before the active quest sets it up.
+            foreach (HudQuestActiveView active in root.GetComponentsInChildren<HudQuestActiveView>(true))
+                active.GetComponentsInChildren<HudQuestObjectiveView>(true)[0].transform.SetParent(t, false);
+            hud.cribShop.gameObject.SetActive(false);
+            hud.clothingShop.gameObject.SetActive(false);
+            root.SetActive(true);
+        }
+
+        /// <summary>Runs frames until the program is in the scene and done loading it; goes there first when it is elsewhere.</summary>
+        public static void GoTo(StartedProgram program, string scene)
+        {
+            Hook();
+            if (Application.loadedLevelName != scene)
+                TransitionSceneLoader.LoadScene(scene);
+            if (!program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsLoading && !StarGameManager.Instance.IsTransitionActive()))
+                throw new TimeoutException("not in " + scene + " but " + Application.loadedLevelName);
+        }
+
+        // character_creation: the creation screen with its two display characters, its popups and
+        // the loader of the first level.
+        static void MakeCreation()
+        {
+            new GameObject("Location", typeof(pellaNo.GameSystems.Location));
+            GameObject canvas = Ui.Make("UI Canvas", null, typeof(Canvas));
+            GameObject screen = Ui.Make("CharacterCreation", canvas.transform, typeof(TestSceneLoader));
+            screen.SetActive(false);
+            StarPlayerCreation creation = screen.AddComponent<StarPlayerCreation>();
+            creation.firstLevelName = Crib;
+            creation.popupsView = Popups(canvas.transform);
+            creation.popupCanvas = canvas.GetComponent<Canvas>();
+            creation.girlSpawner = Spawner(canvas.transform, "GirlSpawner", "girl", DisplayCharacter("NPC Character"));
+            creation.guySpawner = Spawner(canvas.transform, "GuySpawner", "guy", DisplayCharacter("NPC Guy Character"));
+            screen.SetActive(true);
+            Ui.Button(canvas.transform, "btn_done", creation.FinishedWithCreation);
+            UnityEventTools.AddBoolPersistentListener(Ui.Button(canvas.transform, "btn_girl").onClick, creation.CharacterSelected, true);
+            UnityEventTools.AddBoolPersistentListener(Ui.Button(canvas.transform, "btn_guy").onClick, creation.CharacterSelected, false);
+        }
+
+        static StarDisplayCharacterSpawner Spawner(Transform parent, string name, string field, GameObject prefab)
+        {
+            StarDisplayCharacterSpawner spawner = Ui.Make<StarDisplayCharacterSpawner>(name, parent);
+            Ui.Set(spawner, field, prefab);
+            Ui.Set(spawner, "overrideSortingLayer", string.Empty);
+            return spawner;
+        }
+
+        /// <summary>A display character: its front spine (the skeleton, its renderer, the game's spine component).</summary>
+        public static GameObject DisplayCharacter(string name)
+        {
+            GameObject root = Ui.Prefab(name);
+            GameObject front = Ui.Make("Front", root.transform);
+            Ui.Skeleton(front);
+            front.AddComponent<StarSpineComponent>();
+            Ui.Set(root.AddComponent<TelrotecDisplayCharacterController>(), "frontSpine", front.GetComponent<StarSpineComponent>());
+            return root;
+        }
+
+        /// <summary>The popups' view and its dialog prefabs.</summary>
+        public static DialogPopupsView Popups(Transform parent)
+        {
+            DialogPopupsView view = Ui.Make<DialogPopupsView>("DialogPopups", parent);
+            Ui.Set(view, "genericDialogSmall", GenericDialog("GenericDialogSmall"));
+            Ui.Set(view, "genericDialogLarge", GenericDialog("GenericDialogLarge"));
+            return view;
+        }
+
+        static GameObject GenericDialog(string name)
+        {
+            GameObject root = Ui.Prefab(name);
+            GenericDialogView view = root.AddComponent<GenericDialogView>();
+            Ui.Set(view, "bodyTxt", Ui.Text(root.transform, "Body"));
+            GameObject header = Ui.Make("Header", root.transform);
+            Ui.Set(view, "headerTxt", Ui.Text(header.transform, "HeaderText"));
+            Ui.Set(view, "header", header);
+            Ui.Set(view, "outerHotSpot", Ui.Button(root.transform, "OuterHotspot"));
+            Ui.Set(view, "innerHotspot", Ui.Button(root.transform, "InnerHotspot"));
+            view.buttonSets = new GenericDialogView.GenericDialogButtonSet[3];
+            for (int n = 0; n < 3; n++)
+            {
+                view.buttonSets[n] = new GenericDialogView.GenericDialogButtonSet { buttons = new Button[n + 1] };
+                for (int i = 0; i <= n; i++)
+                {
+                    Button b = Ui.Button(root.transform, "Buttons" + (n + 1) + "_" + i);
+                    Ui.Text(b.transform, "Text");
+                    view.buttonSets[n].buttons[i] = b;
+                }
+            }
+            return root;
+        }
+
+        // Prefabs/Utilities/PlayerNameInputBox: the popup, its close button, and the box with the
+        // name field and its OK and Cancel buttons.
+        static GameObject NameBoxPrefab()
+        {
+            GameObject root = Ui.Prefab("PlayerNameInputBox");
+            GameObject box = Ui.Make("Box", root.transform);
+            box.SetActive(false);
+            StarPlayerNameInputBox nameBox = box.AddComponent<StarPlayerNameInputBox>();
+            nameBox.inputField = Ui.Make<InputField>("NameField", box.transform);
+            nameBox.inputField.characterLimit = 16;
+            Ui.Button(box.transform, "OK", nameBox.ValidateLastEnteredName);
+            Ui.Button(box.transform, "Cancel", nameBox.Cancel);
+            Ui.Button(root.transform, "btn_close", nameBox.DestroyPopup);
+            return root;
+        }
+    }
+}
