@@ -204,6 +204,7 @@ public class StarGameManager : gtGameManager
 		ProjectManager manager = GetGtComponent<ProjectManager>();
 		manager.ProjectSaveInit();
 
+		gtSingleton<QuestDataManager>.Create();
 		if ( QuestDataManager.Exists() )
 		{
 			QuestDataManager.Instance.Initialize();
@@ -361,6 +362,7 @@ public class StarGameManager : gtGameManager
             gtTaskManager.Instance.StartCategory(TaskTypes.Quest, gtHelpers.Hash("quest_task"), 0, int.MaxValue);
         }
 
+		gtSingleton<QuestDataManager>.Create();
 		if (QuestDataManager.Exists() )
 		{
 			QuestDataManager.Instance.Initialize();
