@@ -1,13 +1,12 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Zenmetor.Plugins.ZenmetorAnalytics;
 using ZenroVel.Tests.Start;
 
 namespace ZenroVel.Tests.Services
 {
-    /// <summary>Analytics: the events the game raises, as the analytics bridge keeps them.</summary>
+    /// <summary>Analytics and crash reporting: what the game hands the bridges, as they keep it on this machine.</summary>
     [Collection(StartedProgram.Collection)]
     public class AnalyticsTests
     {
@@ -62,6 +61,25 @@ namespace ZenroVel.Tests.Services
             {
                 PlayerPrefs.DeleteKey("DisableAnalytics");
                 Object.Destroy(button);
+            }
+        }
+    
+        [Fact]
+        public void A_scene_change_leaves_a_breadcrumb_with_the_crash_reporter()
+        {
+            string target = Application.loadedLevelName == "NYC_Studio_Room01" ? "character_creation" : "NYC_Studio_Room01";
+            System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+            Application.LogCallback log = (text, stack, type) => lines.Add(text);
+            Application.logMessageReceived += log;
+            try
+            {
+                TransitionSceneLoader.LoadScene(target);
+                Assert.True(program.RunUntil(() => Application.loadedLevelName == target && !StarGameManager.Instance.IsLoading));
+                Assert.Contains("Crittercism: breadcrumb Scene Transition: " + target, lines);
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
             }
         }
     }
