@@ -1045,7 +1045,6 @@ namespace pellaNo.Manager
             yield return null;
 
 
-            gtSingleton<QuestDataManager>.Create();
             gtSingleton<ChatDataManager>.Create();
             if (gtSingleton<ChatDataManager>.Exists())
                 gtSingleton<ChatDataManager>.PostLoad();
