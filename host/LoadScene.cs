@@ -46,6 +46,16 @@ namespace ZenroVelHost
                 manager.AddComponent(t);
             StarGameManager game = manager.GetComponent<StarGameManager>();
             game.m_Player = manager.GetComponent<StarPlayerInfo>();
+            // The currencies costs and rewards name (StarPlayerInfo's CheckCost, SpendCost, SetCurrency).
+            game.currencyTypes = new[] { "cash", "prem", "tc", "energy", "contact", "inspiration" };
+            // The texture atlases the game draws into: the store's cards, special pages and the
+            // characters' overflow page (AtlasManager reserves these three names).
+            game.textureAtlases = new[]
+            {
+                new TextureAtlasInfo { atlasName = "store" },
+                new TextureAtlasInfo { atlasName = "special", size = new Vector2(512f, 512f) },
+                new TextureAtlasInfo { atlasName = "overflow" },
+            };
             game.transitionInfo.transitionObject = TransitionPrefab();
             game.taskManager = Prefab<gtTaskManager>("gtTaskManager");
             game.projectManager = Prefab<ProjectManager>("ProjectManager");

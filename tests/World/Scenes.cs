@@ -76,7 +76,8 @@ namespace ZenroVel.Tests.World
             hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
             hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
             hud.cribShop = Ui.Make<CribShopController>("CribShop", t);
-            hud.clothingShop = Ui.Make<ClothingShopController>("ClothingShop", t);
+            hud.clothingShop = ClothingShop(t);
+            hud.Clothing.CustomizeBtn = Ui.Button(hud.Clothing.transform, "CustomizeBtn", hud.clothingShop.Open);
             hud.scriptFade = Ui.Make<StarImageFade>("ScriptFade", t);
             hud.chatPanel = Ui.Make("ChatPanel", t);
             hud.chatTypingField = Ui.Make("ChatTypingField", hud.chatPanel.transform, typeof(InputField));
@@ -88,7 +89,7 @@ namespace ZenroVel.Tests.World
             hud.chatPlayersScrollList = Ui.Make<StarScrollListUI>("ChatPlayersList", t);
             hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
             hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
-            hud.dialogPopups = Popups(t);
+            hud.dialogPopups = Popups(root);
             hud.cribShopButton = Ui.Make("CribShopButton", t);
             hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
             hud.quickChatInterface = Ui.Make("QuickChat", t);
@@ -104,7 +105,7 @@ namespace ZenroVel.Tests.World
             foreach (HudQuestActiveView active in root.GetComponentsInChildren<HudQuestActiveView>(true))
                 active.GetComponentsInChildren<HudQuestObjectiveView>(true)[0].transform.SetParent(t, false);
             hud.cribShop.gameObject.SetActive(false);
-            hud.clothingShop.gameObject.SetActive(false);
+            hud.quickChatInterface.SetActive(false);
             root.SetActive(true);
         }
 
@@ -118,6 +119,17 @@ namespace ZenroVel.Tests.World
                 throw new TimeoutException("not in " + scene + " but " + Application.loadedLevelName);
         }
 
+        /// <summary>
+        /// In the player's crib room with the HUD, every HUD button enabled (as the tutorial's
+        /// script enables them once it is done).
+        /// </summary>
+        public static HudManagerView InCrib(StartedProgram program)
+        {
+            GoTo(program, Crib);
+            pellaNo.Manager.gtGameManager.instance.EventHandler.RaiseEvent(pellaNo.EEnableHud_Type.EnableAll);
+            return UnityEngine.Object.FindObjectOfType<HudManagerView>();
+        }
+
         // character_creation: the creation screen with its two display characters, its popups and
         // the loader of the first level.
         static void MakeCreation()
@@ -128,7 +140,7 @@ namespace ZenroVel.Tests.World
             screen.SetActive(false);
             StarPlayerCreation creation = screen.AddComponent<StarPlayerCreation>();
             creation.firstLevelName = Crib;
-            creation.popupsView = Popups(canvas.transform);
+            creation.popupsView = Popups(canvas);
             creation.popupCanvas = canvas.GetComponent<Canvas>();
             creation.girlSpawner = Spawner(canvas.transform, "GirlSpawner", "girl", DisplayCharacter("NPC Character"));
             creation.guySpawner = Spawner(canvas.transform, "GuySpawner", "guy", DisplayCharacter("NPC Guy Character"));
@@ -146,24 +158,109 @@ namespace ZenroVel.Tests.World
             return spawner;
         }
 
-        /// <summary>A display character: its front spine (the skeleton, its renderer, the game's spine component).</summary>
+        // The clothing shop: its panel (ObjectSelect) with the category tabs, the card list, the colour
+        // list, the confirm button, the cart (confirm panel) and the preview character's spawner.
+        static ClothingShopController ClothingShop(Transform hud)
+        {
+            ClothingShopController shop = Ui.Make<ClothingShopController>("ClothingShop", hud);
+            Transform panel = Ui.Make("ObjectSelect", shop.transform).transform;
+            panel.gameObject.SetActive(false);
+            shop.scrollList = ScrollList(panel, "CardList", ShopCard(), 4);
+            Ui.Set(shop, "colorScrollList", ScrollList(Ui.Make("ColorPanel", panel).transform, "ColorList", ShopCard(), 6));
+            GameObject[] tabs = new GameObject[(int)ClothingMajorCategory.NumCategories];
+            GameObject[] flags = new GameObject[tabs.Length];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                StarButton tab = Ui.Make<StarButton>(((ClothingMajorCategory)i).ToString(), panel);
+                ChangeClothingShopCategory change = tab.gameObject.AddComponent<ChangeClothingShopCategory>();
+                change.shopController = shop;
+                change.MajorCategory = (ClothingMajorCategory)i;
+                UnityEventTools.AddPersistentListener(tab.onClick, change.Change);
+                tabs[i] = tab.gameObject;
+                flags[i] = Ui.Make("New", tab.transform);
+            }
+            Ui.Set(shop, "MajorCategories", tabs);
+            Ui.Set(shop, "MajorCategoryNewFlags", flags);
+            Ui.Set(shop, "MinorCategories", new GameObject[0]);
+            Ui.Button(panel, "Btn Confirm", shop.OnConfirmChanges);
+            Ui.Button(panel, "Btn Cancel", shop.Cancel);
+            StarDisplayCharacterSpawner spawner = Ui.Make<StarDisplayCharacterSpawner>("CharacterSpawner", panel);
+            Ui.Set(spawner, "girl", DisplayCharacter("NPC Character"));
+            Ui.Set(spawner, "guy", DisplayCharacter("NPC Guy Character"));
+            Ui.Set(spawner, "overrideSortingLayer", string.Empty);
+            Ui.Set(shop, "charSpawner", spawner);
+            foreach (string name in new[] { "confirmPanel", "confirmPanelGifting" })
+            {
+                GameObject main = Ui.Make(name, panel);
+                main.SetActive(false);
+                Transform content = Ui.Make("Confirm Panel Content", main.transform).transform;
+                UnityEventTools.AddBoolPersistentListener(Ui.Button(content, "Btn Leave").onClick, main.SetActive, false);
+                Ui.Button(content, "Btn Buy", shop.ProcessPurchase);
+                object view = typeof(ClothingShopController).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).FieldType
+                    .GetConstructor(System.Type.EmptyTypes).Invoke(null);
+                Ui.Set(view, "MainPanel", main);
+                Ui.Set(view, "ScrollList", ScrollList(content, "CartList", ShopCard(), 1));
+                Ui.Set(shop, name, view);
+            }
+            Ui.Fill(shop);
+            return shop;
+        }
+
+        /// <summary>A list of cards (a scroll view with its content) showing about two rows of perLine cards.</summary>
+        static StarScrollListUI ScrollList(Transform parent, string name, StarScrollListUIEntry entry, int perLine)
+        {
+            GameObject go = Ui.Make(name, parent);
+            ((RectTransform)go.transform).sizeDelta = new Vector2(perLine * 100, 200);
+            ScrollRect view = go.AddComponent<ScrollRect>();
+            view.content = (RectTransform)Ui.Make("Content", go.transform).transform;
+            StarScrollListUI list = go.AddComponent<StarScrollListUI>();
+            list.scrollRect = view;
+            list.prefab = entry;
+            list.numRows = perLine;
+            return list;
+        }
+
+        /// <summary>A shop card: its button, icon, price, lock and the other badges.</summary>
+        static ShopCardController ShopCard()
+        {
+            ShopCardController card = Ui.Prefab("ShopCard").AddComponent<ShopCardController>();
+            ((RectTransform)card.transform).sizeDelta = new Vector2(100, 100);
+            return Ui.Fill(card, 0);
+        }
+
+        /// <summary>A display character: its front and back spines (the skeleton, its renderer, the game's spine component).</summary>
         public static GameObject DisplayCharacter(string name)
         {
             GameObject root = Ui.Prefab(name);
-            GameObject front = Ui.Make("Front", root.transform);
-            Ui.Skeleton(front);
-            front.AddComponent<StarSpineComponent>();
-            Ui.Set(root.AddComponent<TelrotecDisplayCharacterController>(), "frontSpine", front.GetComponent<StarSpineComponent>());
+            TelrotecDisplayCharacterController display = root.AddComponent<TelrotecDisplayCharacterController>();
+            foreach (string side in new[] { "front", "back" })
+            {
+                GameObject spine = Ui.Make(side, root.transform);
+                Ui.Skeleton(spine);
+                Ui.Set(display, side + "Spine", spine.AddComponent<StarSpineComponent>());
+            }
             return root;
         }
 
-        /// <summary>The popups' view and its dialog prefabs.</summary>
-        public static DialogPopupsView Popups(Transform parent)
+        /// <summary>The popups' view (on the canvas the popups go on) and its dialog prefabs.</summary>
+        public static DialogPopupsView Popups(GameObject canvas)
         {
-            DialogPopupsView view = Ui.Make<DialogPopupsView>("DialogPopups", parent);
+            DialogPopupsView view = canvas.AddComponent<DialogPopupsView>();
             Ui.Set(view, "genericDialogSmall", GenericDialog("GenericDialogSmall"));
             Ui.Set(view, "genericDialogLarge", GenericDialog("GenericDialogLarge"));
+            Ui.Set(view, "levelupDialog", LevelUpDialog());
             return view;
+        }
+
+        // The level-up popup: its texts, and the collect button of its footer.
+        static GameObject LevelUpDialog()
+        {
+            GameObject root = Ui.Prefab("LevelUpDialog");
+            LevelupPopupView view = root.AddComponent<LevelupPopupView>();
+            Ui.Set(view, "cards", new LevelUpCard[0]);
+            Transform footer = Ui.Make("footer", Ui.Make("bg_popup", Ui.Make("LevelUp Panel", root.transform).transform).transform).transform;
+            Ui.Button(footer, "collect_rewards_btn", view.CollectClicked);
+            return root;
         }
 
         static GameObject GenericDialog(string name)
