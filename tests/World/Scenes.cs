@@ -1,6 +1,7 @@
 using System;
 using UnityEditor.Events;
 using UnityEngine;
+using Camera = UnityEngine.Camera;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using ZenroVel.Tests.Start;
@@ -26,6 +27,7 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
+            MakeFurniture();
             SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
             if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
                 Make(Application.loadedLevelName);
@@ -41,11 +43,68 @@ namespace ZenroVel.Tests.World
                 MakeHud();
         }
 
-        // The player's crib room.
+        /// <summary>The furniture the crib store sells, as prefabs under Resources' CribObjects (name, footprint).</summary>
+        static readonly string[] Furniture = { "electronic_001_1_2_starter", "couch_001_2_1", "lamp_001_1_1", "statue_001_1_1" };
+
+        // The player's crib room: the iso scene with its camera, its 8x8 grid with the level the
+        // furniture stands on, the placement input and the furniture's buttons.
         static void MakeCrib()
         {
             new GameObject("Location", typeof(pellaNo.GameSystems.Location));
-            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+            GameObject scene = Ui.Make("IsoScene", null);
+            scene.SetActive(false);
+            scene.AddComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+            Camera(scene.transform);
+            GameObject gridObject = Ui.Make("IsoGrid", scene.transform);
+            IsoGrid grid = gridObject.AddComponent<IsoGrid>();
+            // the obstacle per tile that the grid draws in order of (the spawner wakes first)
+            TestIsoGridNavObstacleSpawner obstacles = scene.AddComponent<TestIsoGridNavObstacleSpawner>();
+            Ui.Set(obstacles, "Grid", grid);
+            GridObstacleCollider obstacle = Ui.Prefab("Obstacle", typeof(NavMeshObstacle), typeof(BoxCollider)).AddComponent<GridObstacleCollider>();
+            obstacle.collider = obstacle.GetComponent<BoxCollider>();
+            Ui.Set(obstacles, "obstaclePrefab", obstacle.gameObject);
+            grid.SizeX = grid.SizeY = 8;
+            grid.Level = Ui.Make("Level", gridObject.transform);
+            grid.ObjectPlacementPrefab = Ui.Fill(Ui.Prefab("ObjectPlacement").AddComponent<ObjectPlacementController>(), 0).gameObject;
+            grid.ObjectSelectionPrefab = Ui.Fill(Ui.Prefab("ObjectSelection").AddComponent<ObjectSelectionController>(), 0).gameObject;
+            grid.EditorTilePrefab = Ui.Prefab("EditorTile");
+            grid.OnGridChanged();
+            for (int x = 0; x < grid.SizeX; x++)
+                for (int y = 0; y < grid.SizeY; y++)
+                    grid.GetTileData(x, y).ForceUpgradeData();
+            PlacementGridInput input = Ui.Make("PlacementGridInput", gridObject.transform, typeof(MeshRenderer)).AddComponent<PlacementGridInput>();
+            input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
+            scene.SetActive(true);
+        }
+
+        // The scene's camera: the main, orthographic camera with its zoom, pan and drag input.
+        static void Camera(Transform scene)
+        {
+            GameObject go = Ui.Make("Telrotec Camera", scene, typeof(Camera));
+            go.tag = "MainCamera";
+            go.GetComponent<Camera>().orthographic = true;
+            StarSimpleDragGesture drag = go.AddComponent<StarSimpleDragGesture>();
+            CameraZoomController zoom = go.AddComponent<CameraZoomController>();
+            zoom.zoomInput = go.AddComponent<StarSimplePinchGesture>();
+            StarIsoPanner panner = go.AddComponent<StarIsoPanner>();
+            panner.dragInput = drag;
+            panner.bounds = Ui.Make("Bounds", scene, typeof(BoxCollider)).GetComponent<BoxCollider>();
+            panner.bounds.extents = new Vector3(40f, 30f, 0.5f);
+            PriveniaCameraController controller = go.AddComponent<PriveniaCameraController>();
+            Ui.Set(controller, "zoom", zoom);
+            Ui.Set(controller, "panner", panner);
+            Ui.Set(controller, "dragGesture", drag);
+        }
+
+        static void MakeFurniture()
+        {
+            foreach (string name in Furniture)
+            {
+                string[] size = name.Split('_');
+                GridEntity entity = Ui.Prefab(name, typeof(SpriteRenderer), typeof(BoxCollider)).AddComponent<GridEntity>();
+                entity.footprint = new GridEntity.EntityFootprint(int.Parse(size[2]), int.Parse(size[3]));
+                Resources.SetPrefab("CribObjects/" + name, entity.gameObject);
+            }
         }
 
         // MainHud: the HUD canvas with its views, shops and popups.
@@ -75,7 +134,8 @@ namespace ZenroVel.Tests.World
             hud.PhoneNotification = Ui.Make<HudPhoneNotificationView>("PhoneNotification", t);
             hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
             hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
-            hud.cribShop = Ui.Make<CribShopController>("CribShop", t);
+            hud.cribShop = CribShop(t);
+            hud.CustomizeCrib.CustomizeBtn = Ui.Button(hud.CustomizeCrib.transform, "CustomizeBtn", hud.CustomizeCrib.OnCustomizeButtonClicked);
             hud.clothingShop = ClothingShop(t);
             hud.Clothing.CustomizeBtn = Ui.Button(hud.Clothing.transform, "CustomizeBtn", hud.clothingShop.Open);
             hud.scriptFade = Ui.Make<StarImageFade>("ScriptFade", t);
@@ -107,6 +167,15 @@ namespace ZenroVel.Tests.World
             hud.cribShop.gameObject.SetActive(false);
             hud.quickChatInterface.SetActive(false);
             root.SetActive(true);
+        }
+
+        /// <summary>Leaves the scene the program is in and enters it again.</summary>
+        public static void Reenter(StartedProgram program)
+        {
+            string scene = Application.loadedLevelName;
+            TransitionSceneLoader.LoadScene(scene);
+            if (!program.RunUntil(() => Application.loadedLevelName == "TransitionScene") || !program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsTransitionActive()))
+                throw new TimeoutException("the scene was not entered again");
         }
 
         /// <summary>Runs frames until the program is in the scene and done loading it; goes there first when it is elsewhere.</summary>
@@ -156,6 +225,30 @@ namespace ZenroVel.Tests.World
             Ui.Set(spawner, field, prefab);
             Ui.Set(spawner, "overrideSortingLayer", string.Empty);
             return spawner;
+        }
+
+        // The crib shop: its category tabs, its card list, its opening animator.
+        static CribShopController CribShop(Transform hud)
+        {
+            CribShopController shop = Ui.Make<CribShopController>("CribShop", hud);
+            shop.gameObject.AddComponent<CanvasGroup>();
+            shop.scrollList = ScrollList(shop.transform, "CardList", ShopCard(), 4);
+            for (int i = 0; i < shop.MajorCategories.Length; i++)
+            {
+                StarButton tab = Ui.Make<StarButton>(((FurnitureMajorCategory)i).ToString(), shop.transform);
+                ChangeFurnitureShopCategory change = tab.gameObject.AddComponent<ChangeFurnitureShopCategory>();
+                change.shopController = shop;
+                change.MajorCategory = (FurnitureMajorCategory)i;
+                UnityEventTools.AddPersistentListener(tab.onClick, change.Change);
+                shop.MajorCategories[i] = tab.gameObject;
+            }
+            for (int i = 0; i < shop.MinorCategories.Length; i++)
+                shop.MinorCategories[i] = Ui.Make("Minor" + i, shop.transform);
+            shop.animators = new System.Collections.Generic.List<Animator> { shop.gameObject.AddComponent<Animator>() };
+            shop.buyButton = Ui.Button(shop.transform, "Btn Buy", shop.StartPlacingObject);
+            Ui.Button(shop.transform, "Btn Close", shop.Close);
+            Ui.Fill(shop);
+            return shop;
         }
 
         // The clothing shop: its panel (ObjectSelect) with the category tabs, the card list, the colour
