@@ -63,8 +63,9 @@ namespace ZenroVelHost
             for (int i = 0; i < AdditionalComponents.Length; i++)
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
+            manager.GetComponent<StarSFXManager>().triggerDefs = new[] { new StarSFXManager.SFXTriggerDef { triggerID = sfxTriggerEvent.OnConfirm, sfxFileName = "ui_confirm" } };
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
-            scripts.DefaultPackages = new[] { "Tutorial" };
+            scripts.DefaultPackages = new[] { "Tutorial", "Story" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
             // Scenes without the HUD: their scene triggers do not wait for it.
             scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
@@ -72,6 +73,7 @@ namespace ZenroVelHost
             UISceneManager ui = manager.GetComponent<UISceneManager>();
             ui.CribUIScenes = ui.InteriorUIScenes = ui.ExteriorUIScenes = new[] { HudSceneName };
             ui.IgnoreScenes = new[] { Name, TransitionSceneName };
+            manager.GetComponent<StarNPCPrefabManager>().npcAssetList = Resources.Load<NPCList>("GameContent/NPCs/NPC List");
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");
