@@ -27,6 +27,7 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
+            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { DooberCanvas() };
             MakeFurniture();
             SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
             if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
@@ -74,6 +75,8 @@ namespace ZenroVel.Tests.World
                     grid.GetTileData(x, y).ForceUpgradeData();
             PlacementGridInput input = Ui.Make("PlacementGridInput", gridObject.transform, typeof(MeshRenderer)).AddComponent<PlacementGridInput>();
             input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
+            // the desk the player taps to start a studio session (the Projects script's button)
+            Ui.Make<StarButton>("StudioDesk", null);
             scene.SetActive(true);
         }
 
@@ -125,6 +128,8 @@ namespace ZenroVel.Tests.World
             hud.Sales = Ui.Make<HudSongSales>("Sales", t);
             hud.Location = Ui.Make<HudLocationView>("Location", t);
             hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
+            Ui.Set(hud.ObjectiveView, "questPrefab", QuestPrefab());
+            Ui.Set(hud.ObjectiveView, "questContainer", Ui.Make<VerticalLayoutGroup>("QuestContainer", hud.ObjectiveView.transform));
             hud.Clothing = Ui.Make<HudCustomizeView>("Clothing", t);
             hud.CustomizeCrib = Ui.Make<HudCustomizeCribView>("CustomizeCrib", t);
             hud.BeatbookBtn = Ui.Make("BeatbookBtn", t).transform;
@@ -342,7 +347,58 @@ namespace ZenroVel.Tests.World
             Ui.Set(view, "genericDialogSmall", GenericDialog("GenericDialogSmall"));
             Ui.Set(view, "genericDialogLarge", GenericDialog("GenericDialogLarge"));
             Ui.Set(view, "levelupDialog", LevelUpDialog());
+            Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
             return view;
+        }
+
+        // The project-complete popup: stars, rewards, the song sales panel and its OK button.
+        static GameObject ProjectCompleteDialog()
+        {
+            GameObject root = Ui.Prefab("ProjectCompleteDialog");
+            ProjectCompletePopupView view = root.AddComponent<ProjectCompletePopupView>();
+            view.closebtn = (RectTransform)Ui.Make("closebtn", root.transform).transform;
+            Ui.Fill(view);
+            UnityEventTools.AddObjectPersistentListener<RectTransform>(Ui.Button(root.transform, "projectComplete_btn_ok").onClick, view.OkClicked, view.closebtn);
+            return root;
+        }
+
+        // SystemDoob, the canvas every game scene gets (UISceneManager's CanvasPrefabs): the reward
+        // pickups (doobers), their spawner with one pickup prefab a reward type, their queue and paths.
+        static GameObject DooberCanvas()
+        {
+            GameObject root = Ui.Prefab("SystemDoob", typeof(Canvas));
+            DooberParticleManager doobers = root.AddComponent<DooberParticleManager>();
+            doobers.canvas = root.GetComponent<Canvas>();
+            doobers.dooberCamera = Ui.Make("DooberCamera", root.transform, typeof(Camera)).GetComponent<Camera>();
+            doobers.dooberSpawner = Ui.Make<DooberSpawner>("Spawner", root.transform);
+            System.Array types = System.Enum.GetValues(typeof(RewardAmountsManager.RewardTypes));
+            doobers.dooberSpawner.dooberPrefabs = new DooberSpawner.DooberPrefab[types.Length];
+            for (int i = 0; i < types.Length; i++)
+            {
+                GameObject doober = Ui.Prefab("Doober_" + types.GetValue(i), typeof(UnityEngine.EventSystems.EventTrigger), typeof(DooberElement));
+                doobers.dooberSpawner.dooberPrefabs[i] = new DooberSpawner.DooberPrefab { rewardType = (RewardAmountsManager.RewardTypes)types.GetValue(i), prefab = (RectTransform)doober.transform };
+            }
+            doobers.DooberQueue = Ui.Make<DooberQueue>("Queue", root.transform);
+            doobers.DooberQueue.DooberQueueContainer = (RectTransform)Ui.Make("Container", doobers.DooberQueue.transform).transform;
+            doobers.DooberQueue.numOfSpawnPos = 3;
+            doobers.DooberQueue.queueAnchorPositions = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+                doobers.DooberQueue.queueAnchorPositions[i] = Ui.Make("Anchor" + i, doobers.DooberQueue.DooberQueueContainer);
+            doobers.bubbleMove = new DooberParticleManager.BubbleMove { MoveDuration = 0.2f };
+            doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f };
+            doobers.toCurrencyMove = new DooberParticleManager.ToCurrencyPathMove { path = new System.Collections.Generic.List<RectTransform>(), durationSpeed = 0.3f };
+            return root;
+        }
+
+        // A quest of the HUD's objective list, and the objective line it makes for each objective.
+        static HudQuestView QuestPrefab()
+        {
+            HudQuestObjectiveView objective = Ui.Prefab("Objective").AddComponent<HudQuestObjectiveView>();
+            Ui.Fill(objective);
+            Ui.Button(objective.transform.Find("rushPanel"), "RushButton");
+            HudQuestView quest = Ui.Prefab("Quest").AddComponent<HudQuestView>();
+            Ui.Set(quest, "objectivesPrefab", (RectTransform)objective.transform);
+            return Ui.Fill(quest);
         }
 
         // The level-up popup: its texts, and the collect button of its footer.

@@ -283,4 +283,9 @@ namespace UnityEngine.UI
     public abstract class LayoutGroup : UIBehaviour
     {
     }
+
+    // The layout group a scene puts on a list's container (nothing is laid out here).
+    public class VerticalLayoutGroup : LayoutGroup
+    {
+    }
 }
