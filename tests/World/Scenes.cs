@@ -1,6 +1,7 @@
 using System;
 using UnityEditor.Events;
 using UnityEngine;
+using Camera = UnityEngine.Camera;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using ZenroVel.Tests.Start;
@@ -26,6 +27,8 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
+            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { DooberCanvas() };
+            MakeFurniture();
             SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
             if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
                 Make(Application.loadedLevelName);
@@ -41,11 +44,70 @@ namespace ZenroVel.Tests.World
                 MakeHud();
         }
 
-        // The player's crib room.
+        /// <summary>The furniture the crib store sells, as prefabs under Resources' CribObjects (name, footprint).</summary>
+        static readonly string[] Furniture = { "electronic_001_1_2_starter", "couch_001_2_1", "lamp_001_1_1", "statue_001_1_1" };
+
+        // The player's crib room: the iso scene with its camera, its 8x8 grid with the level the
+        // furniture stands on, the placement input and the furniture's buttons.
         static void MakeCrib()
         {
             new GameObject("Location", typeof(pellaNo.GameSystems.Location));
-            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+            GameObject scene = Ui.Make("IsoScene", null);
+            scene.SetActive(false);
+            scene.AddComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Crib;
+            Camera(scene.transform);
+            GameObject gridObject = Ui.Make("IsoGrid", scene.transform);
+            IsoGrid grid = gridObject.AddComponent<IsoGrid>();
+            // the obstacle per tile that the grid draws in order of (the spawner wakes first)
+            TestIsoGridNavObstacleSpawner obstacles = scene.AddComponent<TestIsoGridNavObstacleSpawner>();
+            Ui.Set(obstacles, "Grid", grid);
+            GridObstacleCollider obstacle = Ui.Prefab("Obstacle", typeof(NavMeshObstacle), typeof(BoxCollider)).AddComponent<GridObstacleCollider>();
+            obstacle.collider = obstacle.GetComponent<BoxCollider>();
+            Ui.Set(obstacles, "obstaclePrefab", obstacle.gameObject);
+            grid.SizeX = grid.SizeY = 8;
+            grid.Level = Ui.Make("Level", gridObject.transform);
+            grid.ObjectPlacementPrefab = Ui.Fill(Ui.Prefab("ObjectPlacement").AddComponent<ObjectPlacementController>(), 0).gameObject;
+            grid.ObjectSelectionPrefab = Ui.Fill(Ui.Prefab("ObjectSelection").AddComponent<ObjectSelectionController>(), 0).gameObject;
+            grid.EditorTilePrefab = Ui.Prefab("EditorTile");
+            grid.OnGridChanged();
+            for (int x = 0; x < grid.SizeX; x++)
+                for (int y = 0; y < grid.SizeY; y++)
+                    grid.GetTileData(x, y).ForceUpgradeData();
+            PlacementGridInput input = Ui.Make("PlacementGridInput", gridObject.transform, typeof(MeshRenderer)).AddComponent<PlacementGridInput>();
+            input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
+            // the desk the player taps to start a studio session (the Projects script's button)
+            Ui.Make<StarButton>("StudioDesk", null);
+            scene.SetActive(true);
+        }
+
+        // The scene's camera: the main, orthographic camera with its zoom, pan and drag input.
+        static void Camera(Transform scene)
+        {
+            GameObject go = Ui.Make("Telrotec Camera", scene, typeof(Camera));
+            go.tag = "MainCamera";
+            go.GetComponent<Camera>().orthographic = true;
+            StarSimpleDragGesture drag = go.AddComponent<StarSimpleDragGesture>();
+            CameraZoomController zoom = go.AddComponent<CameraZoomController>();
+            zoom.zoomInput = go.AddComponent<StarSimplePinchGesture>();
+            StarIsoPanner panner = go.AddComponent<StarIsoPanner>();
+            panner.dragInput = drag;
+            panner.bounds = Ui.Make("Bounds", scene, typeof(BoxCollider)).GetComponent<BoxCollider>();
+            panner.bounds.extents = new Vector3(40f, 30f, 0.5f);
+            PriveniaCameraController controller = go.AddComponent<PriveniaCameraController>();
+            Ui.Set(controller, "zoom", zoom);
+            Ui.Set(controller, "panner", panner);
+            Ui.Set(controller, "dragGesture", drag);
+        }
+
+        static void MakeFurniture()
+        {
+            foreach (string name in Furniture)
+            {
+                string[] size = name.Split('_');
+                GridEntity entity = Ui.Prefab(name, typeof(SpriteRenderer), typeof(BoxCollider)).AddComponent<GridEntity>();
+                entity.footprint = new GridEntity.EntityFootprint(int.Parse(size[2]), int.Parse(size[3]));
+                Resources.SetPrefab("CribObjects/" + name, entity.gameObject);
+            }
         }
 
         // MainHud: the HUD canvas with its views, shops and popups.
@@ -66,6 +128,8 @@ namespace ZenroVel.Tests.World
             hud.Sales = Ui.Make<HudSongSales>("Sales", t);
             hud.Location = Ui.Make<HudLocationView>("Location", t);
             hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
+            Ui.Set(hud.ObjectiveView, "questPrefab", QuestPrefab());
+            Ui.Set(hud.ObjectiveView, "questContainer", Ui.Make<VerticalLayoutGroup>("QuestContainer", hud.ObjectiveView.transform));
             hud.Clothing = Ui.Make<HudCustomizeView>("Clothing", t);
             hud.CustomizeCrib = Ui.Make<HudCustomizeCribView>("CustomizeCrib", t);
             hud.BeatbookBtn = Ui.Make("BeatbookBtn", t).transform;
@@ -75,8 +139,10 @@ namespace ZenroVel.Tests.World
             hud.PhoneNotification = Ui.Make<HudPhoneNotificationView>("PhoneNotification", t);
             hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
             hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
-            hud.cribShop = Ui.Make<CribShopController>("CribShop", t);
-            hud.clothingShop = Ui.Make<ClothingShopController>("ClothingShop", t);
+            hud.cribShop = CribShop(t);
+            hud.CustomizeCrib.CustomizeBtn = Ui.Button(hud.CustomizeCrib.transform, "CustomizeBtn", hud.CustomizeCrib.OnCustomizeButtonClicked);
+            hud.clothingShop = ClothingShop(t);
+            hud.Clothing.CustomizeBtn = Ui.Button(hud.Clothing.transform, "CustomizeBtn", hud.clothingShop.Open);
             hud.scriptFade = Ui.Make<StarImageFade>("ScriptFade", t);
             hud.chatPanel = Ui.Make("ChatPanel", t);
             hud.chatTypingField = Ui.Make("ChatTypingField", hud.chatPanel.transform, typeof(InputField));
@@ -88,7 +154,7 @@ namespace ZenroVel.Tests.World
             hud.chatPlayersScrollList = Ui.Make<StarScrollListUI>("ChatPlayersList", t);
             hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
             hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
-            hud.dialogPopups = Popups(t);
+            hud.dialogPopups = Popups(root);
             hud.cribShopButton = Ui.Make("CribShopButton", t);
             hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
             hud.quickChatInterface = Ui.Make("QuickChat", t);
@@ -104,8 +170,17 @@ namespace ZenroVel.Tests.World
             foreach (HudQuestActiveView active in root.GetComponentsInChildren<HudQuestActiveView>(true))
                 active.GetComponentsInChildren<HudQuestObjectiveView>(true)[0].transform.SetParent(t, false);
             hud.cribShop.gameObject.SetActive(false);
-            hud.clothingShop.gameObject.SetActive(false);
+            hud.quickChatInterface.SetActive(false);
             root.SetActive(true);
+        }
+
+        /// <summary>Leaves the scene the program is in and enters it again.</summary>
+        public static void Reenter(StartedProgram program)
+        {
+            string scene = Application.loadedLevelName;
+            TransitionSceneLoader.LoadScene(scene);
+            if (!program.RunUntil(() => Application.loadedLevelName == "TransitionScene") || !program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsTransitionActive()))
+                throw new TimeoutException("the scene was not entered again");
         }
 
         /// <summary>Runs frames until the program is in the scene and done loading it; goes there first when it is elsewhere.</summary>
@@ -118,6 +193,17 @@ namespace ZenroVel.Tests.World
                 throw new TimeoutException("not in " + scene + " but " + Application.loadedLevelName);
         }
 
+        /// <summary>
+        /// In the player's crib room with the HUD, every HUD button enabled (as the tutorial's
+        /// script enables them once it is done).
+        /// </summary>
+        public static HudManagerView InCrib(StartedProgram program)
+        {
+            GoTo(program, Crib);
+            pellaNo.Manager.gtGameManager.instance.EventHandler.RaiseEvent(pellaNo.EEnableHud_Type.EnableAll);
+            return UnityEngine.Object.FindObjectOfType<HudManagerView>();
+        }
+
         // character_creation: the creation screen with its two display characters, its popups and
         // the loader of the first level.
         static void MakeCreation()
@@ -128,7 +214,7 @@ namespace ZenroVel.Tests.World
             screen.SetActive(false);
             StarPlayerCreation creation = screen.AddComponent<StarPlayerCreation>();
             creation.firstLevelName = Crib;
-            creation.popupsView = Popups(canvas.transform);
+            creation.popupsView = Popups(canvas);
             creation.popupCanvas = canvas.GetComponent<Canvas>();
             creation.girlSpawner = Spawner(canvas.transform, "GirlSpawner", "girl", DisplayCharacter("NPC Character"));
             creation.guySpawner = Spawner(canvas.transform, "GuySpawner", "guy", DisplayCharacter("NPC Guy Character"));
@@ -146,24 +232,184 @@ namespace ZenroVel.Tests.World
             return spawner;
         }
 
-        /// <summary>A display character: its front spine (the skeleton, its renderer, the game's spine component).</summary>
+        // The crib shop: its category tabs, its card list, its opening animator.
+        static CribShopController CribShop(Transform hud)
+        {
+            CribShopController shop = Ui.Make<CribShopController>("CribShop", hud);
+            shop.gameObject.AddComponent<CanvasGroup>();
+            shop.scrollList = ScrollList(shop.transform, "CardList", ShopCard(), 4);
+            for (int i = 0; i < shop.MajorCategories.Length; i++)
+            {
+                StarButton tab = Ui.Make<StarButton>(((FurnitureMajorCategory)i).ToString(), shop.transform);
+                ChangeFurnitureShopCategory change = tab.gameObject.AddComponent<ChangeFurnitureShopCategory>();
+                change.shopController = shop;
+                change.MajorCategory = (FurnitureMajorCategory)i;
+                UnityEventTools.AddPersistentListener(tab.onClick, change.Change);
+                shop.MajorCategories[i] = tab.gameObject;
+            }
+            for (int i = 0; i < shop.MinorCategories.Length; i++)
+                shop.MinorCategories[i] = Ui.Make("Minor" + i, shop.transform);
+            shop.animators = new System.Collections.Generic.List<Animator> { shop.gameObject.AddComponent<Animator>() };
+            shop.buyButton = Ui.Button(shop.transform, "Btn Buy", shop.StartPlacingObject);
+            Ui.Button(shop.transform, "Btn Close", shop.Close);
+            Ui.Fill(shop);
+            return shop;
+        }
+
+        // The clothing shop: its panel (ObjectSelect) with the category tabs, the card list, the colour
+        // list, the confirm button, the cart (confirm panel) and the preview character's spawner.
+        static ClothingShopController ClothingShop(Transform hud)
+        {
+            ClothingShopController shop = Ui.Make<ClothingShopController>("ClothingShop", hud);
+            Transform panel = Ui.Make("ObjectSelect", shop.transform).transform;
+            panel.gameObject.SetActive(false);
+            shop.scrollList = ScrollList(panel, "CardList", ShopCard(), 4);
+            Ui.Set(shop, "colorScrollList", ScrollList(Ui.Make("ColorPanel", panel).transform, "ColorList", ShopCard(), 6));
+            GameObject[] tabs = new GameObject[(int)ClothingMajorCategory.NumCategories];
+            GameObject[] flags = new GameObject[tabs.Length];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                StarButton tab = Ui.Make<StarButton>(((ClothingMajorCategory)i).ToString(), panel);
+                ChangeClothingShopCategory change = tab.gameObject.AddComponent<ChangeClothingShopCategory>();
+                change.shopController = shop;
+                change.MajorCategory = (ClothingMajorCategory)i;
+                UnityEventTools.AddPersistentListener(tab.onClick, change.Change);
+                tabs[i] = tab.gameObject;
+                flags[i] = Ui.Make("New", tab.transform);
+            }
+            Ui.Set(shop, "MajorCategories", tabs);
+            Ui.Set(shop, "MajorCategoryNewFlags", flags);
+            Ui.Set(shop, "MinorCategories", new GameObject[0]);
+            Ui.Button(panel, "Btn Confirm", shop.OnConfirmChanges);
+            Ui.Button(panel, "Btn Cancel", shop.Cancel);
+            StarDisplayCharacterSpawner spawner = Ui.Make<StarDisplayCharacterSpawner>("CharacterSpawner", panel);
+            Ui.Set(spawner, "girl", DisplayCharacter("NPC Character"));
+            Ui.Set(spawner, "guy", DisplayCharacter("NPC Guy Character"));
+            Ui.Set(spawner, "overrideSortingLayer", string.Empty);
+            Ui.Set(shop, "charSpawner", spawner);
+            foreach (string name in new[] { "confirmPanel", "confirmPanelGifting" })
+            {
+                GameObject main = Ui.Make(name, panel);
+                main.SetActive(false);
+                Transform content = Ui.Make("Confirm Panel Content", main.transform).transform;
+                UnityEventTools.AddBoolPersistentListener(Ui.Button(content, "Btn Leave").onClick, main.SetActive, false);
+                Ui.Button(content, "Btn Buy", shop.ProcessPurchase);
+                object view = typeof(ClothingShopController).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).FieldType
+                    .GetConstructor(System.Type.EmptyTypes).Invoke(null);
+                Ui.Set(view, "MainPanel", main);
+                Ui.Set(view, "ScrollList", ScrollList(content, "CartList", ShopCard(), 1));
+                Ui.Set(shop, name, view);
+            }
+            Ui.Fill(shop);
+            return shop;
+        }
+
+        /// <summary>A list of cards (a scroll view with its content) showing about two rows of perLine cards.</summary>
+        static StarScrollListUI ScrollList(Transform parent, string name, StarScrollListUIEntry entry, int perLine)
+        {
+            GameObject go = Ui.Make(name, parent);
+            ((RectTransform)go.transform).sizeDelta = new Vector2(perLine * 100, 200);
+            ScrollRect view = go.AddComponent<ScrollRect>();
+            view.content = (RectTransform)Ui.Make("Content", go.transform).transform;
+            StarScrollListUI list = go.AddComponent<StarScrollListUI>();
+            list.scrollRect = view;
+            list.prefab = entry;
+            list.numRows = perLine;
+            return list;
+        }
+
+        /// <summary>A shop card: its button, icon, price, lock and the other badges.</summary>
+        static ShopCardController ShopCard()
+        {
+            ShopCardController card = Ui.Prefab("ShopCard").AddComponent<ShopCardController>();
+            ((RectTransform)card.transform).sizeDelta = new Vector2(100, 100);
+            return Ui.Fill(card, 0);
+        }
+
+        /// <summary>A display character: its front and back spines (the skeleton, its renderer, the game's spine component).</summary>
         public static GameObject DisplayCharacter(string name)
         {
             GameObject root = Ui.Prefab(name);
-            GameObject front = Ui.Make("Front", root.transform);
-            Ui.Skeleton(front);
-            front.AddComponent<StarSpineComponent>();
-            Ui.Set(root.AddComponent<TelrotecDisplayCharacterController>(), "frontSpine", front.GetComponent<StarSpineComponent>());
+            TelrotecDisplayCharacterController display = root.AddComponent<TelrotecDisplayCharacterController>();
+            foreach (string side in new[] { "front", "back" })
+            {
+                GameObject spine = Ui.Make(side, root.transform);
+                Ui.Skeleton(spine);
+                Ui.Set(display, side + "Spine", spine.AddComponent<StarSpineComponent>());
+            }
             return root;
         }
 
-        /// <summary>The popups' view and its dialog prefabs.</summary>
-        public static DialogPopupsView Popups(Transform parent)
+        /// <summary>The popups' view (on the canvas the popups go on) and its dialog prefabs.</summary>
+        public static DialogPopupsView Popups(GameObject canvas)
         {
-            DialogPopupsView view = Ui.Make<DialogPopupsView>("DialogPopups", parent);
+            DialogPopupsView view = canvas.AddComponent<DialogPopupsView>();
             Ui.Set(view, "genericDialogSmall", GenericDialog("GenericDialogSmall"));
             Ui.Set(view, "genericDialogLarge", GenericDialog("GenericDialogLarge"));
+            Ui.Set(view, "levelupDialog", LevelUpDialog());
+            Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
             return view;
+        }
+
+        // The project-complete popup: stars, rewards, the song sales panel and its OK button.
+        static GameObject ProjectCompleteDialog()
+        {
+            GameObject root = Ui.Prefab("ProjectCompleteDialog");
+            ProjectCompletePopupView view = root.AddComponent<ProjectCompletePopupView>();
+            view.closebtn = (RectTransform)Ui.Make("closebtn", root.transform).transform;
+            Ui.Fill(view);
+            UnityEventTools.AddObjectPersistentListener<RectTransform>(Ui.Button(root.transform, "projectComplete_btn_ok").onClick, view.OkClicked, view.closebtn);
+            return root;
+        }
+
+        // SystemDoob, the canvas every game scene gets (UISceneManager's CanvasPrefabs): the reward
+        // pickups (doobers), their spawner with one pickup prefab a reward type, their queue and paths.
+        static GameObject DooberCanvas()
+        {
+            GameObject root = Ui.Prefab("SystemDoob", typeof(Canvas));
+            DooberParticleManager doobers = root.AddComponent<DooberParticleManager>();
+            doobers.canvas = root.GetComponent<Canvas>();
+            doobers.dooberCamera = Ui.Make("DooberCamera", root.transform, typeof(Camera)).GetComponent<Camera>();
+            doobers.dooberSpawner = Ui.Make<DooberSpawner>("Spawner", root.transform);
+            System.Array types = System.Enum.GetValues(typeof(RewardAmountsManager.RewardTypes));
+            doobers.dooberSpawner.dooberPrefabs = new DooberSpawner.DooberPrefab[types.Length];
+            for (int i = 0; i < types.Length; i++)
+            {
+                GameObject doober = Ui.Prefab("Doober_" + types.GetValue(i), typeof(UnityEngine.EventSystems.EventTrigger), typeof(DooberElement));
+                doobers.dooberSpawner.dooberPrefabs[i] = new DooberSpawner.DooberPrefab { rewardType = (RewardAmountsManager.RewardTypes)types.GetValue(i), prefab = (RectTransform)doober.transform };
+            }
+            doobers.DooberQueue = Ui.Make<DooberQueue>("Queue", root.transform);
+            doobers.DooberQueue.DooberQueueContainer = (RectTransform)Ui.Make("Container", doobers.DooberQueue.transform).transform;
+            doobers.DooberQueue.numOfSpawnPos = 3;
+            doobers.DooberQueue.queueAnchorPositions = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+                doobers.DooberQueue.queueAnchorPositions[i] = Ui.Make("Anchor" + i, doobers.DooberQueue.DooberQueueContainer);
+            doobers.bubbleMove = new DooberParticleManager.BubbleMove { MoveDuration = 0.2f };
+            doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f };
+            doobers.toCurrencyMove = new DooberParticleManager.ToCurrencyPathMove { path = new System.Collections.Generic.List<RectTransform>(), durationSpeed = 0.3f };
+            return root;
+        }
+
+        // A quest of the HUD's objective list, and the objective line it makes for each objective.
+        static HudQuestView QuestPrefab()
+        {
+            HudQuestObjectiveView objective = Ui.Prefab("Objective").AddComponent<HudQuestObjectiveView>();
+            Ui.Fill(objective);
+            Ui.Button(objective.transform.Find("rushPanel"), "RushButton");
+            HudQuestView quest = Ui.Prefab("Quest").AddComponent<HudQuestView>();
+            Ui.Set(quest, "objectivesPrefab", (RectTransform)objective.transform);
+            return Ui.Fill(quest);
+        }
+
+        // The level-up popup: its texts, and the collect button of its footer.
+        static GameObject LevelUpDialog()
+        {
+            GameObject root = Ui.Prefab("LevelUpDialog");
+            LevelupPopupView view = root.AddComponent<LevelupPopupView>();
+            Ui.Set(view, "cards", new LevelUpCard[0]);
+            Transform footer = Ui.Make("footer", Ui.Make("bg_popup", Ui.Make("LevelUp Panel", root.transform).transform).transform).transform;
+            Ui.Button(footer, "collect_rewards_btn", view.CollectClicked);
+            return root;
         }
 
         static GameObject GenericDialog(string name)
