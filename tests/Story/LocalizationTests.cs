@@ -17,10 +17,11 @@ namespace ZenroVel.Tests.Story
             this.program = program;
         }
 
-        // Changes the language as the game does (it restarts to load its strings again) and runs
-        // frames until the game is loaded again.
+        // Changes the language as the game does (it restarts to load its strings again), once the
+        // scene open has had a few frames, and runs frames until the game is loaded again.
         bool ChangeLanguage(string code)
         {
+            EngineLoop.RunFrames(5);
             StarGameManager before = StarGameManager.Instance;
             gtLocalizationManager.ChangeLanguage(code);
             return program.RunUntil(() => StarGameManager.Instance != null && StarGameManager.Instance != before

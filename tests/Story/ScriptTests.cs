@@ -22,6 +22,8 @@ namespace ZenroVel.Tests.Story
         {
             Assert.True(program.Travel("NYC_Studio_Room01"));
             DialogueBoxView dialogue = Screens.Dialogue("Dee");
+            RuntimeScriptConsole console = Screens.Make("ScriptConsole", null).AddComponent<RuntimeScriptConsole>();
+            console.logText = Screens.Text("Log", console.transform);
             gtVariableTable.SetValue("dee_met", 0);
             int tips = gtVariableTable.GetValue("energy_tips");
 
@@ -29,6 +31,7 @@ namespace ZenroVel.Tests.Story
             Assert.True(program.RunUntil(() => dialogue.CurrentDialogBoxSkinView != null));
             Assert.Equal(1, gtVariableTable.GetValue("dee_met"));
             Assert.Equal(tips + 1, gtVariableTable.GetValue("energy_tips"));
+            Assert.Contains("Script: Universal, Trigger: (1) OnEnergySpent", console.logText.text);
             DialogBoxSkinView bubble = dialogue.CurrentDialogBoxSkinView;
             Assert.Equal("DEE", bubble.transform.Find("Name").GetComponent<Text>().text);
             Assert.Equal("Out of energy already? Take five and write me a rap.", bubble.transform.Find("Body/Text").GetComponent<Text>().text);
