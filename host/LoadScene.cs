@@ -65,7 +65,7 @@ namespace ZenroVelHost
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
             manager.GetComponent<StarSFXManager>().triggerDefs = new[] { new StarSFXManager.SFXTriggerDef { triggerID = sfxTriggerEvent.OnConfirm, sfxFileName = "ui_confirm" } };
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
-            scripts.DefaultPackages = new[] { "Tutorial", "Story", "Projects" };
+            scripts.DefaultPackages = new[] { "Tutorial", "Story", "World" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
             // Scenes without the HUD: their scene triggers do not wait for it.
             scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };

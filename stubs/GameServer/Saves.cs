@@ -143,6 +143,7 @@ namespace GameServer
 
             response.payloadSecurity = Account.Security(server, player);
             Messages.Deliver(server, player.zenmetorId, response);
+            Events.Deliver(server, response);
             return response;
         }
     }

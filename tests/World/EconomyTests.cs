@@ -30,6 +30,8 @@ namespace ZenroVel.Tests.World
             Assert.Equal(level + 1, player.m_CurLevel);
             Assert.Equal(5, player.m_CurXP);
             Assert.Equal(next.energyCap, player.m_MaxEnergy);
+            // the popup shows once any popup before it is closed
+            Assert.True(program.RunUntil(() => Object.FindObjectOfType<LevelupPopupView>() != null));
             LevelupPopupView popup = Object.FindObjectOfType<LevelupPopupView>();
             Ui.Click(popup.transform.Find("LevelUp Panel/bg_popup/footer/collect_rewards_btn").GetComponent<Button>());
             Assert.Equal(cash + next.cashReward, player.m_Cash);

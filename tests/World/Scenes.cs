@@ -139,6 +139,9 @@ namespace ZenroVel.Tests.World
             hud.PhoneNotification = Ui.Make<HudPhoneNotificationView>("PhoneNotification", t);
             hud.Twitter = Ui.Make<HudTwitterPanel>("Twitter", t);
             hud.EventButtons = Ui.Make<HudEventsButtonsView>("EventButtons", t);
+            hud.EventButtons.OffersButton = Ui.Button(hud.EventButtons.transform, "OffersButton", hud.EventButtons.OfferClicked);
+            hud.EventButtons.WkEventButtons = Ui.Make("WkEventButtons", hud.EventButtons.transform);
+            Ui.Button(hud.EventButtons.WkEventButtons.transform, "EventButton", hud.EventButtons.EventClicked);
             hud.cribShop = CribShop(t);
             hud.CustomizeCrib.CustomizeBtn = Ui.Button(hud.CustomizeCrib.transform, "CustomizeBtn", hud.CustomizeCrib.OnCustomizeButtonClicked);
             hud.clothingShop = ClothingShop(t);
@@ -348,7 +351,44 @@ namespace ZenroVel.Tests.World
             Ui.Set(view, "genericDialogLarge", GenericDialog("GenericDialogLarge"));
             Ui.Set(view, "levelupDialog", LevelUpDialog());
             Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
+            Ui.Set(view, "offerDialog", OfferDialog());
             return view;
+        }
+
+        // The offers and weekend event popup: texts, the tier progress bar with its four check
+        // marks, the reward cards (each with its collect button), the banner and the preview
+        // character.
+        static GameObject OfferDialog()
+        {
+            GameObject root = Ui.Prefab("OfferDialog");
+            OfferSalesView view = root.AddComponent<OfferSalesView>();
+            OfferCardController card = Ui.Prefab("OfferCard").AddComponent<OfferCardController>();
+            card.collectBtn = Ui.Button(Ui.Make("CollectPanel", card.transform).transform, "collectBtn");
+            Ui.Fill(card);
+            view.OfferItemCardPrefab = card;
+            view.OfferButtonPrefab = Ui.Fill(Ui.Prefab("OfferTab").AddComponent<OfferSalesTabItemView>());
+            view.CharSpawner = Ui.Make<StarDisplayCharacterSpawner>("CharSpawner", root.transform);
+            Ui.Set(view.CharSpawner, "girl", DisplayCharacter("NPC Character"));
+            Ui.Set(view.CharSpawner, "guy", DisplayCharacter("NPC Guy Character"));
+            Ui.Set(view.CharSpawner, "overrideSortingLayer", string.Empty);
+            view.BannerImage = Ui.Make<Image>("Banner", root.transform);
+            view.BannerImage.gameObject.AddComponent<StarSpriteBundleLoader>();
+            view.checkMarks = new WkEventCheckMark[4];
+            for (int i = 0; i < 4; i++)
+            {
+                Transform mark = Ui.Make("CheckMark" + i, root.transform).transform;
+                view.checkMarks[i] = new WkEventCheckMark
+                {
+                    activated = new[] { Ui.Make("On", mark) },
+                    unactivated = new[] { Ui.Make("Off", mark) },
+                    pointsContainer = Ui.Make("Points", mark),
+                    Activated = new UnityEngine.Events.UnityEvent(),
+                };
+                view.checkMarks[i].pointsTxt = Ui.Text(view.checkMarks[i].pointsContainer.transform, "PointsText");
+            }
+            Ui.Fill(view);
+            Ui.Button(root.transform, "Btn Close", view.OnClose);
+            return root;
         }
 
         // The project-complete popup: stars, rewards, the song sales panel and its OK button.
@@ -384,8 +424,8 @@ namespace ZenroVel.Tests.World
             doobers.DooberQueue.queueAnchorPositions = new GameObject[3];
             for (int i = 0; i < 3; i++)
                 doobers.DooberQueue.queueAnchorPositions[i] = Ui.Make("Anchor" + i, doobers.DooberQueue.DooberQueueContainer);
-            doobers.bubbleMove = new DooberParticleManager.BubbleMove { MoveDuration = 0.2f };
-            doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f };
+            doobers.bubbleMove = new DooberParticleManager.BubbleMove { MoveDuration = 0.2f, CustomCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f) };
+            doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f, xScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f), yScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f) };
             doobers.toCurrencyMove = new DooberParticleManager.ToCurrencyPathMove { path = new System.Collections.Generic.List<RectTransform>(), durationSpeed = 0.3f };
             return root;
         }
