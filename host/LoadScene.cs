@@ -46,6 +46,16 @@ namespace ZenroVelHost
                 manager.AddComponent(t);
             StarGameManager game = manager.GetComponent<StarGameManager>();
             game.m_Player = manager.GetComponent<StarPlayerInfo>();
+            // The currencies costs and rewards name (StarPlayerInfo's CheckCost, SpendCost, SetCurrency).
+            game.currencyTypes = new[] { "cash", "prem", "tc", "energy", "contact", "inspiration" };
+            // The texture atlases the game draws into: the store's cards, special pages and the
+            // characters' overflow page (AtlasManager reserves these three names).
+            game.textureAtlases = new[]
+            {
+                new TextureAtlasInfo { atlasName = "store" },
+                new TextureAtlasInfo { atlasName = "special", size = new Vector2(512f, 512f) },
+                new TextureAtlasInfo { atlasName = "overflow" },
+            };
             game.transitionInfo.transitionObject = TransitionPrefab();
             game.taskManager = Prefab<gtTaskManager>("gtTaskManager");
             game.projectManager = Prefab<ProjectManager>("ProjectManager");
@@ -55,7 +65,7 @@ namespace ZenroVelHost
             manager.GetComponent<RewardAmountsManager>().rewardsCSvPath = "CSV/reward_amounts";
             manager.GetComponent<StarSFXManager>().triggerDefs = new[] { new StarSFXManager.SFXTriggerDef { triggerID = sfxTriggerEvent.OnConfirm, sfxFileName = "ui_confirm" } };
             ScriptManager scripts = manager.GetComponent<ScriptManager>();
-            scripts.DefaultPackages = new[] { "Tutorial" };
+            scripts.DefaultPackages = new[] { "Tutorial", "Story", "World" };
             scripts.IgnoreScenes = new[] { Name, TransitionSceneName };
             // Scenes without the HUD: their scene triggers do not wait for it.
             scripts.DontWaitForHudLoadedScenes = new[] { FirstScene };
@@ -63,6 +73,7 @@ namespace ZenroVelHost
             UISceneManager ui = manager.GetComponent<UISceneManager>();
             ui.CribUIScenes = ui.InteriorUIScenes = ui.ExteriorUIScenes = new[] { HudSceneName };
             ui.IgnoreScenes = new[] { Name, TransitionSceneName };
+            manager.GetComponent<StarNPCPrefabManager>().npcAssetList = Resources.Load<NPCList>("GameContent/NPCs/NPC List");
             manager.SetActive(true);
 
             GameObject screen = new GameObject("LoadScreen");
