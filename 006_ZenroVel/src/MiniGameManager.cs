@@ -486,8 +486,9 @@ public class MiniGameManager : MonoBehaviour
 			{
 				pellaNo.Manager.gtGameManager.instance.EventHandler.RemoveCallbacks( WordDefEvent.SetWordDefinition, SetLocalWordDefinition );
 				wordDefMiniGameUIManager.ShowWordEntryUI( false );
-				wordDefMiniGameUIManager.InitWordVoteUI( miniGameState.gameWords[ miniGameState.curWordIndex ], miniGameState.wordDefPlayersInfo );
+				// Shown before it is filled: the vote panel finds each slot's button only while active.
 				wordDefMiniGameUIManager.ShowWordVoteUI( true );
+				wordDefMiniGameUIManager.InitWordVoteUI( miniGameState.gameWords[ miniGameState.curWordIndex ], miniGameState.wordDefPlayersInfo );
 				pellaNo.Manager.gtGameManager.instance.EventHandler.AddCallback( WordDefEvent.VoteForPlayer, AddLocalVoteForPlayer );
 				curTimer = waitingForVotesTime;
 			}

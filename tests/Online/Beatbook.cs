@@ -35,6 +35,16 @@ namespace ZenroVel.Tests.Online
                 throw new System.TimeoutException("the Beatbook did not open on " + tab);
         }
 
+        /// <summary>Closes the Beatbook (its close button) when it is open.</summary>
+        public static void Close(StartedProgram program)
+        {
+            if (BeatBookManager.Instance == null)
+                return;
+            BeatBookManager.Instance.CloseBeatbook();
+            if (!program.RunUntil(() => BeatBookManager.Instance == null))
+                throw new System.TimeoutException("the Beatbook did not close");
+        }
+
         static void Make()
         {
             GameObject root = new GameObject("BeatBook", typeof(RectTransform));

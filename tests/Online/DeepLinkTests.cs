@@ -24,11 +24,7 @@ namespace ZenroVel.Tests.Online
             {
                 new UnityEngine.GameObject("Location").AddComponent<pellaNo.GameSystems.Location>();
             }
-            if (BeatBookManager.Instance != null)
-            {
-                BeatBookManager.Instance.CloseBeatbook();
-                Assert.True(program.RunUntil(() => BeatBookManager.Instance == null));
-            }
+            Beatbook.Close(program);
 
             // the platform hands the game the link it was opened from
             StarDeepLinkController.DoDebugFeed(album);

@@ -1,5 +1,5 @@
 using System.Linq;
-using UnityEngine.UI;
+using zenmetor.Gluon;
 using Xunit;
 using ZenroVel.Tests.Start;
 using Object = UnityEngine.Object;
@@ -16,6 +16,32 @@ namespace ZenroVel.Tests.Online
         {
             this.program = program;
             Beatbook.Hook();
+        }
+
+        [Fact]
+        public void A_muted_players_line_is_not_shown_and_shows_again_once_unmuted()
+        {
+            Lounge.Enter(program);
+            OtherPlayer member = Lounge.Member(program, "loud-member", "Loudmouth");
+            try
+            {
+                // the mini profile's mute button
+                StarChatManager.Instance.MutePlayer(member.ZenmetorId, true);
+                Lounge.Say(member, "[CMD,0]", "muted words");
+                // the chat service hands the line over at the game's next frames
+                int frame = UnityEngine.Time.frameCount;
+                program.RunUntil(() => UnityEngine.Time.frameCount > frame + 3);
+                Assert.DoesNotContain(StarChatManager.Instance.GetChatLogData(), l => l.chatText == "muted words");
+
+                StarChatManager.Instance.MutePlayer(member.ZenmetorId, false);
+                Lounge.Say(member, "[CMD,0]", "heard again");
+                Assert.True(program.RunUntil(() => StarChatManager.Instance.GetChatLogData().Any(l => l.chatText == "heard again")));
+                Assert.DoesNotContain(StarChatManager.Instance.GetChatLogData(), l => l.chatText == "muted words");
+            }
+            finally
+            {
+                Lounge.Leave(member);
+            }
         }
 
         [Fact]
@@ -49,11 +75,7 @@ namespace ZenroVel.Tests.Online
         {
             OtherPlayer author = new OtherPlayer(program.ServerAddress, "gone-author", "Ghost Writer");
             author.PostRap("Still Here");
-            if (BeatBookManager.Instance != null)
-            {
-                BeatBookManager.Instance.CloseBeatbook();
-                Assert.True(program.RunUntil(() => BeatBookManager.Instance == null));
-            }
+            Beatbook.Close(program);
 
             // a link to one of the author's posts that is gone (findfeedpage answers ItemNotFound)
             StarGameManager.Instance.GetComponent<StarSocialUtil>().OpenBeatbook(BeatBookManager.profilePageID, author.ZenmetorId, false, null, false, false, "gone-post");

@@ -30,6 +30,8 @@ namespace ZenroVel.Tests.Services
         public void The_music_follows_the_scene()
         {
             TransitionSceneLoader.LoadScene("NYC_Studio_Room01");
+            // the scene is left first, even when the program is in the studio already
+            Assert.True(program.RunUntil(() => Application.loadedLevelName == "TransitionScene"));
             Assert.True(program.RunUntil(() => Application.loadedLevelName == "NYC_Studio_Room01" && Playing == "bgm_studio"), "playing " + Playing);
             Assert.True(Source("BGM_Source").isPlaying);
 

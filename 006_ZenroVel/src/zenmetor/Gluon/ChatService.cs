@@ -1,7 +1,7 @@
 // Stands in for the Gluon real-time chat service that the SDK core (Gluon) talks to: a service in this
 // process, nothing leaves the machine and the addresses in Config.cs are never contacted. It keeps the
 // players signed in (the game's own player, through Gluon, and the members a test adds), the rooms with
-// their members in join order, and delivers what is said in a room to every member: to the game's
+// their members, and delivers what is said in a room to every member: to the game's
 // player through its client's queue (answered at Gluon.Think, as the SDK pushed them), to a test's
 // member into the list that Received reads. A managed room is the first of "<base>_1", "<base>_2", ...
 // that has a place; a room holds RoomCapacity members.
@@ -92,15 +92,19 @@ namespace zenmetor.Gluon
 			return Find(playerId).received;
 		}
 
+		/// <summary>
+		/// The room's members, newest first (the game walks the list from its end to meet the
+		/// room's first member first).
+		/// </summary>
 		public List<PlayerInfo> Members(string roomName)
 		{
 			List<PlayerInfo> list = new List<PlayerInfo>();
 			List<Member> members;
 			if (rooms.TryGetValue(roomName, out members))
 			{
-				foreach (Member member in members)
+				for (int i = members.Count - 1; i >= 0; i--)
 				{
-					list.Add(Copy(member.info));
+					list.Add(Copy(members[i].info));
 				}
 			}
 			return list;

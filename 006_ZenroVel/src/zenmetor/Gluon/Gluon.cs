@@ -207,7 +207,7 @@ namespace zenmetor.Gluon
 		}
 
 		/// <summary>
-		/// The room's members in join order (empty for a room nobody is in); a failed answer carries
+		/// The room's members, newest first (empty for a room nobody is in); a failed answer carries
 		/// no member list (players is null).
 		/// </summary>
 		public void GetChatRoomMembers(string roomName, string filter, Action<GetChatRoomMembersMessage> callback, float timeout)

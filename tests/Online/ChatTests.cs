@@ -1,0 +1,89 @@
+using System.Linq;
+using AppProtos;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using zenmetor.Gluon;
+using ZenroVel.Tests.Start;
+using Object = UnityEngine.Object;
+
+namespace ZenroVel.Tests.Online
+{
+    /// <summary>Job: multiplayer chat rooms and parties.</summary>
+    [Collection(StartedProgram.Collection)]
+    public class ChatTests
+    {
+        readonly StartedProgram program;
+
+        public ChatTests(StartedProgram program)
+        {
+            this.program = program;
+        }
+
+        [Fact]
+        public void The_player_joins_a_room_says_a_line_and_hears_another_members_line()
+        {
+            Lounge.Enter(program);
+            Assert.StartsWith(Lounge.Room, StarChatManager.Instance.roomName);
+            Assert.Contains(ChatService.Instance.Members(StarChatManager.Instance.roomName), p => p.playerId == Gluon.Instance.playerInfo.playerId);
+
+            OtherPlayer member = Lounge.Member(program, "chat-member", "Flowmaster");
+
+            HudManagerView hud = Object.FindObjectOfType<HudManagerView>();
+            hud.BringUpKeyboardForChat();
+            hud.chatTypingField.GetComponent<InputField>().text = "hello lounge";
+            hud.SendChatMessage(null);
+            Assert.Contains(StarChatManager.Instance.GetChatLogData(), l => l.chatText == "hello lounge" && l.zenmetorID == NetworkUserProxy.Instance.ZenmetorId);
+            Assert.True(program.RunUntil(() => ChatService.Instance.Received(member.ZenmetorId).Any(m => m.message.EndsWith("|hello lounge"))));
+
+            Lounge.Say(member, "[CMD,0]", "yo, welcome");
+            Assert.True(program.RunUntil(() => StarChatManager.Instance.GetChatLogData().Any(l => l.chatText == "yo, welcome" && l.zenmetorID == member.ZenmetorId)));
+            Lounge.Leave(member);
+            Assert.True(program.RunUntil(() => ChatWrapper.Instance.GetRemotePlayerFromZenmetorID(member.ZenmetorId) == null));
+        }
+
+        [Fact]
+        public void A_word_definition_round_runs_to_its_score()
+        {
+            Lounge.Enter(program);
+            Beatbook.Close(program);
+            OtherPlayer member = Lounge.Member(program, "word-member", "Wordsmith");
+            string me = NetworkUserProxy.Instance.ZenmetorId;
+            MiniGameManager game = ChatWrapper.Instance.GetComponent<MiniGameManager>();
+            try
+            {
+                // the member's game turns chat games on for the room; this player's game, the
+                // room's first member, runs the game
+                Lounge.Say(member, "[CMD,ENABLE_MINI_GAMES]", string.Empty);
+                Assert.True(program.RunUntil(() => game.IsInMiniGame() && game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.WaitingForDefinitions));
+                Assert.True(game.IsServer());
+                WordDefMiniGameDefEntryManager entry = Object.FindObjectOfType<WordDefMiniGameDefEntryManager>();
+                Assert.Equal("abomasum", entry.word.text);
+
+                World.Ui.Type(entry.inputField, "a pasta shape");
+                World.Ui.Click(entry.transform.Find("OK").GetComponent<Button>());
+                Lounge.Say(member, "[CMD,MG_SET_WORD_DEF,a cow's fourth stomach]", string.Empty);
+                Assert.True(program.RunUntil(() => game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.WaitingForPlayerVote));
+
+                // one definition to vote for: the member's
+                WordDefVoteUIManager vote = Object.FindObjectOfType<WordDefVoteUIManager>();
+                Assert.Equal("a cow's fourth stomach", vote.definitionObjects[0].transform.Find("Definition").GetComponent<Text>().text);
+                World.Ui.Click(vote.definitionObjects[0].GetComponentInChildren<Button>());
+                Lounge.Say(member, "[CMD,MG_SET_DEF_VOTE," + me + "]", string.Empty);
+                Assert.True(program.RunUntil(() => game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.ShowingChoiceResult));
+
+                // the results: one vote each; then the score: the 10 points shared
+                WordDefResultsUIManager results = Object.FindObjectOfType<WordDefResultsUIManager>();
+                Assert.All(results.definitionObjects.Take(2), d => Assert.Equal("1", d.transform.Find("VoteCount").GetComponent<Text>().text));
+                Assert.True(program.RunUntil(() => game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.WaitingForDefinitions));
+                Assert.Equal(5, game.GetBaseState().players.Single(p => p.zenmetorID == me).score);
+                Assert.Equal(5, game.GetBaseState().players.Single(p => p.zenmetorID == member.ZenmetorId).score);
+                Assert.Equal("lablab", entry.word.text);
+            }
+            finally
+            {
+                Lounge.Leave(member);
+            }
+        }
+    }
+}
