@@ -27,7 +27,8 @@ namespace ZenroVelHost
             typeof(StarContactManager), typeof(StarMusicManager), typeof(StarSFXManager), typeof(StarIAPValidator),
             typeof(StarFTUEGuide), typeof(StarSocialUtil), typeof(UISceneManager), typeof(StarNotificationManager),
             typeof(StarEvergreenManager), typeof(StarFacebookManager), typeof(StarSharedAssetLoader), typeof(StarVideoAds),
-            typeof(StarNoticeProcess), typeof(RealRapsBackingSongManager), typeof(HelpShiftHandler), typeof(StarInterstitialAds)
+            typeof(StarNoticeProcess), typeof(RealRapsBackingSongManager), typeof(HelpShiftHandler), typeof(StarInterstitialAds),
+            typeof(GameNotificationManager)
         };
 
         // The gtComponent prefabs the manager makes copies of once the game data is loaded.

@@ -1,11 +1,13 @@
+using System.Linq;
 using pellaNo;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 
 namespace ZenroVel.Tests.Story
 {
-    /// <summary>The phone's social apps: tweets from the tweet lists.</summary>
+    /// <summary>The phone: tweets from the tweet lists, and an NPC calling with a chat the player answers.</summary>
     [Collection(StartedProgram.Collection)]
     public class PhoneTests
     {
@@ -16,30 +18,65 @@ namespace ZenroVel.Tests.Story
             this.program = program;
         }
 
+        static string Phone(string variable)
+        {
+            return gtVariableTable.GetString(gtHelpers.Hash(variable));
+        }
+
         [Fact]
-        public void Arriving_at_the_studio_in_the_second_chapter_brings_Dees_tweet_and_closing_it_sets_its_variables()
+        public void Dees_tweet_appears_in_the_studio_then_she_calls_and_her_chat_answers_the_players_choice()
         {
             int chapter = gtVariableTable.GetValue("ftue3");
             gtVariableTable.SetValue("ftue3", 1);
             gtVariableTable.SetValue("dee_tweeted", 0);
+            gtVariableTable.SetValue("dee_beat", 0);
+            // the NPC's character prefab, as her NPC data holds it (prefabs are not written)
+            StarGameManager.Instance.GetComponent<StarNPCPrefabManager>().GetNPC("Dee").characterPrefab = World.Scenes.DisplayCharacter("NPC Character");
+            Resources.SetPrefab("Prefabs/Dialog/DialogResponseAutoScale", Screens.DialogResponse());
+            World.Scenes.Hook();
             try
             {
+                // the tutorial's second chapter brings Dee's tweet on arriving at the studio
                 StarHudTweeter tweeter = null;
-                Assert.True(program.Travel("NYC_Studio_Room01", () => tweeter = Screens.Tweeter()));
+                DialogueBoxView dialogue = null;
+                Assert.True(program.Travel("NYC_Studio_Room01", () =>
+                {
+                    tweeter = Screens.Tweeter();
+                    dialogue = Screens.Dialogue("Dee");
+                }));
                 Assert.True(program.RunUntil(() => tweeter.m_IsTweetOpen));
                 Assert.Equal("Dee", tweeter.characterName.text);
                 Assert.Equal("@DeeOnTheBeat", tweeter.handle.text);
                 Assert.Equal("New face in the studio today. Can't wait to hear what they write!", tweeter.bodyText.text);
                 Assert.Equal("#NewTalent #StudioLife", tweeter.hashTags.text);
-
+                Assert.True(program.RunUntil(() => StarGameManager.Instance.GetComponent<UISceneManager>().HudLoaded));
+                Screens.PhoneHud();
                 tweeter.OnCloseButtonClicked();
-                Assert.False(tweeter.m_IsTweetOpen);
                 Assert.Equal(1, gtVariableTable.GetValue("dee_tweeted"));
-                Assert.True(program.RunUntil(() => StarPlayerInfo.Instance.m_Tweeters.Count == 0));
-                Object.Destroy(tweeter.transform.root.gameObject);
+
+                // closing it makes Dee call: the phone rings, the player answers
+                Assert.True(program.RunUntil(() => Phone("CurrentPhoneCharacter") == "Dee"));
+                HudManagerView hud = Object.FindObjectOfType<HudManagerView>();
+                hud.PhoneNotification.OnSlideOut();
+                Assert.True(program.RunUntil(() => Phone("PhoneVisible") == "true" && dialogue.CurrentDialogBoxSkinView != null));
+                DialogBoxSkinView line = dialogue.CurrentDialogBoxSkinView;
+                Assert.Equal("DEE", line.transform.Find("Name").GetComponent<Text>().text);
+                Assert.Equal("Yo, it's Dee. I made you a beat. Want it?", line.transform.Find("Body/Text").GetComponent<Text>().text);
+                DialogResponseView[] replies = null;
+                Assert.True(program.RunUntil(() => (replies = Object.FindObjectsOfType<DialogResponseView>()).Length == 2));
+                Assert.Equal(new[] { "No", "Yes" }, replies.Select(r => r.clickBtn.GetComponentInChildren<Text>().text).OrderBy(t => t));
+
+                // her answer follows the choice; a tap on it ends the call
+                replies.Single(r => r.clickBtn.GetComponentInChildren<Text>().text == "Yes").clickBtn.onClick.Invoke();
+                Assert.True(program.RunUntil(() => dialogue.CurrentDialogBoxSkinView != line && dialogue.CurrentDialogBoxSkinView != null));
+                Assert.Equal(1, gtVariableTable.GetValue("dee_beat"));
+                Assert.Equal("Sending it now. Make it hot!", dialogue.CurrentDialogBoxSkinView.transform.Find("Body/Text").GetComponent<Text>().text);
+                dialogue.CurrentDialogBoxSkinView.transform.Find("Container").GetComponent<Button>().onClick.Invoke();
+                Assert.True(program.RunUntil(() => Phone("PhoneVisible") == "false" && !hud.Phone.IsPhoneOut));
             }
             finally
             {
+                Resources.SetPrefab("Prefabs/Dialog/DialogResponseAutoScale", null);
                 gtVariableTable.SetValue("ftue3", chapter);
             }
         }

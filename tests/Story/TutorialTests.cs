@@ -35,7 +35,7 @@ namespace ZenroVel.Tests.Story
         }
 
         [Fact]
-        public void A_new_player_at_character_creation_gets_the_first_step_and_the_button_it_asks_for_moves_to_the_next()
+        public void A_new_player_at_character_creation_gets_the_first_step_and_the_buttons_it_asks_for_move_it_to_the_next_and_the_end()
         {
             Assert.True(program.Travel("character_creation"));
             Assert.True(program.RunUntil(() => StarButton.TutorialActive));
@@ -54,8 +54,14 @@ namespace ZenroVel.Tests.Story
             done.OnPointerClick(new PointerEventData(EventSystem.current));
             Assert.True(program.RunUntil(() => Checkpoint == 2));
             Assert.True(StarButton.TutorialActive);
-            Assert.True(Button("PlayerNameInputBox/Box/btn_ok").ButtonIsInSelectableList2());
+            StarButton ok = Button("PlayerNameInputBox/Box/btn_ok");
+            Assert.True(ok.ButtonIsInSelectableList2());
             Assert.False(done.ButtonIsInSelectableList2());
+
+            // the last step ends the tutorial: every button takes taps again
+            ok.OnPointerClick(new PointerEventData(EventSystem.current));
+            Assert.True(program.RunUntil(() => Checkpoint == 3));
+            Assert.False(StarButton.TutorialActive);
         }
     }
 }

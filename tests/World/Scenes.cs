@@ -27,16 +27,22 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
-            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { DooberCanvas() };
+            dooberCanvas = DooberCanvas();
+            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { dooberCanvas };
             MakeFurniture();
             SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
             if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
                 Make(Application.loadedLevelName);
         }
 
+        static GameObject dooberCanvas;
+
         static void Make(string scene)
         {
-            if (scene == Creation)
+            // a restart makes loadscene's game manager again, with the inspector values it holds
+            if (scene == ZenroVelHost.LoadScene.Name)
+                UnityEngine.Object.FindObjectOfType<UISceneManager>().CanvasPrefabs = new[] { dooberCanvas };
+            else if (scene == Creation)
                 MakeCreation();
             else if (scene == Crib)
                 MakeCrib();
