@@ -17,6 +17,8 @@ namespace ZenroVel.Tests.World
     {
         public const string Creation = "character_creation";
         public const string Crib = "NYC_Studio_Room01";
+        public const string Street = "NYC_Street";
+        public const string Club = "NYC_Club";
 
         static bool hooked;
 
@@ -42,6 +44,16 @@ namespace ZenroVel.Tests.World
                 MakeCrib();
             else if (scene == ZenroVelHost.LoadScene.HudSceneName)
                 MakeHud();
+            else if (scene == Street || scene == Club)
+                MakeExterior();
+        }
+
+        // An outside scene: its location, its iso scene and its art's root.
+        static void MakeExterior()
+        {
+            new GameObject("Location", typeof(pellaNo.GameSystems.Location));
+            new GameObject("ExteriorScene");
+            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Exterior;
         }
 
         /// <summary>The furniture the crib store sells, as prefabs under Resources' CribObjects (name, footprint).</summary>
@@ -127,6 +139,8 @@ namespace ZenroVel.Tests.World
             hud.Fans = Ui.Make<HudFansView>("Fans", t);
             hud.Sales = Ui.Make<HudSongSales>("Sales", t);
             hud.Location = Ui.Make<HudLocationView>("Location", t);
+            Ui.Button(hud.Location.transform, "ExitBtn", hud.Location.OnExitBtnClicked);
+            Ui.Button(hud.Location.transform, "TravelBtn", TravelWindow(hud.Location.transform).ToggleOpenState);
             hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
             Ui.Set(hud.ObjectiveView, "questPrefab", QuestPrefab());
             Ui.Set(hud.ObjectiveView, "questContainer", Ui.Make<VerticalLayoutGroup>("QuestContainer", hud.ObjectiveView.transform));
@@ -428,6 +442,41 @@ namespace ZenroVel.Tests.World
             doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f, xScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f), yScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f) };
             doobers.toCurrencyMove = new DooberParticleManager.ToCurrencyPathMove { path = new System.Collections.Generic.List<RectTransform>(), durationSpeed = 0.3f };
             return root;
+        }
+
+        // The travel window: its list (cities, and under each its neighbourhoods) and its slide.
+        static StarTravelWindow TravelWindow(Transform parent)
+        {
+            StarTravelWindow window = Ui.Make<StarTravelWindow>("TravelWindow", parent);
+            ((RectTransform)window.transform).sizeDelta = new Vector2(300, 400);
+            window.travelListMask = Ui.Make("Mask", window.transform, typeof(ScrollRect));
+            window.travelList = Ui.Make("List", window.travelListMask.transform);
+            window.ShowPanelCurve = window.HidePanelCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
+            StarTravelListEntry entry = Ui.Prefab("TravelEntry", typeof(pellaNo.UI.gtImage)).AddComponent<StarTravelListEntry>();
+            ((RectTransform)entry.transform).sizeDelta = new Vector2(300, 60);
+            entry.backgrounds = Ui.Make("backgrounds", entry.transform);
+            entry.leftIcons = Ui.Make("leftIcons", entry.transform);
+            entry.rightIcons = Ui.Make("rightIcons", entry.transform);
+            for (int i = 0; i < 3; i++)
+            {
+                if (i < 2)
+                {
+                    Ui.Make("bg" + i, entry.backgrounds.transform, typeof(Button), typeof(pellaNo.UI.gtImage)).SetActive(false);
+                    Ui.Make("left" + i, entry.leftIcons.transform, typeof(pellaNo.UI.gtImage)).SetActive(false);
+                }
+                Ui.Make("right" + i, entry.rightIcons.transform, typeof(pellaNo.UI.gtImage)).SetActive(false);
+            }
+            foreach (string text in new[] { "cityText", "cityTextLocked", "neighborhoodText", "neighborhoodTextLocked" })
+            {
+                Ui.Set(entry, text, Ui.Make(text, entry.transform, typeof(Text)));
+                ((GameObject)typeof(StarTravelListEntry).GetField(text).GetValue(entry)).SetActive(false);
+            }
+            entry.costObject = Ui.Make("cost", entry.transform);
+            entry.costIcon = Ui.Make<Image>("costIcon", entry.costObject.transform);
+            entry.costText = Ui.Text(entry.costObject.transform, "costText");
+            entry.holder = Ui.Make("holder", entry.transform);
+            window.locationPrefab = entry;
+            return Ui.Fill(window, 0);
         }
 
         // A quest of the HUD's objective list, and the objective line it makes for each objective.

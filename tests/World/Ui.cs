@@ -87,7 +87,8 @@ namespace ZenroVel.Tests.World
                     }
                     else if (typeof(Component).IsAssignableFrom(ft))
                     {
-                        if ((Component)value != null || ft.IsAbstract)
+                        // a reference to another of its own kind (a parent entry) is set at run time
+                        if ((Component)value != null || ft.IsAbstract || ft.IsAssignableFrom(type) || type.IsAssignableFrom(ft))
                             continue;
                         if (ft == typeof(Transform) || ft == typeof(RectTransform))
                         {
