@@ -77,9 +77,7 @@ public class MarkerSceneDataModel
         var occupationDistributions = new CrewMarkerTypes();
         occupationDistributions.LoadWeightsFromCSV("CSV/crew_invite_distribution");
 
-        // csv is always null here, so this always returns an empty list after loading the
-        // distribution weights.
-        TextAsset csv = null;
+        TextAsset csv = StarResources.Load<TextAsset>(CrewMarkerBasePath + filename);
         if (csv == null)
         {
             return groupings;

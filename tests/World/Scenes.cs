@@ -89,6 +89,8 @@ namespace ZenroVel.Tests.World
             input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
             // the desk the player taps to start a studio session (the Projects script's button)
             Ui.Make<StarButton>("StudioDesk", null);
+            // Dee, hanging out in the crib (the Crew script's button)
+            Ui.Make<StarButton>("Dee", null);
             scene.SetActive(true);
         }
 
