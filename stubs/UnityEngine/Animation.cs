@@ -143,7 +143,9 @@ namespace UnityEngine
         readonly Dictionary<string, AnimatorControllerParameter> parameterInfo = new Dictionary<string, AnimatorControllerParameter>();
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         int stateHash;
-        float stateNormalizedTime;
+        // The game time the current state started at: its normalized time runs with game time, as
+        // if each state's clip were one second long (no clips are read).
+        float stateStartTime;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -195,7 +197,7 @@ namespace UnityEngine
         {
             if (stateNameHash != 0)
                 stateHash = stateNameHash;
-            stateNormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+            stateStartTime = Time.time - (float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
@@ -204,7 +206,7 @@ namespace UnityEngine
         {
             AnimatorStateInfo info = new AnimatorStateInfo();
             info.hash = stateHash;
-            info.normalized = stateNormalizedTime;
+            info.normalized = Time.time - stateStartTime;
             return info;
         }
 

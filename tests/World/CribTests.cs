@@ -26,7 +26,7 @@ namespace ZenroVel.Tests.World
         [Fact]
         public void An_item_bought_and_placed_is_paid_for_and_comes_back_on_the_next_load()
         {
-            HudManagerView hud = Scenes.InCrib(program);
+            HudManagerView hud = Scenes.InEmptyCrib(program);
             StarPlayerInfo player = StarPlayerInfo.Instance;
             player.Reward("cash", 120);
             int cash = player.m_Cash;
@@ -48,7 +48,7 @@ namespace ZenroVel.Tests.World
             Assert.Contains(saved.cribItems, i => i.itemId == "2" && i.posX == x && i.posY == y);
 
             // a fresh start has no rooms in memory: the room comes from the server
-            Ui.Click(hud.cribShop.GetComponentsInChildren<Button>().First(b => b.name == "Btn Close"));
+            Scenes.CloseCribShop(program, hud);
             StarCribRoomManager.Instance.ClearAllCache();
             Scenes.Reenter(program);
             Assert.True(program.RunUntil(() => Object.FindObjectsOfType<GridEntity>().Any(e => e.ItemName == "couch_001_2_1" && e.IsPlaced && e.gridPosX == x && e.gridPosY == y)));

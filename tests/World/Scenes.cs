@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEditor.Events;
 using UnityEngine;
 using Camera = UnityEngine.Camera;
@@ -193,6 +194,26 @@ namespace ZenroVel.Tests.World
             root.SetActive(true);
         }
 
+        /// <summary>In the crib with the HUD, its room empty: the server forgets the room and the program enters it anew.</summary>
+        public static HudManagerView InEmptyCrib(StartedProgram program)
+        {
+            InCrib(program);
+            program.Server.Area<GameServer.CribState>("crib").rooms.Remove(NetworkUserProxy.Instance.ZenmetorId + "/1");
+            StarCribRoomManager.Instance.ClearAllCache();
+            Reenter(program);
+            if (!program.RunUntil(() => !UnityEngine.Object.FindObjectsOfType<GridEntity>().Any() && StarCribRoomManager.Instance.EditMode))
+                throw new TimeoutException("the crib was not emptied");
+            return InCrib(program);
+        }
+
+        /// <summary>Closes the crib shop and runs frames until its closing animation has put the HUD back.</summary>
+        public static void CloseCribShop(StartedProgram program, HudManagerView hud)
+        {
+            Ui.Click(hud.cribShop.GetComponentsInChildren<Button>().First(b => b.name == "Btn Close"));
+            if (!program.RunUntil(() => !hud.cribShop.gameObject.activeSelf))
+                throw new TimeoutException("the crib shop did not close");
+        }
+
         /// <summary>Leaves the scene the program is in and enters it again.</summary>
         public static void Reenter(StartedProgram program)
         {
@@ -268,7 +289,10 @@ namespace ZenroVel.Tests.World
             }
             for (int i = 0; i < shop.MinorCategories.Length; i++)
                 shop.MinorCategories[i] = Ui.Make("Minor" + i, shop.transform);
-            shop.animators = new System.Collections.Generic.List<Animator> { shop.gameObject.AddComponent<Animator>() };
+            Animator animator = shop.gameObject.AddComponent<Animator>();
+            shop.animators = new System.Collections.Generic.List<Animator> { animator };
+            UnityEventTools.AddStringPersistentListener(shop.OnShow, animator.Play, "open");
+            UnityEventTools.AddStringPersistentListener(shop.OnHide, animator.Play, "closed");
             shop.buyButton = Ui.Button(shop.transform, "Btn Buy", shop.StartPlacingObject);
             Ui.Button(shop.transform, "Btn Close", shop.Close);
             Ui.Fill(shop);
@@ -301,6 +325,8 @@ namespace ZenroVel.Tests.World
             Ui.Set(shop, "MinorCategories", new GameObject[0]);
             Ui.Button(panel, "Btn Confirm", shop.OnConfirmChanges);
             Ui.Button(panel, "Btn Cancel", shop.Cancel);
+            UnityEventTools.AddPersistentListener(shop.OnCancel, shop.RevertCharacter);
+            UnityEventTools.AddPersistentListener(shop.OnCancel, shop.Close);
             StarDisplayCharacterSpawner spawner = Ui.Make<StarDisplayCharacterSpawner>("CharacterSpawner", panel);
             Ui.Set(spawner, "girl", DisplayCharacter("NPC Character"));
             Ui.Set(spawner, "guy", DisplayCharacter("NPC Guy Character"));
