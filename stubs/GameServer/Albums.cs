@@ -3,7 +3,8 @@
 // (with who voted for each) in <state>/albums.json. An upsert makes an album (a new id, the session's
 // player as author) or updates its author's album; publishing puts it in its bracket
 // ("bracket_<bracketWeight>") and on the global leaderboard (key "") for BracketDays, until then its
-// final results stay -1. A player votes once for an album or a real rap (RealRaps). A leaderboard
+// final results stay -1 (Brackets sets them once its time is up). A player votes once for an
+// album or a real rap (RealRaps). A leaderboard
 // ranks its published albums by their votes (the earlier album first on a tie); an entry's score is
 // the album's project sales and votes.
 using System;
@@ -143,6 +144,7 @@ namespace GameServer
                 response.error = Fail(Error.ErrorMessage.INVALID_SESSION);
                 return response;
             }
+            Brackets.CloseEnded(server);
             foreach (string id in request.albumIds)
             {
                 KeptAlbum kept = Find(server, id);
@@ -165,6 +167,7 @@ namespace GameServer
                 response.error = Fail(Error.ErrorMessage.INVALID_SESSION);
                 return response;
             }
+            Brackets.CloseEnded(server);
             response.albums.AddRange(State(server).albums.Where(a => a.album.authorId == request.zenmetorId).Select(a => a.album));
             response.payloadSecurity = Account.Security(server, player);
             return response;

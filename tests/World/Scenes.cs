@@ -92,6 +92,8 @@ namespace ZenroVel.Tests.World
             Ui.Make<StarButton>("StudioDesk", null);
             // Dee, hanging out in the crib (the Crew script's button)
             Ui.Make<StarButton>("Dee", null);
+            // the booth where the player records a rap (the Songs script's button)
+            Ui.Make<StarButton>("RecordingBooth", null);
             scene.SetActive(true);
         }
 
@@ -394,6 +396,7 @@ namespace ZenroVel.Tests.World
             Ui.Set(view, "levelupDialog", LevelUpDialog());
             Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
             Ui.Set(view, "offerDialog", OfferDialog());
+            Ui.Set(view, "royaltyCheckPopup", SalesScenes.RoyaltyCheckDialog());
             return view;
         }
 
