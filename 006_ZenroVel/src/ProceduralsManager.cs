@@ -449,8 +449,8 @@ public class ProceduralsManager : MonoBehaviour
         QuestPackage packageObj = StarResources.Load<QuestPackage>("GameContent/Quests/" + proc.packageName, string.Empty);
         if(packageObj != null && packageObj.scripts != null)
         {
-            ScriptManager.Instance.LoadPackage(packageObj, true, false);
             activeNonPromos.Add(proc);
+            ScriptManager.Instance.LoadPackage(packageObj, true, false);
         }
 
         // Recorded even when the package asset fails to load, so that row still counts as played.
@@ -508,8 +508,8 @@ public class ProceduralsManager : MonoBehaviour
         QuestPackage packageObj = StarResources.Load<QuestPackage>("GameContent/Quests/" + proc.packageName, string.Empty);
         if (packageObj != null && packageObj.scripts != null)
         {
-            ScriptManager.Instance.LoadPackage(packageObj, true, false);
             activeNonPromos.Add(proc);
+            ScriptManager.Instance.LoadPackage(packageObj, true, false);
         }
 
         // Returns true even when the package asset could not be loaded.
