@@ -581,6 +581,11 @@ public class StarGameManager : gtGameManager
 		{
 			StarPrivateMessagingHistory.Instance.Update ();
 		}
+		if (QuestDataManager.Exists())
+		{
+			QuestDataManager.Instance.CheckTimeGoals();
+			QuestDataManager.Instance.CheckQuestExpiries();
+		}
 		if (StarPlayerInfo.Instance != null)
 		{
 			if( StarPlayerInfo.Instance.PlayerCreated() )
