@@ -210,6 +210,12 @@ public class StarGameManager : gtGameManager
 			QuestDataManager.Instance.Initialize();
 		}
 
+		StarEvergreenManager evergreenManager = GetComponent<StarEvergreenManager>();
+		if (evergreenManager != null)
+		{
+			evergreenManager.Initialize();
+		}
+
 		StarProjectLoadScene.IncLoadPercent(1);
 		yield return null;
 
@@ -366,6 +372,12 @@ public class StarGameManager : gtGameManager
 		if (QuestDataManager.Exists() )
 		{
 			QuestDataManager.Instance.Initialize();
+		}
+
+		StarEvergreenManager evergreenManager = GetComponent<StarEvergreenManager>();
+		if (evergreenManager != null)
+		{
+			evergreenManager.Initialize();
 		}
 		
 		gtSingleton<QuestUIManager>.Create();

@@ -34,10 +34,10 @@ namespace ZenroVel.Tests.Story
             return true;
         }
 
-        /// <summary>Puts the story's first quest back as a new player has it, and the procedurals off.</summary>
+        /// <summary>Puts the story's first quest back as a new player has it, the procedurals and pro calls off.</summary>
         public static void RestartFirstRap()
         {
-            foreach (string variable in new[] { "t_ftue_rap_complete", "quest_101_completed", "procedurals_active", "procedurals_studio" })
+            foreach (string variable in new[] { "t_ftue_rap_complete", "quest_101_completed", "procedurals_active", "procedurals_studio", "evergreen_pro_enabled" })
                 gtVariableTable.SetValue(variable, 0);
             TelrotecQuestManager.Instance.StartQuest(101);
         }

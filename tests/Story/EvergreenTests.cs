@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using pellaNo;
+using pellaNo.Manager;
+using Xunit;
+using ZenroVel.Tests.Start;
+using World = ZenroVel.Tests.World;
+
+namespace ZenroVel.Tests.Story
+{
+    /// <summary>Evergreen calls: the evergreen manager's professional work offers.</summary>
+    [Collection(StartedProgram.Collection)]
+    public class EvergreenTests
+    {
+        readonly StartedProgram program;
+
+        public EvergreenTests(StartedProgram program)
+        {
+            this.program = program;
+        }
+
+        [Fact]
+        public void With_pro_calls_on_the_evergreen_manager_places_one_call_offering_three_jobs_at_the_unlocked_locations()
+        {
+            // the street opens the city's locations to the player; the first rap turns pro calls on
+            World.Scenes.GoTo(program, World.Scenes.Street);
+            bool finished = ProceduralTests.FinishFirstRap(program);
+            StarEvergreenManager evergreen = StarGameManager.Instance.GetComponent<StarEvergreenManager>();
+            List<ChatTreeData> trees = ChatDataManager.Instance.m_chatTrees;
+            try
+            {
+                Assert.Equal(1, gtVariableTable.GetValue("evergreen_pro_enabled"));
+                UnityEngine.EngineLoop.RunFrames(2);
+                Assert.DoesNotContain(trees, t => t.name == "Evergreen Pro Chat");
+
+                // at the pro level (internal level 10, guarded by its hash; the shipped level table
+                // has six) the manager's update places the call so
+                Assert.False(evergreen.shouldCreateProfessionalProject);
+                evergreen.CreateEVGProfessionalProject();
+                ChatTreeData call = trees.Single(t => t.name == "Evergreen Pro Chat");
+                Assert.Equal(3, call.nodes.Count);
+                Assert.All(call.nodes, n => Assert.True(n.isCall && n.autoOpen && n.entityName == "Manager Mo"));
+                string[] offers =
+                {
+                    "Bronx Records want you for a mural shoot at the Studio Block. You in?",
+                    "Bronx Records want you for a showcase at The Velvet Room. You in?"
+                };
+                Assert.All(call.nodes, n => Assert.Contains(n.text.Single(), offers));
+                Assert.Equal(2, call.nodes.Select(n => n.text[0]).Distinct().Count());
+                Assert.Equal(new[] { "I'm in", "What else?" }, call.nodes[0].options.Select(o => o.text));
+                Assert.Same(call.nodes[1], call.nodes[0].options[1].targetNode);
+                Assert.Equal(new[] { "I'm in", "Back to the first", "Not right now" }, call.nodes[2].options.Select(o => o.text));
+
+                // the call waits for the player, and no other comes meanwhile
+                Assert.Equal(1, gtVariableTable.GetValue("evergreen_pro_call_pending"));
+            }
+            finally
+            {
+                foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
+                    ChatDataManager.Instance.RemoveChatTree(call);
+                gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
+                if (finished)
+                    ProceduralTests.RestartFirstRap();
+            }
+        }
+    }
+}
