@@ -51,7 +51,7 @@ namespace ZenroVel.Tests.Story
                 Assert.Same(call.nodes[1], call.nodes[0].options[1].targetNode);
                 Assert.Equal(new[] { "I'm in", "Back to the first", "Not right now" }, call.nodes[2].options.Select(o => o.text));
 
-                // the call waits for the player, and no other comes meanwhile
+                // the call waits for the player: pending, so the update places no other
                 Assert.Equal(1, gtVariableTable.GetValue("evergreen_pro_call_pending"));
             }
             finally
