@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEditor.Events;
 using UnityEngine;
 using Camera = UnityEngine.Camera;
@@ -17,6 +18,8 @@ namespace ZenroVel.Tests.World
     {
         public const string Creation = "character_creation";
         public const string Crib = "NYC_Studio_Room01";
+        public const string Street = "NYC_Street";
+        public const string Club = "NYC_Club";
 
         static bool hooked;
 
@@ -27,21 +30,37 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
-            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { DooberCanvas() };
+            dooberCanvas = DooberCanvas();
+            StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { dooberCanvas };
             MakeFurniture();
             SceneManager.sceneLoaded += (scene, mode) => Make(scene.name);
             if (!UnityEngine.Object.FindObjectOfType<StarPlayerCreation>())
                 Make(Application.loadedLevelName);
         }
 
+        static GameObject dooberCanvas;
+
         static void Make(string scene)
         {
-            if (scene == Creation)
+            // a restart makes loadscene's game manager again, with the inspector values it holds
+            if (scene == ZenroVelHost.LoadScene.Name)
+                UnityEngine.Object.FindObjectOfType<UISceneManager>().CanvasPrefabs = new[] { dooberCanvas };
+            else if (scene == Creation)
                 MakeCreation();
             else if (scene == Crib)
                 MakeCrib();
             else if (scene == ZenroVelHost.LoadScene.HudSceneName)
                 MakeHud();
+            else if (scene == Street || scene == Club)
+                MakeExterior();
+        }
+
+        // An outside scene: its location, its iso scene and its art's root.
+        static void MakeExterior()
+        {
+            new GameObject("Location", typeof(pellaNo.GameSystems.Location));
+            new GameObject("ExteriorScene");
+            new GameObject("IsoScene", typeof(StarIsoScene)).GetComponent<StarIsoScene>().Type = StarIsoScene.LevelType.Exterior;
         }
 
         /// <summary>The furniture the crib store sells, as prefabs under Resources' CribObjects (name, footprint).</summary>
@@ -77,6 +96,10 @@ namespace ZenroVel.Tests.World
             input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
             // the desk the player taps to start a studio session (the Projects script's button)
             Ui.Make<StarButton>("StudioDesk", null);
+            // Dee, hanging out in the crib (the Crew script's button)
+            Ui.Make<StarButton>("Dee", null);
+            // the booth where the player records a rap (the Songs script's button)
+            Ui.Make<StarButton>("RecordingBooth", null);
             scene.SetActive(true);
         }
 
@@ -127,6 +150,8 @@ namespace ZenroVel.Tests.World
             hud.Fans = Ui.Make<HudFansView>("Fans", t);
             hud.Sales = Ui.Make<HudSongSales>("Sales", t);
             hud.Location = Ui.Make<HudLocationView>("Location", t);
+            Ui.Button(hud.Location.transform, "ExitBtn", hud.Location.OnExitBtnClicked);
+            Ui.Button(hud.Location.transform, "TravelBtn", TravelWindow(hud.Location.transform).ToggleOpenState);
             hud.ObjectiveView = Ui.Make<HudQuestMediatorView>("Objectives", t);
             Ui.Set(hud.ObjectiveView, "questPrefab", QuestPrefab());
             Ui.Set(hud.ObjectiveView, "questContainer", Ui.Make<VerticalLayoutGroup>("QuestContainer", hud.ObjectiveView.transform));
@@ -175,6 +200,26 @@ namespace ZenroVel.Tests.World
             hud.cribShop.gameObject.SetActive(false);
             hud.quickChatInterface.SetActive(false);
             root.SetActive(true);
+        }
+
+        /// <summary>In the crib with the HUD, its room empty: the server forgets the room and the program enters it anew.</summary>
+        public static HudManagerView InEmptyCrib(StartedProgram program)
+        {
+            InCrib(program);
+            program.Server.Area<GameServer.CribState>("crib").rooms.Remove(NetworkUserProxy.Instance.ZenmetorId + "/1");
+            StarCribRoomManager.Instance.ClearAllCache();
+            Reenter(program);
+            if (!program.RunUntil(() => !UnityEngine.Object.FindObjectsOfType<GridEntity>().Any() && StarCribRoomManager.Instance.EditMode))
+                throw new TimeoutException("the crib was not emptied");
+            return InCrib(program);
+        }
+
+        /// <summary>Closes the crib shop and runs frames until its closing animation has put the HUD back.</summary>
+        public static void CloseCribShop(StartedProgram program, HudManagerView hud)
+        {
+            Ui.Click(hud.cribShop.GetComponentsInChildren<Button>().First(b => b.name == "Btn Close"));
+            if (!program.RunUntil(() => !hud.cribShop.gameObject.activeSelf))
+                throw new TimeoutException("the crib shop did not close");
         }
 
         /// <summary>Leaves the scene the program is in and enters it again.</summary>
@@ -252,7 +297,10 @@ namespace ZenroVel.Tests.World
             }
             for (int i = 0; i < shop.MinorCategories.Length; i++)
                 shop.MinorCategories[i] = Ui.Make("Minor" + i, shop.transform);
-            shop.animators = new System.Collections.Generic.List<Animator> { shop.gameObject.AddComponent<Animator>() };
+            Animator animator = shop.gameObject.AddComponent<Animator>();
+            shop.animators = new System.Collections.Generic.List<Animator> { animator };
+            UnityEventTools.AddStringPersistentListener(shop.OnShow, animator.Play, "open");
+            UnityEventTools.AddStringPersistentListener(shop.OnHide, animator.Play, "closed");
             shop.buyButton = Ui.Button(shop.transform, "Btn Buy", shop.StartPlacingObject);
             Ui.Button(shop.transform, "Btn Close", shop.Close);
             Ui.Fill(shop);
@@ -285,6 +333,8 @@ namespace ZenroVel.Tests.World
             Ui.Set(shop, "MinorCategories", new GameObject[0]);
             Ui.Button(panel, "Btn Confirm", shop.OnConfirmChanges);
             Ui.Button(panel, "Btn Cancel", shop.Cancel);
+            UnityEventTools.AddPersistentListener(shop.OnCancel, shop.RevertCharacter);
+            UnityEventTools.AddPersistentListener(shop.OnCancel, shop.Close);
             StarDisplayCharacterSpawner spawner = Ui.Make<StarDisplayCharacterSpawner>("CharacterSpawner", panel);
             Ui.Set(spawner, "girl", DisplayCharacter("NPC Character"));
             Ui.Set(spawner, "guy", DisplayCharacter("NPC Guy Character"));
@@ -352,6 +402,7 @@ namespace ZenroVel.Tests.World
             Ui.Set(view, "levelupDialog", LevelUpDialog());
             Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
             Ui.Set(view, "offerDialog", OfferDialog());
+            Ui.Set(view, "royaltyCheckPopup", SalesScenes.RoyaltyCheckDialog());
             return view;
         }
 
@@ -428,6 +479,41 @@ namespace ZenroVel.Tests.World
             doobers.pathMove = new DooberParticleManager.PathMove { path = new System.Collections.Generic.List<RectTransform> { (RectTransform)Ui.Make("PathPoint", root.transform).transform }, speed = 0.3f, resolution = 5, initialAmplitude = 4f, xScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f), yScaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f) };
             doobers.toCurrencyMove = new DooberParticleManager.ToCurrencyPathMove { path = new System.Collections.Generic.List<RectTransform>(), durationSpeed = 0.3f };
             return root;
+        }
+
+        // The travel window: its list (cities, and under each its neighbourhoods) and its slide.
+        static StarTravelWindow TravelWindow(Transform parent)
+        {
+            StarTravelWindow window = Ui.Make<StarTravelWindow>("TravelWindow", parent);
+            ((RectTransform)window.transform).sizeDelta = new Vector2(300, 400);
+            window.travelListMask = Ui.Make("Mask", window.transform, typeof(ScrollRect));
+            window.travelList = Ui.Make("List", window.travelListMask.transform);
+            window.ShowPanelCurve = window.HidePanelCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
+            StarTravelListEntry entry = Ui.Prefab("TravelEntry", typeof(pellaNo.UI.gtImage)).AddComponent<StarTravelListEntry>();
+            ((RectTransform)entry.transform).sizeDelta = new Vector2(300, 60);
+            entry.backgrounds = Ui.Make("backgrounds", entry.transform);
+            entry.leftIcons = Ui.Make("leftIcons", entry.transform);
+            entry.rightIcons = Ui.Make("rightIcons", entry.transform);
+            for (int i = 0; i < 3; i++)
+            {
+                if (i < 2)
+                {
+                    Ui.Make("bg" + i, entry.backgrounds.transform, typeof(Button), typeof(pellaNo.UI.gtImage)).SetActive(false);
+                    Ui.Make("left" + i, entry.leftIcons.transform, typeof(pellaNo.UI.gtImage)).SetActive(false);
+                }
+                Ui.Make("right" + i, entry.rightIcons.transform, typeof(pellaNo.UI.gtImage)).SetActive(false);
+            }
+            foreach (string text in new[] { "cityText", "cityTextLocked", "neighborhoodText", "neighborhoodTextLocked" })
+            {
+                Ui.Set(entry, text, Ui.Make(text, entry.transform, typeof(Text)));
+                ((GameObject)typeof(StarTravelListEntry).GetField(text).GetValue(entry)).SetActive(false);
+            }
+            entry.costObject = Ui.Make("cost", entry.transform);
+            entry.costIcon = Ui.Make<Image>("costIcon", entry.costObject.transform);
+            entry.costText = Ui.Text(entry.costObject.transform, "costText");
+            entry.holder = Ui.Make("holder", entry.transform);
+            window.locationPrefab = entry;
+            return Ui.Fill(window, 0);
         }
 
         // A quest of the HUD's objective list, and the objective line it makes for each objective.
