@@ -31,6 +31,7 @@ namespace ZenroVel.Tests.Online
             Assert.True(program.RunUntil(() => SocialTests.FeedItem(album) != null));
             Assert.True(BeatBookManager.Instance.IsCurrentTab(BeatBookManager.feedPageID));
             Assert.False(StarDeepLinkController.appWasOpenedFromDeepLink);
+            Beatbook.Close(program);
         }
     }
 }

@@ -237,7 +237,9 @@ namespace ZenroVel.Tests.World
             Hook();
             if (Application.loadedLevelName != scene)
                 TransitionSceneLoader.LoadScene(scene);
-            if (!program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsLoading && !StarGameManager.Instance.IsTransitionActive()))
+            // the levels past creation load the HUD as their iso scene starts
+            if (!program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsLoading && !StarGameManager.Instance.IsTransitionActive()
+                    && (scene == Creation || StarGameManager.Instance.GetComponent<UISceneManager>().HudLoaded)))
                 throw new TimeoutException("not in " + scene + " but " + Application.loadedLevelName);
         }
 
@@ -249,7 +251,28 @@ namespace ZenroVel.Tests.World
         {
             GoTo(program, Crib);
             pellaNo.Manager.gtGameManager.instance.EventHandler.RaiseEvent(pellaNo.EEnableHud_Type.EnableAll);
+            ClosePopups(program);
             return UnityEngine.Object.FindObjectOfType<HudManagerView>();
+        }
+
+        /// <summary>
+        /// Closes the popups that jobs run before left open (a level-up, a project complete, an
+        /// offer) with their own buttons, as the player does, so that the next one can show.
+        /// </summary>
+        static void ClosePopups(StartedProgram program)
+        {
+            string[] buttons = { "collect_rewards_btn", "projectComplete_btn_ok", "Btn Close" };
+            for (int i = 0; i < 10; i++)
+            {
+                // a popup closed in the last frame goes at its end
+                Ui.Frames(1);
+                MonoBehaviour popup = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+                    .FirstOrDefault(p => p is LevelupPopupView || p is ProjectCompletePopupView || p is OfferSalesView);
+                if (popup == null)
+                    return;
+                Ui.Click(popup.GetComponentsInChildren<Button>().First(b => buttons.Contains(b.name)));
+                program.RunUntil(() => popup == null);
+            }
         }
 
         // character_creation: the creation screen with its two display characters, its popups and
