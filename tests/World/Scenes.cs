@@ -94,6 +94,9 @@ namespace ZenroVel.Tests.World
             Ui.Make<StarButton>("Dee", null);
             // the booth where the player records a rap (the Songs script's button)
             Ui.Make<StarButton>("RecordingBooth", null);
+            // the laptop with the online deals and the fashion magazine (the Deals script's buttons)
+            Ui.Make<StarButton>("Laptop", null);
+            Ui.Make<StarButton>("Magazine", null);
             scene.SetActive(true);
         }
 
@@ -397,6 +400,7 @@ namespace ZenroVel.Tests.World
             Ui.Set(view, "projectCompleteDialog", ProjectCompleteDialog());
             Ui.Set(view, "offerDialog", OfferDialog());
             Ui.Set(view, "royaltyCheckPopup", SalesScenes.RoyaltyCheckDialog());
+            Ui.Set(view, "brandPopup", SalesScenes.BrandDialog());
             return view;
         }
 
@@ -433,6 +437,7 @@ namespace ZenroVel.Tests.World
             }
             Ui.Fill(view);
             Ui.Button(root.transform, "Btn Close", view.OnClose);
+            UnityEventTools.AddPersistentListener(view.BuyButton.onClick, view.OnBuyClicked);
             return root;
         }
 

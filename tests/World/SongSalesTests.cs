@@ -40,8 +40,7 @@ namespace ZenroVel.Tests.World
             player.StoreRap(rap);
             int songs = player.GetSongCount();
             Ui.Click(GameObject.Find("RecordingBooth").GetComponent<StarButton>());
-            Assert.True(program.RunUntil(() => Object.FindObjectOfType<GenericDialogView>() != null));
-            Ui.Click(Object.FindObjectOfType<GenericDialogView>().GetComponentsInChildren<Button>().First(b => b.name == "Buttons2_0"));
+            SalesScenes.Press(program, "Are you ready to record Block Hustle?", "Buttons2_0");
             Assert.True(program.RunUntil(() => player.GetSongCount() == songs + 1 && player.GetCurrentSong().AlbumID != "N/A"));
             StarPlayerInfo.SongInfo song = player.GetCurrentSong();
             Assert.Equal("Block Hustle", song.SongName);
