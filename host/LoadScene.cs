@@ -60,6 +60,9 @@ namespace ZenroVelHost
             game.transitionInfo.transitionObject = TransitionPrefab();
             game.taskManager = Prefab<gtTaskManager>("gtTaskManager");
             game.projectManager = Prefab<ProjectManager>("ProjectManager");
+            // The projects it ships with: the house party (a social project in the crib, started by
+            // the crib's party button with the host role).
+            game.projectManager.projectDefs = new[] { new pellaNo.GameSystems.SProjectDef { name = "house_party", genre = "soc", platform = "party", roleName = gtHelpers.Hash("party_host") } };
             game.additionalComponents = new gtComponent[AdditionalComponents.Length];
             for (int i = 0; i < AdditionalComponents.Length; i++)
                 game.additionalComponents[i] = (gtComponent)Prefab(AdditionalComponents[i], AdditionalComponents[i].Name);

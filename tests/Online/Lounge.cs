@@ -118,7 +118,7 @@ namespace ZenroVel.Tests.Online
 
         // TelrotecChatBubble: the text boxes (normal and whisper) with their backgrounds, the
         // pointer and the name headers; the character and wrapper it follows are set when it is used.
-        static GameObject Bubble()
+        internal static GameObject Bubble()
         {
             ChatBubble bubble = Ui.Fill(Ui.Prefab("TelrotecChatBubble").AddComponent<ChatBubble>(), 0);
             Object.DestroyImmediate(bubble.characterMover.gameObject);
