@@ -44,6 +44,41 @@ namespace ZenroVel.Tests.World
             return root;
         }
 
+        // MainHud's mystery box: the box's preview (its texts, images, the preview character and its
+        // open and close buttons) and the window where its eight boxes are opened; the controller
+        // that reads the replacement categories.
+        public static void MysteryBox(Transform hud)
+        {
+            Ui.Make<MysteryBoxController>("MysteryBoxController", hud);
+            MysteryBoxPreviewUI preview = Ui.Make<MysteryBoxPreviewUI>("MysteryBoxPreview", hud);
+            Transform box = (preview.boxObject = Ui.Make("Box", preview.transform)).transform;
+            preview.boxImage = Ui.Make("BoxImage", box, typeof(Image)).AddComponent<StarSpriteBundleLoader>();
+            preview.charSpawner = Ui.Make<StarDisplayCharacterSpawner>("CharSpawner", box);
+            Ui.Set(preview.charSpawner, "girl", Scenes.DisplayCharacter("NPC Character"));
+            Ui.Set(preview.charSpawner, "guy", Scenes.DisplayCharacter("NPC Guy Character"));
+            Ui.Set(preview.charSpawner, "overrideSortingLayer", string.Empty);
+            for (int i = 0; i < preview.previewImages.Length; i++)
+                preview.previewImages[i] = Ui.Make<StarSpriteBundleLoader>("Preview" + i, box);
+            Ui.Fill(preview);
+            preview.boxObject.SetActive(false);
+            Ui.Button(box, "Btn Open", preview.ShowBoxOpenWindow);
+            Ui.Button(box, "Btn Close", preview.HideWindow);
+            MysteryBoxOpenWindow window = preview.boxOpenWindow;
+            for (int i = 0; i < window.mysteryBoxCards.Length; i++)
+            {
+                MysteryBoxOpenCard card = Ui.Make<MysteryBoxOpenCard>("Card" + i, window.transform);
+                card.bgImage = Ui.Make<Image>("bg", card.transform);
+                card.bgImageLoader = card.bgImage.gameObject.AddComponent<StarSpriteBundleLoader>();
+                card.openButton = Ui.Button(card.transform, "Btn Open", card.OnClick);
+                window.mysteryBoxCards[i] = Ui.Fill(card);
+            }
+            Ui.Fill(window);
+            Ui.Button(window.DoneBtn.transform, "Btn Done", window.OnDoneClicked);
+            Ui.Button(window.OpenAnotherBtn.transform, "Btn Open Another", window.OnOpenAnotherClicked);
+            Ui.Button(window.CollectBtn.transform, "Btn Collect", window.OnCollectClicked);
+            window.gameObject.SetActive(false);
+        }
+
         // The lyrics share dialog that loadscene's StarSocialUtil holds: its texts, image and the
         // continue and share buttons.
         public static GameObject ShareRapDialog()

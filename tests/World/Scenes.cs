@@ -186,6 +186,7 @@ namespace ZenroVel.Tests.World
             hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
             hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
             hud.dialogPopups = Popups(root);
+            SalesScenes.MysteryBox(t);
             hud.cribShopButton = Ui.Make("CribShopButton", t);
             hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
             hud.quickChatInterface = Ui.Make("QuickChat", t);
