@@ -28,14 +28,9 @@ namespace ZenroVel.Tests.Online
         [Fact]
         public void The_player_starts_a_house_party_and_a_visitor_joins_its_room()
         {
-            Hook();
-            party = true;
+            string room = EnterChatCrib();
             try
             {
-                World.Scenes.InCrib(program);
-                World.Scenes.Reenter(program);
-                World.Scenes.InCrib(program);
-                string room = "NYC_Studio_" + NetworkUserProxy.Instance.ZenmetorId;
                 Assert.Null(ProjectManager.Instance.CurrActiveProject);
 
                 // the party button fans out its roles; the host's starts the party and the crib reloads
@@ -56,11 +51,67 @@ namespace ZenroVel.Tests.Online
             }
             finally
             {
-                party = false;
                 ProjectManager.Instance.FinishProject(ProjectManager.Instance.CurrActiveProject);
-                World.Scenes.Reenter(program);
+                LeaveChatCrib();
             }
             Assert.Empty(ChatService.Instance.JoinedRooms(Gluon.Instance.playerInfo.playerId));
+        }
+
+        [Fact]
+        public void Locking_the_crib_sends_its_visitors_away_and_leaves_its_room_until_unlocked()
+        {
+            string room = EnterChatCrib();
+            OtherPlayer visitor = null;
+            try
+            {
+                visitor = Lounge.Member(program, "lock-guest", "Visitor");
+                // the host's lock and unlock buttons on the HUD's chat panel
+                HudManagerView hud = Object.FindObjectOfType<HudManagerView>();
+                ChatAdminPanelController admin = Ui.Make<ChatAdminPanelController>("ChatAdminPanel", hud.chatPanel.transform);
+                Button lockButton = Ui.Button(admin.transform, "BtnLock", admin.ClickedLockButton);
+                Ui.Set(Ui.Set(admin, "btnLock", lockButton), "btnUnlock", Ui.Button(admin.transform, "BtnUnlock", admin.ClickedUnlockButton));
+                Ui.Click(lockButton);
+
+                // the confirmation: yes locks the crib, tells the visitor to leave and leaves the room
+                GenericDialogView dialog = Object.FindObjectsOfType<GenericDialogView>().Single(d => d.GetComponentsInChildren<Text>().Any(t => t.text == "Lock Crib"));
+                Ui.Click(dialog.GetComponentsInChildren<Button>().First(b => b.GetComponentInChildren<Text>() != null && b.GetComponentInChildren<Text>().text == "YES"));
+                Assert.True(program.RunUntil(() => !StarChatManager.Instance.isConnectedToChatRoom));
+                Ui.Frames(10);
+                Assert.DoesNotContain(room, ChatService.Instance.JoinedRooms(Gluon.Instance.playerInfo.playerId));
+                Assert.Contains(ChatService.Instance.Received(visitor.ZenmetorId), m => m.message.Contains("FORCE_LEAVE_CHAT,Visitor;" + visitor.ZenmetorId));
+
+                // the unlock (its button sits on the chat panel, hidden now): the room is joined again
+                admin.ClickedUnlockButton();
+                Assert.True(program.RunUntil(() => StarChatManager.Instance.isConnectedToChatRoom && StarChatManager.Instance.roomName == room));
+            }
+            finally
+            {
+                if (visitor != null)
+                    ChatService.Instance.Leave(room, visitor.ZenmetorId);
+                LeaveChatCrib();
+            }
+            Assert.Empty(ChatService.Instance.JoinedRooms(Gluon.Instance.playerInfo.playerId));
+        }
+
+        /// <summary>Enters the player's crib with its chat and party objects; runs frames until its chat room is joined.</summary>
+        string EnterChatCrib()
+        {
+            Hook();
+            party = true;
+            World.Scenes.InCrib(program);
+            World.Scenes.Reenter(program);
+            World.Scenes.InCrib(program);
+            string room = "NYC_Studio_" + NetworkUserProxy.Instance.ZenmetorId;
+            if (!program.RunUntil(() => StarChatManager.Instance.isConnectedToChatRoom && StarChatManager.Instance.roomName == room))
+                throw new System.TimeoutException("the crib's chat room was not joined");
+            return room;
+        }
+
+        /// <summary>Enters the crib again as the other jobs' tests know it: leaving its chat room.</summary>
+        void LeaveChatCrib()
+        {
+            party = false;
+            World.Scenes.Reenter(program);
         }
 
         static bool hooked;
