@@ -118,7 +118,7 @@ namespace ZenroVel.Tests.Online
 
         // TelrotecChatBubble: the text boxes (normal and whisper) with their backgrounds, the
         // pointer and the name headers; the character and wrapper it follows are set when it is used.
-        internal static GameObject Bubble()
+        static GameObject Bubble()
         {
             ChatBubble bubble = Ui.Fill(Ui.Prefab("TelrotecChatBubble").AddComponent<ChatBubble>(), 0);
             Object.DestroyImmediate(bubble.characterMover.gameObject);
@@ -183,23 +183,32 @@ namespace ZenroVel.Tests.Online
             camera.tag = "MainCamera";
             camera.GetComponent<Camera>().orthographic = true;
 
+            ChatWrapper wrapper = ChatObjects(scene);
+            wrapper.publicChatRoomName = Room;
+            wrapper.forceChatToStart = true;
+            scene.SetActive(true);
+        }
+
+        /// <summary>
+        /// A chat room's objects as a scene holds them: the character container with the player's
+        /// spawn, and the chat wrapper under the iso scene with its bubbles (on a "UI Canvas") and
+        /// the spawner of the other members' characters. The scene sets which room it is.
+        /// </summary>
+        internal static ChatWrapper ChatObjects(GameObject scene)
+        {
             GameObject characters = Ui.Make("Characters", null);
             characters.tag = "CharacterContainer";
             Ui.Make("PlayerSpawn", characters.transform, typeof(TestPlayerSpawn));
 
             GameObject canvas = Ui.Make("UI Canvas", null, typeof(Canvas));
-            GameObject chat = Ui.Make("ChatWrapper", scene.transform);
-            ChatWrapper wrapper = chat.AddComponent<ChatWrapper>();
-            wrapper.publicChatRoomName = Room;
-            wrapper.forceChatToStart = true;
+            ChatWrapper wrapper = Ui.Make<ChatWrapper>("ChatWrapper", scene.transform);
             wrapper.chatBubblePrefab = Bubble();
             wrapper.chatBubblesParentObject = Ui.Make("ChatBubblesParent", canvas.transform);
-            GameObject area = Ui.Make("SpawnArea", scene.transform, typeof(MeshCollider));
             TestAISpawner spawner = Ui.Make<TestAISpawner>("Grid", scene.transform);
-            Ui.Set(spawner, "spawnArea", area.GetComponent<MeshCollider>());
+            Ui.Set(spawner, "spawnArea", Ui.Make("SpawnArea", scene.transform, typeof(MeshCollider)).GetComponent<MeshCollider>());
             Ui.Set(spawner, "SpawnParent", characters);
             wrapper.spawnerObject = spawner;
-            scene.SetActive(true);
+            return wrapper;
         }
     }
 }

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.World
 {
-    /// <summary>The shop's sales: a one-time sale, a mystery box, a brand's deal.</summary>
+    /// <summary>The shop's one-time sales: the studio pack, offered on the laptop.</summary>
     [Collection(StartedProgram.Collection)]
     public class SalesTests
     {
