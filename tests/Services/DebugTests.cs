@@ -2,14 +2,16 @@ using pellaNo;
 using pellaNo.gtDebug;
 using pellaNo.Manager;
 using pellaNo.UI;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
+using ZenroVel.Tests.World;
 
 namespace ZenroVel.Tests.Services
 {
-    /// <summary>Debug and QA tools: the time skip and the debug console.</summary>
+    /// <summary>Debug and QA tools: the time skip, the debug console and the debug canvas with its screens.</summary>
     [Collection(StartedProgram.Collection)]
     public class DebugTests
     {
@@ -96,6 +98,55 @@ namespace ZenroVel.Tests.Services
             finally
             {
                 Object.Destroy(go);
+            }
+        }
+
+        [Fact]
+        public void The_debug_canvas_opens_its_panel_from_the_menu_button_whose_action_adds_cash_and_closes()
+        {
+            // the debug canvas as its prefab holds it: the menu list with its entry template, the display
+            // panel with two panels, the second making the misc buttons' content, one wired to add cash
+            GameObject go = Screens.Child(null, "DebugCanvas", typeof(Canvas));
+            go.SetActive(false);
+            Canvas canvas = go.GetComponent<Canvas>();
+            canvas.enabled = false;
+            DebugMenuListPopulator menu = Screens.Make<DebugMenuListPopulator>(go, "MenuList");
+            GameObject template = Screens.Child(menu.gameObject, "EntryTemplate", typeof(Button));
+            Screens.Make<Text>(template, "Text");
+            GameObject display = Screens.Child(go, "DisplayPanel");
+            Screens.Make<DebugDisplayPanelController>(display, "Scenes");
+            DebugDisplayPanelController misc = Screens.Make<DebugDisplayPanelController>(display, "Misc");
+            GameObject content = Ui.Prefab("MiscContent", typeof(DebugButtonsMisc));
+            UnityEventTools.AddIntPersistentListener(Ui.Button(content.transform, "AddCash").onClick, content.GetComponent<DebugButtonsMisc>().AddSoftCurrency, 250);
+            Screens.SetField(misc, "ContentPrefab", content);
+            Screens.SetField(menu, "DebugDispayPanel", display);
+            Screens.SetField(menu, "EntryTemplate", template);
+            Screens.SetField(go.AddComponent<DebugCanvasController>(), "MenuSelector", menu);
+            go.SetActive(true);
+            try
+            {
+                Screens.Frames(program, 1);
+                int cash = StarPlayerInfo.Instance.m_Cash;
+                DebugCanvasController.Enable();
+                Assert.True(canvas.enabled);
+
+                Button pick = menu.transform.Find("MiscButton").GetComponent<Button>();
+                Assert.Equal("Misc", pick.GetComponentInChildren<Text>().text);
+                Ui.Click(pick);
+                Assert.False(pick.interactable);
+                Ui.Click(misc.GetComponentInChildren<DebugButtonsMisc>().transform.Find("AddCash").GetComponent<Button>());
+                Assert.Equal(cash + 250, StarPlayerInfo.Instance.m_Cash);
+                StarPlayerInfo.Instance.SpendCost("cash", 250);
+
+                DebugCanvasController.Disable();
+                Assert.False(canvas.enabled);
+                Assert.False(misc.gameObject.activeSelf);
+                Assert.Equal(0, misc.transform.childCount);
+            }
+            finally
+            {
+                Object.Destroy(go);
+                Object.Destroy(content);
             }
         }
     }
