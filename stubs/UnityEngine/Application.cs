@@ -84,8 +84,10 @@ namespace UnityEngine
             return !string.IsNullOrEmpty(levelName);
         }
 
+        // No browser here: the URL is written to the log.
         public static void OpenURL(string url)
         {
+            Debug.Log("Application: open URL " + url);
         }
 
         // The host decides when its loop ends; quitting asks for nothing more here.

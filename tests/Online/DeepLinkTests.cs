@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 
@@ -16,7 +19,7 @@ namespace ZenroVel.Tests.Online
         }
 
         [Fact]
-        public void A_link_to_an_album_opens_the_beatbook_feed_on_it()
+        public void A_link_to_an_album_opens_the_beatbook_feed_on_it_and_its_entry_shares_it()
         {
             string album = new OtherPlayer(program.ServerAddress, "linked-author", "Link Maker").PublishAlbum("Linked Song");
             // wherever the player is, in a scene whose location object is there
@@ -26,11 +29,38 @@ namespace ZenroVel.Tests.Online
             }
             Beatbook.Close(program);
 
+            // a link to an album that is not there: the feed opens and says so
+            StarDeepLinkController.DoDebugFeed("no-such-album");
+            Assert.True(program.RunUntil(() => StarDialogManager.Instance.isDialogOpened()));
+            Assert.Equal("Couldn't find that song.", StarDialogManager.Instance.GetBodyText());
+            StarDialogManager.Instance.Hide();
+            Beatbook.Close(program);
+
             // the platform hands the game the link it was opened from
             StarDeepLinkController.DoDebugFeed(album);
             Assert.True(program.RunUntil(() => SocialTests.FeedItem(album) != null));
             Assert.True(BeatBookManager.Instance.IsCurrentTab(BeatBookManager.feedPageID));
             Assert.False(StarDeepLinkController.appWasOpenedFromDeepLink);
+
+            // its entry's share opens the share dialog on it, whose Share makes the album's link
+            GameObject prefabs = Services.Screens.ShareDialog();
+            List<string> errors = new List<string>();
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) errors.Add(text); };
+            Application.logMessageReceived += log;
+            try
+            {
+                SocialTests.FeedItem(album).OnSharePressed();
+                StarShareRapDialogController dialog = Object.FindObjectOfType<StarShareRapDialogController>();
+                Assert.Equal("Share \"Linked Song\"", dialog.transform.Find("Title").GetComponent<Text>().text);
+                Assert.Equal("Share the lyrics of \"Linked Song\" with your friends.", dialog.transform.Find("Info").GetComponent<Text>().text);
+                dialog.OnShareClicked();
+                Assert.Empty(errors);
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+                Services.Screens.RemoveShareDialog(prefabs);
+            }
             Beatbook.Close(program);
         }
     }

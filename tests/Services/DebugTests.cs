@@ -62,6 +62,8 @@ namespace ZenroVel.Tests.Services
                 // the rush button asks first; its "okay" skips the wait
                 hud.OnClickSkipButton();
                 Assert.Equal(2, dialog.buttons.Length);
+                Assert.Equal("Skip the wait?", dialog.messageHeader);
+                Assert.Equal("Cancel", dialog.buttons[0].text);
                 dialog.buttons[1].action();
 
                 Assert.InRange(quest.startTime, started - 3600u, started - 3598u);

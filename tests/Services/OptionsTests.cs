@@ -19,13 +19,23 @@ namespace ZenroVel.Tests.Services
         }
 
         [Fact]
-        public void The_settings_show_the_configs_about_text_and_a_changed_option_is_kept_after_a_restart()
+        public void The_settings_show_the_configs_about_text_open_their_links_and_a_changed_option_is_kept_after_a_restart()
         {
             TelrotecOptionsMenu menu = Screens.OpenSettings(program);
             bool filter = StarPlayerInfo.Instance.m_filterChat;
             try
             {
                 Assert.Equal("About this game: version 1.2.0 on the stand-in servers of this machine.", menu.aboutText.text);
+                string opened = null;
+                Application.LogCallback log = (text, stack, type) => { if (text.StartsWith("Application: open URL ")) opened = text.Substring(22); };
+                Application.logMessageReceived += log;
+                menu.OnForumClicked();
+                Assert.Equal("https://forum.example/", opened);
+                menu.OnPrivacyClicked();
+                Assert.Equal("https://legal.example/privacy", opened);
+                menu.OnLicenseClicked();
+                Assert.Equal("https://legal.example/license", opened);
+                Application.logMessageReceived -= log;
 
                 menu.OnChatFilterClicked();
                 Assert.Equal(!filter, menu.chatFilterOn.activeSelf);

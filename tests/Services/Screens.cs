@@ -101,6 +101,29 @@ namespace ZenroVel.Tests.Services
             return menu;
         }
 
+        /// <summary>
+        /// The rap share dialog as its prefab holds it (title and info texts), set on the game
+        /// manager's StarSocialUtil, and the lyric image prefab it renders, under an inactive holder.
+        /// </summary>
+        public static GameObject ShareDialog()
+        {
+            GameObject prefabs = Child(null, "Prefabs");
+            prefabs.SetActive(false);
+            Resources.SetPrefab("Prefabs/Lyric Sharing/ShareLyrics_Standard", Child(prefabs, "ShareLyrics_Standard", typeof(RapLyricsToSavedImageController)));
+            StarShareRapDialogController dialog = Make<StarShareRapDialogController>(prefabs, "ShareRapDialog");
+            SetField(dialog, "shareRapTitle", Make<Text>(dialog.gameObject, "Title"));
+            SetField(dialog, "shareRapInfo", Make<Text>(dialog.gameObject, "Info"));
+            SetField(StarGameManager.Instance.GetComponent<StarSocialUtil>(), "shareLyricsDialogPrefab", dialog.gameObject);
+            return prefabs;
+        }
+
+        public static void RemoveShareDialog(GameObject prefabs)
+        {
+            Resources.SetPrefab("Prefabs/Lyric Sharing/ShareLyrics_Standard", null);
+            SetField(StarGameManager.Instance.GetComponent<StarSocialUtil>(), "shareLyricsDialogPrefab", null);
+            UnityEngine.Object.Destroy(prefabs);
+        }
+
         /// <summary>The close button; the screen goes with its scene.</summary>
         public static void CloseSettings(StartedProgram program, TelrotecOptionsMenu menu)
         {

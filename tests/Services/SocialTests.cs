@@ -50,12 +50,8 @@ namespace ZenroVel.Tests.Services
         public void Sharing_lyrics_writes_the_share_image_and_hands_it_to_the_system_share_without_Facebook()
         {
             // the share dialog and the lyric image it renders, as their prefabs hold them
-            GameObject prefabs = Screens.Child(null, "Prefabs");
-            prefabs.SetActive(false);
-            Screens.Child(prefabs, "ShareLyrics_Standard", typeof(RapLyricsToSavedImageController));
-            Resources.SetPrefab("Prefabs/Lyric Sharing/ShareLyrics_Standard", prefabs.transform.Find("ShareLyrics_Standard").gameObject);
+            GameObject prefabs = Screens.ShareDialog();
             StarSocialUtil social = StarGameManager.Instance.GetComponent<StarSocialUtil>();
-            Screens.SetField(social, "shareLyricsDialogPrefab", Screens.Child(prefabs, "ShareRapDialog", typeof(StarShareRapDialogController)));
             string image = Path.Combine(StarGameManager.Instance.persistentDataPath, "testpng.png");
             File.Delete(image);
             string shared = null;
@@ -77,9 +73,7 @@ namespace ZenroVel.Tests.Services
             finally
             {
                 Application.logMessageReceived -= log;
-                Resources.SetPrefab("Prefabs/Lyric Sharing/ShareLyrics_Standard", null);
-                Screens.SetField(social, "shareLyricsDialogPrefab", null);
-                Object.Destroy(prefabs);
+                Screens.RemoveShareDialog(prefabs);
             }
         }
     }
