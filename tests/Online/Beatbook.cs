@@ -7,7 +7,7 @@ namespace ZenroVel.Tests.Online
 {
     /// <summary>
     /// The "BeatBook" scene (loaded additively when the Beatbook opens), made as the scene holds it:
-    /// the manager with its tab pages and their lists.
+    /// the manager with its tab pages and their lists (the inbox's entries with their texts and button).
     /// </summary>
     public static class Beatbook
     {
@@ -58,6 +58,22 @@ namespace ZenroVel.Tests.Online
             messages.messagePlayersScrollList = List<PrivateMessagePlayersScrollItem>(messagesTab, "MessagePlayers");
             manager.messagesTab = messagesTab;
             Scenes.Set(manager, "messagesPage", messages);
+
+            GameObject inboxTab = Scenes.Child(root, "InboxTab");
+            inboxTab.SetActive(false);
+            BeatbookInboxPage inbox = inboxTab.AddComponent<BeatbookInboxPage>();
+            inbox.manager = manager;
+            inbox.scrollList = List<StarHudInboxMessageListEntry>(inboxTab, "Inbox");
+            inbox.inboxScrollListContent = inbox.scrollList.scrollRect.content;
+            StarHudInboxMessageListEntry entry = (StarHudInboxMessageListEntry)inbox.scrollList.prefab;
+            entry.headerText = Scenes.Add<Text>(entry.gameObject, "Header");
+            entry.bodyText = Scenes.Add<Text>(entry.gameObject, "Body");
+            StarHudInboxMessageButtonGroup buttons = Scenes.Add<StarHudInboxMessageButtonGroup>(entry.gameObject, "OneButton");
+            buttons.buttons.Add(Scenes.Add<Button>(buttons.gameObject, "Button"));
+            Scenes.Add<Text>(buttons.buttons[0].gameObject, "Text");
+            entry.buttonGroups.Add(buttons);
+            manager.inboxTab = inboxTab;
+            Scenes.Set(manager, "inboxPage", inbox);
 
             GameObject feedTab = Scenes.Child(root, "FeedTab");
             feedTab.SetActive(false);

@@ -1,13 +1,14 @@
 using System.Linq;
 using AppProtos;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: private messages by long polling, and the Beatbook's messages list.</summary>
+    /// <summary>Job: private messages by long polling, the Beatbook's messages list and its inbox.</summary>
     [Collection(StartedProgram.Collection)]
     public class MessagesTests
     {
@@ -36,7 +37,7 @@ namespace ZenroVel.Tests.Online
         }
 
         [Fact]
-        public void A_private_message_from_another_player_arrives_by_long_polling_and_shows_in_the_messages_list()
+        public void A_private_message_from_another_player_arrives_by_long_polling_and_shows_in_the_messages_list_and_its_friend_request_in_the_inbox()
         {
             OtherPlayer sender = new OtherPlayer(program.ServerAddress, "pm-sender", "Rhyme Fan");
             Send(sender, "yo, nice rhymes");
@@ -50,6 +51,19 @@ namespace ZenroVel.Tests.Online
             Assert.Equal(1, row.numUnreadMessages);
             // the next poll acknowledges it: the server keeps it no more
             Assert.True(program.RunUntil(() => !Scenes.Kept(program, "messages").Contains("yo, nice rhymes")));
+
+            // its friend request comes with the next sync and shows in the inbox
+            NotificationRequest notice = new NotificationRequest();
+            NotificationUserFriendInvite invite = new NotificationUserFriendInvite { senderName = "Rhyme Fan", source = SourceType.User };
+            invite.receiverIds.Add(NetworkUserProxy.Instance.ZenmetorId);
+            notice.notificationUserFriendInvites.Add(invite);
+            sender.Post<NotificationResponse>("notice", notice);
+            StarGameManager.Instance.DemandSave(true);
+            Beatbook.Open(program, BeatBookManager.inboxPageID);
+            StarHudInboxMessageListEntry entry = null;
+            Assert.True(program.RunUntil(() => (entry = Object.FindObjectsOfType<StarHudInboxMessageListEntry>().FirstOrDefault(e => e.bodyText.text == "Rhyme Fan wants to be your friend.")) != null));
+            Assert.Equal("Friend request", entry.headerText.text);
+            Assert.Equal("OK", entry.buttonGroups[0].buttons[0].GetComponentInChildren<Text>().text);
         }
     }
 }

@@ -81,8 +81,8 @@ namespace ZenroVel.Tests.Start
 
         /// <summary>
         /// Logs the player in again through StarLoginProcess, as the load does; returns whether it
-        /// succeeded. A test that ran another program as the same player (which takes a new session)
-        /// calls it to leave this one logged in.
+        /// succeeded. The request is signed with this program's session key, so once another program
+        /// has logged in as the same player (a new session) the server refuses it (BadAuthentication).
         /// </summary>
         public bool LogIn()
         {
