@@ -31,8 +31,7 @@ namespace ZenroVel.Tests.Online
 
             // a link to an album that is not there: the feed opens and says so
             StarDeepLinkController.DoDebugFeed("no-such-album");
-            Assert.True(program.RunUntil(() => StarDialogManager.Instance.isDialogOpened()));
-            Assert.Equal("Couldn't find that song.", StarDialogManager.Instance.GetBodyText());
+            Assert.True(program.RunUntil(() => StarDialogManager.Instance.GetBodyText() == "Couldn't find that song."));
             StarDialogManager.Instance.Hide();
             Beatbook.Close(program);
 
