@@ -242,6 +242,13 @@ public class StarGameManager : gtGameManager
 			StarProtoBufSerialization.Instance.RegisterAndLoadSaveData("GMSD", "GAME_MANAGER_DATA", m_saveData);
 		}
 
+		// populates the contacts list, as OnFirstLoad does
+		StarContactManager contactsManager = GetComponent<StarContactManager>();
+		if (contactsManager != null)
+		{
+			contactsManager.PopulateContactsList();
+		}
+
 		gtGameScenes.SetupScenesInBuild();
 
 		StarProjectLoadScene.IncLoadPercent(1);

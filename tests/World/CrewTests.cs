@@ -17,7 +17,7 @@ namespace ZenroVel.Tests.World
         }
 
         [Fact]
-        public void An_npc_met_in_the_crib_joins_the_contacts_as_crew_for_the_rooms_crew_markers()
+        public void The_npcs_met_in_the_crib_join_the_contacts_as_crew_for_the_rooms_crew_markers()
         {
             Scenes.InCrib(program);
             StarContactManager contacts = StarGameManager.Instance.GetComponent<StarContactManager>();
@@ -25,11 +25,18 @@ namespace ZenroVel.Tests.World
 
             Ui.Click(GameObject.Find("Dee").GetComponent<StarButton>());
             Assert.True(program.RunUntil(() => contacts.IsContact("Dee")));
+            Ui.Click(GameObject.Find("Rico").GetComponent<StarButton>());
+            Assert.True(program.RunUntil(() => contacts.IsContact("Rico")));
+            // a tap on one already met is refused: no second Dee
+            Ui.Click(GameObject.Find("Dee").GetComponent<StarButton>());
+            Ui.Frames(5);
+            Assert.Single(contacts.contactsList, c => c.npcKey == "Dee");
 
-            // one open contact slot fewer, as the player's "contact" currency counts them
-            Assert.True(StarPlayerInfo.Instance.CheckCost(gtHelpers.Hash("contact"), open - 1, false));
-            Assert.False(StarPlayerInfo.Instance.CheckCost(gtHelpers.Hash("contact"), open, false));
+            // two open contact slots fewer, as the player's "contact" currency counts them
+            Assert.True(StarPlayerInfo.Instance.CheckCost(gtHelpers.Hash("contact"), open - 2, false));
+            Assert.False(StarPlayerInfo.Instance.CheckCost(gtHelpers.Hash("contact"), open - 1, false));
             Assert.Contains(contacts.GetContactsOfType(StarContactManager.CrewOccupationType.DJ), c => c.npcKey == "Dee");
+            Assert.Contains(contacts.GetContactsOfType(StarContactManager.CrewOccupationType.HypeMan), c => c.npcKey == "Rico");
             NPCData dee = StarGameManager.Instance.GetComponent<StarNPCPrefabManager>().GetNPC(contacts.FindContact("Dee").npcKey);
             Assert.Equal("@DeeOnTheBeat", dee.TwitterHandle);
 

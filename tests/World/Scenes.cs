@@ -96,8 +96,9 @@ namespace ZenroVel.Tests.World
             input.SelectionIndicator = Ui.Prefab("SelectionIndicator", typeof(GridEntityHighlight));
             // the desk the player taps to start a studio session (the Projects script's button)
             Ui.Make<StarButton>("StudioDesk", null);
-            // Dee, hanging out in the crib (the Crew script's button)
+            // Dee and Rico, hanging out in the crib (the Crew script's buttons)
             Ui.Make<StarButton>("Dee", null);
+            Ui.Make<StarButton>("Rico", null);
             // the booth where the player records a rap (the Songs script's button)
             Ui.Make<StarButton>("RecordingBooth", null);
             // the laptop with the online deals and the fashion magazine (the Deals script's buttons)
