@@ -25,7 +25,8 @@ namespace ZenroVel.Tests.Story
             // the street opens the city's locations to the player; the first rap turns pro calls on
             World.Scenes.GoTo(program, World.Scenes.Street);
             bool finished = ProceduralTests.FinishFirstRap(program);
-            StarEvergreenManager evergreen = StarGameManager.Instance.GetComponent<StarEvergreenManager>();
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            int level = player.m_CurLevel;
             List<ChatTreeData> trees = ChatDataManager.Instance.m_chatTrees;
             try
             {
@@ -33,10 +34,15 @@ namespace ZenroVel.Tests.Story
                 UnityEngine.EngineLoop.RunFrames(2);
                 Assert.DoesNotContain(trees, t => t.name == "Evergreen Pro Chat");
 
-                // at the pro level (internal level 10, guarded by its hash; the shipped level table
-                // has six) the manager's update places the call so
-                Assert.False(evergreen.shouldCreateProfessionalProject);
-                evergreen.CreateEVGProfessionalProject();
+                // levelled up by XP rewards, each level's popup collected, to the pro level
+                // (internal level 10): the manager's own update places the call
+                for (int next = level + 1; next <= 10; next++)
+                {
+                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
+                    World.Scenes.ClosePopups(program);
+                }
+                Assert.Equal(10, player.m_CurLevel);
+                Assert.True(program.RunUntil(() => trees.Any(t => t.name == "Evergreen Pro Chat")));
                 ChatTreeData call = trees.Single(t => t.name == "Evergreen Pro Chat");
                 Assert.Equal(3, call.nodes.Count);
                 Assert.All(call.nodes, n => Assert.True(n.isCall && n.autoOpen && n.entityName == "Manager Mo"));
@@ -59,6 +65,12 @@ namespace ZenroVel.Tests.Story
                 foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
                     ChatDataManager.Instance.RemoveChatTree(call);
                 gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
+                // back to the level it had (the debug menu's level down), its popups collected
+                while (player.m_CurLevel > level)
+                {
+                    player.DebugDecrementLevel();
+                    World.Scenes.ClosePopups(program);
+                }
                 if (finished)
                     ProceduralTests.RestartFirstRap();
             }

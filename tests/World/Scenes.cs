@@ -264,7 +264,7 @@ namespace ZenroVel.Tests.World
         /// Closes the popups that jobs run before left open (a level-up, a project complete, an
         /// offer) with their own buttons, as the player does, so that the next one can show.
         /// </summary>
-        static void ClosePopups(StartedProgram program)
+        public static void ClosePopups(StartedProgram program)
         {
             string[] buttons = { "collect_rewards_btn", "projectComplete_btn_ok", "Btn Close" };
             for (int i = 0; i < 10; i++)
