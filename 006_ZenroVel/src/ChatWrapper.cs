@@ -2243,7 +2243,7 @@ public class ChatWrapper : MonoBehaviour
 				}
 			}
 
-			byte[] stateBytes = Encoding.UTF8.GetBytes(miniGameState);
+			byte[] stateBytes = System.Convert.FromBase64String(miniGameState);
 			miniGameManager.HandleStateUpdateFromServer(stateBytes);
 		}
 		else if(c[0] == commandSetWordDefinition && who != -1)

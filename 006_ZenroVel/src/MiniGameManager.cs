@@ -338,9 +338,9 @@ public class MiniGameManager : MonoBehaviour
 		}
 
 		byte[] stateBytes = StarProtoBufSerialization.ProtobufToBytes( protoBufState );
-		// The protobuf bytes go out as a UTF-8 string; ChatWrapper has to turn that string back
-		// into the same bytes for HandleStateUpdateFromServer.
-		string stateString = Encoding.UTF8.GetString( stateBytes );
+		// The protobuf bytes go out as Base64 text; ChatWrapper turns that text back into the same
+		// bytes for HandleStateUpdateFromServer.
+		string stateString = System.Convert.ToBase64String( stateBytes );
 		chatWrapper.SendMiniGameState( stateString );
 	}
 

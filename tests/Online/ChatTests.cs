@@ -85,5 +85,63 @@ namespace ZenroVel.Tests.Online
                 Lounge.Leave(member);
             }
         }
+
+        [Fact]
+        public void A_member_follows_the_hosts_word_definition_round()
+        {
+            // the host is in the lounge when the player comes in: the room's first member, its game runs the round
+            Lounge.Enter(program);
+            OtherPlayer host = Lounge.Member(program, "word-host", "Wordhost");
+            World.Scenes.InCrib(program);
+            Lounge.Enter(program);
+            Beatbook.Close(program);
+            Assert.True(program.RunUntil(() => ChatWrapper.Instance.GetRemotePlayerFromZenmetorID(host.ZenmetorId) != null));
+            string me = NetworkUserProxy.Instance.ZenmetorId;
+            MiniGameManager game = ChatWrapper.Instance.GetComponent<MiniGameManager>();
+            try
+            {
+                // the host's state, as its game sends it: its protobuf bytes as text in the room
+                PlayerSave.WordDefMiniGameState state = new PlayerSave.WordDefMiniGameState { baseMiniGameState = new PlayerSave.BaseMiniGameState { serverID = host.ZenmetorId, state = "WaitingForDefinitions" } };
+                state.baseMiniGameState.players.Add(new PlayerSave.MiniGamePlayerInfo { zenmetorID = host.ZenmetorId });
+                state.baseMiniGameState.players.Add(new PlayerSave.MiniGamePlayerInfo { zenmetorID = me });
+                state.gameWords.AddRange(new[] { "abomasum", "lablab" });
+                state.gameWordDefinitions.AddRange(new[] { "The fourth stomach of a ruminant, such as a cow or sheep.", "A tropical Asian plant of the pea family." });
+                System.Action send = () => Lounge.Say(host, "[CMD,SET_MINIGAME_STATE," + System.Convert.ToBase64String(StarProtoBufSerialization.ProtobufToBytes(state)) + "]", string.Empty);
+                send();
+                WordDefMiniGameDefEntryManager entry = null;
+                Assert.True(program.RunUntil(() => (entry = Object.FindObjectOfType<WordDefMiniGameDefEntryManager>()) != null));
+                Assert.False(game.IsServer());
+                Assert.Equal("abomasum", entry.word.text);
+                World.Ui.Type(entry.inputField, "a pasta shape");
+                World.Ui.Click(entry.transform.Find("OK").GetComponent<Button>());
+                Assert.True(program.RunUntil(() => ChatService.Instance.Received(host.ZenmetorId).Any(m => m.message.StartsWith("[CMD,MG_SET_WORD_DEF,a pasta shape]"))));
+
+                // the definitions to vote on: the host's, not the player's own
+                state.baseMiniGameState.state = "WaitingForPlayerVote";
+                state.wordDefPlayersInfo.Add(new PlayerSave.WordDefPlayerInfo { zenmetorID = host.ZenmetorId, wordDef = "a cow's fourth stomach" });
+                state.wordDefPlayersInfo.Add(new PlayerSave.WordDefPlayerInfo { zenmetorID = me, wordDef = "a pasta shape" });
+                send();
+                Assert.True(program.RunUntil(() => game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.WaitingForPlayerVote));
+                WordDefVoteUIManager vote = Object.FindObjectOfType<WordDefVoteUIManager>();
+                Assert.Equal("a cow's fourth stomach", vote.definitionObjects[0].transform.Find("Definition").GetComponent<Text>().text);
+                World.Ui.Click(vote.definitionObjects[0].GetComponentInChildren<Button>());
+                Assert.True(program.RunUntil(() => ChatService.Instance.Received(host.ZenmetorId).Any(m => m.message.StartsWith("[CMD,MG_SET_DEF_VOTE," + host.ZenmetorId + "]"))));
+
+                // the scores
+                state.baseMiniGameState.state = "ShowingFinalResult";
+                state.baseMiniGameState.players[0].score = 10;
+                send();
+                Assert.True(program.RunUntil(() => game.GetCurGameState() == MiniGameManager.WordDefMiniGameState.ShowingFinalResult));
+                WordDefFinalResultsUIManager scores = Object.FindObjectOfType<WordDefFinalResultsUIManager>();
+                Assert.Equal("Wordhost", scores.finalScoreObjects[0].transform.Find("PlayerName").GetComponent<Text>().text);
+                Assert.Equal(new[] { "10", "0" }, scores.finalScoreObjects.Take(2).Select(o => o.transform.Find("Score").GetComponent<Text>().text));
+            }
+            finally
+            {
+                // the host gone, the player's game takes the round over: the player leaves the lounge
+                Lounge.Leave(host);
+                World.Scenes.InCrib(program);
+            }
+        }
     }
 }
