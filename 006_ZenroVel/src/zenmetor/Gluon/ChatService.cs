@@ -147,12 +147,17 @@ namespace zenmetor.Gluon
 
 		/// <summary>
 		/// Joins the room (made on first join) and tells every member, the joiner too (JOIN_ROOM).
-		/// Answers USER_COUNT_EXCEEDED when it is full, NO_ERROR when joined or already in it.
+		/// Answers USER_COUNT_EXCEEDED when it is full, INVALID_REQUEST_PARAMETERS for no room name,
+		/// NO_ERROR when joined or already in it.
 		/// </summary>
 		internal ErrorType Join(string roomName, string playerId)
 		{
 			Member member = Find(playerId);
 			List<Member> members;
+			if (roomName == null)
+			{
+				return ErrorType.INVALID_REQUEST_PARAMETERS;
+			}
 			if (!rooms.TryGetValue(roomName, out members))
 			{
 				members = new List<Member>();
