@@ -28,11 +28,12 @@ namespace ZenroVel.Tests.World
             Ui.Click(Shop.transform.GetComponentsInChildren<Button>().First(b => b.name == name));
         }
 
-        static void PressCard(string item)
+        static ShopCardController PressCard(string item)
         {
             Ui.Frames();
             ShopCardController card = Object.FindObjectsOfType<ShopCardController>().First(c => c.name == item + "_btn");
             Ui.Click(card.ClickButton);
+            return card;
         }
 
         [Fact]
@@ -40,13 +41,18 @@ namespace ZenroVel.Tests.World
         {
             Scenes.InCrib(program);
             StarPlayerInfo player = StarPlayerInfo.Instance;
-            string hoodie = (player.m_isBoy ? "m" : "f") + "_shirt_hoodie";
+            string sex = player.m_isBoy ? "m" : "f";
+            string hoodie = sex + "_shirt_hoodie";
             player.Reward("cash", 150);
             int cash = player.m_Cash;
 
             Ui.Click(Object.FindObjectOfType<HudManagerView>().Clothing.CustomizeBtn);
             Assert.True(Shop.IsOpen);
-            PressCard(hoodie);
+            // trying the hoodie on takes the tee off: one shirt at a time
+            ShopCardController tee = PressCard(sex + "_shirt_tee");
+            Assert.True(tee.SelectedBorder.activeSelf);
+            Assert.True(PressCard(hoodie).SelectedBorder.activeSelf);
+            Assert.False(tee.SelectedBorder.activeSelf);
             Press("Btn Confirm");
             Press("Btn Buy");
             Assert.Equal(cash - 150, player.m_Cash);

@@ -406,16 +406,22 @@ namespace ZenroVel.Tests.World
             return Ui.Fill(card, 0);
         }
 
-        /// <summary>A display character: its front and back spines (the skeleton, its renderer, the game's spine component).</summary>
+        /// <summary>
+        /// A display character: its front and back spines (the skeleton, its renderer, the game's
+        /// spine component of the character type, a guy's or a girl's).
+        /// </summary>
         public static GameObject DisplayCharacter(string name)
         {
+            string type = name.Contains("Guy") ? "guy" : "girl";
             GameObject root = Ui.Prefab(name);
             TelrotecDisplayCharacterController display = root.AddComponent<TelrotecDisplayCharacterController>();
             foreach (string side in new[] { "front", "back" })
             {
                 GameObject spine = Ui.Make(side, root.transform);
                 Ui.Skeleton(spine);
-                Ui.Set(display, side + "Spine", spine.AddComponent<StarSpineComponent>());
+                StarSpineComponent component = spine.AddComponent<StarSpineComponent>();
+                component.characterType = side == "front" ? type : type + "_back";
+                Ui.Set(display, side + "Spine", component);
             }
             return root;
         }
