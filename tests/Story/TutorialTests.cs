@@ -1,6 +1,6 @@
 using pellaNo;
 using UnityEngine;
-using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 
@@ -17,50 +17,40 @@ namespace ZenroVel.Tests.Story
             this.program = program;
         }
 
-        static StarButton Button(string path)
-        {
-            Transform parent = null;
-            string[] names = path.Split('/');
-            for (int i = 0; i < names.Length - 1; i++)
-            {
-                GameObject found = parent == null ? GameObject.Find(names[i]) : parent.Find(names[i])?.gameObject;
-                parent = (found ?? Screens.Make(names[i], parent)).transform;
-            }
-            return Screens.Make(names[names.Length - 1], parent, typeof(StarButton)).GetComponent<StarButton>();
-        }
-
         static int Checkpoint
         {
             get { return gtVariableTable.GetValue("PACKAGE_Tutorial_checkpoint"); }
         }
 
         [Fact]
-        public void A_new_player_at_character_creation_gets_the_first_step_and_the_buttons_it_asks_for_move_it_to_the_next_and_the_end()
+        public void A_new_player_at_character_creation_is_led_to_naming_a_refused_name_keeps_the_name_step_and_an_accepted_one_ends_it_in_the_crib()
         {
-            Assert.True(program.Travel("character_creation"));
-            Assert.True(program.RunUntil(() => StarButton.TutorialActive));
+            // a new player: the settings' restart wipes the game, which starts again at character creation
+            World.Scenes.Hook();
+            StarGameManager before = StarGameManager.Instance;
+            StarGameManager.Instance.WipeSave(true);
+            Assert.True(program.RunUntil(() => StarGameManager.Instance != before && Application.loadedLevelName == World.Scenes.Creation && StarButton.TutorialActive));
             Assert.Equal(1, Checkpoint);
 
-            // the creation screen: only the button the step names takes a tap
-            StarButton random = Button("CharacterCreation/btn_random");
-            StarButton done = Button("CharacterCreation/btn_done");
-            bool randomized = false;
-            random.onClick.AddListener(() => randomized = true);
-            random.OnPointerClick(new PointerEventData(EventSystem.current));
-            EngineLoop.RunFrames(3);
-            Assert.False(randomized);
-            Assert.Equal(1, Checkpoint);
-
-            done.OnPointerClick(new PointerEventData(EventSystem.current));
+            // the creation screen: its done button is the step's, and moves it to naming
+            StarButton done = GameObject.Find("CharacterCreation/btn_done").GetComponent<StarButton>();
+            Assert.True(done.ButtonIsInSelectableList2());
+            World.Ui.Click(done);
             Assert.True(program.RunUntil(() => Checkpoint == 2));
-            Assert.True(StarButton.TutorialActive);
-            StarButton ok = Button("PlayerNameInputBox/Box/btn_ok");
-            Assert.True(ok.ButtonIsInSelectableList2());
             Assert.False(done.ButtonIsInSelectableList2());
 
-            // the last step ends the tutorial: every button takes taps again
-            ok.OnPointerClick(new PointerEventData(EventSystem.current));
-            Assert.True(program.RunUntil(() => Checkpoint == 3));
+            // a refused name: after the notice the box is open again, its OK still the step's
+            World.Scenes.EnterName("Moderator");
+            World.Ui.Frames();
+            World.Ui.Click(GameObject.Find("Buttons1_0").GetComponent<Button>());
+            StarButton ok = Object.FindObjectOfType<StarPlayerNameInputBox>().transform.Find("btn_ok").GetComponent<StarButton>();
+            Assert.True(program.RunUntil(() => ok.ButtonIsInSelectableList2()));
+            Assert.Equal(2, Checkpoint);
+            Assert.True(StarButton.TutorialActive);
+
+            // an accepted name ends it as the player reaches the crib: every button takes taps again
+            World.Scenes.EnterName("Rookie");
+            Assert.True(program.RunUntil(() => Application.loadedLevelName == World.Scenes.Crib && Checkpoint == 3));
             Assert.False(StarButton.TutorialActive);
         }
     }

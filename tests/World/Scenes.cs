@@ -239,12 +239,38 @@ namespace ZenroVel.Tests.World
         public static void GoTo(StartedProgram program, string scene)
         {
             Hook();
+            if (scene != Creation)
+                Created(program);
             if (Application.loadedLevelName != scene)
                 TransitionSceneLoader.LoadScene(scene);
             // the levels past creation load the HUD as their iso scene starts
             if (!program.RunUntil(() => Application.loadedLevelName == scene && !StarGameManager.Instance.IsLoading && !StarGameManager.Instance.IsTransitionActive()
                     && (scene == Creation || StarGameManager.Instance.GetComponent<UISceneManager>().HudLoaded)))
                 throw new TimeoutException("not in " + scene + " but " + Application.loadedLevelName);
+        }
+
+        /// <summary>
+        /// Makes the player as a new one does, unless the tutorial is done: character_creation's
+        /// done button, then a name in the name box; the tutorial ends as the player reaches the crib.
+        /// </summary>
+        static void Created(StartedProgram program)
+        {
+            if (pellaNo.gtVariableTable.GetValue("PACKAGE_Tutorial_checkpoint") >= 3)
+                return;
+            GoTo(program, Creation);
+            Ui.Click(GameObject.Find("CharacterCreation/btn_done").GetComponent<StarButton>());
+            EnterName("Newcomer");
+            if (!program.RunUntil(() => Application.loadedLevelName == Crib && pellaNo.gtVariableTable.GetValue("PACKAGE_Tutorial_checkpoint") == 3))
+                throw new TimeoutException("no player was created");
+        }
+
+        /// <summary>Types a name in the open name box and presses its OK, as the player does.</summary>
+        public static void EnterName(string name)
+        {
+            Ui.Frames();
+            StarPlayerNameInputBox box = UnityEngine.Object.FindObjectOfType<StarPlayerNameInputBox>();
+            Ui.Type(box.inputField, name);
+            Ui.Click(box.transform.Find("btn_ok").GetComponent<StarButton>());
         }
 
         /// <summary>
@@ -279,8 +305,8 @@ namespace ZenroVel.Tests.World
             }
         }
 
-        // character_creation: the creation screen with its two display characters, its popups and
-        // the loader of the first level.
+        // character_creation: the creation screen with its two display characters, its buttons, its
+        // popups and the loader of the first level.
         static void MakeCreation()
         {
             new GameObject("Location", typeof(pellaNo.GameSystems.Location));
@@ -294,9 +320,10 @@ namespace ZenroVel.Tests.World
             creation.girlSpawner = Spawner(canvas.transform, "GirlSpawner", "girl", DisplayCharacter("NPC Character"));
             creation.guySpawner = Spawner(canvas.transform, "GuySpawner", "guy", DisplayCharacter("NPC Guy Character"));
             screen.SetActive(true);
-            Ui.Button(canvas.transform, "btn_done", creation.FinishedWithCreation);
-            UnityEventTools.AddBoolPersistentListener(Ui.Button(canvas.transform, "btn_girl").onClick, creation.CharacterSelected, true);
-            UnityEventTools.AddBoolPersistentListener(Ui.Button(canvas.transform, "btn_guy").onClick, creation.CharacterSelected, false);
+            UnityEventTools.AddPersistentListener(Ui.Make<StarButton>("btn_done", screen.transform).onClick, creation.FinishedWithCreation);
+            UnityEventTools.AddBoolPersistentListener(Ui.Button(screen.transform, "btn_girl").onClick, creation.CharacterSelected, true);
+            UnityEventTools.AddBoolPersistentListener(Ui.Button(screen.transform, "btn_guy").onClick, creation.CharacterSelected, false);
+            Ui.Button(screen.transform, "btn_random", creation.RandomizeCharacter);
         }
 
         static StarDisplayCharacterSpawner Spawner(Transform parent, string name, string field, GameObject prefab)
@@ -598,7 +625,7 @@ namespace ZenroVel.Tests.World
         }
 
         // Prefabs/Utilities/PlayerNameInputBox: the popup, its close button, and the box with the
-        // name field and its OK and Cancel buttons.
+        // name field and its OK (a StarButton, the tutorial's) and Cancel buttons.
         static GameObject NameBoxPrefab()
         {
             GameObject root = Ui.Prefab("PlayerNameInputBox");
@@ -607,7 +634,7 @@ namespace ZenroVel.Tests.World
             StarPlayerNameInputBox nameBox = box.AddComponent<StarPlayerNameInputBox>();
             nameBox.inputField = Ui.Make<InputField>("NameField", box.transform);
             nameBox.inputField.characterLimit = 16;
-            Ui.Button(box.transform, "OK", nameBox.ValidateLastEnteredName);
+            UnityEventTools.AddPersistentListener(Ui.Make<StarButton>("btn_ok", box.transform).onClick, nameBox.ValidateLastEnteredName);
             Ui.Button(box.transform, "Cancel", nameBox.Cancel);
             Ui.Button(root.transform, "btn_close", nameBox.DestroyPopup);
             return root;
