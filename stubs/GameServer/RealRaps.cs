@@ -1,5 +1,6 @@
 // Stands in for the game server's real raps (recorded raps): /api/createrealrap, /api/findrealrap,
-// and the GETs of a rap's audio (.../api/realrap/<id>) and icon (.../api/realrapicon/<id>). It keeps
+// and the GETs of a rap's audio (.../api/realrap/<id>, its address .../api/realrap/<id>.wav ending in
+// the type of the WAV the game uploads) and icon (.../api/realrapicon/<id>). It keeps
 // the raps (with who liked each, see Albums' votes) in <state>/realraps.json and their files as they
 // came under <state>/realraps/. A rap created gets a new id, the session's player as author, the time
 // and the addresses of its files on this server; a search finds it from then on.
@@ -68,7 +69,7 @@ namespace GameServer
             rap.dateCreated = rap.dateLastUpdated = Account.Now();
             Directory.CreateDirectory(Path.Combine(server.StateFolder, Area));
             File.WriteAllBytes(FileOf(server, rap.id, "audio"), request.rapAudio);
-            rap.rapAudioURL = server.Url + "/api/realrap/" + rap.id;
+            rap.rapAudioURL = server.Url + "/api/realrap/" + rap.id + ".wav";
             if (request.iconImage != null && request.iconImage.Length > 0)
             {
                 File.WriteAllBytes(FileOf(server, rap.id, "icon"), request.iconImage);
@@ -104,7 +105,7 @@ namespace GameServer
 
         static Reply FileReply(Request request, string kind)
         {
-            string id = request.Path.Substring(request.Path.LastIndexOf('/') + 1);
+            string id = Path.GetFileNameWithoutExtension(request.Path);
             KeptRap kept = Find(request.Server, id);
             string file = kept == null ? null : FileOf(request.Server, id, kind);
             if (file == null || !File.Exists(file))

@@ -20,6 +20,7 @@ namespace ZenroVel.Tests.Online
             hooked = true;
             Resources.SetPrefab("ui/unsortedPrefabs/Beatbook/BeatbookFeedScrollItem", Scenes.Prefab<BeatBookFeedScrollItem>("BeatbookFeedScrollItem").gameObject);
             Resources.SetPrefab("ui/UnsortedPrefabs/Beatbook/BeatbookSongScrollItem", Scenes.Prefab<BeatBookSongScrollItem>("BeatbookSongScrollItem").gameObject);
+            Resources.SetPrefab("ui/UnsortedPrefabs/Beatbook/MyFeedPage_PlaySong", RealRapsScene.PlaySongOverlay());
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (scene.name == "BeatBook")

@@ -43,6 +43,9 @@ namespace ZenroVel.Tests.Online
             selectScreen.beatOptionContainer = Scenes.Child(select, "Beats").transform;
             selectScreen.navigationPane = nav;
             selectScreen.subscriptionPopup = Scenes.Child(select, "SubscriptionPopup");
+            selectScreen.subscriptionPopup.SetActive(false);
+            SubscriptionWindow(selectScreen.subscriptionPopup);
+            nav.subscribeButton.onClick.AddListener(selectScreen.ShowSubscriptionPopup);
 
             GameObject record = Scenes.Child(frame, "RecordBeat");
             RecordBeatScreen recordScreen = record.AddComponent<RecordBeatScreen>();
@@ -88,6 +91,46 @@ namespace ZenroVel.Tests.Online
             nav.screens.Add(record);
             nav.screens.Add(upload);
             frame.SetActive(true);
+        }
+
+        /// <summary>
+        /// The subscription offer window in its popup, as its prefab holds it: the price, the
+        /// subscribe and "no thanks" buttons.
+        /// </summary>
+        public static RapSubscriptionWindow SubscriptionWindow(GameObject popup)
+        {
+            GameObject go = Scenes.Child(popup, "Window");
+            go.SetActive(false);
+            RapSubscriptionWindow window = go.AddComponent<RapSubscriptionWindow>();
+            window.costText = Scenes.Add<Text>(go, "Cost");
+            Scenes.Add<Button>(go, "BtnSubscribe").onClick.AddListener(window.OnClickSubscribe);
+            Scenes.Add<Button>(go, "BtnNoThanks").onClick.AddListener(window.OnNoThanks);
+            go.SetActive(true);
+            return window;
+        }
+
+        /// <summary>
+        /// The overlay that plays a feed entry's rap (Beatbook/MyFeedPage_PlaySong): the entry, the
+        /// audio source, the play, stop and time controls and the progress slider.
+        /// </summary>
+        public static GameObject PlaySongOverlay()
+        {
+            RealRapPlaySongOverlay overlay = Scenes.Prefab<RealRapPlaySongOverlay>("MyFeedPage_PlaySong");
+            GameObject go = overlay.gameObject;
+            Scenes.Add<BeatBookFeedScrollItem>(go, "FeedItem");
+            overlay.targetImage = Scenes.Add<RawImage>(go, "Art");
+            overlay.playbackSource = go.AddComponent<AudioSource>();
+            overlay.loadingSpinnerGroup = Scenes.Child(go, "Loading");
+            overlay.playButton = Scenes.Add<Button>(go, "Play");
+            overlay.stopButton = Scenes.Add<Button>(go, "Stop");
+            overlay.playTimeText = Scenes.Add<Text>(go, "PlayTime");
+            overlay.sliderBackGroundRect = Scenes.Child(go, "Slider").GetComponent<RectTransform>();
+            overlay.sliderHandleRect = Scenes.Child(go, "Handle").GetComponent<RectTransform>();
+            overlay.sliderHandleLeftMarker = Scenes.Child(go, "Left").GetComponent<RectTransform>();
+            overlay.sliderHandleRightMarker = Scenes.Child(go, "Right").GetComponent<RectTransform>();
+            overlay.prevSongButton = Scenes.Add<Button>(go, "Prev");
+            overlay.nextSongButton = Scenes.Add<Button>(go, "Next");
+            return go;
         }
 
         // A beat card: its name, author and icon, the indicators and the play/pause icons.

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 using Object = UnityEngine.Object;
@@ -30,7 +31,23 @@ namespace ZenroVel.Tests.Online
                 Assert.True(program.RunUntil(() => Object.FindObjectsOfType<RapBeatOption>().Any(o => o.beatInfo != null && o.beatInfo.trackName == "Beat01_Main")));
 
                 RealRapsNavigation nav = Object.FindObjectOfType<RealRapsNavigation>();
-                Object.FindObjectsOfType<RapBeatOption>().First(o => o.beatInfo != null).OnTrackClicked();
+                // the subscribers' beat offers Subscribe in place of Next; its window's purchase is refused
+                RapBeatOption paid = Object.FindObjectsOfType<RapBeatOption>().First(o => o.beatInfo != null && o.beatInfo.trackName == "Beat02_Main");
+                Assert.False(paid.beatInfo.isFree);
+                paid.OnTrackClicked();
+                Assert.True(program.RunUntil(() => paid.isLoaded() && nav.subscribeButton.gameObject.activeSelf && !nav.forwardButton.gameObject.activeSelf));
+                nav.subscribeButton.onClick.Invoke();
+                RapSubscriptionWindow window = Object.FindObjectOfType<RapSubscriptionWindow>();
+                int opened = Time.frameCount;
+                Assert.True(program.RunUntil(() => Time.frameCount > opened));
+                window.transform.Find("BtnSubscribe").GetComponent<Button>().onClick.Invoke();
+                Assert.True(program.RunUntil(() => !StarIAPValidator.Instance.IAPTransactionProcessing && StarDialogManager.Instance.GetHeaderText() == "Purchase failed"));
+                Assert.False(StarIAPValidator.Instance.isSubscriber());
+                StarDialogManager.Instance.Hide();
+                window.transform.Find("BtnNoThanks").GetComponent<Button>().onClick.Invoke();
+                Assert.Null(Object.FindObjectOfType<RapSubscriptionWindow>());
+
+                Object.FindObjectsOfType<RapBeatOption>().First(o => o.beatInfo != null && o.beatInfo.isFree).OnTrackClicked();
                 Assert.True(program.RunUntil(() => RapBeatOption.selectedOption.isLoaded() && nav.forwardButton.interactable));
                 nav.forwardButton.onClick.Invoke();
                 RecordingControls controls = Object.FindObjectOfType<RecordingControls>();
@@ -47,6 +64,18 @@ namespace ZenroVel.Tests.Online
                 Object.FindObjectOfType<RapInfoEditor>().rapName.text = "First Take";
                 nav.forwardButton.onClick.Invoke();
                 Assert.True(program.RunUntil(() => Object.FindObjectsOfType<BeatBookSongScrollItem>().Any(i => i.entryData != null && i.entryData.feed.name == "First Take")));
+
+                // found in the feed, it plays in the overlay: the recorded clip, downloaded
+                string rap = Object.FindObjectsOfType<BeatBookSongScrollItem>().First(i => i.entryData != null && i.entryData.feed.name == "First Take").entryData.feed.id;
+                Beatbook.Open(program, BeatBookManager.feedPageID);
+                GameObject.Find("recent").GetComponent<RadioButton>().OnClicked();
+                Assert.True(program.RunUntil(() => SocialTests.FeedItem(rap) != null));
+                SocialTests.FeedItem(rap).OnPlaySongClicked();
+                RealRapPlaySongOverlay overlay = null;
+                Assert.True(program.RunUntil(() => (overlay = Object.FindObjectOfType<RealRapPlaySongOverlay>()) != null && overlay.playbackSource.clip != null));
+                Assert.Equal(saved.length, overlay.playbackSource.clip.length);
+                Assert.True(overlay.playbackSource.isPlaying);
+                overlay.OnDoneClick();
             }
             finally
             {

@@ -131,14 +131,9 @@ namespace ZenroVel.Tests.Services
             ReceiptsState receipts = program.Server.Area<ReceiptsState>("receipts");
             int refused = receipts.refused.Count;
 
-            // the offer window, as its prefab holds it: the price text and the "no thanks" button
+            // the offer window in its popup, as the real raps scene holds it
             GameObject holder = Screens.Child(null, "RapSubscription");
-            GameObject go = Screens.Child(holder, "Window");
-            go.SetActive(false);
-            Screens.Child(go, "BtnNoThanks", typeof(Button));
-            RapSubscriptionWindow window = go.AddComponent<RapSubscriptionWindow>();
-            window.costText = Screens.Make<Text>(go, "Cost");
-            go.SetActive(true);
+            RapSubscriptionWindow window = Online.RealRapsScene.SubscriptionWindow(holder);
             try
             {
                 Screens.Frames(program, 1);
