@@ -2,8 +2,9 @@
 // findalbums, finduseralbums, votealbums, checkvotes, albumrank and leaderboard. It keeps the albums
 // (with who voted for each) in <state>/albums.json. An upsert makes an album (a new id, the session's
 // player as author) or updates its author's album; publishing puts it in its bracket
-// ("bracket_<bracketWeight>") and on the global leaderboard (key "") for BracketDays, until then its
-// final results stay -1 (Brackets sets them once its time is up). A player votes once for an
+// ("bracket_<bracketWeight>"), which goes back to its author in the save (Brackets.ToSave), and on the
+// global leaderboard (key "") for BracketDays, until then its final results stay -1 (Brackets sets
+// them once its time is up). A player votes once for an
 // album or a real rap (RealRaps). A leaderboard
 // ranks its published albums by their votes (the earlier album first on a tie); an entry's score is
 // the album's project sales and votes.
@@ -130,6 +131,7 @@ namespace GameServer
             }
 
             server.Keep(Area);
+            Brackets.ToSave(server, Saves.Of(server, player.zenmetorId));
             response.payloadSecurity = Account.Security(server, player);
             return response;
         }

@@ -2,7 +2,8 @@
 // <state>/saves.json as the contract's User (the save groups' bytes as they came) and a sync
 // sequence. A sync takes the fields whose UserWebInfo.DirtyFlag bits its dirtyIndicator sets,
 // counts the sequence up and answers it in payloadSecurity; login hands the kept User back, and a
-// client whose last sync is older than the sequence loads it (StarProtoBufSerialization.LoadAll).
+// client whose last sync is older than the sequence loads it (StarProtoBufSerialization.LoadAll); the
+// brackets of its published albums (Brackets.ToSave) go into a save it takes, after the answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -142,6 +143,7 @@ namespace GameServer
             Keep(server);
 
             response.payloadSecurity = Account.Security(server, player);
+            Brackets.ToSave(server, save);
             Messages.Deliver(server, player.zenmetorId, response);
             Events.Deliver(server, response);
             return response;

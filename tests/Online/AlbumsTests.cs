@@ -20,8 +20,9 @@ namespace ZenroVel.Tests.Online
             Beatbook.Hook();
         }
 
-        // The "leaderboard" scene: the leaderboard screen with its bracket buttons and list.
-        static void MakeLeaderboard()
+        // The "leaderboard" scene: the leaderboard screen with its bracket buttons, the bracket's name,
+        // its rewards popup and the list.
+        internal static void MakeLeaderboard()
         {
             new GameObject("Location").AddComponent<pellaNo.GameSystems.Location>();
             GameObject screen = new GameObject("Leaderboard", typeof(RectTransform), typeof(Canvas));
@@ -29,6 +30,10 @@ namespace ZenroVel.Tests.Online
             StarLeaderboardHud hud = screen.AddComponent<StarLeaderboardHud>();
             hud.globalButton = Scenes.Add<Button>(screen, "Global");
             hud.localButton = Scenes.Add<Button>(screen, "Local");
+            hud.bracketName = Scenes.Add<Text>(screen, "BracketName");
+            hud.rewardsPopup = Scenes.Add<LeaderboardRewardsPopup>(screen, "Rewards");
+            hud.rewardsPopup.bracketNameText = Scenes.Add<Text>(hud.rewardsPopup.gameObject, "BracketName");
+            hud.rewardsPopup.coloredImage = Scenes.Add<Image>(hud.rewardsPopup.gameObject, "Banner");
             hud.scrollList = Beatbook.List<StarLeaderboardListEntry>(screen, "Entries");
             hud.mySinglesScrollList = Beatbook.List<StarLeaderboardListEntry>(screen, "MySingles");
             screen.SetActive(true);

@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.World
 {
-    /// <summary>Song sales and royalties: a rap recorded and promoted sells, and its royalty check pays once its week is over.</summary>
+    /// <summary>Song sales and royalties: a rap recorded and promoted sells, and its royalty check pays once its week is over; its bracket shows on the leaderboard from the next start.</summary>
     [Collection(StartedProgram.Collection)]
     public class SongSalesTests
     {
@@ -90,6 +90,36 @@ namespace ZenroVel.Tests.World
             TapCashDoobers();
             Assert.True(program.RunUntil(() => player.m_Cash == cash + royalty));
             Assert.Equal(1, pellaNo.gtVariableTable.GetValue("royaltyCollected:" + song.AlbumID));
+
+            // the player leaves the game (it saves and syncs) and starts it again: the server's save,
+            // newer than the game's, brings the song's bracket; the leaderboard's Local button shows
+            // the bracket and the song's rank in it
+            ulong synced = GameServer.Saves.Of(program.Server, NetworkUserProxy.Instance.ZenmetorId).syncSeq;
+            StarGameManager.Instance.DemandSave(true);
+            Assert.True(program.RunUntil(() => GameServer.Saves.Of(program.Server, NetworkUserProxy.Instance.ZenmetorId).syncSeq > synced && !StarSyncProcess.InProgress));
+            StarGameManager before = StarGameManager.Instance;
+            StarGameManager.Instance.SoftRestart();
+            Assert.True(program.RunUntil(() => StarGameManager.Instance != before && !StarGameManager.Instance.IsLoading && Application.loadedLevelName == "NYC_Studio_Room01"));
+            Assert.Equal("bracket_0", StarPlayerInfo.Instance.GetCurrentSong().BracketKey);
+            var onLoad = Online.Scenes.OnLoad("leaderboard", Online.AlbumsTests.MakeLeaderboard);
+            try
+            {
+                pellaNo.Manager.gtGameManager.StartSceneTransition("leaderboard");
+                Assert.True(program.RunUntil(() => StarLeaderboardHud.Exists && StarLeaderboardHud.Instance.scrollList.gameObject.activeSelf));
+                StarLeaderboardHud hud = StarLeaderboardHud.Instance;
+                hud.OnPressGlobalBracket();
+                Assert.True(program.RunUntil(() => !hud.globalButton.interactable && hud.scrollList.gameObject.activeSelf));
+                hud.OnPressLocalBracket();
+                Assert.True(program.RunUntil(() => !hud.localButton.interactable && hud.scrollList.gameObject.activeSelf));
+                Assert.Equal("Rookie", hud.rewardsPopup.bracketNameText.text);
+                Assert.Equal(pellaNo.gtVariableTable.GetStringWithFailedLoc("leaderboard_hud_bracket_0_title"), hud.bracketName.text);
+                int rank = GameServer.Albums.Ranking(program.Server, "bracket_0").Single(e => e.albumId == song.AlbumID).rank;
+                Assert.Contains(Enumerable.Range(0, hud.scrollList.GetNumDataRecords()).Select(i => (StarLeaderboardListEntry.Data)hud.scrollList.GetDataAt(i)), d => d.album.id == song.AlbumID && d.rank == rank);
+            }
+            finally
+            {
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded -= onLoad;
+            }
         }
 
         // The player taps the cash doobers that come, until none are left.
