@@ -112,7 +112,7 @@ namespace ZenroVel.Tests.World
                 hud.OnPressLocalBracket();
                 Assert.True(program.RunUntil(() => !hud.localButton.interactable && hud.scrollList.gameObject.activeSelf));
                 Assert.Equal("Rookie", hud.rewardsPopup.bracketNameText.text);
-                Assert.Equal(pellaNo.gtVariableTable.GetStringWithFailedLoc("leaderboard_hud_bracket_0_title"), hud.bracketName.text);
+                Assert.Equal("Rookie Bracket", hud.bracketName.text);
                 int rank = GameServer.Albums.Ranking(program.Server, "bracket_0").Single(e => e.albumId == song.AlbumID).rank;
                 Assert.Contains(Enumerable.Range(0, hud.scrollList.GetNumDataRecords()).Select(i => (StarLeaderboardListEntry.Data)hud.scrollList.GetDataAt(i)), d => d.album.id == song.AlbumID && d.rank == rank);
             }
