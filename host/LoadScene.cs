@@ -77,6 +77,9 @@ namespace ZenroVelHost
             UISceneManager ui = manager.GetComponent<UISceneManager>();
             ui.CribUIScenes = ui.InteriorUIScenes = ui.ExteriorUIScenes = new[] { HudSceneName };
             ui.IgnoreScenes = new[] { Name, TransitionSceneName };
+            // The NPCs' character prefabs, which the NPC list names by their Resources path.
+            NpcCharacter("NPC Girl Character", "girl");
+            NpcCharacter("NPC Guy Character", "guy");
             manager.GetComponent<StarNPCPrefabManager>().npcAssetList = Resources.Load<NPCList>("GameContent/NPCs/NPC List");
             manager.SetActive(true);
 
@@ -124,6 +127,23 @@ namespace ZenroVelHost
             transition.hintText = Text(root, "HintText");
             transition.DialogBox = dialog;
             return transition;
+        }
+
+        // An NPC's character (Prefabs/Characters/<name>): its controller, and its front spine, whose
+        // first child holds the back one (each a skeleton with the game's spine component).
+        static void NpcCharacter(string name, string type)
+        {
+            GameObject root = Prefab<NpcCharacterController>(name).gameObject;
+            Transform parent = root.transform;
+            foreach (string side in new[] { "Front", "Back" })
+            {
+                GameObject spine = new GameObject(side, typeof(MeshRenderer));
+                spine.transform.SetParent(parent);
+                spine.AddComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+                spine.AddComponent<StarSpineComponent>().characterType = side == "Front" ? type : type + "_back";
+                parent = spine.transform;
+            }
+            Resources.SetPrefab("Prefabs/Characters/" + name, root);
         }
 
         static T Prefab<T>(string name) where T : Component

@@ -7,7 +7,8 @@ namespace ZenroVel.Tests.Online
 {
     /// <summary>
     /// The "BeatBook" scene (loaded additively when the Beatbook opens), made as the scene holds it:
-    /// the manager with its tab pages and their lists (the inbox's entries with their texts and button).
+    /// the manager with its Canvas (where dialogs over it go) and its tab pages and their lists (the
+    /// inbox's entries with their texts and button).
     /// </summary>
     public static class Beatbook
     {
@@ -51,6 +52,7 @@ namespace ZenroVel.Tests.Online
             GameObject root = new GameObject("BeatBook", typeof(RectTransform));
             root.SetActive(false);
             BeatBookManager manager = root.AddComponent<BeatBookManager>();
+            Scenes.Add<Canvas>(root, "Canvas");
 
             GameObject messagesTab = Scenes.Child(root, "MessagesTab");
             messagesTab.SetActive(false);

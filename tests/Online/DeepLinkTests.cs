@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,16 +23,13 @@ namespace ZenroVel.Tests.Online
         public void A_link_to_an_album_opens_the_beatbook_feed_on_it_and_its_entry_shares_it()
         {
             string album = new OtherPlayer(program.ServerAddress, "linked-author", "Link Maker").PublishAlbum("Linked Song");
-            // wherever the player is, in a scene whose location object is there
-            if (pellaNo.Manager.gtGameManager.currentLocation == null)
-            {
-                new UnityEngine.GameObject("Location").AddComponent<pellaNo.GameSystems.Location>();
-            }
+            // in the crib, whose HUD shows the game's dialogs
+            World.Scenes.GoTo(program, World.Scenes.Crib);
             Beatbook.Close(program);
 
-            // a link to an album that is not there: the feed opens and says so
+            // a link to an album that is not there: the feed opens and says so in a dialog over it
             StarDeepLinkController.DoDebugFeed("no-such-album");
-            Assert.True(program.RunUntil(() => StarDialogManager.Instance.GetBodyText() == "Couldn't find that song."));
+            Assert.True(program.RunUntil(() => Object.FindObjectsOfType<GenericDialogView>().Any(d => d.transform.Find("Body").GetComponent<Text>().text == "Couldn't find that song.")));
             StarDialogManager.Instance.Hide();
             Beatbook.Close(program);
 

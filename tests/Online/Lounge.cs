@@ -13,8 +13,7 @@ namespace ZenroVel.Tests.Online
     /// <summary>
     /// "NYC_Lounge", a public chat room (CSV/public_chat_scene_data), as its scene holds it: the
     /// location, the iso scene with its camera, the character container with the player's spawn,
-    /// and the chat wrapper with its bubbles and the spawner of the other members' characters;
-    /// and the character prefabs (Resources' Prefabs/Characters) the spawns use.
+    /// and the chat wrapper with its bubbles and the spawner of the other members' characters.
     /// </summary>
     public static class Lounge
     {
@@ -29,10 +28,6 @@ namespace ZenroVel.Tests.Online
                 return;
             hooked = true;
             World.Scenes.Hook();
-            Resources.SetPrefab("Prefabs/Characters/PlayerCharacter", Character("PlayerCharacter", false));
-            Resources.SetPrefab("Prefabs/Characters/MalePlayerCharacter", Character("MalePlayerCharacter", false));
-            Resources.SetPrefab("Prefabs/Characters/AICharacter", Character("AICharacter", true));
-            Resources.SetPrefab("Prefabs/Characters/MaleAICharacter", Character("MaleAICharacter", true));
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (scene.name == Scene)
@@ -87,33 +82,6 @@ namespace ZenroVel.Tests.Online
         public static void Leave(OtherPlayer member)
         {
             ChatService.Instance.Leave(StarChatManager.Instance.roomName, member.ZenmetorId);
-        }
-
-        // A character: its nav agent and mover, the player's or an AI's controller, and its front
-        // spine with the back spine as its first child.
-        static GameObject Character(string name, bool ai)
-        {
-            GameObject root = Ui.Prefab(name, typeof(NavMeshAgent));
-            BaseCharacterController controller;
-            if (ai)
-            {
-                controller = root.AddComponent<SimpleAiCharacterController>();
-            }
-            else
-            {
-                controller = root.AddComponent<PlayerCharacterController>();
-                Ui.Set(controller, "tapGestures", root.AddComponent<StarSimpleTapGesture>());
-            }
-            StarCharacterMover mover = root.AddComponent<StarCharacterMover>();
-            Ui.Set(mover, "charController", controller);
-            Ui.Set(mover, "navAgent", root.GetComponent<NavMeshAgent>());
-            GameObject front = Ui.Make("Front", root.transform);
-            Ui.Skeleton(front);
-            front.AddComponent<StarSpineComponent>();
-            GameObject back = Ui.Make("Back", front.transform);
-            Ui.Skeleton(back);
-            back.AddComponent<StarSpineComponent>();
-            return root;
         }
 
         // TelrotecChatBubble: the text boxes (normal and whisper) with their backgrounds, the

@@ -30,8 +30,6 @@ namespace ZenroVel.Tests.Story
             gtVariableTable.SetValue("ftue3", 1);
             gtVariableTable.SetValue("dee_tweeted", 0);
             gtVariableTable.SetValue("dee_beat", 0);
-            // the NPC's character prefab, as her NPC data holds it (prefabs are not written)
-            StarGameManager.Instance.GetComponent<StarNPCPrefabManager>().GetNPC("Dee").characterPrefab = World.Scenes.DisplayCharacter("NPC Character");
             Resources.SetPrefab("Prefabs/Dialog/DialogResponseAutoScale", Screens.DialogResponse());
             World.Scenes.Hook();
             try

@@ -1,6 +1,8 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 using ZenroVel.Tests.Start;
 
 namespace ZenroVel.Tests.World
@@ -44,6 +46,31 @@ namespace ZenroVel.Tests.World
             MarkerSceneDataModel markers = MarkerSceneDataModel.LoadMarkersForScene(Scenes.Crib);
             CrewMarkerDataModel decks = markers.GetGroupModelForCrewMarkerGroupId("studio_crew").Markers.Single(m => m.Id == "crew_decks");
             Assert.Contains(decks.RequiredOccupation, new[] { StarContactManager.CrewOccupationType.DJ, StarContactManager.CrewOccupationType.HypeMan });
+
+            // the decks' marker opens the contacts of its occupation; Dee invited stands at its grid cell
+            Ui.Click(GameObject.Find("crew_decks/Add Crew DJ").GetComponent<Button>());
+            StarContactsWindow window = Object.FindObjectOfType<StarContactsWindow>();
+            Assert.True(program.RunUntil(() => Entry(window, "Dee") != null));
+            Assert.Null(Entry(window, "Rico"));
+            Ui.Click(Entry(window, "Dee").callButton);
+            GameObject invited = null;
+            Assert.True(program.RunUntil(() => (invited = GameObject.Find("crew_decks_Dee")) != null));
+            IsoGrid grid = Object.FindObjectOfType<IsoGrid>();
+            Assert.True(Vector3.Distance(grid.transform.TransformPoint(2.5f * grid.TileSize, 3.5f * grid.TileSize, 0f), invited.transform.position) < 0.15f);
+            Assert.Equal("Dee_default", invited.GetComponentInChildren<StarSpineComponent>().storedCustData.name);
+
+            // the HUD's contacts: Rico's entry shows his character, a guy's
+            Ui.Click(GameObject.Find("ContactsBtn").GetComponent<Button>());
+            Assert.True(program.RunUntil(() => Entry(window, "Rico") != null));
+            Ui.Click(Entry(window, "Rico"));
+            Ui.Frames(1);
+            Assert.Equal("NPC Guy Character(Clone)", window.spawner.GetComponentInChildren<TelrotecDisplayCharacterController>().name);
+            Ui.Click(window.transform.Find("Btn Close").GetComponent<Button>());
+        }
+
+        static StarHudContactsListEntry Entry(StarContactsWindow window, string npc)
+        {
+            return window.GetComponentsInChildren<StarHudContactsListEntry>().FirstOrDefault(e => e.npcKey == npc);
         }
     }
 }

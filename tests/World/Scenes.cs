@@ -30,6 +30,10 @@ namespace ZenroVel.Tests.World
                 return;
             hooked = true;
             Resources.SetPrefab("Prefabs/Utilities/PlayerNameInputBox", NameBoxPrefab());
+            Resources.SetPrefab("Prefabs/Characters/PlayerCharacter", Character("PlayerCharacter", false));
+            Resources.SetPrefab("Prefabs/Characters/MalePlayerCharacter", Character("MalePlayerCharacter", false));
+            Resources.SetPrefab("Prefabs/Characters/AICharacter", Character("AICharacter", true));
+            Resources.SetPrefab("Prefabs/Characters/MaleAICharacter", Character("MaleAICharacter", true));
             dooberCanvas = DooberCanvas();
             StarGameManager.Instance.GetComponent<UISceneManager>().CanvasPrefabs = new[] { dooberCanvas };
             MakeFurniture();
@@ -104,7 +108,24 @@ namespace ZenroVel.Tests.World
             // the laptop with the online deals and the fashion magazine (the Deals script's buttons)
             Ui.Make<StarButton>("Laptop", null);
             Ui.Make<StarButton>("Magazine", null);
+            CrewMarker(scene.transform, grid);
             scene.SetActive(true);
+        }
+
+        // The decks' crew marker (a DJ's, at its grid cell), whose button opens the contacts to
+        // invite one, and the room's spawner that places the NPC invited.
+        static void CrewMarker(Transform scene, IsoGrid grid)
+        {
+            TestAISpawner spawner = Ui.Make<TestAISpawner>("AISpawner", scene);
+            Ui.Set(spawner, "grid", grid);
+            Ui.Set(spawner, "spawnArea", Ui.Make("SpawnArea", scene, typeof(MeshCollider)).GetComponent<MeshCollider>());
+            Ui.Set(spawner, "SpawnParent", scene.gameObject);
+            StarCrewPlacementMarker marker = Ui.Make<StarCrewPlacementMarker>("crew_decks", scene);
+            Ui.Set(marker, "opener", marker.gameObject.AddComponent<ContactsOpener>());
+            marker.RequiredOccupation = StarContactManager.CrewOccupationType.DJ;
+            marker.GridSpawnX = 2;
+            marker.GridSpawnY = 3;
+            Ui.Button(marker.transform, "Add Crew DJ", marker.MarkerIsSelected);
         }
 
         // The scene's camera: the main, orthographic camera with its zoom, pan and drag input.
@@ -187,6 +208,7 @@ namespace ZenroVel.Tests.World
             hud.chatMiniProfile = Ui.Make("ChatMiniProfile", t);
             hud.chatAndObjectivesToggleButton = Ui.Make("ChatToggle", t);
             hud.dialogPopups = Popups(root);
+            ContactsWindow(t);
             SalesScenes.MysteryBox(t);
             hud.cribShopButton = Ui.Make("CribShopButton", t);
             hud.mainMenu = Ui.Make<MainMenu>("MainMenu", t);
@@ -205,6 +227,37 @@ namespace ZenroVel.Tests.World
             hud.cribShop.gameObject.SetActive(false);
             hud.quickChatInterface.SetActive(false);
             root.SetActive(true);
+        }
+
+        // The contacts window, opened by the HUD's contacts button: its list in its mask (an NPC's,
+        // an empty and the buy-slot entry), the selected NPC's panels (the fifth offers the
+        // invite), the spawner of the NPC's display character and the close button.
+        static void ContactsWindow(Transform hud)
+        {
+            StarContactsWindow window = Ui.Make<StarContactsWindow>("ContactsWindow", hud);
+            window.gameObject.AddComponent<CanvasGroup>();
+            Ui.Button(hud, "ContactsBtn", window.gameObject.AddComponent<ContactsOpener>().OpenContacts);
+            Ui.Button(window.transform, "Btn Close", window.Close);
+            window.contactsListMask = Ui.Make("Mask", window.transform, typeof(ScrollRect));
+            window.contactsList = Ui.Make("List", window.contactsListMask.transform);
+            window.displayWindow = Ui.Make("Display", window.transform);
+            for (int i = 0; i < 5; i++)
+                Ui.Make("Panel" + i, window.displayWindow.transform);
+            window.spawner = Spawner(window.transform, "CharSpawner", "girl", DisplayCharacter("NPC Character"));
+            Ui.Set(window.spawner, "guy", DisplayCharacter("NPC Guy Character"));
+            window.npcContactPrefab = ContactEntry("NPCContact");
+            window.emptyContactPrefab = ContactEntry("EmptyContact");
+            window.increaseContactPrefab = ContactEntry("IncreaseContact");
+        }
+
+        static StarHudContactsListEntry ContactEntry(string name)
+        {
+            StarHudContactsListEntry entry = Ui.Prefab(name).AddComponent<StarHudContactsListEntry>();
+            ((RectTransform)entry.transform).sizeDelta = new Vector2(300, 100);
+            entry.nameText = Ui.Make("Name", entry.transform, typeof(Text)).AddComponent<pellaNo.UI.gtUIText>();
+            entry.professionText = Ui.Make("Profession", entry.transform, typeof(Text)).AddComponent<pellaNo.UI.gtUIText>();
+            entry.relationshipMeter = Ui.Make("Meter", entry.transform, typeof(Image));
+            return Ui.Fill(entry, 0);
         }
 
         /// <summary>In the crib with the HUD, its room empty: the server forgets the room and the program enters it anew.</summary>
@@ -622,6 +675,33 @@ namespace ZenroVel.Tests.World
                     view.buttonSets[n].buttons[i] = b;
                 }
             }
+            return root;
+        }
+
+        // A character: its nav agent and mover, the player's or an AI's controller, and its front
+        // spine with the back spine as its first child.
+        static GameObject Character(string name, bool ai)
+        {
+            GameObject root = Ui.Prefab(name, typeof(NavMeshAgent));
+            BaseCharacterController controller;
+            if (ai)
+            {
+                controller = root.AddComponent<SimpleAiCharacterController>();
+            }
+            else
+            {
+                controller = root.AddComponent<PlayerCharacterController>();
+                Ui.Set(controller, "tapGestures", root.AddComponent<StarSimpleTapGesture>());
+            }
+            StarCharacterMover mover = root.AddComponent<StarCharacterMover>();
+            Ui.Set(mover, "charController", controller);
+            Ui.Set(mover, "navAgent", root.GetComponent<NavMeshAgent>());
+            GameObject front = Ui.Make("Front", root.transform);
+            Ui.Skeleton(front);
+            front.AddComponent<StarSpineComponent>();
+            GameObject back = Ui.Make("Back", front.transform);
+            Ui.Skeleton(back);
+            back.AddComponent<StarSpineComponent>();
             return root;
         }
 
