@@ -243,8 +243,7 @@ namespace ZenroVel.Tests.World
             window.displayWindow = Ui.Make("Display", window.transform);
             for (int i = 0; i < 5; i++)
                 Ui.Make("Panel" + i, window.displayWindow.transform);
-            window.spawner = Spawner(window.transform, "CharSpawner", "girl", DisplayCharacter("NPC Character"));
-            Ui.Set(window.spawner, "guy", DisplayCharacter("NPC Guy Character"));
+            window.spawner = CharSpawner(window.transform);
             window.npcContactPrefab = ContactEntry("NPCContact");
             window.emptyContactPrefab = ContactEntry("EmptyContact");
             window.increaseContactPrefab = ContactEntry("IncreaseContact");
@@ -386,6 +385,12 @@ namespace ZenroVel.Tests.World
             Ui.Set(spawner, field, prefab);
             Ui.Set(spawner, "overrideSortingLayer", string.Empty);
             return spawner;
+        }
+
+        // A display-character spawner with a girl's and a guy's display character.
+        static StarDisplayCharacterSpawner CharSpawner(Transform parent)
+        {
+            return Ui.Set(Spawner(parent, "CharSpawner", "girl", DisplayCharacter("NPC Character")), "guy", DisplayCharacter("NPC Guy Character"));
         }
 
         // The crib shop: its category tabs, its card list, its opening animator.
@@ -533,10 +538,7 @@ namespace ZenroVel.Tests.World
             Ui.Fill(card);
             view.OfferItemCardPrefab = card;
             view.OfferButtonPrefab = Ui.Fill(Ui.Prefab("OfferTab").AddComponent<OfferSalesTabItemView>());
-            view.CharSpawner = Ui.Make<StarDisplayCharacterSpawner>("CharSpawner", root.transform);
-            Ui.Set(view.CharSpawner, "girl", DisplayCharacter("NPC Character"));
-            Ui.Set(view.CharSpawner, "guy", DisplayCharacter("NPC Guy Character"));
-            Ui.Set(view.CharSpawner, "overrideSortingLayer", string.Empty);
+            view.CharSpawner = CharSpawner(root.transform);
             view.BannerImage = Ui.Make<Image>("Banner", root.transform);
             view.BannerImage.gameObject.AddComponent<StarSpriteBundleLoader>();
             view.checkMarks = new WkEventCheckMark[4];
