@@ -65,19 +65,33 @@ public partial class StarLogger
     /// </summary>
     public static void Init(string _logFilePath, StarLoggerSettings starLoggerSettings = null)
     {
-        InitBaseDebugGroups();
-        EnableGroupLogs(StarLogger.defaultDebugGroup);
-        EnableGroupLogs(StarLogger.exceptionDebugGroup);
         logFilePath = _logFilePath;
+        InitBaseDebugGroups();
+        RegisterBaseGroup(StarLogger.defaultDebugGroup);
+        RegisterBaseGroup(StarLogger.exceptionDebugGroup);
         // Opens a new timestamped file on every first enable; the path must be set beforehand or
         // the file lands in the default data folder.
         SetFileLogStatus(true);
         #pragma warning disable
         LoadGroupDefines(starLoggerSettings);
         #pragma warning restore
+        SaveGroupDefines();
         // Init adds this handler again on each call, so calling it twice makes every exception
         // pass through it twice.
         Application.logMessageReceived += StarLogger.LogCallback;
+    }
+
+    private static void RegisterBaseGroup(DebugGroup debugGroup)
+    {
+        if (!RegisteredDebugGroups.ContainsKey(debugGroup.groupName.ToLower()))
+        {
+            debugGroup.enable = true;
+            RegisteredDebugGroups.Add(debugGroup.groupName.ToLower(), debugGroup);
+        }
+        else
+        {
+            RegisteredDebugGroups[debugGroup.groupName.ToLower()].enable = true;
+        }
     }
 
     public static void DisableAllLogs(bool enable)
