@@ -97,12 +97,13 @@ public class BeatBookFeedScrollItem : StarScrollListUIEntry, ImageGroupDownloade
         string backingSongText = GetBackingSongText(entryData.feed.selectedBeat);
         if (string.IsNullOrEmpty(backingSongText))
         {
-            // Once hidden, the text stays hidden when this item is reused for a post that has a
-            // beat, because that branch only sets the text.
+            // A post without a known beat hides the backing song line; the other branch shows it
+            // again when this item is reused for a post that has a beat.
             Safe.SetActive(rapBackingSongNameText, false);
         }
         else
         {
+            Safe.SetActive(rapBackingSongNameText, true);
             Safe.SetText(rapBackingSongNameText, backingSongText);
         }
 
