@@ -122,6 +122,7 @@ public class BeatBookSongScrollItem : StarScrollListUIEntry, ImageGroupDownloade
             }
             else
             {
+                Safe.SetActive(rapBackingSongText, true);
                 Safe.SetText(rapBackingSongText, backingSongText);
             }
         }
@@ -133,6 +134,7 @@ public class BeatBookSongScrollItem : StarScrollListUIEntry, ImageGroupDownloade
         if (entryData.isRealRap && entryData.realRapPlayTimeInSeconds > 0)
         {
             string timeLength = string.Format("[{0}]", gtHelpers.SecondsDurationInFriendlyReallyShort((uint)entryData.realRapPlayTimeInSeconds, false));
+            Safe.SetActive(realRapSongTimeText, true);
             Safe.SetText(realRapSongTimeText, timeLength);
         }
         else
