@@ -415,10 +415,11 @@ public class BeatbookMessagesPage : MonoBehaviour
 
     private void UpdateFriendInfo()
     {
-        // Facebook friends appended by GetFBFriendsCallback are dropped here. They are only added
-        // back if that callback runs again.
+        // Facebook friends appended by GetFBFriendsCallback are dropped here. They are added back
+        // from the stored Facebook friend list.
         friendZenmetorIDs.Clear();
         friendZenmetorIDs.AddRange(StarPlayerInfo.Instance.LocalFriendPlayerZenmetorIDs);
+        friendZenmetorIDs.AddRange(facebookFriendZenmetorIDs.Select(f => f.zenmetorID));
 
         // The branch with the Facebook fetch ends in RefreshFriendsList, which starts the
         // user-info wait. The other branch starts that wait directly.
@@ -953,6 +954,7 @@ public class BeatbookMessagesPage : MonoBehaviour
         // Clearing the count here means a later refill of the same session marks nothing as
         // unread.
         curNumUnreadMessages = 0;
+        currentOldestDataIndexInScrollItem = count > MAX_MESSAGE_HISTORY ? count - MAX_MESSAGE_HISTORY : 0;
     }
 
     private void AddPMMessageScrollItem(PlayerSave.PrivateMessage pm, int index, bool isUnreadMessage = false)
