@@ -44,7 +44,7 @@ public class BrandDataModel
         // NOTE: repeating brands are only shown while the show_brands variable is set.
         if (gtVariableTable.GetValue(gtHelpers.Hash("show_brands")) == 1 && IsDataSet)
         {
-            getValidBrands.AddRange(data.Where(t => ValidateBrand(t, ignoreRepeatTime)));
+            getValidBrands.AddRange(data.Where(t => string.IsNullOrEmpty(t.requiredVar.Trim()) && ValidateBrand(t, ignoreRepeatTime)));
         }
 
         if (IsDataSet)
@@ -192,13 +192,15 @@ public class BrandDataModel
             case (int)BrandData.CSVColumns.repeat_hours:
                 // repeatTime
                 int tryParseRepeatTime = 48;
-                int.TryParse(colStringLower, out tryParseRepeatTime);
+                if (!int.TryParse(colStringLower, out tryParseRepeatTime))
+                    tryParseRepeatTime = 48;
                 brandData.repeatHours = tryParseRepeatTime;
                 break;
             case (int)BrandData.CSVColumns.max_days:
                 // maxDays
                 int tryParseMaxDays = 30;
-                int.TryParse(colStringLower, out tryParseMaxDays);
+                if (!int.TryParse(colStringLower, out tryParseMaxDays))
+                    tryParseMaxDays = 30;
                 brandData.maxDays = tryParseMaxDays;
                 break;
             case (int)BrandData.CSVColumns.show_only_once:
