@@ -103,7 +103,7 @@ public class CharacterMovementAnimationsController : MonoBehaviour
     {
         // A back orientation counts only while the back skeleton is active; otherwise the front
         // skeleton stays in use.
-        IsBackOriented = obj && backSpine.gameObject.activeInHierarchy;
+        IsBackOriented = obj && backSpine != null && backSpine.gameObject.activeInHierarchy;
         StarSpineComponent curSpineRef = IsBackOriented ? backSpine : starSpine;
         if (charMover.IsMoving)
         {
