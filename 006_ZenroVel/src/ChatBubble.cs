@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class ChatBubble : MonoBehaviour
 {
     /// <summary>
-    /// None exists only so that the first SetState call in Awake is never skipped by the same-state
-    /// check.
+    /// None makes sure that the first SetState call in Awake, or the one after a layout switch, is
+    /// never skipped by the same-state check.
     /// </summary>
     private enum ShowState
     {
@@ -146,6 +146,11 @@ public class ChatBubble : MonoBehaviour
     /// </summary>
     public void SetText(string chatText, bool isWhisper = false)
     {
+        if (this.isWhisperChat != isWhisper)
+        {
+            Safe.SetActive(this.GetAppropriateTextBoxObject(), false);
+            this.state = ShowState.None;
+        }
         this.isWhisperChat = isWhisper;
 
         Safe.SetText(this.GetAppropriateChatText(), chatText);
