@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using pellaNo.Utilities;
 
 /// <summary>
@@ -55,8 +56,8 @@ public class ChatInspirationQuestManager : MonoBehaviour
                 questInfo.groupKey = values[i][1];
                 // The table holds cooldowns in milliseconds; 2500 becomes 2.5 seconds, matching
                 // Time.deltaTime.
-                questInfo.minCooldown = float.Parse(values[i][2]) / 1000f;
-                questInfo.maxCooldown = float.Parse(values[i][3]) / 1000f;
+                questInfo.minCooldown = float.Parse(values[i][2], CultureInfo.InvariantCulture) / 1000f;
+                questInfo.maxCooldown = float.Parse(values[i][3], CultureInfo.InvariantCulture) / 1000f;
                 questInfo.costType = values[i][4];
                 questInfo.numInspirationToAward = int.Parse(values[i][5]);
                 if (questInfo.questObj != null)
@@ -183,6 +184,7 @@ public class ChatInspirationQuestManager : MonoBehaviour
         isActive = false;
         isPaused = false;
         HideAllChatQuests();
+        foreach (InspirationQuestInfo questInfo in activeQuests) { StartCooldownForGroup(questInfo); }
         activeQuests.Clear();
     }
 
