@@ -133,9 +133,8 @@ public class ChatOptionsManager : MonoBehaviour
 		Safe.SetActive(selectedLogButton, false);
 		Safe.SetActive(unselectedPlayersButton, true);
 		Safe.SetActive(selectedPlayersButton, false);
-		// This also turns the unselected host button back on after OnEnable hid it for a disabled
-		// host tab.
-		Safe.SetActive(unselectedAdminButton, true);
+		// The unselected host button stays hidden while the host tab is disabled.
+		Safe.SetActive(unselectedAdminButton, hostOptionsButton == null || hostOptionsButton.interactable);
 		Safe.SetActive(selectedAdminButton, false);
 
 		switch (tabID)
