@@ -261,7 +261,7 @@ public class ChatPlayerMiniProfileController : MonoBehaviour
                 {
                     // Stored fame is divided by 100, e.g. 2500 gives 25; zero fame is treated as
                     // 1.
-                    float fame = userBaseInfo.fame == 0 ? 1 : userBaseInfo.fame / 100.0f;
+                    float fame = (userBaseInfo == null || userBaseInfo.fame == 0) ? 1 : userBaseInfo.fame / 100.0f;
                     int fameRankIndex = StarUtilities.GetPreviousFameRankIndex(fame);
                     FameRankData.RankInfo rankInfo = StarUtilities.FameData.GetRankInfo(fameRankIndex);
 
