@@ -7,6 +7,7 @@ using zenmetor.Gluon;
 using pellaNo;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using AppProtos;
 using pellaNo.Manager;
 using pellaNo.Collections;
@@ -1095,13 +1096,13 @@ public class ChatWrapper : MonoBehaviour
 		if(!StarChatManager.Instance.isConnectedToChatRoom)
 			return;
 		
-		string commands = "[" + commandHeader + "," + commandMove + "," + moveto.x + "," + moveto.y + "," +  moveto.z + "," + StarChatManager.Instance.CurrentCribRoomID + "]";
+		string commands = "[" + commandHeader + "," + commandMove + "," + moveto.x.ToString(CultureInfo.InvariantCulture) + "," + moveto.y.ToString(CultureInfo.InvariantCulture) + "," +  moveto.z.ToString(CultureInfo.InvariantCulture) + "," + StarChatManager.Instance.CurrentCribRoomID + "]";
 		SendChatMessage(string.Empty, commands);
 	}
 
 	public void SendLocalStartPos(Vector3 pos, string zenmetorIDPosIsFor = "")
 	{
-		string commands = "[" + commandHeader + "," + commandStartPos + "," + pos.x + "," + pos.y + "," + pos.z + "," + StarChatManager.Instance.CurrentCribRoomID + "," + zenmetorIDPosIsFor + "]";
+		string commands = "[" + commandHeader + "," + commandStartPos + "," + pos.x.ToString(CultureInfo.InvariantCulture) + "," + pos.y.ToString(CultureInfo.InvariantCulture) + "," + pos.z.ToString(CultureInfo.InvariantCulture) + "," + StarChatManager.Instance.CurrentCribRoomID + "," + zenmetorIDPosIsFor + "]";
 		SendChatMessage(string.Empty, commands);
 	}
 
@@ -1713,7 +1714,7 @@ public class ChatWrapper : MonoBehaviour
 		waitingForRoomsJoinedResponse = true;
 		chatRoomNamePlayerIsAlreadyIn = null;
 		Gluon.Instance.GetJoinedRooms(OnGetJoinedRoomsResponse, attempSpawnTimeDelay);
-		if(waitingForRoomsJoinedResponse)
+		while(waitingForRoomsJoinedResponse)
 		{
 			yield return null;
 		}
@@ -1730,6 +1731,7 @@ public class ChatWrapper : MonoBehaviour
 
 	void OnGetJoinedRoomsResponse(GetJoinedRoomsMessage getJoinedRoomsMessage)
 	{
+		waitingForRoomsJoinedResponse = false;
 		if(getJoinedRoomsMessage == null)
 		{
 			return;
@@ -2118,9 +2120,9 @@ public class ChatWrapper : MonoBehaviour
 
 		if(c[0] == commandMove && who != -1)
 		{
-			spawnedPlayerPos[who].x = float.Parse(c[1]);
-			spawnedPlayerPos[who].y = float.Parse(c[2]);
-			spawnedPlayerPos[who].z = float.Parse(c[3]);
+			spawnedPlayerPos[who].x = float.Parse(c[1], CultureInfo.InvariantCulture);
+			spawnedPlayerPos[who].y = float.Parse(c[2], CultureInfo.InvariantCulture);
+			spawnedPlayerPos[who].z = float.Parse(c[3], CultureInfo.InvariantCulture);
 			if(c.Length > 4)
 			{
 				spawnedPlayerRoomID[who] = int.Parse(c[4]);
@@ -2148,9 +2150,9 @@ public class ChatWrapper : MonoBehaviour
 				return;
 			}
 
-			spawnedPlayerPos[who].x = float.Parse(c[1]);
-			spawnedPlayerPos[who].y = float.Parse(c[2]);
-			spawnedPlayerPos[who].z = float.Parse(c[3]);
+			spawnedPlayerPos[who].x = float.Parse(c[1], CultureInfo.InvariantCulture);
+			spawnedPlayerPos[who].y = float.Parse(c[2], CultureInfo.InvariantCulture);
+			spawnedPlayerPos[who].z = float.Parse(c[3], CultureInfo.InvariantCulture);
 			if(c.Length > 4)
 			{
 				spawnedPlayerRoomID[who] = int.Parse(c[4]);
@@ -2253,7 +2255,7 @@ public class ChatWrapper : MonoBehaviour
 				return;
 			}
 
-			miniGameManager.AddWordDefForPlayer(remotePlayer[who].ZenmetorID, c[1]);
+			miniGameManager.AddWordDefForPlayer(remotePlayer[who].ZenmetorID, string.Join(",", c, 1, c.Length - 1));
 		}
 		else if(c[0] == commandSetDefVote && who != -1)
 		{
@@ -2575,12 +2577,12 @@ public class ChatWrapper : MonoBehaviour
 		string result = data;
 		foreach(string badWord in badWords)
 		{
-			string word = badWord;
+			string word = Regex.Escape(badWord);
 			regex = new Regex("(?<Pre>\\s+)(?<Word>" + word + ")(?<Post>\\s+|\\!\\?|\\.)", RegexOptions.IgnoreCase);
 			MatchCollection matches = regex.Matches(data);
 			if(matches == null || matches.Count == 0)
 			{
-				regex = new Regex("\\b" + word + "\\w*\\b|\\!\\?|\\.", RegexOptions.IgnoreCase);
+				regex = new Regex("\\b" + word + "\\w*\\b", RegexOptions.IgnoreCase);
 				matches = regex.Matches(data);
 			}
 
