@@ -632,8 +632,15 @@ public class ClothingShopController : ShopController
         {
             var data = context.cardData as ColorStoreDataModel.ShopColorSwatchData;
             var c = gtHelpers.Hash(data.colorType + "_colors" );
-            // This indexer assumes the original customizations already held this color slot.
-            currentPlayerCustomizations[c] = new StarPlayerInfo.Customization(originalCustomizations[c]);
+            // A color slot the original customizations did not hold is removed again.
+            if (originalCustomizations.ContainsKey(c))
+            {
+                currentPlayerCustomizations[c] = new StarPlayerInfo.Customization(originalCustomizations[c]);
+            }
+            else
+            {
+                currentPlayerCustomizations.Remove(c);
+            }
         }
 
         selectedCardDatas.Remove(context.cardData);
