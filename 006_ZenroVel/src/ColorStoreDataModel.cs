@@ -160,7 +160,7 @@ public class ColorStoreDataModel {
             randomFreeColors.Add(freeColorsForThisFamily.FirstOrDefault());
         }
 
-        return randomFreeColors.Select(c => c.Copy()).ToList();
+        return randomFreeColors.Where(c => c != null).Select(c => c.Copy()).ToList();
     }
 
     private Dictionary<string, List<ShopColorSwatchData>> SetColors(List<ShopColorSwatchData> colorDatas){
