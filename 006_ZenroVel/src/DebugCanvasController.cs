@@ -16,6 +16,8 @@ public class DebugCanvasController : MonoBehaviour
 
     private static DebugCanvasController instance = null;
 
+    private bool wasFlat = false;
+
     void Start()
     {
         // The last instance to start becomes the target of the static Enable and Disable calls.
@@ -34,13 +36,15 @@ public class DebugCanvasController : MonoBehaviour
 
     void Update()
     {
-        // Gravity z of 0.9 or more means the device is lying roughly face-up. In that position the
-        // menu is re-enabled on every frame.
+        // Gravity z of 0.9 or more means the device is lying roughly face-up. Laying it down opens
+        // the menu once; it opens again only after the device has been lifted.
         var rot = Input.gyro.gravity;
-		if(rot.z >= 0.9f)
+		bool isFlat = rot.z >= 0.9f;
+		if(isFlat && !wasFlat)
 		{
 			EnableDebugMenu();
 		}
+		wasFlat = isFlat;
 		
         if (Input.GetKeyDown(KeyCode.BackQuote))
         {
