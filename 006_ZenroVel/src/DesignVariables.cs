@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using pellaNo;
 
@@ -34,9 +35,9 @@ public class DesignVariables
         else if (typeof(T) == typeof(float))
         {
             float ret = default(float);
-            // Single.TryParse uses the current culture, so a value such as "1.5" may fail to parse
+            // Parse with the invariant culture so a value such as "1.5" parses the same
             // on a device whose decimal separator is a comma.
-            if (!Single.TryParse(val, out ret))
+            if (!Single.TryParse(val, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out ret))
             {
                 return defaultValue;
             }
