@@ -54,7 +54,6 @@ public class DooberElement : MonoBehaviour
         // Once reached, this fires every frame until something disables or destroys the object.
         if (currentTime >= AliveTime)
         {
-            IsAwarded = true;
             // Requires an EventTrigger on the same object; without one this throws.
             eventTrigger.OnPointerClick(new PointerEventData(EventSystem.current));
         }

@@ -364,8 +364,11 @@ public class DooberParticleManager : MonoBehaviour
         DooberElement doober = rectTransform.GetComponent<DooberElement>();
         if (doober != null)
         {
-            doober.IsAwarded = true;
-            AwardReward(doober.RewardType, doober.ValueAmount, doober.SourceData);
+            if (!doober.IsAwarded)
+            {
+                doober.IsAwarded = true;
+                AwardReward(doober.RewardType, doober.ValueAmount, doober.SourceData);
+            }
 
             if (doober.OnDeathEffect != null)
             {
