@@ -86,6 +86,7 @@ public partial class DooberParticleSystem : MonoBehaviour
     /// </summary>
     public void EmitDoobers(int amount, Vector3 position)
     {
+        ignoreDefaultRewardAmount = false;
         this.transform.position = position;
         pSystem.Emit(amount);
         lastParticleCount = pSystem.particleCount;
@@ -97,8 +98,8 @@ public partial class DooberParticleSystem : MonoBehaviour
     /// </summary>
     public void EmitDoobers(int amount, Vector3 position, int totalCurrencyAmount, int currencyMaxAmount)
     {
+        currentTotalCurrency = (ignoreDefaultRewardAmount && pSystem.particleCount > 0 ? currentTotalCurrency : 0) + totalCurrencyAmount;
         ignoreDefaultRewardAmount = true;
-        currentTotalCurrency = totalCurrencyAmount;
         currencyMax = currencyMaxAmount;
 
         this.transform.position = position;
@@ -152,23 +153,24 @@ public partial class DooberParticleSystem : MonoBehaviour
 
     private void AwardReward()
     {
+        float amount = rewardAmount;
         if (ignoreDefaultRewardAmount)
         {
             if (currencyMax <= currentTotalCurrency)
             {
-                rewardAmount = currencyMax;
+                amount = currencyMax;
                 currentTotalCurrency -= currencyMax;
             }
             else
             {
-                rewardAmount = currentTotalCurrency;
+                amount = currentTotalCurrency;
                 currentTotalCurrency = 0;
             }
         }
 
         if (StarPlayerInfo.Instance != null)
         {
-            StarPlayerInfo.Instance.Reward(rewardType, rewardAmount);
+            StarPlayerInfo.Instance.Reward(rewardType, amount);
         }
         else
         {
