@@ -121,6 +121,7 @@ public class GenericRestCall<TRequest, TResponse> : NetworkRestCall
 				_onFail(null);
 			}
 			
+			worker.Release();
 			return;
 		}
 		
