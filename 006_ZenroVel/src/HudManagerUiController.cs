@@ -317,6 +317,7 @@ public class HudManagerUiController : BaseUiController
         view.SetHudElementEnabledState(false, HudElements.Sales);
         view.SetHudElementEnabledState(false, HudElements.BeatbookBtn);
         view.SetHudElementEnabledState(false, HudElements.QuickChat);
+        view.SetHudElementEnabledState(false, HudElements.EventButtons);
     }
 
     private void OnEnableAll(pellaNo.gtEvent pEvent)
