@@ -522,10 +522,10 @@ public class HudManagerView : MonoBehaviour, IHudManagerView
 
         if (ChatWrapper.Instance != null && !string.IsNullOrEmpty(msg))
         {
-            // The text sent is whatever is in the input field, then the field is cleared for the
-            // next message.
-            ChatWrapper.Instance.HandleChatInput(chatInputField.text);
-            chatInputField.text = string.Empty;
+            // The message is sent, then the input field is cleared for the next message.
+            ChatWrapper.Instance.HandleChatInput(msg);
+            if (chatInputField != null)
+                chatInputField.text = string.Empty;
         }
 
         Safe.SetActive(chatTypingField, false);
