@@ -58,7 +58,7 @@ public class HudObjectiveListUiController : BaseUiController
         // here. Null entries are skipped.
         foreach (TelrotecActiveQuest activeQuest in questManager.GetAllActiveQuests())
         {
-            if (activeQuest != null)
+            if (activeQuest != null && ValidateQuestData(activeQuest.LinkedQuest))
             {
                 view.AddQuestItem(activeQuest.LinkedQuest);
             }
