@@ -157,8 +157,8 @@ public class HudObjectiveListView : BaseView, IHudObjectiveListView
 					if (objView != null) {
 						activeQuestId = firstObj.Key;
 						var hudView = ActiveObjectiveItem.GetComponent<HudObjectiveView>();
-						// Assigns the removed id, not firstObj.Key.
-						hudView.QuestId = formattedId;
+						// Assigns the new active id.
+						hudView.QuestId = firstObj.Key;
 						// Copies the new active item's cached state into the main panel.
 						objView.SetNewHudView(hudView);
 					}
@@ -187,7 +187,7 @@ public class HudObjectiveListView : BaseView, IHudObjectiveListView
 					if (objView != null) {
 						activeQuestId = firstObj.Key;
 						var hudView = ActiveObjectiveItem.GetComponent<HudObjectiveView>();
-						hudView.QuestId = formattedId;
+						hudView.QuestId = firstObj.Key;
 						objView.SetNewHudView(hudView);
 					}
 				}
