@@ -18,6 +18,7 @@ public class HudPhoneNotificationView : MonoBehaviour, IHudPhoneNotificationView
     public UnityEvent OnClosed;
 
     private bool isSlidingOut;
+    private int slideVersion;
 
     private Vector2 startingPos;
     private Vector2 hidePos;
@@ -60,11 +61,12 @@ public class HudPhoneNotificationView : MonoBehaviour, IHudPhoneNotificationView
 
     /// <summary>
     /// Starts from wherever the panel is now, so a slide that begins mid-way does not jump. Slides
-    /// are not cancelled, so two running at once both move the panel.
+    /// started later take over, and an earlier one stops without invoking its finish event.
     /// </summary>
     IEnumerator PerformSlide(RectTransform panel, Vector2 targetPosition, float animTime, AnimationCurve animationCurve, UnityEvent finishAction, bool isSlidingIn) {
         float currentTime = 0;
         var startingPos = panel.anchoredPosition;
+        int version = ++slideVersion;
 
         if (isSlidingIn) {
             isSlidingOut = false;
@@ -73,10 +75,14 @@ public class HudPhoneNotificationView : MonoBehaviour, IHudPhoneNotificationView
         }
 
         // With an animTime of zero or less the loop is skipped and the panel snaps to the target.
-        while (currentTime < animTime) {
+        while (currentTime < animTime && version == slideVersion) {
             panel.anchoredPosition = StarUtilities.UnclampedLerp(startingPos, targetPosition, animationCurve.Evaluate(currentTime / animTime));
             currentTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
+        }
+
+        if (version != slideVersion) {
+            yield break;
         }
 
         // Snaps to the exact target because the last lerp step stops before t reaches 1.
