@@ -3,6 +3,7 @@ using pellaNo.Manager;
 using pellaNo.Objects;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -180,6 +181,10 @@ public class HudQuestController : BaseUiController
                 break;
             }
         }
+        if (obj == null)
+        {
+            return;
+        }
         int cost = GetRushCost(rushCostSeconds);
         if (cost <= 0)
         {
@@ -259,7 +264,7 @@ public class HudQuestController : BaseUiController
         {
             if (secondsRemaining >= int.Parse(secs[i]))
             {
-                CostToRush += float.Parse(costs[i]);
+                CostToRush += float.Parse(costs[i], CultureInfo.InvariantCulture);
                 secondsRemaining -= int.Parse(secs[i]);
             }
             else
@@ -413,7 +418,7 @@ public class HudQuestController : BaseUiController
 
         HudQuestData toAdd = new HudQuestData
         {
-            objectives = quest.ActiveObjectives.Select(objective => ConvertObjective(objective)).ToList(),
+            objectives = quest.ActiveObjectives.Select(objective => ConvertObjective(objective)).Where(o => o != null).ToList(),
             priority = quest.LinkedQuest.Priority,
             questID = quest.LinkedQuest.QuestID,
             questName = quest.LinkedQuest.LocalizedName,
