@@ -146,6 +146,8 @@ public class HudQuestObjectiveView : MonoBehaviour
         timerUpdater = oData.timerFunc;
         // IsActiveObjective must be set before SetObjective for the highlight to match.
         activePanel.SetActive(IsActiveObjective);
+        IsCompleted = false;
+        IsSocialProject = oData.objectiveType == QuestObjectiveTypes.SocialProject;
 
         // Passing false means a status of Complete here never plays the completion animation or
         // sound.
