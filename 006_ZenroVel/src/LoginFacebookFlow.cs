@@ -368,10 +368,11 @@ public class LoginFacebookFlow
 		registering = true;
 		onFacebookLoginComplete = oFA;
 		GluonClient.Instance.LogMessage("[FacebookFlow] Callbacks set, now attempting to login to Facebook...", LogLevel.LOG_LEVEL_DEBUG, 0);
-		// If Facebook is already signed in, the registering flag is not consumed here. It stays
-		// set until a later OnFacebookLoggedIn reads it.
+		// If Facebook is already signed in, the registering flag is cleared here, since no
+		// OnFacebookLoggedIn will read it.
 		if (facebook.status == FacebookStatus.COMPLETE)
 		{
+			registering = false;
 			Gluon.Instance.facebookId = facebook.id;
 			Gluon.Instance.facebookName = facebook.name;
 			GluonClient.Instance.LogMessage("[FacebookFlow] Already signed in to Facebook, ready to auth with:\n[FacebookFlow] player name: " + Gluon.Instance.playerInfo.playerId + "\n[FacebookFlow] auth: " + "<hidden>" + "\n[FacebookFlow] id: " + Gluon.Instance.facebookId + "\n[FacebookFlow] name: " + Gluon.Instance.facebookName + "\n[FacebookFlow] gameid: " + Gluon.Instance.gameId, LogLevel.LOG_LEVEL_DEBUG, 0);
@@ -463,7 +464,7 @@ public class LoginFacebookFlow
 
 	/// <summary>
 	/// Like RegisterFacebookPlayer, this uses the current in-memory login id. If Facebook is
-	/// already signed in, associating stays set until a later OnFacebookLoggedIn clears it.
+	/// already signed in, associating is cleared here, since no OnFacebookLoggedIn will read it.
 	/// </summary>
 	public void AssociateFacebookToAdditionalPlayer(OnFacebookLoginCompleteDelegate oFA)
 	{
@@ -492,6 +493,7 @@ public class LoginFacebookFlow
 				PlayerPrefs.SetString("zenmetor.FBNAME", Gluon.Instance.facebookName);
 			}
 			PlayerPrefs.Save();
+			associating = false;
 			GluonClient.Instance.LogMessage("[FacebookFlow] Associating with Facebook credentials.", LogLevel.LOG_LEVEL_DEBUG, 2);
 			GluonImpl.Instance.Connect(OnConnectAssociateFacebook);
 		}
