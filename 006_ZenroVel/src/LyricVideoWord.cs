@@ -5,6 +5,7 @@ public class LyricVideoWord : MonoBehaviour
 {
     public UnityEngine.UI.Text text;
     public GameObject background;
+    Material textMatInstance;
 
     void Start()
     {
@@ -52,6 +53,11 @@ public class LyricVideoWord : MonoBehaviour
     {
         text.gameObject.SetActive(true);
         Material textMat = text.material;
+        if (textMat != textMatInstance)
+        {
+            textMat = new Material(textMat);
+            textMatInstance = textMat;
+        }
         textMat.SetTexture("_DetailTex", t);
         text.material = textMat;
     }

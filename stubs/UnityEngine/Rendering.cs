@@ -286,6 +286,13 @@ namespace UnityEngine
             this.shader = shader;
         }
 
+        // A copy holds the source's shader and properties; changing one leaves the other as it was.
+        public Material(Material source)
+        {
+            shader = source.shader;
+            properties = new Dictionary<string, object>(source.properties);
+        }
+
         public Shader shader { get; set; }
 
         public Color color
