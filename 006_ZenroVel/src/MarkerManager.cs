@@ -127,7 +127,7 @@ public class MarkerManager : MonoBehaviour
                         if (taskMarkerDataModel != null || !String.IsNullOrEmpty(taskMarkerGroupModel.PositionGroupId)) {
                             // The position group is looked up by the data group's PositionGroupId,
                             // not by markerDataGroupId.
-                            MarkerManager.MarkerPositionModel mpm = GetTaskMarkerPositionGroupForMarkerGroupId(taskMarkerGroupModel.PositionGroupId).TaskMarkers.FirstOrDefault(t => t.Id == markerPositionId);
+                            MarkerManager.MarkerPositionModel mpm = GetTaskMarkerPositionGroupForMarkerGroupId(taskMarkerGroupModel.PositionGroupId)?.TaskMarkers.FirstOrDefault(t => t.Id == markerPositionId);
                             if (mpm != null) {
                                 return SpawnTaskMarkerFromModels(mpm, taskMarkerDataModel).gameObject;
                             }
@@ -372,7 +372,7 @@ public class MarkerManager : MonoBehaviour
             // Pick a new inactive marker - use a random location if specified
             if (nextTaskModel != null) {
                 String[] arrPosition = nextTaskModel.PossibleLocations;
-                if (arrPosition.Length > 0) {
+                if (arrPosition != null && arrPosition.Length > 0) {
                     if (!project.LinkedProject.Sequential) {
                         if (arrPosition[0] == "all") {
                             // "all" means any inactive position will do.
@@ -406,7 +406,7 @@ public class MarkerManager : MonoBehaviour
             }
 
             // Bail if not set
-            if (newMarker == null) {
+            if (newMarker == null || nextTaskModel == null) {
                 continue;
             }
 
