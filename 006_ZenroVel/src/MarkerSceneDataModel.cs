@@ -1,6 +1,7 @@
 using pellaNo.Utilities;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -347,9 +348,9 @@ public class MarkerSceneDataModel
                     case (int)TaskDataCsvColumns.Weight:
                         if (currentTaskMarkerDataModel != null)
                         {
-                            // Parsed with the current culture, so a decimal comma or point depends
-                            // on the device locale.
-                            Single.TryParse(cellContents, out currentTaskMarkerDataModel.Weight);
+                            // Parsed with the invariant culture, so a decimal point reads the same
+                            // on every device locale.
+                            Single.TryParse(cellContents, NumberStyles.Float, CultureInfo.InvariantCulture, out currentTaskMarkerDataModel.Weight);
                         }
                         break;
                     case (int)TaskDataCsvColumns.RewardCash:
@@ -478,9 +479,9 @@ public class MarkerSceneDataModel
 
                             if (cellParts.Length >= 3)
                             {
-                                Single x; Single.TryParse(cellParts[0], out x);
-                                Single y; Single.TryParse(cellParts[1], out y);
-                                Single z; Single.TryParse(cellParts[2], out z);
+                                Single x; Single.TryParse(cellParts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                                Single y; Single.TryParse(cellParts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+                                Single z; Single.TryParse(cellParts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z);
                                 currentTaskMarkerDataModel.Position = new Vector3(x, y, z);
                             }
                         }
