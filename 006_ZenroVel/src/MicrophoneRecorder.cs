@@ -98,7 +98,7 @@ public class MicrophoneRecorder : MonoBehaviour
         // StartRecording sets the mic rate to the beat's frequency.
         if (markOffset && playbackSrc.timeSamples > 0)
         {
-            recordingStartPosition = Microphone.GetPosition(null) - playbackSrc.timeSamples;
+            recordingStartPosition = Microphone.GetPosition(micName) - playbackSrc.timeSamples;
             markOffset = false;
         }
     }
@@ -142,7 +142,7 @@ public class MicrophoneRecorder : MonoBehaviour
     {
         MicrophoneSettingsUI.MicSettings settings = MicrophoneSettingsUI.micSettings;
 
-        if (string.IsNullOrEmpty(micName))
+        if (string.IsNullOrEmpty(micName) || !Microphone.IsRecording(micName))
         {
             micName = settings.deviceName;
         }
@@ -169,7 +169,7 @@ public class MicrophoneRecorder : MonoBehaviour
         {
             // The position must be read before Microphone.End. The result counts voice samples
             // after the aligned start.
-            stopPosition = Microphone.GetPosition(null) - (recordingStartPosition + sampleOffset);
+            stopPosition = Microphone.GetPosition(micName) - (recordingStartPosition + sampleOffset);
             Microphone.End(micName);
 
             MergeBackgroundTrackWithRecording();
