@@ -496,7 +496,8 @@ public class UserWebInfo
 
                     // Leaderboard entries with a negative rank or score are left out of the feed.
                     if ((rank < 0) ||
-                        (votes < 0))
+                        (votes < 0) ||
+                        albumMsgs.Any(x => x.msgID == album.id))
                     {
                         continue;
                     }
