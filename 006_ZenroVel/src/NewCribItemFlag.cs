@@ -4,21 +4,33 @@ using UnityEngine;
 public class NewCribItemFlag : MonoBehaviour
 {
     /// <summary>
-    /// When set, this polls every frame from Start; otherwise it refreshes only on enable.
+    /// When set, this polls every frame from Start and after each re-enable; otherwise it refreshes only on enable.
     /// </summary>
     public bool CheckOnUpdate = false;
 
+    private bool started;
+    private Coroutine checkRoutine;
+
     void Start()
     {
+        started = true;
         if (CheckOnUpdate)
         {
-            StartCoroutine(CheckForever());
+            checkRoutine = StartCoroutine(CheckForever());
         }
     }
 
     private void OnEnable()
     {
         Refresh();
+        if (started && CheckOnUpdate)
+        {
+            if (checkRoutine != null)
+            {
+                StopCoroutine(checkRoutine);
+            }
+            checkRoutine = StartCoroutine(CheckForever());
+        }
     }
 
     private void Refresh()
