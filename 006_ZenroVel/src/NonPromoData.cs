@@ -209,6 +209,8 @@ public class NonPromoData
     
     csvData.type = type;
     // The scene is taken from the first data row only, so it applies to the whole file.
+    if(strings.Count < 2)
+      return;
     csvData.scene = strings[1][rowIdxLookup["Location Available"] ];
     for ( int index = 1; index < strings.Count; ++index ) {
       CSVEntry csvEntry = new CSVEntry();
