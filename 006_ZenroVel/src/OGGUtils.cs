@@ -27,7 +27,7 @@ public static class OGGUtils
 
         // Make sure directory exists if user is saving to sub dir.
         Directory.CreateDirectory(Path.GetDirectoryName(filepath));
-        float[] data = new float[clip.samples];
+        float[] data = new float[clip.samples * clip.channels];
         
         // Get float data from clip
         clip.GetData(data, 0);
