@@ -137,10 +137,10 @@ public class OfferAndEventsController : BaseUiController
         DateTime utcNow = gtHelpers.GetCurrentTimeDateTime();
 
         // This shrinks the check interval by one frame's delta on each check once products are
-        // validated, so checks grow more frequent over time.
+        // validated, so checks grow more frequent over time, down to offerButtonTimer.
         if (StarIAPValidator.Instance.productsHaveBeenValidated)
         {
-            autoPopupCheckTimer = autoPopupCheckTimer - Time.deltaTime;
+            autoPopupCheckTimer = Mathf.Max(offerButtonTimer, autoPopupCheckTimer - Time.deltaTime);
         }
 
         // Offers and events are compared against server time, so nothing is evaluated until that
