@@ -189,6 +189,8 @@ public class OfferAndEventsDialogController : MonoBehaviour
         // Reselecting the current tab or an index outside the list does nothing.
         if(offerIndex != currentOfferIndex && availableOfferDatas.IsValidIndex(offerIndex))
         {
+            currentOfferIndex = offerIndex;
+            currentOffer = availableOffers[offerIndex];
             view.SetupOffer(availableOfferDatas[offerIndex]);
             view.SelectOffer(offerIndex);
             // Only clothing rewards are previewed on the character; other reward types are
