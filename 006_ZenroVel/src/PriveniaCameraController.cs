@@ -119,9 +119,9 @@ public class PriveniaCameraController : MonoBehaviour
     {
         // The target is brought into local space and given the camera's current local z, so the
         // move stays in the XY plane. For example, a target 5 units nearer only moves in x and y.
-        Vector3 cachedWorldPos = transform.InverseTransformPoint(worldPos);
+        Vector3 cachedWorldPos = transform.parent != null ? transform.parent.InverseTransformPoint(worldPos) : worldPos;
         cachedWorldPos.z = transform.localPosition.z;
-        StartCoroutine(MovingRoutine(transform.TransformPoint(cachedWorldPos), transitionTime, animCurve, onMoveComplete));
+        StartCoroutine(MovingRoutine(transform.parent != null ? transform.parent.TransformPoint(cachedWorldPos) : cachedWorldPos, transitionTime, animCurve, onMoveComplete));
     }
 
     /// <summary>
