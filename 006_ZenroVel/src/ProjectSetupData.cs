@@ -65,7 +65,7 @@ public class ProjectSetupData
     List<List<string>> strings = gtCSV.GetCSVDataFromTextAsset(csv);
     Dictionary<string, int> lookupDict = new Dictionary<string, int>();
     
-    for ( int index = 0; index < strings.Count; ++index ) {
+    for ( int index = 0; index < strings.Count; ) {
       int categoryIndex = -1;
       // This loop also advances index past the heading row, so index points at the first data row
       // when the inner loop ends.
@@ -130,7 +130,7 @@ public class ProjectSetupData
             int.TryParse( strings[index][lookupDict["type"]], out type );
             if(Enum.IsDefined(typeof(ProjectType), type))
             {
-              role.projectType = (ProjectType)Enum.Parse(typeof(ProjectType), strings[index][lookupDict["type"]]);
+              role.projectType = (ProjectType)type;
             }
             int.TryParse( strings[index][lookupDict["time"]], out role.time );
             int.TryParse( strings[index][lookupDict["trending_time"]], out role.trendingTime );
@@ -147,8 +147,8 @@ public class ProjectSetupData
             int.TryParse( strings[index][lookupDict["fame_max"]], out max );
             role.fameRequirement.Set( min, max );
             
-            float.TryParse( strings[index][lookupDict["fame_reward_min"]], out minf );
-            float.TryParse( strings[index][lookupDict["fame_reward_max"]], out maxf );
+            float.TryParse( strings[index][lookupDict["fame_reward_min"]], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out minf );
+            float.TryParse( strings[index][lookupDict["fame_reward_max"]], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out maxf );
             role.rewardFame.Set( minf, maxf );
             
             int.TryParse( strings[index][lookupDict["relation_reward_min"]], out min );
@@ -208,8 +208,8 @@ public class ProjectSetupData
             Prefix prefix = new Prefix();
             prefix.name = strings[index][lookupDict["name"]];
             
-            float.TryParse( strings[index][lookupDict["Target_performance scale"]], out prefix.performanceGoalScale );
-            float.TryParse( strings[index][lookupDict["fame_reward_scale"]], out prefix.rewardFameScale );
+            float.TryParse( strings[index][lookupDict["Target_performance scale"]], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out prefix.performanceGoalScale );
+            float.TryParse( strings[index][lookupDict["fame_reward_scale"]], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out prefix.rewardFameScale );
             char[] splitter = new char[1] {';'};
             char[] pairSplit = new char[1] {'='};
             
@@ -223,7 +223,7 @@ public class ProjectSetupData
               
               // Unlike the other fields, the factor uses float.Parse, so a malformed number throws
               // instead of defaulting to 0.
-              prefix.rewardOtherScale.Add( pair[0], float.Parse(pair[1]));
+              prefix.rewardOtherScale.Add( pair[0], float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture));
             }
             
             // As with roles, the first prefix with a given name is kept.
