@@ -221,7 +221,10 @@ public class QuestUIManager : gtSingleton<QuestUIManager>
             {
                 if (ReferenceEquals(goal, m_goals[i].goalData.activeGoals[j]))
                 {
-                    m_goals[i].goalDisplayObject.SetGoalCompleted(j, false);
+                    if (m_goals[i].goalDisplayObject != null)
+                    {
+                        m_goals[i].goalDisplayObject.SetGoalCompleted(j, false);
+                    }
                 }
             }
         }
@@ -244,12 +247,18 @@ public class QuestUIManager : gtSingleton<QuestUIManager>
 
         if (quest.linkedQuest.successOutcome.outcomeRewards.Count == 0)
         {
-            StarGoalsHud.Instance.OnEmptyCollect(quest);
+            if (StarGoalsHud.Instance != null)
+            {
+                StarGoalsHud.Instance.OnEmptyCollect(quest);
+            }
         }
         else
         {
             // open quest complete window
-            StarGoalsHud.Instance.OnClickCollect();
+            if (StarGoalsHud.Instance != null)
+            {
+                StarGoalsHud.Instance.OnClickCollect();
+            }
             m_completedQuests.Add(quest);
         }
     }
@@ -259,8 +268,7 @@ public class QuestUIManager : gtSingleton<QuestUIManager>
     }
     
     /// <summary>
-    /// Removes the first entry with a matching idHash and returns. The relayout below runs only
-    /// when no entry matched.
+    /// Removes the first entry with a matching idHash, then lays out the remaining entries.
     /// </summary>
     private void QuestFailed(ActiveQuest quest)
     {
@@ -277,16 +285,20 @@ public class QuestUIManager : gtSingleton<QuestUIManager>
                     GameObject.Destroy(m_goals[i].goalItem);
                 }
                 m_goals.RemoveAt(i);
-                return;
+                break;
             }
         }
 
-        // if we get here, we didnt find it? bad.
+        // lay out the remaining entries
         Vector2 newPoisition = new Vector3(15, -80);
         for (int i = 0; i < m_goals.Count; i++)
         {
+            if (m_goals[i].goalItem == null)
+            {
+                continue;
+            }
             m_goals[i].goalItem.transform.localPosition = Reposition(newPoisition);
-            newPoisition.y += m_goals[i].goalDisplayObject.CurrentState == GoalUIState.Open ? -1 * m_goals[i].goalDisplayObject.Height : -80;
+            newPoisition.y += m_goals[i].goalDisplayObject != null && m_goals[i].goalDisplayObject.CurrentState == GoalUIState.Open ? -1 * m_goals[i].goalDisplayObject.Height : -80;
         }
     }
 
