@@ -240,6 +240,13 @@ public class RealRapPlaySongOverlay : MonoBehaviour
             {
                 StarAnalyticsEvents.RapsListenLeaderboardEvent(feedItem.GetFeed().id, feedItem.GetFeed().zenmetorId, feedItem.GetFeed().likesCounter, (int)feedItem.GetFeed().rank, time.ToString());
             }
+            SetState(RapState.ERROR);
+            ShowPlayButton();
+
+            if(gtStaticComponent<StarDialogManager>.Instance != null)
+            {
+                gtStaticComponent<StarDialogManager>.Instance.SetupDialog("Error downloading song", "Please tap Play to try again", "Okay");
+            }
             yield break;
         }
         else
