@@ -66,7 +66,7 @@ public class RecordingControls : MonoBehaviour
 		navigationBar.backButton.interactable = !navigationBar.progressLossPopup.gameObject.activeSelf;
 		// The microphone can stop by itself, for example when its clip length runs out; the screen
 		// is then moved to the finished state as if Stop had been tapped.
-		if( isRecording && !Microphone.IsRecording(null) )
+		if( isRecording && !Microphone.IsRecording(MicrophoneSettingsUI.micSettings.deviceName) )
 		{
 			OnClickStopRecording();
 		}
@@ -191,6 +191,8 @@ public class RecordingControls : MonoBehaviour
 		isRecording = false;
 		pendingRecord = false;
 		recordingIntro = false;
+		loopTrigger.eventHandler.RemoveCallbacks(EAudioLoopEvent.PostAudioLoop);
+		loopTrigger.eventHandler.RemoveCallbacks(EAudioLoopEvent.PreAudioLoop);
 		screenFade.SetActive(false);
 		recorder.DeleteRecordedClip();
 		recorder.PlayIntroLoop();
