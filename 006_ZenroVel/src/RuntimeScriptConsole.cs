@@ -68,9 +68,11 @@ public class RuntimeScriptConsole : MonoBehaviour
         sb.Append(", Trigger: (");
         sb.Append(entry.triggerNum);
         sb.Append(") ");
-        // The trigger is indexed before the bounds check below, so a bad trigger number throws
-        // here.
-        sb.Append(entry.script.Triggers[entry.triggerNum - 1].GetTriggerType().ToString());
+        // The trigger type is only read when the trigger number is within the trigger list.
+        if (entry.script.Triggers.Count <= entry.triggerNum - 1)
+            sb.Append("DrawError: out of index");
+        else
+            sb.Append(entry.script.Triggers[entry.triggerNum - 1].GetTriggerType().ToString());
         sb.Append(", Action: (");
         sb.Append(entry.actionNum);
         sb.Append(") ");
