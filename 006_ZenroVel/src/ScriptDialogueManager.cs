@@ -265,9 +265,10 @@ public class ScriptDialogueManager
                         GameObject spawnParent = GameObject.Find(i.gameObjectName);
                         if (spawnParent == null)
                         {
-                            // If the target object is missing, Initialize is not called for this
-                            // spawn type.
+                            // If the target object is missing, the bubble is placed at the
+                            // viewport position instead.
                             ScriptManager.Instance.LogScriptError("Could not find target GameObject to create a dialog bubble. Defaulting Position", instance);
+                            dialogView.Initialize(dialogueText, charName, new Vector3(i.position.x, i.position.y, 0), i.pivotType, viewCanvas, action, skinType);
                         }
                         else
                         {
