@@ -1008,6 +1008,10 @@ public class ScriptManager : MonoBehaviour
 			
 			
 			PriveniaCameraController camCtrl = mainCamera.GetComponent<PriveniaCameraController>();
+			if(camCtrl == null)
+			{
+				break;
+			}
 			float timeInSeconds = act.TimeInMilliseconds / 1000.0f;
 			System.Action onCameraComplete = null;
 			if(act.BlockFollowingActions)
