@@ -242,6 +242,7 @@ public class ShopCardController : StarScrollListUIEntry {
 
 	Context context;
 	Sprite loadedSprite;
+	int iconLoadVersion;
 	Color startingIconBGColor;
 	string freeText = "FREE";
 	string currencyDenomination = "$";
@@ -310,6 +311,8 @@ public class ShopCardController : StarScrollListUIEntry {
 				PricePanel.SetActive(false);
 				Safe.SetActive(BuyButton, false);
 			} else {
+				Safe.SetActive(PricePanel, true);
+				Safe.SetActive(BuyButton, false);
 				PriceText.text = freeText;
 			}
 		}
@@ -333,6 +336,9 @@ public class ShopCardController : StarScrollListUIEntry {
 			IconBG.color = context.ColorSlotColor;
             Icon.enabled = false;
 			OnColorSlot.Invoke(context.ColorSlot);
+		} else {
+			Safe.SetActive(colorIcons, false);
+			Icon.enabled = true;
 		}
 
 		gameObject.name = context.cardData.asset_name + "_btn";
@@ -343,6 +349,7 @@ public class ShopCardController : StarScrollListUIEntry {
 	}
 
 	public override void OnEntryDeativated() {
+		iconLoadVersion++;
 		UnloadIcon();
 	}
 
@@ -369,6 +376,7 @@ public class ShopCardController : StarScrollListUIEntry {
 			yield break;
 		}
 
+		int version = ++iconLoadVersion;
 		UnloadIcon();
 		Sprite newSprite = null;
 
@@ -382,6 +390,11 @@ public class ShopCardController : StarScrollListUIEntry {
 			StarAssetBundleManager.Instance.unloadAssetBundle(iconInfo.BundleName, false);
 		} else {
 			newSprite = Resources.Load<Sprite>(iconInfo.IconPath);
+		}
+
+		// A newer load or a deactivation has replaced this one.
+		if(version != iconLoadVersion) {
+			yield break;
 		}
 
 		// When no sprite is found, the card shows the asset name in the locked label instead.
