@@ -248,6 +248,6 @@ public class StarAnalytics : MonoBehaviour
         // Complete events carry only a quest ID, so the quest is looked up to get its file name.
         TelrotecQuest quest = gtSingleton<TelrotecQuestManager>.Instance.GetQuest(eventData.QuestID);
         string packageName = ScriptManager.Instance.GetActivePackageNameContainingScript(quest.FileName);
-        StarAnalyticsEvents.QuestCompletedEvent("NARRATIVELINE_ONE", quest.FileName);
+        StarAnalyticsEvents.QuestCompletedEvent(packageName, quest.FileName);
     }
 }
