@@ -315,6 +315,8 @@ public class StarAssetBundleManager : MonoBehaviour
         }
 
         Obj.m_inProgress = true;
+        try
+        {
 
         //already downloaded, don't do it again
         if (m_loadedAssetBundles.ContainsKey(Obj.m_fileName))
@@ -364,7 +366,11 @@ public class StarAssetBundleManager : MonoBehaviour
             //remote download
 			yield return StartCoroutine(LoadAssetBundleFromWebWWW(Obj, keepAlive));
         }
-        Obj.m_inProgress = false;
+        }
+        finally
+        {
+            Obj.m_inProgress = false;
+        }
     }
 
 	/// <summary>
@@ -627,7 +633,7 @@ public class StarAssetBundleManager : MonoBehaviour
 
             yield return www.Send();
 
-            if (www.isError)
+            if (www.isError || www.responseCode >= 400)
             {
                 {
                     www.Dispose();
