@@ -129,6 +129,8 @@ public class StarCharacterMover : MonoBehaviour
 				this.cancelledAction = null;
 			}
 			this.completedAction = null;
+			hasPath = false;
+			if (navAgent.isOnNavMesh) navAgent.ResetPath();
 			if (completedAction != null)
 			{
 				completedAction();
