@@ -186,11 +186,14 @@ public class StarChatUIObject : pellaNo.UI.gtUIObject
 	private void TransitionToScreenSpace(Vector3 canvasLocalScale)
 	{
 		m_animator.enabled = false;
-		oldParent = transform.parent.gameObject;
+		if(transform.parent != mainChat.transform)
+		{
+			oldParent = transform.parent.gameObject;
 
-		Vector2 anchoredPos = transform.GetComponent<RectTransform>().anchoredPosition;
-		transform.SetParent(mainChat.transform, true);
-		mainChat.transform.GetComponent<RectTransform>().anchoredPosition = transform.GetComponent<RectTransform>().anchoredPosition - anchoredPos;
+			Vector2 anchoredPos = transform.GetComponent<RectTransform>().anchoredPosition;
+			transform.SetParent(mainChat.transform, true);
+			mainChat.transform.GetComponent<RectTransform>().anchoredPosition = transform.GetComponent<RectTransform>().anchoredPosition - anchoredPos;
+		}
 
 		m_animator.enabled = true;
 
@@ -1002,8 +1005,11 @@ public class StarChatUIObject : pellaNo.UI.gtUIObject
             wantPanOffset = -wantPanOffset;
         }
         // center camera on the zoomSpot object in the prefab
-        c.PanCameraToParallaxObj(zoomSpot, 1.0f, wantPanOffset,
-                                 zoomSpot.transform.position.y, false);
+        if (zoomSpot != null)
+        {
+            c.PanCameraToParallaxObj(zoomSpot, 1.0f, wantPanOffset,
+                                     zoomSpot.transform.position.y, false);
+        }
         
         c.SetZoom(wantZoom, 3.0f);
 	}
