@@ -171,7 +171,7 @@ public class StarClothingFindCurrentProcess
 		
 		GenericRestCall<FindClothingInfoRequest, FindClothingInfoResponse> restFindClth = new GenericRestCall<FindClothingInfoRequest, FindClothingInfoResponse>(cltRequest, "/api/findcltinfo", (response, success, error) =>
 		{
-			// On this failure path neither callback is called and nothing is cached.
+			// On this failure path onFailCB is called and nothing is cached.
 			if (!success || response == null || (error != null && error.message != Error.ErrorMessage.NONE))
 			{
 				String strError = "Unknown Error 1";
@@ -179,6 +179,11 @@ public class StarClothingFindCurrentProcess
 				if (!success && error != null)
 				{
 					strError = error.message.ToString();
+				}
+				
+				if(onFailCB != null)
+				{
+					onFailCB();
 				}
 			}
 			else if (response.zenmetorIdClothings == null)
