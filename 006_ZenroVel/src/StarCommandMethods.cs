@@ -4,6 +4,7 @@ using pellaNo.Objects;
 using pellaNo.Manager;
 using pellaNo.Collections;
 using pellaNo.GameSystems;   
+using System.Globalization;
 
 public class StarCommandMethods
 { 
@@ -97,12 +98,12 @@ public class StarCommandMethods
         string param7 = (string)cmd.GetParameter("param7");
         if (param7 != null && param7 != string.Empty)
         {
-            r.fameRewardMin = float.Parse(param7);
+            r.fameRewardMin = float.Parse(param7, CultureInfo.InvariantCulture);
         }
         string param8 = (string)cmd.GetParameter("param8");
         if (param8 != null && param8 != string.Empty)
         {
-            r.fameRewardMax = float.Parse(param8);
+            r.fameRewardMax = float.Parse(param8, CultureInfo.InvariantCulture);
         }
         string param9 = (string)cmd.GetParameter("param9");
         if (param9 != null && param9 != string.Empty)
@@ -196,7 +197,7 @@ public class StarCommandMethods
         string param7 = (string)cmd.GetParameter("param7");
         if (param7 != null && param7 != string.Empty)
         {
-            p.fameRewardScale = (float)double.Parse(param7);
+            p.fameRewardScale = (float)double.Parse(param7, CultureInfo.InvariantCulture);
         }
 
         string param6 = (string)cmd.GetParameter("param6");
@@ -210,10 +211,10 @@ public class StarCommandMethods
             string scale = resourceSplit[i].Split(new char[] { '=' }, System.StringSplitOptions.RemoveEmptyEntries)[1];
             int resourceId = gtHelpers.Hash(resourceType);
             p.projectRewardScales[resourceId] = new SProjectRewardScale();
-            p.projectRewardScales[resourceId].scale = (float)double.Parse(scale);
+            p.projectRewardScales[resourceId].scale = (float)double.Parse(scale, CultureInfo.InvariantCulture);
         }
-        // This counts characters in param6, not entries: "a=1;b=2" gives 7.
-        p.numProjectRewardScales = param6.Count(); // This is suppose to be ok as long as new values are just added to the serialized data
+        // This counts entries in param6: "a=1;b=2" gives 2.
+        p.numProjectRewardScales = resourceSplit.Count(); // This is suppose to be ok as long as new values are just added to the serialized data
 
         gtStaticComponent<ProjectManager>.Instance.AddProjectPrefix(p);
     }
