@@ -291,8 +291,10 @@ public class StarContactManager : MonoBehaviour
 
 			//If the contact was previously deleted from contacts list, remove it from deleted contacts  
 			int delIndex = FindDeletedContactIndex(npcKey);
+			CrewDefinition restored;
 			if (delIndex != -1)
 			{
+				restored = deletedContacts[delIndex];
 				deletedContacts.RemoveAt(delIndex);
 			}
 			else
@@ -300,9 +302,8 @@ public class StarContactManager : MonoBehaviour
 				return false;
 			}
 
-			// Only the key is restored; the deleted entry's level and occupation are not copied
-			// into the slot.
-			contactsList[m_numberOfContacts].npcKey = npcKey;
+			// The deleted entry, with its level and occupation, is placed back into the slot.
+			contactsList[m_numberOfContacts] = restored;
 			m_numberOfContacts++;
 			UpdateContactsCurrency();
 			SaveContactsList(savePath);
