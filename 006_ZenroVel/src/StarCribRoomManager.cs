@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class StarCribRoomManager
 {
@@ -97,12 +98,12 @@ public class StarCribRoomManager
 
 	public void UpdateCribItem(StarCribItemData item, string itemName, int posX, int posY, int facing)
 	{
-		if (null != item)
+		if (null != item && null != editRoom && EditMode)
 		{
 			item.Set(itemName, posX, posY, facing);
-			// Unlike the other item methods, this one does not check EditMode or whether editRoom
-			// is null. The item is changed in place either way; the room is marked for save only
-			// when it holds the item.
+			// Like the other item methods, this one checks EditMode and whether editRoom is null.
+			// The item is changed in place; the room is marked for save only when it holds the
+			// item.
 			if (editRoom.items.Contains(item))
 			{
 				editRoom.markForSave = true;
@@ -544,7 +545,7 @@ public class StarCribRoomManager
 			// The Y offset column is optional. Rows with only ten columns keep the default of 0.
 			if( line.Count > 10 ) 
 			{
-				float.TryParse(line[10], out storeData.gridItemUIYOffset);
+				float.TryParse(line[10], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out storeData.gridItemUIYOffset);
 			}
 
 			m_furnitureSchemas.Add(storeData);
