@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using pellaNo;
 using pellaNo.Manager;
 using pellaNo.GameSystems;
@@ -154,7 +155,7 @@ public class StarEvergreenManager : MonoBehaviour
 			Debug.LogError ("Unable to parse randomCallDelay !");
 		}
 
-		if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:nextcall_proc",0), out randomCallChance))
+		if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:nextcall_proc",0), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out randomCallChance))
 		{
 			Debug.LogError ("Unable to parse randomCallChance!");
 		}
@@ -171,12 +172,12 @@ public class StarEvergreenManager : MonoBehaviour
 				Debug.LogError ("Unable to parse evergreen_data:appointment time hrs (i = " + i + ")");
 			}
 			
-			if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:relationship_bonus", i), out opt.relationshipBonus))
+			if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:relationship_bonus", i), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out opt.relationshipBonus))
 			{
 				Debug.LogError ("Unable to parse evergreen_data:relationship bonus (i = " + i + ")");
 			}
 			
-			if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:datechain_bonus", i), out opt.dateChainBonus))
+			if(!float.TryParse(gtVariableTable.ListManager.GetItemAtIndex("evergreen_data:datechain_bonus", i), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out opt.dateChainBonus))
 			{
 				Debug.LogError ("Unable to parse evergreen_data:dateChainBonus (i = " + i + ")");
 			}
@@ -268,6 +269,12 @@ public class StarEvergreenManager : MonoBehaviour
 		List<evgProOption> options = getProOptions(getUnlockedLocations(gtVariableTable.ListManager.GetList(
 			gtHelpers.Hash("evergreen_data:pro_locations"))));
 
+		if(options.Count == 0)
+		{
+			gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
+			return;
+		}
+
 		ChatTreeData chatTree = CreateProEVGChatTree(caller, options);
 		if(chatTree != null)
 		{
@@ -324,7 +331,7 @@ public class StarEvergreenManager : MonoBehaviour
 		// enough of them.
 		gtHelpers.Random_ShuffleList(validProLocs, validProLocs.Count); // shuffle the list so it's effectively random
 
-		for(int i = 0; i < numProOptions; i++)
+		for(int i = 0; i < numProOptions && validProLocs.Count > 0; i++)
 		{	
 			// set option data
 			string locName = validProLocs[i % validProLocs.Count];
@@ -587,7 +594,7 @@ private uint prevEndTime{
 			float selChance;
 			// A value that fails to parse leaves selChance at 0, so that role adds nothing and can
 			// only be picked if it is the last one.
-			if(!float.TryParse(roleSelChance[i], out selChance))
+			if(!float.TryParse(roleSelChance[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out selChance))
 			{
 				Debug.LogWarning("Parsing " + roleType + " roles had trouble parsing " + roleType + "_role_chance value at index " + i + "!");
 			}
