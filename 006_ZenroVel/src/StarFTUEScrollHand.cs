@@ -47,6 +47,7 @@ public class StarFTUEScrollHand : MonoBehaviour {
 	
 	void OnDisable() {
 		StopAllCoroutines();
+		isAnimating = false;
 		
 		scrollHand.SetActive(false);
 		arrow.gameObject.SetActive(false);
