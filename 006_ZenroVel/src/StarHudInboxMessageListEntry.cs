@@ -107,6 +107,11 @@ public class StarHudInboxMessageListEntry : StarScrollListUIEntry
 		{
             Safe.SetActive(thumbnailImageGroup, false);
 
+			for(int i = iconLocation.childCount - 1; i >= 0; i--)
+			{
+				Destroy(iconLocation.GetChild(i).gameObject);
+			}
+
 			// The icon arrives through a callback. It is reset to zero position before
 			// reparenting, without keeping world position.
 			inboxMessage.InstantiateIcon(delegate(GameObject iconInstance) 
