@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using pellaNo;
 using pellaNo.UI;
@@ -285,6 +286,8 @@ public class StarHudTweeter : MonoBehaviour {
 	/// must be set here.
 	/// </summary>
 	public void OnCloseButtonClicked() {
+		if (!m_IsTweetOpen)
+			return;
 		StarPlayerInfo.Instance.AddFame(StarUtilities.FameAddAmount(StarPlayerInfo.Instance.m_CurFame, activeTweet.fame));
 		m_IsTweetOpen = false;
 
@@ -339,7 +342,7 @@ public class StarHudTweeter : MonoBehaviour {
 	{
 		if(eventData.eventParams.Count > 1)
 		{
-			Instance.QueueTweeter(eventData.eventParams[0].Replace("#",":"),float.Parse(eventData.eventParams[1]));
+			Instance.QueueTweeter(eventData.eventParams[0].Replace("#",":"),float.Parse(eventData.eventParams[1], CultureInfo.InvariantCulture));
 		}
 		else
 		{
