@@ -40,6 +40,9 @@ namespace ZenroVelHost
             Application.SetDataFolder(dataFolder);
             Resources.SetFolder(Path.Combine(RepoRoot(), "006_ZenroVel", "Resources"));
             Application.SetPlatform(RuntimePlatform.Android);
+            // The player's bundle version, which init sends and which names the config the server
+            // answers from: the app settings' version.
+            Application.SetVersion("1.2.0");
             Hosts.Clear();
             foreach (string name in HostNames)
                 Hosts.Set(name, serverAddress);

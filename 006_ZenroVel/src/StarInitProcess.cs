@@ -34,7 +34,6 @@ public class StarInitProcess {
 			resultCallBack = null;
 		}
 		NetworkManager.Instance.gameDataUrl = restInit.PayloadReply.gamedataURL;
-		NetworkManager.Instance.gameDataUrl = "http://cdn.gamedata.example";
 		lastReturnedTime = DateTime.Now;
 		StarGameManager.Instance.appUrl = restInit.PayloadReply.appURL;
 
