@@ -134,15 +134,14 @@ public class StarLeaderboardListEntry : StarScrollListUIEntry
         {
             String bracketKey = entryData.album.bracketKey;
             int bracketWeight = entryData.album.bracketWeight;
-            // The bracket weight is copied before the request, but the key is read again from
-            // entryData when the reply arrives, so a row recycled in between can open another
-            // album's bracket key.
+            // The bracket key and weight are copied before the request, so the reply opens the
+            // bracket of the album that was pressed even if the row is recycled in between.
             RestLeaderboard restCall = new RestLeaderboard(bracketKey, 1, (success) =>
             {
                 if (success.PayloadReply.leaderboardEntries.Count > 0)
                 {
                     Safe.SetActive(StarLeaderboardHud.Instance.mySinglesPopup, false);
-                    StarLeaderboardHud.Instance.PopulateLocalBracket(entryData.album.bracketKey, bracketWeight);
+                    StarLeaderboardHud.Instance.PopulateLocalBracket(bracketKey, bracketWeight);
                 }
                 else
                 {
