@@ -81,9 +81,9 @@ public class StarLyricVideoCreator : MonoBehaviour
 
 	void Start()
 	{
-		// WorkingVideo is built only in debug mode; otherwise it stays null and
+		// WorkingVideo is built in debug mode or when a mixtape title is set; otherwise it stays null and
 		// ApplyAllLyricVideoSettings returns early.
-		if (UseDebugRap)
+		if (UseDebugRap || mixtape.currentRapTitle != null)
 		{
 			WorkingVideo = new LyricVideoWIP();
 			WorkingVideo.Rap = new StarRap();
@@ -318,6 +318,8 @@ public class StarLyricVideoCreator : MonoBehaviour
 	//Update the word at a time logic
 	void UpdateWordAtATimeText()
 	{
+		if (WorkingVideo == null) return;
+		
 		wordTime += Time.deltaTime;
 		
 		if (wordTime >= perWordTime)
