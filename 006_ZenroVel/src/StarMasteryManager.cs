@@ -73,6 +73,10 @@ public class StarMasteryManager : gtStaticComponent<StarMasteryManager>
 				PlayerMastery playerMastery = new PlayerMastery();
 				playerMastery.numPoints = numPoints;
 				playerMastery.mastery = gtStaticComponent<StarMasteryManager>.Instance.GetMasteryDef(nameHash);
+				if (playerMastery.mastery == null)
+				{
+					continue;
+				}
 				// The level is rebuilt from the loaded points, so changing the level tables
 				// changes loaded levels.
 				playerMastery.currentLevel = gtStaticComponent<StarMasteryManager>.Instance.GetMasteryLevel(playerMastery);
@@ -145,21 +149,21 @@ public class StarMasteryManager : gtStaticComponent<StarMasteryManager>
 	}
 
 	/// <summary>
-	/// Returns one plus the index of the first level whose pointsRequired is at least the points
-	/// held, or 0 when the points exceed every threshold. Example: thresholds 10 and 20 with 15
-	/// points gives 2.
+	/// Returns the index of the first level whose pointsRequired exceeds the points held, or the
+	/// count of levels when every threshold is met. Example: thresholds 10 and 20 with 15
+	/// points gives 1.
 	/// </summary>
 	private int GetMasteryLevel(PlayerMastery playerMastery)
 	{
 		List<MasteryLevel> levels = playerMastery.mastery.levels;
 		for (int i = 0; i < levels.Count; i++)
 		{
-			if (levels[i].pointsRequired >= playerMastery.numPoints)
+			if (levels[i].pointsRequired > playerMastery.numPoints)
 			{
-				return i + 1;
+				return i;
 			}
 		}
-		return 0;
+		return levels.Count;
 	}
 
 	private bool PlayerMasteryAtMax(PlayerMastery playerMastery)
