@@ -232,6 +232,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     }
     // Removes the color tag so the finished text carries no markup.
     piece.ClearAlpha();
+    this.BuildRapString();
     this.fadingPieces.Remove(piece);
     if (this.fadingPieces.Count == 0 && this.onAdvanceComplete != null)
     {
@@ -289,6 +290,14 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
       this.line.onPressRaplibEditWord(this.line.LineIndex, this.wordIndex, true);
     }
 
-    public void ClearAlpha() => this.Value = this.rootString;
+    public void ClearAlpha()
+    {
+      this.Value = this.rootString;
+      if ((UnityEngine.Object) this.raplibCanvasGroup != (UnityEngine.Object) null)
+      {
+        this.raplibCanvasGroup.alpha = this.Alpha;
+        this.raplibCanvasGroup.interactable = (double) this.Alpha > 0.0;
+      }
+    }
   }
 }
