@@ -148,7 +148,7 @@ public class StarMusicManager : MonoBehaviour {
 	}
 	
 	public bool isPaused {
-		get { return source.isPlaying; }
+		get { return !source.isPlaying; }
 		set {
 			if(value) {
 				source.Pause();	
@@ -385,8 +385,10 @@ public class StarMusicManager : MonoBehaviour {
 		// choice for the previous scene.
 		string befTrackName = GetTrackTitleFromScene(prevScene, false);
 		string aftTrackName = GetTrackTitleFromScene(sceneName, false);
-		// The same title on both sides keeps the current playback untouched.
+		// The same title on both sides keeps the current track, restoring its volume after any
+		// fade-out; where neither scene has music it stays faded out.
 		if( befTrackName == aftTrackName ) {
+			if( aftTrackName.Length > 0 ) FadeInMusic();
 			return;	
 		}
 		
