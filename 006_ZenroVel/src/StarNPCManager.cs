@@ -39,9 +39,9 @@ public class StarNPCManager : MonoBehaviour
 
 			public NPCDetails( NPCDetails other )
 			{ 
-				npcDetails.personality = string.Empty;
-				npcDetails.fameBucket = 0;
-				npcDetails.fameLeech = 0;
+				npcDetails.personality = other.personality;
+				npcDetails.fameBucket = other.fameBucket;
+				npcDetails.fameLeech = other.fameLeech;
 			}
 
 			public NPCDetails()
@@ -509,7 +509,7 @@ public class StarNPCManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appends without checking what is already held. GetNPCOwnedCustomizations clears the table
+	/// Skips a character whose table is already filled. GetNPCOwnedCustomizations clears the table
 	/// after each call, so every read starts from the file contents.
 	/// </summary>
 	void LoadNPCOwnedCustomizations( string fileName, int index )
@@ -522,6 +522,12 @@ public class StarNPCManager : MonoBehaviour
 
 		byte[] data = File.ReadAllBytes( fileName + "/NPCOwnedCustomizations.npcs" );
 		NPCOwnedCustomizationsList list = ( NPCOwnedCustomizationsList )StarProtoBufSerialization.LoadDataArray( ref data, typeof( NPCOwnedCustomizationsList ) );
+
+		if( npcList[index].ownedCustomizations.Count != 0 )
+		{
+			// We've loaded this one before, skip it.
+			return;
+		}
 
 		for( int customizationIndex = 0; customizationIndex < list.npcList[index].customizationsLists.Count; ++customizationIndex )
 		{
@@ -544,8 +550,6 @@ public class StarNPCManager : MonoBehaviour
 
 	void SaveNPCDetails( string fileName )
 	{
-		LoadAllNPCDetails( fileName );
-
 		PlayerSave.NPCDetailsList list = new PlayerSave.NPCDetailsList();
 		list.npcList.Capacity = npcList.Count;
 
