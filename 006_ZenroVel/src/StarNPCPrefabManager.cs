@@ -275,7 +275,7 @@ public class StarNPCPrefabManager : MonoBehaviour
                             npcAssetList.NpcList[baseNpcIndex].characterPrefab.name == dataPrefab.name)
                         {
 
-                            var dataNpcIndex = dataNpcAssetList.NpcList.FindIndex(delegate(NPCData n)
+                            var dataNpcIndex = dataNpcAssetList == null ? -1 : dataNpcAssetList.NpcList.FindIndex(delegate(NPCData n)
                             {
                                 return n != null && n.name == npcAssetList.NpcList[baseNpcIndex].name;
                             });
