@@ -265,6 +265,7 @@ public class StarNoticeProcess : MonoBehaviour
         NotificationRequest reqSend = new NotificationRequest();
         NotificationUserGiftGive userGiftGive = new NotificationUserGiftGive();
 
+        userGiftGive.giftIds.Add(giftID);
         userGiftGive.receiverIds.Add(zenmetorID);
         userGiftGive.senderId = NetworkUserProxy.Instance.ZenmetorId;
 
