@@ -133,7 +133,7 @@ public class StarOptionIconContainer : MonoBehaviour
 				amountText.SetText(string.Empty);
 
 			if (type == "time")
-				amountText.SetText(amountText.text + "h");
+				amountText.SetText((cost > 0 ? string.Empty + cost : string.Empty) + "h");
 
 			// The text object is switched on even if ClearCost switched it off before.
 			amountText.gameObject.SetActive(true);
