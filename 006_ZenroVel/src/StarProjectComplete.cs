@@ -41,6 +41,11 @@ public class StarProjectComplete : MonoBehaviour
 			}
 		}
 
+		for( int i = 0; i < m_Events.Count; ++i )
+		{
+			StarQuestEventHandler.QuestEvent( m_Events[i] );
+		}
+
 		SProjectDef finishedProject = gtStaticComponent<ProjectManager>.Instance.GetProjectDefByName( gtHelpers.Hash( m_Project.m_ProjectDefName ) );
 		SProjectRole projectRole = gtStaticComponent<ProjectManager>.Instance.GetRoleById( finishedProject.roleName );
 
@@ -87,6 +92,9 @@ public class StarProjectComplete : MonoBehaviour
 	public void SetupDialog( StarPlayerInfo.CompletedProject p_Project )
 	{
 		m_Project = p_Project;
+		m_Rewards.Clear();
+		m_Vars.Clear();
+		m_Events.Clear();
 
 		SProjectDef recentDef = gtStaticComponent<ProjectManager>.Instance.GetProjectDefByName( gtHelpers.Hash( m_Project.m_ProjectDefName ) );
 		SProjectRole role = gtStaticComponent<ProjectManager>.Instance.GetRoleById( recentDef.roleName );
@@ -111,7 +119,7 @@ public class StarProjectComplete : MonoBehaviour
 				if ( gtGameManager.instance.currencyTypes[i].Equals( "cash" ) )
 				{
 					cashAmount = reward;
-					cashIndex = i;
+					cashIndex = m_Rewards.Count;
 				}
 
 				Pair<string, int> rewards = new Pair<string, int>( gtGameManager.instance.currencyTypes[i], reward );
@@ -240,7 +248,7 @@ public class StarProjectComplete : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// This polls every frame. Lists are appended to on each SetupDialog call, so the front
+		// This polls every frame. Lists are rebuilt on each SetupDialog call, so the front
 		// project must be popped before the next dialog opens.
 		if(StarPlayerInfo.Instance.m_CompletedProjects.Count > 0 && !gtStaticComponent<StarDialogManager>.Instance.isDialogOpened())
 		{
