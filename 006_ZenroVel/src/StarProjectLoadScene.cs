@@ -97,6 +97,10 @@ public class StarProjectLoadScene : MonoBehaviour
 
 	public void OnDestroy()
 	{
+		if (s_PLInstance != null && s_PLInstance != this)
+		{
+			return;
+		}
 		s_PLInstance = null;
 		BackKeyManager.Instance.IsLoadingScreenActive = false;
 	}
