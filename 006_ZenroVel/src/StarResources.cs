@@ -38,10 +38,11 @@ public class StarResources : MonoBehaviour
             {
 
                 // For "GameContent" paths, the second path segment, lower-cased, becomes the cache
-                // subfolder; a path with only one slash makes Substring throw.
+                // subfolder; a path with only one slash leaves the subfolder empty.
                 int gameData = filePath.IndexOf("/");
                 int releaseFolder = filePath.Substring(gameData + 1).IndexOf("/");
-                subFolder = filePath.Substring(gameData + 1, releaseFolder).ToLower();
+                if (releaseFolder >= 0)
+                    subFolder = filePath.Substring(gameData + 1, releaseFolder).ToLower();
             }
             if (tempFilePath.Contains("/"))
             {
