@@ -13,6 +13,6 @@ public class StarRotation : MonoBehaviour
     void Update()
     {
         // Adds rotationAmount degrees every frame, so speed depends on frame rate.
-        transform.eulerAngles = new Vector3(transform.localRotation.x, transform.localRotation.y, transform.eulerAngles.z + rotationAmount);
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + rotationAmount);
     }
 }
