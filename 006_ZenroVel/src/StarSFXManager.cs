@@ -118,9 +118,8 @@ public class StarSFXManager : MonoBehaviour
 	{
 		if (sfx_instance!=null)
 		{
-			// Instance returns sfx_instance, so this is never true and a second manager is not
-			// destroyed.
-			if (sfx_instance != Instance)
+			// A second manager is destroyed so only one instance exists.
+			if (sfx_instance != this)
 			{
 				DestroyImmediate(this.gameObject);
 			}	
