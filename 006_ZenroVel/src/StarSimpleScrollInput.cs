@@ -22,16 +22,17 @@ public class StarSimpleScrollInput : BaseZoomInput {
     private void Update()
     {
 
-        // Delta is never reset here, so the last key's value persists after release; Down wins
+        // Delta is reset each frame, so it reads zero once no key is held; Down wins
         // when both are held.
+        Delta = 0f;
         if (Input.GetKey(KeyCode.UpArrow))
         {
-            // Stores Multiplier, so Delta reads Multiplier squared, negated for Up.
-            Delta = -Multiplier;
+            // Stores a unit step, so Delta reads Multiplier, negated for Up.
+            Delta = -1f;
         }
         if (Input.GetKey(KeyCode.DownArrow))
         {
-            Delta = Multiplier;
+            Delta = 1f;
         }
     }
 }
