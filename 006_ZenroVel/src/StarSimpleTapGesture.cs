@@ -46,12 +46,12 @@ public class StarSimpleTapGesture : MonoBehaviour {
             // True only on dragging frames where the mouse moved since the previous frame.
             IsDraggingAndMoving = IsDragging && LastMousePosition != Input.mousePosition;
         }
-        else if (Input.GetMouseButtonUp(0) && !Utilities.IsPointerOverUIObject())
+        else if (Input.GetMouseButtonUp(0))
         {
             totalDragDistanceSinceStart = 0;
             IsDragging = false;
 
-            if (TouchEnded != null)
+            if (TouchEnded != null && !Utilities.IsPointerOverUIObject())
             {
                 TouchEnded(Input.mousePosition);
             }
