@@ -417,6 +417,11 @@ public class StarSocialUtil : MonoBehaviour
 		if (NetworkUserProxy.Instance.ZenmetorId == zenmetorID)
 		{
 			curPlayerCribsOwned = StarPlayerInfo.Instance.GetCribList();
+
+			if (onCribDataFound != null)
+			{
+				onCribDataFound();
+			}
 		}
 		else
 		{
