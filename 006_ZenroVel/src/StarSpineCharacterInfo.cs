@@ -66,14 +66,12 @@ public class StarSpineCharacterInfo : ScriptableObject
 
 				for (int sslIndex = 0; sslIndex < slot.SlotSkinLinks.Count; sslIndex++)
 				{
-					// Uses the item's position across all of the slot's customizations flattened
-					// together. With two customizations of two items each, link 1 gets the second
-					// item of the first customization only, so links beyond the first
-					// customization's item count come from later customizations.
+					// Takes the item at the link's index from each of the slot's customizations;
+					// customizations with fewer items contribute nothing to this link.
 					slot.SlotSkinLinks[sslIndex].LinkedCustomizationItems = Customizations
 																				.Where(c => c.SlotName == slot.Name)
-																				.SelectMany(c2 => c2.Items)
-																				.Where((ci, index) => index == sslIndex)
+																				.Where(c2 => c2.Items.Count > sslIndex)
+																				.Select(c2 => c2.Items[sslIndex])
 																				.ToList();
 				}
 			}
