@@ -9,6 +9,7 @@ using pellaNo.Manager;
 using System.Text.RegularExpressions;
 using pellaNo.Rendering;
 using System.Collections;
+using System.Globalization;
 
 public class StarSpineComponent : MonoBehaviour, IGridCollider
 {
@@ -436,6 +437,8 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
         // ever lands on an allowed entry. Example: with 5 entries and index 1 excluded,
         // valid_length is 4, and a roll of 1 becomes 2.
         int valid_length = (end - start) - excludedSpots.Count;
+        if (valid_length <= 0)
+            return start;
         // Random.Range with int arguments is max-exclusive, so this draws from start through start
         // + valid_length - 1.
         int myValue = UnityEngine.Random.Range(start, start + valid_length);
@@ -1375,7 +1378,7 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
         if(!string.IsNullOrEmpty(SpineA))
         {
             float A = 0;
-            if(float.TryParse(SpineA, out A))
+            if(float.TryParse(SpineA, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out A))
             {
                 coActive = A;
             }
@@ -1386,7 +1389,7 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
         if (!string.IsNullOrEmpty(SpineW))
         {
             float W = 0;
-            if (float.TryParse(SpineW, out W))
+            if (float.TryParse(SpineW, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out W))
             {
                 coWait = W;
             }
