@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Spine;
 using Spine.Unity;
@@ -601,10 +602,10 @@ public class StarSpineInfo : MonoBehaviour
             {
                 string[] pivSplit = pivots[p].Split(',');
                 // A pivot that is malformed or missing is swallowed silently and left as (0,0).
-                // float.Parse follows the current culture.
+                // float.Parse uses the invariant culture.
                 try
                 {
-                    pivs[p] = new Vector2(float.Parse(pivSplit[0]), float.Parse(pivSplit[1]));
+                    pivs[p] = new Vector2(float.Parse(pivSplit[0], CultureInfo.InvariantCulture), float.Parse(pivSplit[1], CultureInfo.InvariantCulture));
                 }
                 catch (Exception)
                 {
