@@ -49,7 +49,8 @@ public class StarSpineRenderer : MonoBehaviour {
 		// destroy self if another spine renderer exists
 		if ( spineRendererObj != null )
 		{
-			DestroyImmediate ( spineRendererObj );
+			DestroyImmediate ( gameObject );
+			return;
 		}
 
 		spineRendererObj = gameObject;
