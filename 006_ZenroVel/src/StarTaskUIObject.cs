@@ -275,6 +275,8 @@ public class StarTaskUIObject : TaskUIObject
 
 		gtTweener.AddTween(ProgressBack, TweenDuration, gtTweener.EProgressStyle.EaseInOut)
 			.TweenDimensions(new Vector2(progressBackMinWidth, ProgressBack.rectTransform.sizeDelta.y));
+		gtTweener.AddTween(m_TaskBG, TweenDuration, gtTweener.EProgressStyle.EaseInOut)
+			.TweenDimensions(new Vector2(progressBackMinWidth, ProgressBack.rectTransform.sizeDelta.y));
 		gtTweener.AddTween(ProgressBarMask, TweenDuration, gtTweener.EProgressStyle.EaseInOut)
 			.TweenDimensions(new Vector2(progressBarMinWidth, progressBarMaskHeight));
 		gtTweener.AddTween(ProgressBar, TweenDuration, gtTweener.EProgressStyle.EaseInOut)
