@@ -29,6 +29,7 @@ public class StarTipBar : MonoBehaviour {
 		{
 			tip_box.gameObject.SetActive(false);
 			TurnOffTip ();
+			m_RawString = string.Empty;
 		} 
 
 	}
