@@ -174,6 +174,28 @@ public class StarTopHud : gtUIObject
             
             starsText.text.text = StarUtilities.FormatNumber((int)starsAmount);
         }
+
+        if ((int)thirdCurAmount != StarGameManager.Instance.m_Player.m_ThirdCurrency)
+        {
+            if (thirdCurAmount_start == -1)
+            {
+                thirdCurAmount_start = (int)thirdCurAmount;
+            }
+
+            int direction = ((thirdCurAmount_start > StarGameManager.Instance.m_Player.m_ThirdCurrency) ? -1 : 1);
+            thirdCurAmount += direction * (Time.deltaTime * (Mathf.Abs(thirdCurAmount_start - StarGameManager.Instance.m_Player.m_ThirdCurrency) * 2));
+            if ((direction == 1 && ((thirdCurAmount) > StarGameManager.Instance.m_Player.m_ThirdCurrency)) ||
+                (direction == -1 && ((thirdCurAmount) < StarGameManager.Instance.m_Player.m_ThirdCurrency)))
+            {
+                thirdCurAmount = StarGameManager.Instance.m_Player.m_ThirdCurrency;
+                thirdCurAmount_start = -1;
+            }
+
+            if (thirdCurText != null)
+            {
+                thirdCurText.text.text = StarUtilities.FormatNumber((int)thirdCurAmount);
+            }
+        }
     }
 
     /// <summary>
