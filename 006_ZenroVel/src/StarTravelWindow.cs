@@ -599,7 +599,7 @@ public class StarTravelWindow : gtUIObject
         if(!shown || Animating)
             return;
 
-        OnExpanding.Invoke();
+        OnClosing.Invoke();
 
         StarSFXManager.TriggerSFX(sfxTriggerEvent.OnTravelMenuClose);
 
