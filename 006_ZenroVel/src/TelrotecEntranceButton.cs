@@ -482,7 +482,7 @@ public class TelrotecEntranceButton : MonoBehaviour
 
     /// <summary>
     /// Pages hold four entries. Page p starts at p*4+1, which skips destination 0, except with more
-    /// than one interior room, where every page starts at 0.
+    /// than one interior room, where page p starts at p*4.
     /// </summary>
     public void RefreshDoorPage()
     {
@@ -506,7 +506,7 @@ public class TelrotecEntranceButton : MonoBehaviour
         int num2 = this.currentDoorPage * 4 + 1;
         if (this.interiorChatRoomsToChooseFrom.Count > 1)
         {
-            num2 = 0;
+            num2 = this.currentDoorPage * 4;
         }
         // Occupancy is only queried while the list is closed, meaning just before a toggle opens
         // it.
