@@ -707,11 +707,13 @@ public class TelrotecEventManager : MonoBehaviour
         // debug event still gets applied first.
         if (gtVariableTable.GetValue(gtHelpers.Hash("weekendevents_enabled")) == 0)
         {
+            currentEvent = null;
             return null;
         }
 
         if (eventSave == null)
         {
+            currentEvent = null;
             return null;
         }
 
@@ -822,9 +824,8 @@ public class TelrotecEventManager : MonoBehaviour
         DateTime now = gtHelpers.GetCurrentTimeDateTime();
         if (currentEvent != null && currentEvent.eventDefinition != null && eventSave != null)
         {
-            // Before the event starts the multiplier is 1; after it ends the event's multipliers
-            // still apply while currentEvent is kept alive.
-            if (eventSave.startTime > now && eventSave.endTime > now)
+            // Before the event starts, after it ends, or while it is disabled, the multiplier is 1.
+            if (eventSave.startTime > now || eventSave.endTime < now || !eventSave.isEnabled)
             {
                 return 1.0f;
             }
