@@ -174,7 +174,7 @@ public class TelrotecOneTimeSaleManager : MonoBehaviour
             {
                 saleEvents[i].startTime = now;
                 var newEndTime = ((DateTime)saleEvents[i].startTime) + TimeSpan.FromHours(saleEvents[i].runTimeHours);
-                if (saleEvents[i].endTime.HasValue && newEndTime < saleEvents[i].endTime.Value)
+                if (!saleEvents[i].endTime.HasValue || newEndTime < saleEvents[i].endTime.Value)
                     saleEvents[i].endTime = newEndTime;
                 var moveOffset = TimeSpan.Zero;
                 existingEvent.startTime = (DateTime)saleEvents[i].startTime + moveOffset;
