@@ -835,10 +835,13 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         TestQuestProgressView marker = e.UserData as TestQuestProgressView;
         if (CurrentProject != null && marker != null)
         {
-            // FindIndex returns -1 when no marker has this name, so RemoveAt needs a matching
-            // marker to be present.
+            // FindIndex returns -1 when no marker has this name, in which case nothing is
+            // removed.
             int id = CurrentProject.ActiveTaskMarkers.FindIndex(i => i.location == marker.name);
-            CurrentProject.ActiveTaskMarkers.RemoveAt(id);
+            if (id >= 0)
+            {
+                CurrentProject.ActiveTaskMarkers.RemoveAt(id);
+            }
             saveData.markForSave = true;
         }
     }
