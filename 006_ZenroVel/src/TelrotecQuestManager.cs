@@ -289,9 +289,9 @@ public class TelrotecQuestManager : gtSingleton<TelrotecQuestManager>
 					break;
 			}
 
-			// LinkedObjective is assumed non-null for the first Incomplete objective; quests with
-			// none Incomplete count as on a timer.
-			if(j < ActiveQuests[i].ActiveObjectives.Count && ActiveQuests[i].ActiveObjectives[j].LinkedObjective.FinishTime == 0)
+			// An unlinked first Incomplete objective is ignored; quests with none Incomplete count
+			// as on a timer.
+			if(j < ActiveQuests[i].ActiveObjectives.Count && ActiveQuests[i].ActiveObjectives[j].LinkedObjective != null && ActiveQuests[i].ActiveObjectives[j].LinkedObjective.FinishTime == 0)
 			{
 				return false;
 			}
