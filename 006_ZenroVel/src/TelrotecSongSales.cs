@@ -126,8 +126,8 @@ public class TelrotecSongSales : MonoBehaviour {
 		if (StarGameManager.Instance.m_Player.m_GoalXP != 0)
 		{
 			float progressOfCurrentLevel = (float)StarPlayerInfo.Instance.m_CurXP / (float)StarGameManager.Instance.m_Player.m_GoalXP;
-			// The next-level lookup is not clamped, so it needs a table entry at m_CurLevel + 1.
-			float xpSalesDifferenceForCurrentLevel = experienceTable[StarPlayerInfo.Instance.m_CurLevel + 1] - currentLevelXPSalesBonus;
+			// The next-level lookup is clamped to the last table entry as well.
+			float xpSalesDifferenceForCurrentLevel = experienceTable[Mathf.Min(StarPlayerInfo.Instance.m_CurLevel + 1, experienceTable.Length - 1)] - currentLevelXPSalesBonus;
 			// Interpolates between this level's bonus and the next; for example 100 to 160 at half
 			// progress gives 130.
 			return currentLevelXPSalesBonus + Mathf.Floor(xpSalesDifferenceForCurrentLevel * progressOfCurrentLevel);
