@@ -25,6 +25,7 @@ public class TestNavAgentProxy : MonoBehaviour
 	private Vector3 lastPosition;
 	private bool hasUpdatedLastPosition;
 	private int updateCounter = 0;
+	private Vector3 lastAppliedOffset;
 
 	private IsoCharacterOrientationController orientationController;
 
@@ -66,7 +67,7 @@ public class TestNavAgentProxy : MonoBehaviour
 
 	private void UpdatePosition()
 	{
-		var newPos = transform.position;
+		var newPos = transform.position - lastAppliedOffset;
 		var baseRot = transform.rotation;
 		// Rotation of the agent relative to this object's own rotation; unchosen axes are zeroed
 		// below.
@@ -129,6 +130,7 @@ public class TestNavAgentProxy : MonoBehaviour
 		}
 		// Runs after every branch above and sets an absolute position, so the result does not
 		// depend on IsRelativeOffsets or IsWorldAxis.
-		transform.position = newPos + Camera.main.transform.forward * (grid.objectOffset + overrideGridOffset) + offset;
+		lastAppliedOffset = Camera.main.transform.forward * (grid.objectOffset + overrideGridOffset) + offset;
+		transform.position = newPos + lastAppliedOffset;
 	}
 }
