@@ -220,8 +220,8 @@ public class TestQuestProgressView : MonoBehaviour, IQuestTaskView
 			}
 			else if(RequestProgress != null)
 			{
-				// Needs setCurrencyImage, which is set only when SetData found an "energy" icon.
-				RequestProgress(setCurrencyImage.Key);
+				// Uses the key of setCurrencyImage when SetData found an "energy" icon, else "energy".
+				RequestProgress(setCurrencyImage != null ? setCurrencyImage.Key : "energy");
 			}
 		}
 	}
@@ -229,7 +229,7 @@ public class TestQuestProgressView : MonoBehaviour, IQuestTaskView
 	private IEnumerator SetCurrentProgress()
 	{
 		// Waits until the animator turns itself off; if it is never disabled this loop never ends.
-		while(animator.enabled)
+		while(animator != null && animator.enabled)
 		{
 			yield return null;
 		}
