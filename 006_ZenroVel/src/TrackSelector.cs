@@ -15,9 +15,14 @@ public class TrackSelector : MonoBehaviour
 		// loaded through Resources. Files must therefore sit under
 		// Assets/Resources/audioTrackPath.
 		DirectoryInfo d = new DirectoryInfo ("Assets/Resources/" + audioTrackPath);
-		FileInfo[] filesInDir = d.GetFiles ("*.wav");
+		FileInfo[] filesInDir = d.Exists ? d.GetFiles ("*.wav") : new FileInfo[0];
 
 		List<string> optionNames = new List<string> ();
+		if (!d.Exists) {
+			foreach (AudioClip clip in Resources.LoadAll<AudioClip> (audioTrackPath)) {
+				optionNames.Add (clip.name);
+			}
+		}
 		foreach (FileInfo file in filesInDir) {
 			// Strips the extension, so "beat1.wav" becomes "beat1", the form Resources.Load
 			// expects.
@@ -27,6 +32,9 @@ public class TrackSelector : MonoBehaviour
 		trackSelectDropdown.ClearOptions ();
 		trackSelectDropdown.AddOptions (optionNames);
 		trackSelectDropdown.onValueChanged.AddListener (OnTrackSelect);
+		if (optionNames.Count > 0) {
+			OnTrackSelect (trackSelectDropdown.value);
+		}
 	}
 	
 	// Update is called once per frame
