@@ -365,11 +365,14 @@ public class UISceneManager : MonoBehaviour
         HudLoaded = false;
         StarGameManager.Instance.AddLoadObject("UISceneManager: OnHudLoaded");
         // Create the Sale Timer Object
-        gtGameManager.instance.gameObject.AddComponent<TelrotecOneTimeSaleManager>();
-        gtGameManager.instance.gameObject.AddComponent<TelrotecEventManager>();
+        if (gtGameManager.instance.gameObject.GetComponent<TelrotecOneTimeSaleManager>() == null)
+            gtGameManager.instance.gameObject.AddComponent<TelrotecOneTimeSaleManager>();
+        if (gtGameManager.instance.gameObject.GetComponent<TelrotecEventManager>() == null)
+            gtGameManager.instance.gameObject.AddComponent<TelrotecEventManager>();
 
         // singletons need to be on the StarGameManager so they will persist between scenes
-        StarGameManager.Instance.gameObject.AddComponent<RateMeController>();
+        if (StarGameManager.Instance.gameObject.GetComponent<RateMeController>() == null)
+            StarGameManager.Instance.gameObject.AddComponent<RateMeController>();
 
         //we inited these out of order for a reason! pay attention to order
 
