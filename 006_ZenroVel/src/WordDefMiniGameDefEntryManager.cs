@@ -141,7 +141,7 @@ public class WordDefMiniGameDefEntryManager : MonoBehaviour {
 		
 		foreach(string word in StarPlayerInfo.Instance.restrictedNamesData.restrictedList)
 		{
-			string x = Regex.Replace(word, @"\s+", ""); //remove spacing from word just in case
+			string x = Regex.Escape(Regex.Replace(word, @"\s+", "")); //remove spacing from word just in case
 
 			Regex r = new Regex(@"(?<Pre>\s+)(?<Word>" + x + @")(?<Post>\s+|\!\?|\.)", RegexOptions.IgnoreCase);//make the spearator into a group so we have a first element in groups[0].index of the entire matched string rather than just the captured group
 
