@@ -130,14 +130,23 @@ public class WordScript : MonoBehaviour
 		{
 			foreach(var lyric in data.lyrics)
 			{
-				// One entry per line index; gaps are filled with blank entries whose time stays at
-				// 1000, so skipped line numbers still hold a slot.
+				// One entry per line index; gaps are filled with blank entries that take the start
+				// time of the next line, so skipped line numbers still hold a slot.
 				if(lyric.lineIndex >= words.Count)
 				{
 					// this one takes the timing of first lyric on the line
 					
 					while(lyric.lineIndex >= words.Count)
-						words.Add(new VisualWord());
+					{
+						var filler = new VisualWord();
+						if(lyric.lineIndex > words.Count)
+						{
+							filler.time = Mathf.Min(filler.time, lyric.time);
+							filler.lineIndex = words.Count;
+							filler.settings = data.LineSetting(lyric.lineIndex);
+						}
+						words.Add(filler);
+					}
 					
 					var word = words[lyric.lineIndex];
 					word.word = lyric.word;
