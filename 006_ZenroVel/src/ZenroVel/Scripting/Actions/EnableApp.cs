@@ -51,9 +51,9 @@ namespace ZenroVel.Scripting.Actions
 		{
             if (dispConfig == App.All)
             {
-                // All walks Contacts through QuickChat, so PrivateMessaging is left out of the
+                // All walks Contacts through PrivateMessaging, so every app is included in the
                 // loop.
-                for (int i = (int)(dispConfig + 1); i <= (int)App.QuickChat; i++)
+                for (int i = (int)(dispConfig + 1); i <= (int)App.PrivateMessaging; i++)
                 {
                     SetButtonState((App)i, enabled);
                 }
