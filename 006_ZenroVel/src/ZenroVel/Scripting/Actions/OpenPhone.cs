@@ -110,6 +110,8 @@ namespace ZenroVel.Scripting.Actions
 				{
 					if (!m_scriptInstance.script.Triggers[m_scriptInstanceBlockID].IsCheckpointValid(m_scriptInstance.script.GetCurrentCheckpoint()))
 					{
+						m_phoneClosed = true;
+						base.Execute();
 						return;
 					}
 				}
