@@ -55,9 +55,9 @@ namespace ZenroVel.Scripting.Actions
                 if (m_tweet.Label == label)
                 {
                     m_tweetClosed = true;
-                    // Removes every TwitterClosed callback, not only this one, so any other
-                    // waiting tweet notification stops hearing close events.
-                    gtGameManager.instance.EventHandler.RemoveCallbacks(ETwitterUpdate_Type.TwitterClosed);
+                    // Removes only this notification's TwitterClosed callback, so any other
+                    // waiting tweet notification keeps hearing close events.
+                    gtGameManager.instance.EventHandler.RemoveCallbacks(ETwitterUpdate_Type.TwitterClosed, OnTweetClosed);
                     // Fame is only added when the reward is outside plus or minus 1e-05, so
                     // rounding noise such as 0.000001 grants nothing, while negative rewards still
                     // take fame away.
