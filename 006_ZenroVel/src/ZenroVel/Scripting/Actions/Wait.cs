@@ -77,11 +77,14 @@ namespace ZenroVel.Scripting.Actions
                 }
                 else
                 {
-                    // This callback only queues the trigger and does not requeue the instance.
+                    // The script goes on at once, so pos is stepped back for RunScript to advance.
+                    // This callback only queues the trigger.
+                    instance.pos--;
                     ScriptManager.Instance.StartCoroutine(ScriptManager.WaitForTime(TimeInMilliseconds / 1000.0f, () =>
                     {
                         ScriptManager.Instance.QueueScriptTrigger(ScriptManager.TriggerType.OnWaitTimer, TriggerId, string.Empty);
                     }));
+                    return false;
                 }
             }
             else
