@@ -16,9 +16,9 @@ public class gtObjectPooler {
 		this.canGrow = canGrow;
 		this.pooledObjects = new List<GameObject>(capacity);
 		if (!lazy) {
-			// The loop runs capacity + 1 times, so an eager pool holds one more object than
-			// capacity, and the list capacity may grow.
-			for (int i = 0; i < capacity + 1; ++i) {
+			// The loop runs capacity times, so an eager pool holds exactly capacity objects
+			// and the list capacity does not grow.
+			for (int i = 0; i < capacity; ++i) {
 				this.CreateNewPooledObject();
 			}
 		}
