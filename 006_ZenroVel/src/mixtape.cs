@@ -450,6 +450,13 @@ public class mixtape : MonoBehaviour
 		return line.Replace("%" + replaceword + "%", colorstart + newword + colorend);
 	}
 
+	private string ReplaceFirstWord(string line, string replaceword, string newword)
+	{
+		string tag = "%" + replaceword + "%";
+		int loc = line.IndexOf(tag);
+		return loc < 0 ? line : line.Remove(loc, tag.Length).Insert(loc, colorstart + newword + colorend);
+	}
+
 	/// <summary>
 	/// Picks a random index in [0, num) that differs from add1..add4. If num is below 5 the loop
 	/// cannot find a new value, so it stops after 1000 tries and leaves a duplicate.
@@ -532,13 +539,13 @@ public class mixtape : MonoBehaviour
 		}
 		else if (currentword == 1)
 		{
-			currentRapText.text = ReplaceWord(templine, w1, wo1);
+			currentRapText.text = ReplaceFirstWord(templine, w1, wo1);
 			currentRapText.text = currentRapText.text.Remove(currentRapText.text.IndexOf("%" + w2 + "%"));
 			currentRapText.text += colorstart + "....." + colorend;
 		}
 		else if (currentword == 2)
 		{
-			currentRapText.text = ReplaceWord(templine, w1, wo1);
+			currentRapText.text = ReplaceFirstWord(templine, w1, wo1);
 			currentRapText.text = ReplaceWord(currentRapText.text, w2, wo2);
 		}
 
