@@ -76,6 +76,10 @@ namespace pellaNo.Collections
 			if (keyIsWrongType) {
 				throw new Exception(string.Format("The values passed to the hash table are not of the correct type ({0}, {1}).", typeof(int).ToString(), typeof(T).ToString()));
 			}
+			// A uint key is stored as int, as the uint indexer reads it.
+			if (key is uint) {
+				key = (int) (uint) key;
+			}
 			// This is an exact type match, so a subclass of T is rejected.
 			if (value.GetType() == typeof(T)) {
 				// An existing key is overwritten rather than throwing as Hashtable.Add would.
@@ -100,8 +104,8 @@ namespace pellaNo.Collections
 		}
 
 		public void Add(uint key, T value) {
-			if (!ContainsKey(key)) {
-				base.Add(key, value);
+			if (!ContainsKey((int) key)) {
+				base.Add((int) key, value);
 				return;
 			}
 			this[key] = value;
@@ -122,8 +126,8 @@ namespace pellaNo.Collections
 
 			//only deserialize if there are things to deserialize
 			if (count > 0) {
-				// With count of zero the element is left unread, so the caller's reader stays on
-				// the empty hash table element.
+				// With count of zero the empty hash table element is skipped below, so the
+				// caller's reader moves past it.
 				try {
 					//create the value serializer
 					XmlSerializer serialzer = new XmlSerializer(t);
@@ -155,6 +159,9 @@ namespace pellaNo.Collections
 					// being read.
 					throw new Exception("Failed to deserialize " + t.Name + " in gtHashTable", e);
 				}
+			}
+			else {
+				reader.Skip();
 			}
 		}
 
