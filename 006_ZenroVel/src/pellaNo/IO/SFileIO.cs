@@ -19,7 +19,7 @@ namespace pellaNo.IO
         {
             // Field order here must match the read order of the short layout in Read, or files
             // written this way will not load back.
-            buffer.AppendValue(headerTag);
+            buffer.AppendValue(headerTag == gtFileManager.kBlFileHeaderTag ? gtFileManager.kBlUnityFileHeaderTag : headerTag);
             buffer.AppendValue(dataCode);
             buffer.AppendValue(version);
             buffer.AppendValue(fileSize);
@@ -34,10 +34,11 @@ namespace pellaNo.IO
         /// </summary>
         public void Write(BinaryWriter writer)
         {
-            writer.Write(headerTag[0]);
-            writer.Write(headerTag[1]);
-            writer.Write(headerTag[2]);
-            writer.Write(headerTag[3]);
+            string tag = headerTag == gtFileManager.kBlFileHeaderTag ? gtFileManager.kBlUnityFileHeaderTag : headerTag;
+            writer.Write(tag[0]);
+            writer.Write(tag[1]);
+            writer.Write(tag[2]);
+            writer.Write(tag[3]);
 
             writer.Write(dataCode);
             writer.Write(version);
