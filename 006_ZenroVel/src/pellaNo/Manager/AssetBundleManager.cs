@@ -118,7 +118,7 @@ namespace pellaNo.Manager
                                 {
                                     m_keyList[i] = firstKey;
                                     m_keyList[j] = secondKey;
-                                    break;
+                                    secondKey = firstKey;
                                 }
                             }
                         }
@@ -193,8 +193,8 @@ namespace pellaNo.Manager
             //search bundle list by buindlebundle
             for (int i = 0; i < m_keyList.Count; i++)
             {
-                // The direct cast throws if the first asset found with that name is not a T.
-                res = (T)m_loadedAssetBundles[m_keyList[i]].assetBundle.LoadAsset(name);
+                // Only assets of type T with that name are considered.
+                res = m_loadedAssetBundles[m_keyList[i]].assetBundle.LoadAsset<T>(name);
                 if (res != null)
                 {
                     break;
@@ -209,9 +209,9 @@ namespace pellaNo.Manager
 
             for (int i = 0; i < m_keyList.Count; i++)
             {
-                // A non-null result ends the search, even if it is empty. A T[] cast of an
-                // Object[] array throws InvalidCastException.
-                res = (T[])m_loadedAssetBundles[m_keyList[i]].assetBundle.LoadAssetWithSubAssets(name);
+                // A non-null result ends the search, even if it is empty. Only sub assets of
+                // type T are returned.
+                res = m_loadedAssetBundles[m_keyList[i]].assetBundle.LoadAssetWithSubAssets<T>(name);
                 if (res != null)
                 {
                     break;
