@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using pellaNo.Collections;
 using pellaNo.Objects;
 using SimpleJSON;
@@ -99,7 +100,8 @@ namespace pellaNo.Manager
       // The listener is removed first so a language change cannot rebuild lists on a torn-down
       // manager.
       gtLocalizationManager.RemoveLanguageChangeListener(OnLanguageChange);
-      lists.Clear();
+      if (lists != null)
+        lists.Clear();
       lists = null;
       loadedFile = null;
       lastCategoryRefAnchor = null;
@@ -143,7 +145,7 @@ namespace pellaNo.Manager
         string fieldName = field.Name;
         string fieldValue = GetItemAtIndex(string.Format("{0}:{1}", filename, fieldName), rowIndex);
         // Empty cells, values that fail to parse and field types not listed below all leave the
-        // field at its default. Numbers and bools are parsed with the current culture.
+        // field at its default. Floats and doubles are parsed with the invariant culture.
         if (string.IsNullOrEmpty(fieldValue))
           continue;
 
@@ -154,9 +156,9 @@ namespace pellaNo.Manager
           else if (field.FieldType == typeof(long))
             field.SetValue(classInstance, long.Parse(fieldValue));
           else if (field.FieldType == typeof(float))
-            field.SetValue(classInstance, float.Parse(fieldValue));
+            field.SetValue(classInstance, float.Parse(fieldValue, CultureInfo.InvariantCulture));
           else if (field.FieldType == typeof(double))
-            field.SetValue(classInstance, double.Parse(fieldValue));
+            field.SetValue(classInstance, double.Parse(fieldValue, CultureInfo.InvariantCulture));
 
           else if (field.FieldType == typeof(bool))
             field.SetValue(classInstance, bool.Parse(fieldValue));
