@@ -132,7 +132,7 @@ namespace pellaNo.Manager
 				cmd = NextCommand( moveToNextCommand, cmd );
 			}
 
-			if ( m_activeCmdBuffer != null )
+			if ( m_activeCmdBuffer != null && m_activeCmdBuffer.GetActiveCommand() == null )
 			{
 				m_activeCmdBuffer.Clear();
 				m_commandPool.Release( m_activeCmdBuffer );
