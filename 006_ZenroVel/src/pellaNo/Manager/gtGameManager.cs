@@ -870,8 +870,14 @@ namespace pellaNo.Manager
             
             SetScriptDefines();
 
-            componentList       = new List<IGtComponent>();
-            updatableComponentList = new List<IGtComponent>();
+            if (componentList == null)
+            {
+                componentList       = new List<IGtComponent>();
+            }
+            if (updatableComponentList == null)
+            {
+                updatableComponentList = new List<IGtComponent>();
+            }
 
             GameObject assetBundlePrefab = new GameObject("BundleManager");
             DontDestroyOnLoad(assetBundlePrefab);
