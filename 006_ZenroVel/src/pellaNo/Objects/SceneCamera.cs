@@ -557,7 +557,7 @@ namespace pellaNo.Objects {
 			}
 
 
-			// Unlike x, y is compared without subtracting the bounds object's position.
+			// Both x and y are compared after subtracting the bounds object's position.
 			if(pos.x - boundsPosition.x + (width / 2) > cameraMovementBounds.max.x)
 			{
 				pos.x = cameraMovementBounds.max.x + boundsPosition.x- (width / 2);
@@ -568,13 +568,13 @@ namespace pellaNo.Objects {
 			}
 
 			
-			if(pos.y + (height / 2)  > cameraMovementBounds.max.y)
+			if(pos.y - boundsPosition.y + (height / 2)  > cameraMovementBounds.max.y)
 			{
-				pos.y = cameraMovementBounds.max.y - (height / 2);
+				pos.y = cameraMovementBounds.max.y + boundsPosition.y - (height / 2);
 			}
-			else if( pos.y - (height / 2) < cameraMovementBounds.min.y )
+			else if( pos.y - boundsPosition.y - (height / 2) < cameraMovementBounds.min.y )
 			{
-				pos.y = cameraMovementBounds.min.y + (height / 2) ;
+				pos.y = cameraMovementBounds.min.y + boundsPosition.y + (height / 2) ;
 			}
 		}
 		
