@@ -40,9 +40,12 @@ namespace pellaNo.Objects
 			for(int ii=0; ii<jsonCmds.Count; ++ii)
 			{
 				gtCommand command = new gtCommand();
-				// Init's error code is ignored, so an entry without "cmd" is added with a null
-				// name and null parameters.
-				command.Init((Dictionary<string, object>)jsonCmds[ii]);
+				// Init's error code is returned, so an entry without "cmd" is not added.
+				BlErrorCode err = command.Init((Dictionary<string, object>)jsonCmds[ii]);
+				if(err != BlErrorCode.kSuccess)
+				{
+					return err;
+				}
 				
 				commands.Add(command);
 			}
