@@ -47,9 +47,11 @@ namespace pellaNo.Objects
 		/// </summary>
 		public override void SceneObjectDestroyed()
 		{
-            // Clears the static slot on any destroy, including a rejected duplicate, which can
-            // leave no instance registered.
-            s_pInstance = null;
+            // Clears the static slot only when the registered instance itself is destroyed.
+            if (ReferenceEquals(s_pInstance, this))
+            {
+                s_pInstance = null;
+            }
 			base.SceneObjectDestroyed();
 		}
 		
