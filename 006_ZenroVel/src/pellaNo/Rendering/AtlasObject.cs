@@ -287,7 +287,7 @@ namespace pellaNo.Rendering
 			// removing a sprite works by simply generating a new free space in addition to the existing free spaces
 			if (mInsertedSprites.Contains(sprite))
 				mInsertedSprites.Remove(sprite);
-			mFreeAreas.Add(allocateRectangle(writtenCoords[sprite.hashVal].x, writtenCoords[sprite.hashVal].y, 
+			mFreeAreas.Add(allocateRectangle(writtenCoords[sprite.hashVal].x - (int)OffsetValues.x, writtenCoords[sprite.hashVal].y - (int)OffsetValues.y, 
 			                                 writtenCoords[sprite.hashVal].w, writtenCoords[sprite.hashVal].h));  // the area where the sprite was formely allocated
 			writtenCoords.Remove( sprite.hashVal );
 		}
@@ -337,7 +337,9 @@ namespace pellaNo.Rendering
 					List<int> ssKeys = new List<int>( storedSprites.Keys );
 					SpriteCoordinates storedSpriteCoords;
 					for( int i = ssKeys.Count - 1; i >= 0; i-- ) {
-						storedSpriteCoords = writtenCoords[ssKeys[i]];
+						// taken back to local space, where the search works, as CanPlaceSprite does
+						storedSpriteCoords = new SpriteCoordinates( writtenCoords[ssKeys[i]].x - (int)OffsetValues.x, writtenCoords[ssKeys[i]].y - (int)OffsetValues.y,
+						                                            writtenCoords[ssKeys[i]].w, writtenCoords[ssKeys[i]].h, 0 );
 						
 						// check all corners
 						//  check the right side first
@@ -434,7 +436,7 @@ namespace pellaNo.Rendering
 					// spot is found.
 					aCoords.x += (int)OffsetValues.x;      // shift by the offset so that we know it's uv's
 					aCoords.y += (int)OffsetValues.y;      //  in the tex, may not be exactly where they are written
-					AddSpriteToAtlas( ref aCoords, ref sprite );
+					success = AddSpriteToAtlas( ref aCoords, ref sprite );
 				}
 				return success;
 			}
@@ -469,11 +471,13 @@ namespace pellaNo.Rendering
 			for( int i = ssKeys.Count - 1; i >= 0; i-- ) {
 				storedSpriteCoords = writtenCoords[ssKeys[i]];
 				
+				int storedX = storedSpriteCoords.x - (int)OffsetValues.x;
+				int storedY = storedSpriteCoords.y - (int)OffsetValues.y;
 				// Intersection between 2 sprites
-				if( alphaCoords.x < storedSpriteCoords.x + storedSpriteCoords.w &&
-				   alphaCoords.x + alphaCoords.w > storedSpriteCoords.x  &&
-				   alphaCoords.y < storedSpriteCoords.y + storedSpriteCoords.h &&
-				   alphaCoords.y + alphaCoords.h > storedSpriteCoords.y ) 
+				if( alphaCoords.x < storedX + storedSpriteCoords.w &&
+				   alphaCoords.x + alphaCoords.w > storedX  &&
+				   alphaCoords.y < storedY + storedSpriteCoords.h &&
+				   alphaCoords.y + alphaCoords.h > storedY ) 
 				{
 					// can't place here
 					return false;
