@@ -77,23 +77,29 @@ namespace pellaNo.Social
         /// </summary>
         public static SFriendDesc GetFriendDescFromId(string id)
         {
-            for (int i = 0; i < m_friendList.Count; ++i)
+            lock (m_internalFriendListMutex)
             {
-                if (m_friendList[i].friendID.CompareTo(id) == 0)
+                for (int i = 0; i < m_friendList.Count; ++i)
                 {
-                    return m_friendList[i];
+                    if (m_friendList[i].friendID.CompareTo(id) == 0)
+                    {
+                        return m_friendList[i];
+                    }
                 }
+                return null;
             }
-            return null;
         }
 
         public static SFriendDesc GetFriendDescAtIndex(int index)
         {
-            if (m_friendList.Count <= index)
+            lock (m_internalFriendListMutex)
             {
-                return null;
+                if (m_friendList.Count <= index)
+                {
+                    return null;
+                }
+                return m_friendList[index];
             }
-            return m_friendList[index];
         }
 
         public static string GetRawId(string idWithPrefix, EFriendType friendType)
@@ -107,11 +113,14 @@ namespace pellaNo.Social
 
         public static SFriendDesc GetFriendByIndex(int index)
         {
-            if (index < 0 || index >= m_friendList.Count)
+            lock (m_internalFriendListMutex)
             {
-                return null;
+                if (index < 0 || index >= m_friendList.Count)
+                {
+                    return null;
+                }
+                return m_friendList[index];
             }
-            return m_friendList[index];
         }
 
         /// <summary>
