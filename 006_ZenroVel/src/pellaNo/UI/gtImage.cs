@@ -52,8 +52,11 @@ namespace pellaNo.UI
 			}
 			set
 			{
-				// Unlike Alpha, this setter has no null check and throws when no Image is present.
-				unityImage.color = value;
+				// Like Alpha, setting the colour without an Image does nothing.
+				if( unityImage )
+				{
+					unityImage.color = value;
+				}
 			}
 		}
 
