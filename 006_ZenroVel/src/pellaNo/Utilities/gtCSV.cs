@@ -98,6 +98,10 @@ namespace pellaNo.Utilities
             var textAsset = StarResources.Load<TextAsset>(filePath);
 
             var csv = GetCSVDataFromTextAsset(textAsset);
+            if (csv == null)
+            {
+                return list;
+            }
             // Row 0 is the header. Rows whose first cell is empty or missing are skipped.
             for (int i = 1; i < csv.Count; i++) // skip first line
             {
