@@ -303,7 +303,7 @@ namespace pellaNo
             {
                 return;
             }
-            BlErrorCode err = EnsureCapacity(bufferSize + size);
+            BlErrorCode err = EnsureCapacity(Math.Max(bufferSize, destIndex + size));
             if (err != BlErrorCode.kSuccess)
             {
                 lastError = err;
@@ -311,7 +311,7 @@ namespace pellaNo
             }
 
             MemoryCopy(data, startIndex, bufferData, destIndex, size);
-            bufferSize += size;
+            bufferSize = Math.Max(bufferSize, destIndex + size);
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace pellaNo
         {
             int length = ReadInt32();
             byte[] data = ReadBytes(length);
-            return System.Text.Encoding.UTF8.GetString(data);
+            return data == null ? null : System.Text.Encoding.UTF8.GetString(data);
         }
 
 		public virtual string ReadString( int size )
