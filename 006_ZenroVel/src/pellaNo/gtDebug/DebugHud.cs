@@ -218,10 +218,13 @@ namespace pellaNo.gtDebug
             str = str + "\n" + outputText.text.text;
             
             if (str.Length > maxCharacters) {
-                // After the cut at 16000 characters, text is trimmed back to the last newline so
-                // no partial line remains.
+                // After the cut at 16000 characters, text is trimmed back to the last newline, if
+                // there is one, so no partial line remains.
                 str = str.Remove(maxCharacters);
-                str = str.Remove(str.LastIndexOf('\n'));
+                int lastNewline = str.LastIndexOf('\n');
+                if (lastNewline >= 0) {
+                    str = str.Remove(lastNewline);
+                }
             }
 
             outputText.text.text = str;
