@@ -339,6 +339,7 @@ namespace pellaNo
                 {
                     // remove dup prefix "%%"
                     sb.Remove(prefixIndex, 1);
+                    return sb.ToString(0, prefixIndex + 1) + DoStringFillIn(sb.ToString(prefixIndex + 1, sb.Length - prefixIndex - 1));
                 }
 
                 int suffixIndex = sb.ToString().IndexOf('%', prefixIndex + 1);
@@ -357,10 +358,10 @@ namespace pellaNo
                     // text after '#' makes int.Parse throw.
                     if (sb[prefixIndex + 1] == '@') //Search for a list
                     {
-                        // '#' is searched for anywhere after the prefix, even beyond the closing
-                        // '%'. The length computed from it may then be negative.
+                        // '#' is searched for after the prefix; one beyond the closing '%' is
+                        // not treated as an index marker.
                         int addlOffset = sb.ToString().IndexOf('#', prefixIndex + 1);
-                        if (addlOffset != -1)
+                        if (addlOffset != -1 && addlOffset < suffixIndex)
                         {
                             varName = sb.ToString(prefixIndex + 2, addlOffset - prefixIndex - 2);
                             string temp = sb.ToString(addlOffset + 1, suffixIndex - addlOffset - 1);
@@ -412,7 +413,7 @@ namespace pellaNo
                     {
                         // Tries "fallback_<name>" next, and finally marks the gap visibly as
                         // >>name:NULL<<.
-                        val = stringManager.GetString("fallback_" + varName);
+                        val = (stringManager != null) ? stringManager.GetString("fallback_" + varName) : null;
                         val = (val != null) ? val : string.Format(">>{0}:NULL<<", varName);
                     }
 
