@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
@@ -36,6 +38,46 @@ namespace ZenroVel.Tests.World
             Ui.Click(popup.transform.Find("LevelUp Panel/bg_popup/footer/collect_rewards_btn").GetComponent<Button>());
             Assert.Equal(cash + next.cashReward, player.m_Cash);
             Assert.Equal(prem + next.premiumReward, player.m_Prem);
+        }
+
+        [Fact]
+        public void Cash_doobers_paid_as_the_game_goes_to_the_background_pay_nothing_more_when_tapped_after()
+        {
+            Scenes.InCrib(program);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            pellaNo.Manager.gtGameManager.instance.EventHandler.Raise(new pellaNo.gtEvent(pellaNo.EDooberSpawn.SpawnDoober,
+                new DooberParticleManager.DooberSpawnEventData(RewardAmountsManager.RewardTypes.cash, 50, Vector3.zero, null)));
+            Assert.True(program.RunUntil(() => Object.FindObjectsOfType<DooberElement>().Any(d => d.RewardType == RewardAmountsManager.RewardTypes.cash)));
+            int cash = player.m_Cash;
+            int owed = Object.FindObjectsOfType<DooberElement>().Where(d => d.RewardType == RewardAmountsManager.RewardTypes.cash && !d.IsAwarded).Sum(d => d.ValueAmount);
+            Assert.True(owed >= 50);
+
+            // sent to the background with the doobers on screen, the game pays them
+            StarGameManager.Instance.OnApplicationPause(true);
+            StarGameManager.Instance.OnApplicationPause(false);
+            Assert.Equal(cash + owed, player.m_Cash);
+
+            // back in the game the player taps them: they go, paid once
+            foreach (DooberElement doober in Object.FindObjectsOfType<DooberElement>())
+                doober.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData(EventSystem.current));
+            Assert.True(program.RunUntil(() => !Object.FindObjectsOfType<DooberElement>().Any()));
+            Assert.Equal(cash + owed, player.m_Cash);
+        }
+
+        [Fact]
+        public void Cash_doobers_left_untouched_pay_themselves_out()
+        {
+            Scenes.InCrib(program);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            Assert.True(program.RunUntil(() => !Object.FindObjectsOfType<DooberElement>().Any()));
+            int cash = player.m_Cash;
+            pellaNo.Manager.gtGameManager.instance.EventHandler.Raise(new pellaNo.gtEvent(pellaNo.EDooberSpawn.SpawnDoober,
+                new DooberParticleManager.DooberSpawnEventData(RewardAmountsManager.RewardTypes.cash, 50, Vector3.zero, null)));
+            Assert.True(program.RunUntil(() => Object.FindObjectsOfType<DooberElement>().Any()));
+
+            // the player leaves them: after their alive time they go, paid
+            Assert.True(program.RunUntil(() => !Object.FindObjectsOfType<DooberElement>().Any()));
+            Assert.Equal(cash + 50, player.m_Cash);
         }
     }
 }
