@@ -87,6 +87,31 @@ namespace ZenroVel.Tests.Online
         }
 
         [Fact]
+        public void A_members_move_reaches_its_point_on_a_device_whose_decimal_separator_is_a_comma()
+        {
+            Lounge.Enter(program);
+            OtherPlayer member = Lounge.Member(program, "move-member", "Walker");
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = comma;
+                // the member's game sends its move with points, as every device does
+                Lounge.Say(member, "[CMD,MOVE,2.5,0,1.5," + StarChatManager.Instance.CurrentCribRoomID + "]", string.Empty);
+                ChatWrapper.RemotePlayer walker = ChatWrapper.Instance.GetRemotePlayerFromZenmetorID(member.ZenmetorId);
+                Vector3 point = new Vector3(2.5f, 0f, 1.5f);
+                Assert.True(program.RunUntil(() => walker.Mover.NavAgentDestination == point || walker.GetPosition() == point));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+                Lounge.Leave(member);
+            }
+        }
+
+        [Fact]
         public void A_member_follows_the_hosts_word_definition_round()
         {
             // the host is in the lounge when the player comes in: the room's first member, its game runs the round
