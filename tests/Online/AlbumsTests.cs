@@ -73,5 +73,24 @@ namespace ZenroVel.Tests.Online
                 UnityEngine.SceneManagement.SceneManager.sceneLoaded -= onLoad;
             }
         }
+
+        [Fact]
+        public void Syncs_with_no_album_broadcasts_list_each_leaderboard_album_in_the_feed_once()
+        {
+            OtherPlayer author = new OtherPlayer(program.ServerAddress, "feed-author", "Topline");
+            var feed = NetworkManager.Instance.userInfo.albumMsgs;
+            string first = null;
+            // a sync that brings no album broadcast fills the feed from the leaderboard's top albums:
+            // an album published before it shows once its lookup is done
+            foreach (string song in new[] { "Top Line", "Next Line" })
+            {
+                string album = author.PublishAlbum(song);
+                first = first ?? album;
+                Assert.True(program.RunUntil(() => !StarSyncProcess.InProgress));
+                StarSyncProcess.Sync(0);
+                Assert.True(program.RunUntil(() => feed.Any(m => m.albumID == album)));
+            }
+            Assert.Equal(1, feed.Count(m => m.albumID == first));
+        }
     }
 }
