@@ -43,6 +43,24 @@ namespace ZenroVel.Tests.Online
         }
 
         [Fact]
+        public void A_line_sent_with_its_own_text_reaches_the_room()
+        {
+            Lounge.Enter(program);
+            OtherPlayer member = Lounge.Member(program, "line-member", "Linesman");
+            try
+            {
+                // a button sends its own line, with nothing typed in the chat field
+                Object.FindObjectOfType<HudManagerView>().SendChatMessage("see you at the club");
+                Assert.Contains(StarChatManager.Instance.GetChatLogData(), l => l.chatText == "see you at the club" && l.zenmetorID == NetworkUserProxy.Instance.ZenmetorId);
+                Assert.True(program.RunUntil(() => ChatService.Instance.Received(member.ZenmetorId).Any(m => m.message.EndsWith("|see you at the club"))));
+            }
+            finally
+            {
+                Lounge.Leave(member);
+            }
+        }
+
+        [Fact]
         public void A_word_definition_round_runs_to_its_score()
         {
             Lounge.Enter(program);
