@@ -75,5 +75,48 @@ namespace ZenroVel.Tests.Story
                     ProceduralTests.RestartFirstRap();
             }
         }
+
+        [Fact]
+        public void A_pro_call_due_while_no_location_is_open_is_placed_once_one_opens()
+        {
+            World.Scenes.GoTo(program, World.Scenes.Street);
+            bool finished = ProceduralTests.FinishFirstRap(program);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            int level = player.m_CurLevel;
+            List<ChatTreeData> trees = ChatDataManager.Instance.m_chatTrees;
+            try
+            {
+                // the pro level reached while both pro locations are closed: no call, none pending
+                gtVariableTable.SetValue("navlock_NYC_Street", 0);
+                gtVariableTable.SetValue("navlock_NYC_Club", 0);
+                for (int next = level + 1; next <= 10; next++)
+                {
+                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
+                    World.Scenes.ClosePopups(program);
+                }
+                UnityEngine.EngineLoop.RunFrames(2);
+                Assert.DoesNotContain(trees, t => t.name == "Evergreen Pro Chat");
+                Assert.Equal(0, gtVariableTable.GetValue("evergreen_pro_call_pending"));
+
+                // the street opens: the call comes
+                gtVariableTable.SetValue("navlock_NYC_Street", 1);
+                Assert.True(program.RunUntil(() => trees.Any(t => t.name == "Evergreen Pro Chat")));
+            }
+            finally
+            {
+                gtVariableTable.SetValue("navlock_NYC_Street", 1);
+                gtVariableTable.SetValue("navlock_NYC_Club", 1);
+                foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
+                    ChatDataManager.Instance.RemoveChatTree(call);
+                gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
+                while (player.m_CurLevel > level)
+                {
+                    player.DebugDecrementLevel();
+                    World.Scenes.ClosePopups(program);
+                }
+                if (finished)
+                    ProceduralTests.RestartFirstRap();
+            }
+        }
     }
 }
