@@ -78,5 +78,37 @@ namespace ZenroVel.Tests.Story
                 gtVariableTable.SetValue("ftue3", chapter);
             }
         }
+
+        [Fact]
+        public void A_tweet_closed_twice_while_it_slides_away_gives_its_fame_once()
+        {
+            // away from the studio, whose script calls once Dee's tweet sets dee_tweeted
+            World.Scenes.GoTo(program, World.Scenes.Street);
+            int tweeted = gtVariableTable.GetValue("dee_tweeted");
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            var queued = player.m_Tweeters.ToList();
+            player.m_Tweeters.Clear();
+            float fame = player.m_CurFame;
+            float gain = StarUtilities.FameAddAmount(fame, 1);
+            StarHudTweeter tweeter = Screens.Tweeter();
+            try
+            {
+                tweeter.QueueTweeter("tweets_dee:0", 1);
+                Assert.True(program.RunUntil(() => tweeter.m_IsTweetOpen));
+                tweeter.OnCloseButtonClicked();
+                tweeter.OnCloseButtonClicked();
+                Assert.True(program.RunUntil(() => player.m_Tweeters.Count == 0));
+                UnityEngine.EngineLoop.RunFrames(2);
+                Assert.Equal(fame + gain, player.m_CurFame);
+            }
+            finally
+            {
+                player.AddFame(fame - player.m_CurFame);
+                player.m_Tweeters.Clear();
+                player.m_Tweeters.AddRange(queued);
+                gtVariableTable.SetValue("dee_tweeted", tweeted);
+                Object.Destroy(tweeter.transform.parent.gameObject);
+            }
+        }
     }
 }
