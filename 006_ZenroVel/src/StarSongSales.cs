@@ -46,11 +46,11 @@ public class StarSongSales {
             SetTable();
         }
 
-        int t_Bonus = m_ExperienceTable[StarPlayerInfo.Instance.m_CurLevel];
+        int t_Bonus = m_ExperienceTable[Mathf.Min(StarPlayerInfo.Instance.m_CurLevel, m_ExperienceTable.Length - 1)];
         if (StarGameManager.Instance.m_Player.m_GoalXP != 0)
         {
             float m_XPProgress = (float)StarPlayerInfo.Instance.m_CurXP / (float)StarGameManager.Instance.m_Player.m_GoalXP;
-            float t_NextLevelBonusRange = m_ExperienceTable[StarPlayerInfo.Instance.m_CurLevel + 1] - t_Bonus;
+            float t_NextLevelBonusRange = m_ExperienceTable[Mathf.Min(StarPlayerInfo.Instance.m_CurLevel + 1, m_ExperienceTable.Length - 1)] - t_Bonus;
             return t_Bonus + Mathf.Floor(t_NextLevelBonusRange * m_XPProgress);
         }
         return t_Bonus;
