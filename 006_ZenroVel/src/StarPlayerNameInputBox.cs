@@ -145,9 +145,8 @@ public class StarPlayerNameInputBox : MonoBehaviour {
         
         string[] namelist = StarPlayerInfo.Instance.restrictedNamesData.restrictedList.ToArray();
         for( int i = 0; i < namelist.Length; ++i ) {
-            // List entries are used as regex text after their whitespace is removed, so regex
-            // characters in an entry change the pattern.
-            string testValue = Regex.Replace( namelist[i], @"\s+", "" );
+            // List entries are matched as plain text after their whitespace is removed.
+            string testValue = Regex.Escape( Regex.Replace( namelist[i], @"\s+", "" ) );
             regex = new Regex( @"(?<Pre>\s+)(?<Word>" + testValue + @")(?<Post>\s+|\!\?|\.)", RegexOptions.IgnoreCase );
             // Whitespace is stripped from the name, so "bad word" is tested as "badword". The
             // first pattern needs whitespace around the word, so it cannot match after stripping,
