@@ -22,6 +22,34 @@ namespace ZenroVel.Tests.World
         }
 
         [Fact]
+        public void A_player_past_the_last_level_of_the_song_bonus_table_still_gets_song_sales()
+        {
+            Scenes.InCrib(program);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            int level = player.m_CurLevel;
+            try
+            {
+                // song_bonus's level_bonus has entries for levels 0 to 7; the player levels up to 8
+                while (player.m_CurLevel < 8)
+                {
+                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
+                    Scenes.ClosePopups(program);
+                }
+                Assert.NotEqual(0, player.m_GoalXP);
+                Assert.True(TelrotecSongSales.GetSalesForProject(1f, 1f, new List<string>()) > 0);
+                Assert.True(StarSongSales.GetPlayerBaseSales() > 0);
+            }
+            finally
+            {
+                while (player.m_CurLevel > level)
+                {
+                    player.DebugDecrementLevel();
+                    Scenes.ClosePopups(program);
+                }
+            }
+        }
+
+        [Fact]
         public void A_recorded_song_sells_through_its_promo_and_its_royalty_check_pays_when_its_week_is_over()
         {
             Scenes.InCrib(program);
