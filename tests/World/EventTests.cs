@@ -50,6 +50,26 @@ namespace ZenroVel.Tests.World
             Assert.Equal(cash + 100, player.m_Cash);
             Assert.True(TelrotecEventManager.Instance.GetCurrentEventSave()[0]);
             Ui.Click(dialog.GetComponentsInChildren<Button>().First(b => b.name == "Btn Close"));
+
+            // the event ends with the next tier (20 points more) unlocked and not claimed: it stays
+            // current for that reward, but its XP multiplier (1.5) no longer applies
+            player.Reward(RewardAmountsManager.RewardTypes.WkEvent, 20);
+            TelrotecEventManager.EventSave save = TelrotecEventManager.Instance.GetCurrentEventSave();
+            DateTime end = save.endTime;
+            int ended = pellaNo.gtVariableTable.GetValue("studio_week_ended");
+            try
+            {
+                save.endTime = gtHelpers.GetCurrentTimeDateTime() - TimeSpan.FromMinutes(1);
+                TelrotecEventManager.Instance.ResetAutoPopupTimers();
+                Assert.NotNull(TelrotecEventManager.Instance.GetCurrentEvent());
+                Assert.Equal(1f, TelrotecEventManager.Instance.GetMultiplier("xp"));
+            }
+            finally
+            {
+                save.endTime = end;
+                pellaNo.gtVariableTable.SetValue("studio_week_ended", ended);
+                TelrotecEventManager.Instance.ResetAutoPopupTimers();
+            }
         }
     }
 }
