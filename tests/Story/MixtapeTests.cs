@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
 
@@ -47,6 +49,25 @@ namespace ZenroVel.Tests.Story
             Assert.Equal(lines.Select(l => l.ToUpper()), seen);
             Object.Destroy(writer.gameObject);
             Object.Destroy(shown.transform.root.gameObject);
+        }
+
+        [Fact]
+        public void A_line_whose_two_blanks_share_a_word_list_takes_a_word_in_each()
+        {
+            mixtape writer = Screens.Mixtape();
+            EngineLoop.RunFrame();
+            Button first = writer.transform.Find("btn_rap1").GetComponent<Button>();
+            first.onClick.Invoke();
+
+            // a line of the lyrics table with both blanks from {money}
+            writer.Set("RapLine1", "From %{money}% to %{money}% we go");
+            writer.Line1Button();
+            string word1 = writer.rapButton1.text;
+            first.onClick.Invoke();
+            string word2 = writer.rapButton1.text;
+            first.onClick.Invoke();
+            Assert.Equal("From " + word1 + " to " + word2 + " we go", Regex.Replace(writer.rapLineText1.text, "<[^>]*>", ""));
+            Object.Destroy(writer.gameObject);
         }
     }
 }
