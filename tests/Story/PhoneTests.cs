@@ -110,5 +110,12 @@ namespace ZenroVel.Tests.Story
                 Object.Destroy(tweeter.transform.parent.gameObject);
             }
         }
+
+        [Fact]
+        public void A_tweet_with_a_percent_sign_a_list_word_and_a_hashtag_is_filled_in()
+        {
+            // as the tweeter fills in a tweet's body and hashtags
+            Assert.Equal("100% real: Dee #StudioLife", gtVariableTable.FillInString("100%% real: %@tweets_dee:name% #StudioLife"));
+        }
     }
 }
