@@ -7,6 +7,7 @@ using pellaNo.Manager;
 using pellaNo.Objects;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -380,7 +381,7 @@ public partial class StarPlayerInfo : MonoBehaviour
         {
             PromoProject promo = new PromoProject();
             promo.setProjectName(eventData.eventParams[0]);
-            promo.m_Weight = float.Parse(eventData.eventParams[1]);
+            promo.m_Weight = float.Parse(eventData.eventParams[1], CultureInfo.InvariantCulture);
             song.AddPromo(promo);
         }
 
