@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 using pellaNo.Utilities;
@@ -82,7 +83,7 @@ public class FameRankData
             row.rankName = table[i][headerMapping["Fame_Name"]];
             // Numbers that fail to parse become 0.
             int.TryParse(table[i][headerMapping["Fame Fans"]], out row.fanCount);
-            float.TryParse(table[i][headerMapping["Fame Value"]], out row.fameValue);
+            float.TryParse(table[i][headerMapping["Fame Value"]], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out row.fameValue);
             int.TryParse(table[i][headerMapping["cash_reward"]], out row.rewardCash);
             int.TryParse(table[i][headerMapping["prem_reward"]], out row.rewardPremium);
             row.rankupTitle = table[i][headerMapping["rankup_title"]];
