@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Linq;
 using pellaNo.Utilities;
@@ -97,7 +98,7 @@ public class RewardAmountsManager : MonoBehaviour {
                 }
 	            break;
 	        case 4:
-                if(!float.TryParse(columnString, out rewardType.fame))
+                if(!float.TryParse(columnString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out rewardType.fame))
                 {
                     rewardType.fame = 0f;
                 }
