@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Text;
 
 using pellaNo;
@@ -156,8 +157,8 @@ public class StarUtilities
         }
         else{
             //broken costs different from non-broken.
-            float maxFame = float.Parse(gtVariableTable.ListManager.GetItemAtIndex(gtHelpers.Hash("charm_costs:rekindle_fame"), 0));
-            float maxCost = float.Parse(gtVariableTable.ListManager.GetItemAtIndex(gtHelpers.Hash("charm_costs:rekindle_cost"), 0));
+            float maxFame = float.Parse(gtVariableTable.ListManager.GetItemAtIndex(gtHelpers.Hash("charm_costs:rekindle_fame"), 0), CultureInfo.InvariantCulture);
+            float maxCost = float.Parse(gtVariableTable.ListManager.GetItemAtIndex(gtHelpers.Hash("charm_costs:rekindle_cost"), 0), CultureInfo.InvariantCulture);
             // Despite the name, this holds the NPC's base fame.
             float playerFame = npcFame;
             float cost = Mathf.Lerp(0.0f, maxCost, Mathf.InverseLerp(0.0f, maxFame, playerFame));
