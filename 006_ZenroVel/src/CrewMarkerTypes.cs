@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using pellaNo.Utilities;
 using UnityEngine;
 
@@ -57,7 +58,7 @@ public class CrewMarkerTypes
 			{
 				// If weights[j] is unspecified or invalid, this will default to
 				// weights[j] = 0
-				var result = float.TryParse(table[i][j], out weights[j-1]);
+				var result = float.TryParse(table[i][j], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out weights[j-1]);
 				if (!result || weights[j-1] < 0)
 				{
 					weights[j-1] = 0;
