@@ -18,7 +18,7 @@ public class AudioTools {
 
 	public static AudioClip CloneAudioClip(AudioClip source)
 	{
-		float[] samples = new float[source.samples];
+		float[] samples = new float[source.samples * source.channels];
 		source.GetData(samples, 0);
 
 		AudioClip final = AudioClip.Create(source.name + "copy", source.samples, source.channels, source.frequency, false);
