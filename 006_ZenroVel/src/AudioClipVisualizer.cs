@@ -29,7 +29,7 @@ public class AudioClipVisualizer : MonoBehaviour {
 
 	public void Setup(AudioClip sound)
 	{
-		float[] samples = new float[sound.samples];
+		float[] samples = new float[sound.samples * sound.channels];
 		sound.GetData(samples, 0);
 
 		Pair<float, float> sampleRange = AudioTools.GetClipSampleRange(samples);
@@ -40,7 +40,7 @@ public class AudioClipVisualizer : MonoBehaviour {
 		for(int sampleIndex = 0; sampleIndex < samplesShown; ++sampleIndex)
 		{
 			float fraction = sampleIndex*sampleStep;
-			line.SetPosition(sampleIndex, GetSampleLocalPos(fraction, samples[(int)(fraction*sound.samples)], sampleRange));
+			line.SetPosition(sampleIndex, GetSampleLocalPos(fraction, samples[(int)(fraction*sound.samples)*sound.channels], sampleRange));
 		}
 	}
 }
