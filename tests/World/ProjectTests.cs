@@ -43,5 +43,31 @@ namespace ZenroVel.Tests.World
             Assert.True(program.RunUntil(() => player.m_Cash == cash + 300));
             Assert.Equal(5, pellaNo.gtVariableTable.GetValue("project_501_stars"));
         }
+
+        [Fact]
+        public void The_project_setup_factors_read_the_same_on_a_comma_decimal_locale()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = comma;
+                ProjectSetupData setup = new ProjectSetupData();
+                setup.LoadFromCSV("CSV/project_setup");
+
+                // the late night prefix: "1.5,cash=1.5;xp=1.5,2"
+                ProjectSetupData.Prefix lateNight = setup.Prefixes["late_night"];
+                Assert.Equal(1.5f, lateNight.performanceGoalScale);
+                Assert.Equal(1.5f, lateNight.rewardOtherScale["cash"]);
+                Assert.Equal(1.5f, lateNight.rewardOtherScale["xp"]);
+                Assert.Equal(2f, lateNight.rewardFameScale);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }
