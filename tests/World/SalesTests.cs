@@ -48,5 +48,44 @@ namespace ZenroVel.Tests.World
             SalesScenes.Press(program, "Your pack has been added.", "Buttons1_0");
             Assert.DoesNotContain(TelrotecOneTimeSaleManager.Instance.GetEvents(), s => s.key == "studio_pack");
         }
+
+        [Fact]
+        public void The_offer_on_the_tab_switched_to_is_the_one_bought()
+        {
+            Scenes.InCrib(program);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            TelrotecOneTimeSaleManager sales = TelrotecOneTimeSaleManager.Instance;
+            // the two tab packs run together; they are opened here, not popped up by themselves
+            sales.NotifyDidAutoPopup("tab_pack_a");
+            sales.NotifyDidAutoPopup("tab_pack_b");
+            pellaNo.gtVariableTable.SetValue("tab_pack_offer", 1);
+            TelrotecOneTimeSaleManager.SaleEvent packA = null, packB = null;
+            try
+            {
+                Assert.True(program.RunUntil(() => (packA = sales.GetEvents().FirstOrDefault(s => s.key == "tab_pack_a")) != null && (packB = sales.GetEvents().FirstOrDefault(s => s.key == "tab_pack_b")) != null));
+                player.Reward("prem", 10);
+                int prem = player.m_Prem, cash = player.m_Cash;
+
+                // the dialog opens on pack A; the player switches to pack B's tab and buys it
+                pellaNo.Manager.gtGameManager.instance.EventHandler.Raise(new pellaNo.gtEvent(pellaNo.EDialogPopups.Offer, packA));
+                OfferSalesView offer = null;
+                Assert.True(program.RunUntil(() => (offer = Object.FindObjectsOfType<OfferSalesView>().FirstOrDefault(o => o.OfferTitleTxt.text == "Tab Pack A")) != null));
+                offer.ChangeOffer(sales.GetEvents().IndexOf(packB));
+                Assert.Equal("Tab Pack B", offer.OfferTitleTxt.text);
+                Ui.Click(offer.BuyButton);
+                SalesScenes.Press(program, "Buy this pack for 2 crowns?", "Buttons2_0");
+                Assert.Equal(prem - 2, player.m_Prem);
+                Assert.Equal(cash + 200, player.m_Cash);
+                SalesScenes.Press(program, "Your pack has been added.", "Buttons1_0");
+                Assert.DoesNotContain(sales.GetEvents(), s => s.key == "tab_pack_b");
+            }
+            finally
+            {
+                sales.RemoveOneTimeSale(packA);
+                sales.RemoveOneTimeSale(packB);
+                pellaNo.gtVariableTable.SetValue("tab_pack_offer", 0);
+                Scenes.ClosePopups(program);
+            }
+        }
     }
 }
