@@ -136,65 +136,37 @@ public class StarTopHud : gtUIObject
             energyTimeText.text.text = string.Empty;
         }
 
-        if ((int)cashAmount != StarGameManager.Instance.m_Player.m_Cash)
+        TickAmount(ref cashAmount, ref cashAmount_start, StarGameManager.Instance.m_Player.m_Cash, cashText);
+        TickAmount(ref starsAmount, ref starsAmount_start, StarGameManager.Instance.m_Player.m_Prem, starsText);
+        if (thirdCurText != null)
         {
-            if (cashAmount_start == -1)
-            {
-                cashAmount_start = (int)cashAmount;
-            }
-
-            int direction = ((cashAmount_start > StarGameManager.Instance.m_Player.m_Cash) ? -1 : 1);
-            cashAmount += direction * (Time.deltaTime * (Mathf.Abs(cashAmount_start - StarGameManager.Instance.m_Player.m_Cash) * 2));
-            if ((direction == 1 && ((cashAmount) > StarGameManager.Instance.m_Player.m_Cash)) ||
-                (direction == -1 && ((cashAmount) < StarGameManager.Instance.m_Player.m_Cash)))
-            {
-                cashAmount = StarGameManager.Instance.m_Player.m_Cash;
-                cashAmount_start = -1;
-            }
-
-            cashText.text.text = StarUtilities.FormatNumber((int)cashAmount);
+            TickAmount(ref thirdCurAmount, ref thirdCurAmount_start, StarGameManager.Instance.m_Player.m_ThirdCurrency, thirdCurText);
         }
+    }
 
-        if ((int)starsAmount != StarGameManager.Instance.m_Player.m_Prem)
+    /// <summary>
+    /// Moves a shown currency amount towards the player's: from where it started to the target in
+    /// half a second, the text showing it on the way.
+    /// </summary>
+    private void TickAmount(ref float amount, ref float amount_start, int target, gtUIText text)
+    {
+        if ((int)amount != target)
         {
-            if (starsAmount_start == -1)
+            if (amount_start == -1)
             {
-                starsAmount_start = (int)starsAmount;
+                amount_start = (int)amount;
             }
 
-            int direction = ((starsAmount_start > StarGameManager.Instance.m_Player.m_Prem) ? -1 : 1);
-            starsAmount += direction * (Time.deltaTime * (Mathf.Abs(starsAmount_start - StarGameManager.Instance.m_Player.m_Prem) * 2));
-            if ((direction == 1 && ((starsAmount) > StarGameManager.Instance.m_Player.m_Prem)) ||
-                (direction == -1 && ((starsAmount) < StarGameManager.Instance.m_Player.m_Prem)))
+            int direction = ((amount_start > target) ? -1 : 1);
+            amount += direction * (Time.deltaTime * (Mathf.Abs(amount_start - target) * 2));
+            if ((direction == 1 && ((amount) > target)) ||
+                (direction == -1 && ((amount) < target)))
             {
-                starsAmount = StarGameManager.Instance.m_Player.m_Prem;
-                starsAmount_start = -1;
+                amount = target;
+                amount_start = -1;
             }
 
-            
-            starsText.text.text = StarUtilities.FormatNumber((int)starsAmount);
-        }
-
-        if ((int)thirdCurAmount != StarGameManager.Instance.m_Player.m_ThirdCurrency)
-        {
-            if (thirdCurAmount_start == -1)
-            {
-                thirdCurAmount_start = (int)thirdCurAmount;
-            }
-
-            int direction = ((thirdCurAmount_start > StarGameManager.Instance.m_Player.m_ThirdCurrency) ? -1 : 1);
-            thirdCurAmount += direction * (Time.deltaTime * (Mathf.Abs(thirdCurAmount_start - StarGameManager.Instance.m_Player.m_ThirdCurrency) * 2));
-            if ((direction == 1 && ((thirdCurAmount) > StarGameManager.Instance.m_Player.m_ThirdCurrency)) ||
-                (direction == -1 && ((thirdCurAmount) < StarGameManager.Instance.m_Player.m_ThirdCurrency)))
-            {
-                thirdCurAmount = StarGameManager.Instance.m_Player.m_ThirdCurrency;
-                thirdCurAmount_start = -1;
-            }
-
-            if (thirdCurText != null)
-            {
-                thirdCurText.text.text = StarUtilities.FormatNumber((int)thirdCurAmount);
-            }
+            text.text.text = StarUtilities.FormatNumber((int)amount);
         }
     }
 
