@@ -520,14 +520,14 @@ public class StarNPCManager : MonoBehaviour
 			return;
 		}
 
-		byte[] data = File.ReadAllBytes( fileName + "/NPCOwnedCustomizations.npcs" );
-		NPCOwnedCustomizationsList list = ( NPCOwnedCustomizationsList )StarProtoBufSerialization.LoadDataArray( ref data, typeof( NPCOwnedCustomizationsList ) );
-
 		if( npcList[index].ownedCustomizations.Count != 0 )
 		{
 			// We've loaded this one before, skip it.
 			return;
 		}
+
+		byte[] data = File.ReadAllBytes( fileName + "/NPCOwnedCustomizations.npcs" );
+		NPCOwnedCustomizationsList list = ( NPCOwnedCustomizationsList )StarProtoBufSerialization.LoadDataArray( ref data, typeof( NPCOwnedCustomizationsList ) );
 
 		for( int customizationIndex = 0; customizationIndex < list.npcList[index].customizationsLists.Count; ++customizationIndex )
 		{
