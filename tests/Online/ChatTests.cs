@@ -110,12 +110,9 @@ namespace ZenroVel.Tests.Online
             Lounge.Enter(program);
             OtherPlayer member = Lounge.Member(program, "move-member", "Walker");
             System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
-            comma.NumberFormat.NumberDecimalSeparator = ",";
-            comma.NumberFormat.NumberGroupSeparator = ".";
             try
             {
-                System.Globalization.CultureInfo.CurrentCulture = comma;
+                System.Globalization.CultureInfo.CurrentCulture = World.Ui.CommaDecimals();
                 // the member's game sends its move with points, as every device does
                 Lounge.Say(member, "[CMD,MOVE,2.5,0,1.5," + StarChatManager.Instance.CurrentCribRoomID + "]", string.Empty);
                 ChatWrapper.RemotePlayer walker = ChatWrapper.Instance.GetRemotePlayerFromZenmetorID(member.ZenmetorId);

@@ -62,17 +62,7 @@ namespace ZenroVel.Tests.Story
             }
             finally
             {
-                foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
-                    ChatDataManager.Instance.RemoveChatTree(call);
-                gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
-                // back to the level it had (the debug menu's level down), its popups collected
-                while (player.m_CurLevel > level)
-                {
-                    player.DebugDecrementLevel();
-                    World.Scenes.ClosePopups(program);
-                }
-                if (finished)
-                    ProceduralTests.RestartFirstRap();
+                PutBack(trees, level, finished);
             }
         }
 
@@ -106,17 +96,26 @@ namespace ZenroVel.Tests.Story
             {
                 gtVariableTable.SetValue("navlock_NYC_Street", 1);
                 gtVariableTable.SetValue("navlock_NYC_Club", 1);
-                foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
-                    ChatDataManager.Instance.RemoveChatTree(call);
-                gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
-                while (player.m_CurLevel > level)
-                {
-                    player.DebugDecrementLevel();
-                    World.Scenes.ClosePopups(program);
-                }
-                if (finished)
-                    ProceduralTests.RestartFirstRap();
+                PutBack(trees, level, finished);
             }
+        }
+
+        // Removes the pro calls placed and clears the pending one, takes the player back to the level
+        // it had (the debug menu's level down), its popups collected, and the first rap back to undone
+        // when the test finished it.
+        void PutBack(List<ChatTreeData> trees, int level, bool finished)
+        {
+            foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
+                ChatDataManager.Instance.RemoveChatTree(call);
+            gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            while (player.m_CurLevel > level)
+            {
+                player.DebugDecrementLevel();
+                World.Scenes.ClosePopups(program);
+            }
+            if (finished)
+                ProceduralTests.RestartFirstRap();
         }
     }
 }

@@ -48,12 +48,9 @@ namespace ZenroVel.Tests.World
         public void The_project_setup_factors_read_the_same_on_a_comma_decimal_locale()
         {
             System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
-            comma.NumberFormat.NumberDecimalSeparator = ",";
-            comma.NumberFormat.NumberGroupSeparator = ".";
             try
             {
-                System.Globalization.CultureInfo.CurrentCulture = comma;
+                System.Globalization.CultureInfo.CurrentCulture = Ui.CommaDecimals();
                 ProjectSetupData setup = new ProjectSetupData();
                 setup.LoadFromCSV("CSV/project_setup");
 

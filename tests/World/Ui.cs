@@ -16,6 +16,15 @@ namespace ZenroVel.Tests.World
     {
         static GameObject prefabs;
 
+        /// <summary>A device locale whose decimal separator is a comma (and group separator a point).</summary>
+        public static System.Globalization.CultureInfo CommaDecimals()
+        {
+            System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            return comma;
+        }
+
         public static GameObject Make(string name, Transform parent, params Type[] components)
         {
             GameObject go = new GameObject(name, typeof(RectTransform));
