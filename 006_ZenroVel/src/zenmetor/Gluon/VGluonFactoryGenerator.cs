@@ -271,9 +271,9 @@ public class LoginGameCenterFlow
             Gluon.Instance.session = aepm.response.session;
             Gluon.Instance.playerInfo.playerId = aepm.response.playerInfo.playerId;
             Gluon.Instance.playerInfo.nickName = aepm.response.playerInfo.nickName;
-            // The login type stored here differs from the one set by authenticate and register, so
+            // The login type stored here matches the one set by authenticate and register, so
             // later reads of gluon_login_type return this value after an association.
-            Gluon.Instance.loginType = LoginType.EMAIL;
+            Gluon.Instance.loginType = LoginType.GAMECENTER;
             Gluon.Instance.gameCenterId = aepm.request.gameCenterId;
 
             PlayerPrefs.SetString("gluon_login_type", Gluon.Instance.loginType.ToString());
