@@ -36,11 +36,7 @@ namespace ZenroVel.Tests.Story
 
                 // levelled up by XP rewards, each level's popup collected, to the pro level
                 // (internal level 10): the manager's own update places the call
-                for (int next = level + 1; next <= 10; next++)
-                {
-                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
-                    World.Scenes.ClosePopups(program);
-                }
+                World.Scenes.LevelTo(program, 10);
                 Assert.Equal(10, player.m_CurLevel);
                 Assert.True(program.RunUntil(() => trees.Any(t => t.name == "Evergreen Pro Chat")));
                 ChatTreeData call = trees.Single(t => t.name == "Evergreen Pro Chat");
@@ -79,11 +75,7 @@ namespace ZenroVel.Tests.Story
                 // the pro level reached while both pro locations are closed: no call, none pending
                 gtVariableTable.SetValue("navlock_NYC_Street", 0);
                 gtVariableTable.SetValue("navlock_NYC_Club", 0);
-                for (int next = level + 1; next <= 10; next++)
-                {
-                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
-                    World.Scenes.ClosePopups(program);
-                }
+                World.Scenes.LevelTo(program, 10);
                 UnityEngine.EngineLoop.RunFrames(2);
                 Assert.DoesNotContain(trees, t => t.name == "Evergreen Pro Chat");
                 Assert.Equal(0, gtVariableTable.GetValue("evergreen_pro_call_pending"));
@@ -108,12 +100,7 @@ namespace ZenroVel.Tests.Story
             foreach (ChatTreeData call in trees.Where(t => t.name == "Evergreen Pro Chat").ToList())
                 ChatDataManager.Instance.RemoveChatTree(call);
             gtVariableTable.SetValue("evergreen_pro_call_pending", 0);
-            StarPlayerInfo player = StarPlayerInfo.Instance;
-            while (player.m_CurLevel > level)
-            {
-                player.DebugDecrementLevel();
-                World.Scenes.ClosePopups(program);
-            }
+            World.Scenes.LevelTo(program, level);
             if (finished)
                 ProceduralTests.RestartFirstRap();
         }

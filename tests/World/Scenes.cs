@@ -358,6 +358,25 @@ namespace ZenroVel.Tests.World
             }
         }
 
+        /// <summary>
+        /// Takes the player to the level given: up through XP rewards, down through the debug menu's
+        /// level down, each level's popup collected.
+        /// </summary>
+        public static void LevelTo(StartedProgram program, int level)
+        {
+            StarPlayerInfo player = StarPlayerInfo.Instance;
+            while (player.m_CurLevel < level)
+            {
+                player.Reward("xp", player.m_GoalXP - player.m_CurXP);
+                ClosePopups(program);
+            }
+            while (player.m_CurLevel > level)
+            {
+                player.DebugDecrementLevel();
+                ClosePopups(program);
+            }
+        }
+
         // character_creation: the creation screen with its two display characters, its buttons, its
         // popups and the loader of the first level.
         static void MakeCreation()

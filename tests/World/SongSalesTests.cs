@@ -30,22 +30,14 @@ namespace ZenroVel.Tests.World
             try
             {
                 // song_bonus's level_bonus has entries for levels 0 to 7; the player levels up to 8
-                while (player.m_CurLevel < 8)
-                {
-                    player.Reward("xp", player.m_GoalXP - player.m_CurXP);
-                    Scenes.ClosePopups(program);
-                }
+                Scenes.LevelTo(program, 8);
                 Assert.NotEqual(0, player.m_GoalXP);
                 Assert.True(TelrotecSongSales.GetSalesForProject(1f, 1f, new List<string>()) > 0);
                 Assert.True(StarSongSales.GetPlayerBaseSales() > 0);
             }
             finally
             {
-                while (player.m_CurLevel > level)
-                {
-                    player.DebugDecrementLevel();
-                    Scenes.ClosePopups(program);
-                }
+                Scenes.LevelTo(program, level);
             }
         }
 
