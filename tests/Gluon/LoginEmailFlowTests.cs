@@ -5,7 +5,7 @@ using zenmetor.Gluon;
 
 namespace ZenroVel.Tests.Chat
 {
-    // Job 15 (chat sign-in): there is no sign-in service here, so LoginEmailFlow always takes its
+    // Chat sign-in: there is no sign-in service here, so LoginEmailFlow always takes its
     // failure paths; the answer comes from Think, as the chat manager pumps it every frame.
     public class LoginEmailFlowTests
     {

@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: albums, votes and leaderboards.</summary>
+    /// <summary>Albums, votes and leaderboards.</summary>
     [Collection(StartedProgram.Collection)]
     public class AlbumsTests
     {

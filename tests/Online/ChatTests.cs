@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: multiplayer chat rooms and parties.</summary>
+    /// <summary>Multiplayer chat rooms and parties.</summary>
     [Collection(StartedProgram.Collection)]
     public class ChatTests
     {

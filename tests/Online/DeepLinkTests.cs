@@ -7,7 +7,7 @@ using ZenroVel.Tests.Start;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: deep links (push registration: PushTests).</summary>
+    /// <summary>Deep links (push registration: PushTests).</summary>
     [Collection(StartedProgram.Collection)]
     public class DeepLinkTests
     {

@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: private messages by long polling, the Beatbook's messages list and its inbox.</summary>
+    /// <summary>Private messages by long polling, the Beatbook's messages list and its inbox.</summary>
     [Collection(StartedProgram.Collection)]
     public class MessagesTests
     {

@@ -13,7 +13,7 @@ using Ui = ZenroVel.Tests.World.Ui;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: a house party in the player's crib, its chat room and a visitor.</summary>
+    /// <summary>A house party in the player's crib, its chat room and a visitor.</summary>
     [Collection(StartedProgram.Collection)]
     public class PartyTests
     {

@@ -5,7 +5,7 @@ using ZenroVel.Tests.Start;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: push registration and the local notifications (deep links: DeepLinkTests).</summary>
+    /// <summary>Push registration and the local notifications (deep links: DeepLinkTests).</summary>
     [Collection(StartedProgram.Collection)]
     public class PushTests
     {

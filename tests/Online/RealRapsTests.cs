@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: real raps, recorded over a beat, uploaded and found.</summary>
+    /// <summary>Real raps, recorded over a beat, uploaded and found.</summary>
     [Collection(StartedProgram.Collection)]
     public class RealRapsTests
     {

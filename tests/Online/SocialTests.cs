@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace ZenroVel.Tests.Online
 {
-    /// <summary>Job: the Beatbook feed and profiles.</summary>
+    /// <summary>The Beatbook feed and profiles.</summary>
     [Collection(StartedProgram.Collection)]
     public class SocialTests
     {

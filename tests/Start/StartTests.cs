@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ZenroVel.Tests.Start
 {
-    /// <summary>The start job (boot, asset delivery, update check) as the load stages run it.</summary>
+    /// <summary>The start (boot, asset delivery, update check) as the load stages run it.</summary>
     [Collection(StartedProgram.Collection)]
     public class StartTests
     {
