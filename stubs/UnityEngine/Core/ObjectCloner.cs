@@ -58,13 +58,13 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed)
                     continue;
-                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                cc.Attach(copy);
-                copy.components.Add(cc);
+                Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                componentCopy.Attach(copy);
+                copy.components.Add(componentCopy);
                 Behaviour b = c as Behaviour;
                 if (b != null && !b.enabled)
-                    ((Behaviour)cc).SetEnabledQuietly(false);
-                map[c] = cc;
+                    ((Behaviour)componentCopy).SetEnabledQuietly(false);
+                map[c] = componentCopy;
             }
             foreach (Transform child in go.transform.children)
             {
