@@ -42,8 +42,7 @@ public class BeatBookSongScrollItem : StarScrollListUIEntry, ImageGroupDownloade
             {
                 try
                 {
-                    PlayerSave.RapData jsonRapData = StarProtoBufSerialization.BytesToProtobuf<PlayerSave.RapData>(feed.content[0]);
-                    return jsonRapData;
+                    return StarProtoBufSerialization.BytesToProtobuf<PlayerSave.RapData>(feed.content[0]);
                 }
                 catch (Exception) { }
             }

@@ -2605,8 +2605,7 @@ public class ChatWrapper : MonoBehaviour
 			return originalMessage;
 		}
 
-		string filteredMessage = ReplaceBadWords(originalMessage, StarPlayerInfo.Instance.blackListData.blackList.ToArray());
-		return filteredMessage;
+		return ReplaceBadWords(originalMessage, StarPlayerInfo.Instance.blackListData.blackList.ToArray());
 	}
 	
 	public class RemotePlayer

@@ -91,15 +91,13 @@ public class DefinedColors : ScriptableObject
     protected DefinedColor GetDefinedColorByName(string colorName)
     {
         // Name lookups ignore case. The first entry wins when names repeat.
-        DefinedColor definedColor = ColorList.FirstOrDefault(c => string.Equals(c.Name, colorName, StringComparison.OrdinalIgnoreCase));
-        return definedColor;
+        return ColorList.FirstOrDefault(c => string.Equals(c.Name, colorName, StringComparison.OrdinalIgnoreCase));
     }
 
     protected DefinedColor GetDefinedColorByColor(Color color, float threshold=0.002f)
     {
         // Returns the first listed colour within threshold, even when several are.
-        DefinedColor cData = ColorList.FirstOrDefault(c => IsColorMatch(c.Color, color, threshold));
-        return cData;
+        return ColorList.FirstOrDefault(c => IsColorMatch(c.Color, color, threshold));
     }
 
     public Color GetColorByName(string colorName)
@@ -111,8 +109,7 @@ public class DefinedColors : ScriptableObject
     public List<string> GetFamiliesForColorName(string colorName)
     {
         // Unlike the other lookups, this match is exact and case-sensitive.
-        List<string> families = (from f in ColorFamilies where f.ColorNames.Contains(colorName) select f.Name).ToList();
-        return families;
+        return (from f in ColorFamilies where f.ColorNames.Contains(colorName) select f.Name).ToList();
     }
 
     public ColorFamily GetFamilyByName(string familyName, bool ignoreWarning=true)

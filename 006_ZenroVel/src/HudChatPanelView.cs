@@ -17,8 +17,7 @@ public class HudChatPanelView : BaseView, IHudChatPanelView
 
     public override BaseView.ValidationViewInfo Validate()
     {
-        BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-        return info;
+        return new BaseView.ValidationViewInfo();
     }
 
     public void ShowEmotesPopup(bool b)

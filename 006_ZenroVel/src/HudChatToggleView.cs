@@ -5,7 +5,6 @@ public class HudChatToggleView : BaseView, IHudChatToggleView
 {
     public override BaseView.ValidationViewInfo Validate()
     {
-        BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-        return info;
+        return new BaseView.ValidationViewInfo();
     }
 }
