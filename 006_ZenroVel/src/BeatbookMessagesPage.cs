@@ -1362,7 +1362,7 @@ public class BeatbookMessagesPage : MonoBehaviour
 
                     // The step is capped so the items already visible stay inside the new 50-item
                     // window.
-                    if (diff + numVisibleWhenScrollingUp > 50)
+                    if (diff + numVisibleWhenScrollingUp > MAX_MESSAGE_HISTORY)
                     {
                         diff = MAX_MESSAGE_HISTORY - numVisibleWhenScrollingUp;
                     }
@@ -1405,7 +1405,7 @@ public class BeatbookMessagesPage : MonoBehaviour
 
                     int numVisibleWhenScrollingDown = GetNumVisibleScrollItemsWhenScrollDown();
 
-                    if (diff + numVisibleWhenScrollingDown > 50)
+                    if (diff + numVisibleWhenScrollingDown > MAX_MESSAGE_HISTORY)
                     {
                         diff = MAX_MESSAGE_HISTORY - numVisibleWhenScrollingDown;
                     }
