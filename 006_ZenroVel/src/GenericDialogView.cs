@@ -141,7 +141,7 @@ public class GenericDialogView : MonoBehaviour
 
 	public void Close()
     {
-		if ((bool) this.gameObject)
+		if (this.gameObject)
 		{
 			Destroy(this.gameObject);
 		}
