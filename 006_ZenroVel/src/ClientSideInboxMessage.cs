@@ -19,8 +19,7 @@ public class ClientSideInboxMessage : InboxMessage
 
     public override string LocalizedButtonText(int index)
     {
-        string locTag = msgType + "_button_" + index;
-        return gtVariableTable.GetStringWithFailedLoc(locTag);
+        return gtVariableTable.GetStringWithFailedLoc(msgType + "_button_" + index);
     }
 
     public override void InstantiateIcon(Action<GameObject> callback)

@@ -200,8 +200,7 @@ public class DefinedColors : ScriptableObject
 
     public bool ColorNameExists(string colorName)
     {
-        DefinedColor definedColor = GetDefinedColorByName(colorName);
-        return definedColor != null;
+        return GetDefinedColorByName(colorName) != null;
     }
 
     public bool CompiledCharacterColorFamilyNameExists(string familyName)
@@ -212,14 +211,12 @@ public class DefinedColors : ScriptableObject
 
     public bool FamilyNameExists(string familyName)
     {
-        ColorFamily cFamily = GetFamilyByName(familyName);
-        return cFamily != null;
+        return GetFamilyByName(familyName) != null;
     }
 
     public bool ColorExists(Color color, float threshold=0.002f)
     {
-        DefinedColor cData = GetDefinedColorByColor(color, threshold);
-        return cData != null;
+        return GetDefinedColorByColor(color, threshold) != null;
     }
 
     // Non-validation calls (For editors)
