@@ -56,8 +56,7 @@ namespace ZenroVel.Scripting.Actions
 
         public override string ParametersAsVerboseString(bool UseMarkup = false)
         {
-            string verboseString = string.Empty;
-            return verboseString;
+            return string.Empty;
         }
     }
 }

@@ -39,8 +39,7 @@ namespace ZenroVel.Scripting.Actions
 		/// </summary>
 		public override string ParametersAsVerboseString(bool UseMarkup = false)
 		{
-			string ToReturn = string.Empty;
-			return ToReturn;
+			return string.Empty;
 		}
 	}
 }

@@ -579,8 +579,7 @@ namespace ZenroVel.Scripting.Actions
 
                 public override string ParametersAsVerboseString (bool UseMarkup = false)
                 {
-                        string s = string.Empty;
-                        return s;
+                        return string.Empty;
                 }
         }
 

@@ -36,8 +36,7 @@ namespace ZenroVel.Scripting.Actions
 
         public override string ParametersAsVerboseString(bool UseMarkup = false)
         {
-            string IDString = String.Empty;
-            return IDString;
+            return String.Empty;
         }
 
         #endregion

@@ -69,8 +69,7 @@ namespace ZenroVel.Scripting.Actions
         {
             // The verbose form is empty for the same reason as the summary: there are no
             // parameters.
-            string Summary = string.Empty;
-            return Summary;
+            return string.Empty;
         }
     }
 }

@@ -65,8 +65,7 @@ namespace ZenroVel.Scripting.Actions
         public override string ParametersAsVerboseString(bool UseMarkup = false)
         {
             // The verbose form is empty because there are no parameters to show.
-            string Summary = string.Empty;
-            return Summary;
+            return string.Empty;
         }
     }
 }

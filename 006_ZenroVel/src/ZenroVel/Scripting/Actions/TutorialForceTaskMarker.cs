@@ -64,8 +64,7 @@ namespace ZenroVel.Scripting.Actions
         public override string ParametersAsVerboseString(bool UseMarkup = false)
         {
             // The verbose form is empty, even though the action has two parameters.
-            string Summary = string.Empty;
-            return Summary;
+            return string.Empty;
         }
     }
 }
