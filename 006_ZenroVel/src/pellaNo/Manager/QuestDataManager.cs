@@ -65,7 +65,7 @@ namespace pellaNo.Manager
 
                 // The protobuf payload is written before base.Save, so Load has to read the stream
                 // in that same order.
-                StarProtoBufSerialization.PlayerSerializer.Serialize((Stream) m, saveData);
+                StarProtoBufSerialization.PlayerSerializer.Serialize(m, saveData);
                 base.Save(ref m);
             }
 
@@ -73,7 +73,7 @@ namespace pellaNo.Manager
             {
                 // Loaded quests come back with no linkedQuest or linkedGoal. Initialize relinks
                 // them against the loaded definitions.
-                saveData = (PlayerSave.QuestSaveData) StarProtoBufSerialization.PlayerSerializer.Deserialize((Stream) m, saveData,
+                saveData = (PlayerSave.QuestSaveData) StarProtoBufSerialization.PlayerSerializer.Deserialize(m, saveData,
                     typeof (PlayerSave.QuestSaveData));
 
                 for (int i = 0; i < saveData.activeQuests.Count; i++)

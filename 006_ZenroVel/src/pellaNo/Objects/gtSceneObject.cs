@@ -449,19 +449,19 @@ namespace pellaNo.Objects {
 			if ( this.transform.childCount < 1 ) {
 				return null;
 			}
-			return ((Transform)this.transform).transform.GetChild(0).GetComponent<gtSceneObject>();
+			return this.transform.transform.GetChild(0).GetComponent<gtSceneObject>();
 		}
 		
 		public gtSceneObject GetChild( int index ) {
 			if ( index >= this.transform.childCount || index < 0 ) {
 				return null;
 			}
-			return ((Transform)this.transform).transform.GetChild(index).GetComponent<gtSceneObject>();
+			return this.transform.transform.GetChild(index).GetComponent<gtSceneObject>();
 		}
 		
 		public int GetIndexOfChild( gtSceneObject obj ) {
 			for ( int i = 0; i < transform.childCount; ++i ){
-				if ( obj.gameObject == ((Transform)transform).transform.GetChild( i ).gameObject ) {
+				if ( obj.gameObject == transform.transform.GetChild( i ).gameObject ) {
 					return i;
 				}
 			}

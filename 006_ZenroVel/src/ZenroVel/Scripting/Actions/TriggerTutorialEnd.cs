@@ -58,7 +58,7 @@ namespace ZenroVel.Scripting.Actions
                 return false;
 
             // The variable is set before the tutorial_end placement is sent.
-            gtVariableTable.SetValue(components[0], (int)keyvalue);
+            gtVariableTable.SetValue(components[0], keyvalue);
 
             StarInterstitialAds.SendPlacement_TutorialEnd();
 
