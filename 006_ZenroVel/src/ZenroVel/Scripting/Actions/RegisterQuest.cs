@@ -72,14 +72,14 @@ namespace ZenroVel.Scripting.Actions
 				}
 
 				// Each objective's own quest id is mapped separately from this quest's id.
-				int PackageQuestId2 = questObjective.QuestID;
+				int PackageObjectiveQuestId = questObjective.QuestID;
 				if (instance != null && instance.script.IsForProcedural == true)
 				{
-					PackageQuestId2 = ProceduralsManager.GetQuestID(instance.script.questPackages[0].name, PackageQuestId2);
+					PackageObjectiveQuestId = ProceduralsManager.GetQuestID(instance.script.questPackages[0].name, PackageObjectiveQuestId);
 				}
 
 				TelrotecQuestObjective objective = new TelrotecQuestObjective();
-				objective.QuestID = PackageQuestId2;
+				objective.QuestID = PackageObjectiveQuestId;
 				objective.ObjectiveID = questObjective.ObjectiveID;
 				objective.ProjectID = PackageProjectId;
 				objective.Text = questObjective.ObjectiveText;
