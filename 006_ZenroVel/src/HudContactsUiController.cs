@@ -29,7 +29,7 @@ public class HudContactsUiController : BaseUiController
         view.ContactsButtonClicked += OnContactsBtnClicked;
 
         // Find existing contacts window
-        contactsWindow = (StarContactsWindow)UnityEngine.Object.FindObjectOfType<StarContactsWindow>();
+        contactsWindow = UnityEngine.Object.FindObjectOfType<StarContactsWindow>();
         if(contactsWindow != null)
         {
             // Starts the window hidden and click-through; the window must carry a CanvasGroup or

@@ -171,7 +171,7 @@ public abstract class InboxMessage
                 if( iconPrefab != null )
                 {
                     //then instantiate one
-                    GameObject iconInstance = MonoBehaviour.Instantiate( iconPrefab ) as GameObject;
+                    GameObject iconInstance = MonoBehaviour.Instantiate( iconPrefab );
                     // and give it to the caller
                     callback( iconInstance );
 

@@ -858,7 +858,7 @@ public class IsoGrid : MonoBehaviour {
 				
 				if(loadedPrefab != null)
 				{
-					return Instantiate(loadedPrefab) as GameObject;
+					return Instantiate(loadedPrefab);
 				}
 			}
 			

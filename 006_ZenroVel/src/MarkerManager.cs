@@ -157,7 +157,7 @@ public class MarkerManager : MonoBehaviour
         if (mpm == null) {
             return null;
         }
-        GameObject obj = (GameObject) Instantiate(TaskMarkerBase);
+        GameObject obj = Instantiate(TaskMarkerBase);
         // The object name is the position id, and later lookups by location string match against
         // this name.
         obj.name = mpm.Id;
@@ -183,7 +183,7 @@ public class MarkerManager : MonoBehaviour
 
     private StarCrewPlacementMarker SpawnCrewMarkerFromModels(MarkerManager.MarkerPositionModel mpm, CrewMarkerDataModel cmdm = null) {
         if (mpm != null) {
-            GameObject obj = (GameObject) Instantiate(CrewMarkerBase);
+            GameObject obj = Instantiate(CrewMarkerBase);
             obj.name = mpm.Id;
             RectTransform rectTransform = obj.GetComponent<RectTransform>();
             if (rectTransform != null) {

@@ -822,7 +822,7 @@ public class UserWebInfo
                         StarPlayerInfo.Instance.CreateVoteReceivedMessage(
                             songID,
                             album.finalVoteCounter,
-                            (long)album.finalScore,
+                            album.finalScore,
                             true);
                     }
                 }

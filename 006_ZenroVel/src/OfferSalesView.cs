@@ -336,7 +336,7 @@ public class OfferSalesView : MonoBehaviour {
 		{
 			for (int i = 1; i < offers.Count; i++)
 			{
-				OfferSalesTabItemView tempTabView = GameObject.Instantiate(OfferButtonPrefab) as OfferSalesTabItemView;
+				OfferSalesTabItemView tempTabView = GameObject.Instantiate(OfferButtonPrefab);
 				tempTabView.transform.SetParent(OfferButtonPrefab.transform.parent);
 				offerTabs[i] = tempTabView.GetComponent<OfferSalesTabItemView>();
 			}
@@ -597,7 +597,7 @@ public class OfferSalesView : MonoBehaviour {
 
 	private void CreateOfferItemCard(ShopCardController.IconInfo icon, RewardCurrency currencyItem)
 	{
-		OfferCardController tempCardView = GameObject.Instantiate(OfferItemCardPrefab) as OfferCardController;
+		OfferCardController tempCardView = GameObject.Instantiate(OfferItemCardPrefab);
 		tempCardView.transform.SetParent(OfferScrollContents.transform);
 		OfferCardController controller = tempCardView.GetComponent<OfferCardController>();
 		if (currencyItem == null)
@@ -613,7 +613,7 @@ public class OfferSalesView : MonoBehaviour {
 
 	private OfferCardController CreateWkEventItemCard(WkEventData.TieredRewardData reward)
 	{
-		OfferCardController tempCardView = GameObject.Instantiate(OfferItemCardPrefab) as OfferCardController;
+		OfferCardController tempCardView = GameObject.Instantiate(OfferItemCardPrefab);
 		tempCardView.transform.SetParent(OfferScrollContents.transform);
 		OfferCardController controller = tempCardView.GetComponent<OfferCardController>();
 

@@ -104,10 +104,10 @@ public class PlayerColorSetter : MonoBehaviour
         {
             // Colours come from the variable table and overwrite any inspector value, so set
             // IgnoreRandomizationOnStart to keep the authored colours.
-            Skin.color = (Color)colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("SkinColor"));
-            Hair.color = (Color)colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("HairColor"));
-            Hair2.color = (Color)colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("Hair2Color"));
-            Dresses.color = (Color)colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("DressesColor"));
+            Skin.color = colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("SkinColor"));
+            Hair.color = colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("HairColor"));
+            Hair2.color = colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("Hair2Color"));
+            Dresses.color = colorSelector.ToColor(pellaNo.gtVariableTable.GetValue("DressesColor"));
         }
         
         // Disabled regions keep whatever colour the spine already has.

@@ -462,7 +462,7 @@ public class RealRapPlaySongOverlay : MonoBehaviour
         fromProfile = _fromProfile;
         var overlayInst = (GameObject) GameObject.Instantiate(overlayPrefab);
         var playSongOverlay = overlayInst.GetComponentInChildren<BeatBookFeedScrollItem>();
-        playSongOverlay.SetData((System.Object)data);
+        playSongOverlay.SetData(data);
         var overlayInstCtrl = overlayInst.GetComponent<RealRapPlaySongOverlay>();
 
         overlayInstCtrl.OnPrevNextClickedCB = OnPrevNextClickedCB;

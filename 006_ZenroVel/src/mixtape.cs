@@ -97,7 +97,7 @@ public class mixtape : MonoBehaviour
     {
         
 		// get csv from resources
-		TextAsset asset = StarResources.Load<TextAsset>( "Mixtape/rapgen_words", string.Empty ) as TextAsset;
+		TextAsset asset = StarResources.Load<TextAsset>( "Mixtape/rapgen_words", string.Empty );
 		List<List<string>>	parsedCSV = gtCSV.GetCSVDataFromTextAsset( asset );
 
 
@@ -147,7 +147,7 @@ public class mixtape : MonoBehaviour
 		
 
 		// get csv from resources
-		TextAsset asset = StarResources.Load<TextAsset>( "Mixtape/rapgen_lyrics", string.Empty ) as TextAsset;
+		TextAsset asset = StarResources.Load<TextAsset>( "Mixtape/rapgen_lyrics", string.Empty );
 		List<List<string>>	parsedCSV = gtCSV.GetCSVDataFromTextAsset( asset );
 
 
