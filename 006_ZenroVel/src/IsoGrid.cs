@@ -516,8 +516,7 @@ public class IsoGrid : MonoBehaviour {
 	
 	public int CalculateDrawOrderForTile(int x, int y) {
 		// Clamped at zero, so a tile at (-1,0) gets 0 and not -1.
-		int drawOrder = Mathf.Max(x + y, 0);
-		return drawOrder;
+		return Mathf.Max(x + y, 0);
 	}
 	
 	/// <summary>

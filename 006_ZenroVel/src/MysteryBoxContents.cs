@@ -370,8 +370,7 @@ public class MysteryBoxContents
     {       
         MysteryBoxItem randomPick = pickItems[ UnityEngine.Random.Range(0, pickItems.Count)]; //pick from the valid display items
         // Throws when the picked item's category holds no rewards, since Range(0, 0) returns 0.
-        MysteryBoxItem randomReplacement = randomPick.replacementCategory.GetRandomReplacementItem(); //find something to replace it with
-        return randomReplacement;
+        return randomPick.replacementCategory.GetRandomReplacementItem(); //find something to replace it with
     }
     
     private bool isItemValidForReveal(MysteryBoxItem checkItem, System.Collections.Generic.List<MysteryBoxItem> wonItems)
