@@ -16,7 +16,7 @@ public class NetworkManager
 
 
 	private const int NUM_WORKERS = 1;
-	private NetworkRestWorker[] _workers = new NetworkRestWorker[1];
+	private NetworkRestWorker[] _workers = new NetworkRestWorker[NUM_WORKERS];
 	private List<NetworkRestWorker> _workersIdle = new List<NetworkRestWorker>(NUM_WORKERS);
 	private List<NetworkRestWorker> _workersBusy = new List<NetworkRestWorker>(NUM_WORKERS);
 	private NetworkRestWorker _longPollWorker;

@@ -35,7 +35,7 @@ public class QuestPackage : ScriptableObject
     {
         if (guid < 0)
             return "<any>";
-        if (guid == 0)
+        if (guid == CheckpointNone)
             return "<none>";
 
         CheckpointIdentifier ci = checkpoints.Find(c => c.guid == guid);
