@@ -311,8 +311,8 @@ public class HudManagerView : MonoBehaviour, IHudManagerView
         if (!ChatWrapper.Instance.InAnActiveChatRoom())
             return;
 
-        // jira: 3799. user clicked the arrow button but has no quest in progress
-        // jira: 4211. user clicked the arrow button, when quest-mode is off
+        // user clicked the arrow button but has no quest in progress
+        // user clicked the arrow button, when quest-mode is off
         if (ObjectiveView.NoTrackedQuest || !ObjectiveView.ActiveQuestModeIsOn)
             return;
 

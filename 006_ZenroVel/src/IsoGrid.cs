@@ -793,7 +793,7 @@ public class IsoGrid : MonoBehaviour {
 		{
 			// The prefab name is: CribObject_Ground_NickHatMouseHole
 			
-			// IPGP-2801: "So, it's computing a folder name off the name of the prefab. We use this as a way of
+			// "So, it's computing a folder name off the name of the prefab. We use this as a way of
 			// organizing folders. Ideally, in the future, we'd probably spec that folder in the store data. For now,
 			// it just computes folder names off the name of the prefabs to compute a folder path."
 			string designTypeFolderName = string.Empty;

@@ -37,7 +37,6 @@ public class NetworkManager
 		var obj = new GameObject("StarDownloadManager");
 		downloadManager = obj.AddComponent<StarGameDataDownload>();
 		GameObject.DontDestroyOnLoad(downloadManager);
-		// Fix for the PR_879
 		if(StarGameManager.Instance.newNetUser)
 		{
 			NetworkUserProxy obj_net_UserProxy = NetworkUserProxy.Instance;
