@@ -77,8 +77,8 @@ public class LoginFacebookFlow
 			// Skips this method's own frame. The report lists where the exception was thrown, then
 			// the chain of callers that reached this point.
 			StackTrace stackTrace = new StackTrace(1, true);
-			StackTrace stackTrace2 = new StackTrace(exception, true);
-			System.Collections.Generic.List<StackFrame> list = stackTrace2.GetFrames().ToList();
+			StackTrace exceptionTrace = new StackTrace(exception, true);
+			System.Collections.Generic.List<StackFrame> list = exceptionTrace.GetFrames().ToList();
 			list.AddRange(stackTrace.GetFrames().ToList());
 			GluonClient.Instance.OnException(exception, list);
 		}
