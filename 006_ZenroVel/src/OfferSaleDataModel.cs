@@ -98,14 +98,14 @@ public class OfferSaleDataModel
                     // CSV times are in Unix seconds and are scaled by 1000 before FromUnixTime; a
                     // blank or non-numeric value leaves the time null.
                     if (!string.IsNullOrEmpty(rawLower) && long.TryParse(rawLower, out startTime))
-                        data.startTime = gtHelpers.FromUnixTime(startTime * 1000);
+                        data.startTime = gtHelpers.FromUnixTime(startTime * gtConst.kMillisecondsInSecond);
                     else
                         data.startTime = null;
                     break;
                 case 7:
                     long endTime;
                     if (!string.IsNullOrEmpty(rawLower) && long.TryParse(rawLower, out endTime))
-                        data.endTime = gtHelpers.FromUnixTime(endTime * 1000);
+                        data.endTime = gtHelpers.FromUnixTime(endTime * gtConst.kMillisecondsInSecond);
                     else
                         data.endTime = null;
                     break;
