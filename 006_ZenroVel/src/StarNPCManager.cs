@@ -117,7 +117,7 @@ public class StarNPCManager : MonoBehaviour
 		/// </summary>
 		int IComparable.CompareTo(System.Object other)
 		{
-			NPCDefinition npc1 = (NPCDefinition)this;
+			NPCDefinition npc1 = this;
 			NPCDefinition npc2 = (NPCDefinition)other;
 			int retVal = npc1.fame.CompareTo( npc2.fame );
 			if( retVal == 0 )

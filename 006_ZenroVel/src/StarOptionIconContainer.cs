@@ -79,7 +79,7 @@ public class StarOptionIconContainer : MonoBehaviour
         }
 
 		if (amountText != null)
-			((UnityEngine.UI.Graphic)amountText.text).color = Color.white;
+			amountText.text.color = Color.white;
 
         if (type == "energy")
         {

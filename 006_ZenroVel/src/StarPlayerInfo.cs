@@ -2907,8 +2907,8 @@ public partial class StarPlayerInfo : MonoBehaviour
         if (NetworkManager.Instance.GetPayloadSecurity() != null && NetworkManager.Instance.GetPayloadSecurity().syncSeq > syncSeq && NetworkManager.Instance.userInfo.m_User != null)
         {
             // Written directly into the save; SetupHashValues below rehashes them.
-            m_PlayerData.saveData.cash = (int)NetworkManager.Instance.userInfo.m_User.softCurrency;
-            m_PlayerData.saveData.prem = (int)NetworkManager.Instance.userInfo.m_User.hardCurrency;
+            m_PlayerData.saveData.cash = NetworkManager.Instance.userInfo.m_User.softCurrency;
+            m_PlayerData.saveData.prem = NetworkManager.Instance.userInfo.m_User.hardCurrency;
             m_PlayerData.m_LocalFriendPlayerIds.Clear();
             m_PlayerData.m_LocalFriendPlayerIds.AddRange(NetworkManager.Instance.userInfo.m_User.friends);
             // Removes duplicate friend ids from the server list.
@@ -3153,11 +3153,11 @@ public partial class StarPlayerInfo : MonoBehaviour
             ulong syncSeq = UInt64.Parse(PlayerPrefs.GetString("syncSeq", "0"));
             if (NetworkManager.Instance.GetPayloadSecurity() != null && NetworkManager.Instance.GetPayloadSecurity().syncSeq > syncSeq && NetworkManager.Instance.userInfo.m_User != null)
             {
-                saveData.curLevel = (int)NetworkManager.Instance.userInfo.m_User.level;
-                saveData.curXP = (int)NetworkManager.Instance.userInfo.m_User.xp;
+                saveData.curLevel = NetworkManager.Instance.userInfo.m_User.level;
+                saveData.curXP = NetworkManager.Instance.userInfo.m_User.xp;
                 saveData.curFame = (float)NetworkManager.Instance.userInfo.m_User.fame / 100.0f;
-                saveData.curStyle = (int)NetworkManager.Instance.userInfo.m_User.style;
-                saveData.thirdCurrency = (int)NetworkManager.Instance.userInfo.m_User.thirdCurrency;
+                saveData.curStyle = NetworkManager.Instance.userInfo.m_User.style;
+                saveData.thirdCurrency = NetworkManager.Instance.userInfo.m_User.thirdCurrency;
             }
         }
     }
@@ -3414,7 +3414,7 @@ public partial class StarPlayerInfo : MonoBehaviour
                         var updatedAlbum = success.PayloadReply.albums[0];
                         if (updatedAlbum.finalVoteCounter > -1)
                         {
-                            ServerSideVoterSales = (long)updatedAlbum.finalScore;
+                            ServerSideVoterSales = updatedAlbum.finalScore;
                         }
                     }
                 }

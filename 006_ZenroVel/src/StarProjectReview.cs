@@ -167,7 +167,7 @@ public class StarProjectReview : MonoBehaviour
 		if(npcManager_ == null)
 			return;
 
-		float baseSales = (float)StarSongSales.GetPlayerBaseSales();
+		float baseSales = StarSongSales.GetPlayerBaseSales();
 		// Rounds half up for non-negative sales. 12.5 gives 13.
 		int  val = (int)(baseSales + 0.5f);
 

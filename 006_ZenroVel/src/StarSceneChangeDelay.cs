@@ -19,7 +19,7 @@ public class StarSceneChangeDelay : MonoBehaviour
     void Start()
     {
         // The timer starts from the fade-in, not from Start, so transition time is not counted.
-        StarGameManager.Instance.EventHandler.AddCallback((System.Enum)ESceneTransition_Type.FadeInComplete, OnFadeInComplete, null, true);
+        StarGameManager.Instance.EventHandler.AddCallback(ESceneTransition_Type.FadeInComplete, OnFadeInComplete, null, true);
     }
 
     void Update()

@@ -176,7 +176,7 @@ public class StarSpineRenderer : MonoBehaviour {
 		//Here we update all the spine image shaders to be the custom or defualt shader.
 		if ( !string.IsNullOrEmpty(shaderOverrideName) )
 		{
-			newShader = (Shader)Resources.Load<Shader>(shaderOverrideName);
+			newShader = Resources.Load<Shader>(shaderOverrideName);
 		}
 		else
 		{
@@ -263,7 +263,7 @@ public class StarSpineRenderer : MonoBehaviour {
 
 		spineController.transform.localScale = adjustSpineScale;
 
-		image.texture = (Texture)renderTex;
+		image.texture = renderTex;
 		spineCamera.enabled = true;
 
 		yield return 0;

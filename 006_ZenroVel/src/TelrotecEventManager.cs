@@ -917,7 +917,7 @@ public class TelrotecEventManager : MonoBehaviour
             else
             {
                 //ok - this is where we know we are.
-                var rewardPart = (numPointsCollectedAmount / (float) numPointsForThisReward);
+                var rewardPart = (numPointsCollectedAmount / numPointsForThisReward);
                 barProgress01 += (1f / rewards.Length) * rewardPart;
                 break;
             }

@@ -119,11 +119,11 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
 		setupData.LoadFromCSV("CSV/project_setup");
 
 		// The handlers added here must be removed with the same event types in Cleanup.
-		pellaNo.Manager.gtGameManager.instance.AddCallback((Enum)EProjectStatusUpdate_Type.ProjectProgressAdded, new gtEventHandler.CallbackFunction(this.OnProjectProgressUpdatedEvent), null);
-        pellaNo.Manager.gtGameManager.instance.AddCallback((Enum)ETaskMarkerUpdate_Type.TaskMarkerCompleted, new gtEventHandler.CallbackFunction(this.OnTaskMarkerCompletedEvent), null);
-        pellaNo.Manager.gtGameManager.instance.AddCallback((Enum)ETaskMarkerUpdate_Type.TaskMarkerProgressed, new gtEventHandler.CallbackFunction(this.OnTaskMarkerProgressedEvent), null);
-        pellaNo.Manager.gtGameManager.instance.AddCallback((Enum)EProjectStatusUpdate_Type.ProjectCompleteDialogClosed, new gtEventHandler.CallbackFunction(this.OnProjectCompleteDialogClosedEvent), null);
-        pellaNo.Manager.gtGameManager.instance.AddCallback((Enum)ECurrencyUpdate_Type.Level, new gtEventHandler.CallbackFunction(this.OnLevelUp), null);
+		pellaNo.Manager.gtGameManager.instance.AddCallback(EProjectStatusUpdate_Type.ProjectProgressAdded, new gtEventHandler.CallbackFunction(this.OnProjectProgressUpdatedEvent), null);
+        pellaNo.Manager.gtGameManager.instance.AddCallback(ETaskMarkerUpdate_Type.TaskMarkerCompleted, new gtEventHandler.CallbackFunction(this.OnTaskMarkerCompletedEvent), null);
+        pellaNo.Manager.gtGameManager.instance.AddCallback(ETaskMarkerUpdate_Type.TaskMarkerProgressed, new gtEventHandler.CallbackFunction(this.OnTaskMarkerProgressedEvent), null);
+        pellaNo.Manager.gtGameManager.instance.AddCallback(EProjectStatusUpdate_Type.ProjectCompleteDialogClosed, new gtEventHandler.CallbackFunction(this.OnProjectCompleteDialogClosedEvent), null);
+        pellaNo.Manager.gtGameManager.instance.AddCallback(ECurrencyUpdate_Type.Level, new gtEventHandler.CallbackFunction(this.OnLevelUp), null);
     }
 
 
@@ -139,11 +139,11 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
 
     protected override void Cleanup()
     {
-        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks((Enum)EProjectStatusUpdate_Type.ProjectProgressAdded, new gtEventHandler.CallbackFunction(this.OnProjectProgressUpdatedEvent));
-        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks((Enum)ETaskMarkerUpdate_Type.TaskMarkerCompleted, new gtEventHandler.CallbackFunction(this.OnTaskMarkerCompletedEvent));
-        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks((Enum)ETaskMarkerUpdate_Type.TaskMarkerProgressed, new gtEventHandler.CallbackFunction(this.OnTaskMarkerProgressedEvent));
-        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks((Enum)EProjectStatusUpdate_Type.ProjectCompleteDialogClosed, new gtEventHandler.CallbackFunction(this.OnProjectCompleteDialogClosedEvent));
-        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks((Enum)ECurrencyUpdate_Type.Level, new gtEventHandler.CallbackFunction(OnLevelUp));
+        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks(EProjectStatusUpdate_Type.ProjectProgressAdded, new gtEventHandler.CallbackFunction(this.OnProjectProgressUpdatedEvent));
+        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks(ETaskMarkerUpdate_Type.TaskMarkerCompleted, new gtEventHandler.CallbackFunction(this.OnTaskMarkerCompletedEvent));
+        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks(ETaskMarkerUpdate_Type.TaskMarkerProgressed, new gtEventHandler.CallbackFunction(this.OnTaskMarkerProgressedEvent));
+        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks(EProjectStatusUpdate_Type.ProjectCompleteDialogClosed, new gtEventHandler.CallbackFunction(this.OnProjectCompleteDialogClosedEvent));
+        pellaNo.Manager.gtGameManager.instance.RemoveCallbacks(ECurrencyUpdate_Type.Level, new gtEventHandler.CallbackFunction(OnLevelUp));
     }
 
     public void OnSceneLoaded()
