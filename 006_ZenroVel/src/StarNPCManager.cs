@@ -122,8 +122,7 @@ public class StarNPCManager : MonoBehaviour
 			int retVal = npc1.fame.CompareTo( npc2.fame );
 			if( retVal == 0 )
 			{
-				int cmpNames = npc1.GetFullName().CompareTo(npc2.GetFullName());
-				return cmpNames;
+				return npc1.GetFullName().CompareTo(npc2.GetFullName());
 			}
 			else
 			{
@@ -803,8 +802,7 @@ public class StarNPCManager : MonoBehaviour
 		int retVal = npc1.fame.CompareTo( npc2.fame );
 		if( retVal == 0 )
 		{
-			int cmpNames = npc1.GetFullName().CompareTo(npc2.GetFullName());
-			return cmpNames;
+			return npc1.GetFullName().CompareTo(npc2.GetFullName());
 		}
 		else
 		{

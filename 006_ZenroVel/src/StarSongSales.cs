@@ -35,8 +35,7 @@ public class StarSongSales {
 
     public static float GetPlayerBaseSales()
     {
-        float t_PlayerSales = (StarPlayerInfo.Instance.m_CurFans * 0.2f) + GetPlayerXPBonus();
-		return t_PlayerSales;
+        return (StarPlayerInfo.Instance.m_CurFans * 0.2f) + GetPlayerXPBonus();
     }
 
     public static float GetPlayerXPBonus()

@@ -873,8 +873,7 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
             return ("girl_" + text.Substring(0, index) + (is2x ? ".2x" : ".1x")).ToLower();
         }
 
-        string bundleName = (prefix + "_" + text.Substring(0, index) + (is2x ? ".2x" : ".1x")).ToLower();
-        return bundleName;
+        return (prefix + "_" + text.Substring(0, index) + (is2x ? ".2x" : ".1x")).ToLower();
     }
 
     public void LoadAssetIntoAtlas(Customization AssetInfo, AtlasObject characterAtlas)

@@ -66,8 +66,7 @@ public class stickermover : MonoBehaviour, IPointerDownHandler, IDragHandler
 		// object we are dragging.
 		Vector2 centered = GetCenteredPointerPos (pointerPos);
 		
-		Vector2 mouseOffset = centered - (Vector2)rt.localPosition;
-		return mouseOffset;
+		return centered - (Vector2)rt.localPosition;
 	}
     
 	private Vector2 GetCenteredPointerPos(Vector2 pointerPos)
