@@ -138,14 +138,14 @@ public class TelrotecEntranceButton : MonoBehaviour
         }
         this.destinations.Clear();
         pellaNo.GameSystems.LocationData locationData = null;
-        // flag becomes true when any quest door was found. It selects the quest button.
-        bool flag = false;
+        // hasQuestDoor becomes true when any quest door was found. It selects the quest button.
+        bool hasQuestDoor = false;
         if (this.interiorChatRoomsToChooseFrom.Count > 0)
         {
-            foreach (string current in this.interiorChatRoomsToChooseFrom)
+            foreach (string chatRoomScene in this.interiorChatRoomsToChooseFrom)
             {
-                locationData = gtGameManager.GetLocationDataFromSceneName(current);
-                string displayName = current;
+                locationData = gtGameManager.GetLocationDataFromSceneName(chatRoomScene);
+                string displayName = chatRoomScene;
                 if (locationData != null)
                 {
                     displayName = locationData.LocationName;
@@ -153,7 +153,7 @@ public class TelrotecEntranceButton : MonoBehaviour
                 this.destinations.Add(new TelrotecEntranceButton.DoorDestination
                 {
                     displayName = displayName,
-                    scene = current,
+                    scene = chatRoomScene,
                     isChat = false,
                     project = null
                 });
@@ -178,70 +178,70 @@ public class TelrotecEntranceButton : MonoBehaviour
             // or more doors add one entry per door, on top of the plain target scene entry.
             if (ScriptManager.Instance != null)
             {
-                List<ScriptManager.DoorData> list = ScriptManager.Instance.FindPossibleQuestDoors(this.targetScene);
-                if (list.Count > 0)
+                List<ScriptManager.DoorData> questDoors = ScriptManager.Instance.FindPossibleQuestDoors(this.targetScene);
+                if (questDoors.Count > 0)
                 {
-                    flag = true;
+                    hasQuestDoor = true;
                 }
-                if (list.Count > 1)
+                if (questDoors.Count > 1)
                 {
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < questDoors.Count; i++)
                     {
-                        string displayName2 = "No Quest Found";
+                        string questName = "No Quest Found";
                         if (gtSingleton<TelrotecQuestManager>.Instance != null)
                         {
-                            TelrotecQuest quest = gtSingleton<TelrotecQuestManager>.Instance.GetQuest(list[i].questID);
+                            TelrotecQuest quest = gtSingleton<TelrotecQuestManager>.Instance.GetQuest(questDoors[i].questID);
                             if (quest != null)
                             {
-                                displayName2 = quest.LocalizedName;
+                                questName = quest.LocalizedName;
                             }
                         }
                         this.destinations.Add(new TelrotecEntranceButton.DoorDestination
                         {
-                            displayName = displayName2,
+                            displayName = questName,
                             scene = this.targetScene,
                             isChat = false,
                             project = null,
-                            scriptPriority = list[i].priority
+                            scriptPriority = questDoors[i].priority
                         });
                     }
                 }
             }
         }
-        foreach (string current2 in this.questScenes)
+        foreach (string questScene in this.questScenes)
         {
             if (ScriptManager.Instance != null)
             {
-                List<ScriptManager.DoorData> list2 = ScriptManager.Instance.FindPossibleQuestDoors(current2);
-                if (list2.Count > 0)
+                List<ScriptManager.DoorData> questDoors = ScriptManager.Instance.FindPossibleQuestDoors(questScene);
+                if (questDoors.Count > 0)
                 {
-                    flag = true;
+                    hasQuestDoor = true;
                 }
-                for (int j = 0; j < list2.Count; j++)
+                for (int j = 0; j < questDoors.Count; j++)
                 {
-                    string displayName3 = "No Quest Found";
+                    string questName = "No Quest Found";
                     if (gtSingleton<TelrotecQuestManager>.Instance != null)
                     {
-                        TelrotecQuest quest2 = gtSingleton<TelrotecQuestManager>.Instance.GetQuest(list2[j].questID);
-                        if (quest2 != null)
+                        TelrotecQuest quest = gtSingleton<TelrotecQuestManager>.Instance.GetQuest(questDoors[j].questID);
+                        if (quest != null)
                         {
-                            displayName3 = quest2.LocalizedName;
+                            questName = quest.LocalizedName;
                         }
                     }
                     this.destinations.Add(new TelrotecEntranceButton.DoorDestination
                     {
-                        displayName = displayName3,
-                        scene = current2,
+                        displayName = questName,
+                        scene = questScene,
                         isChat = false,
                         project = null,
-                        scriptPriority = list2[j].priority
+                        scriptPriority = questDoors[j].priority
                     });
                 }
             }
         }
         if (!string.IsNullOrEmpty(this.targetChatScene))
         {
-            string displayName4 = gtVariableTable.FillInString("%public_chat%");
+            string chatDisplayName = gtVariableTable.FillInString("%public_chat%");
             // locationData is only looked up from the chat scene when no earlier scene supplied
             // it. Otherwise the public chat label is kept and the earlier scene's lock and
             // visibility rules apply.
@@ -250,30 +250,30 @@ public class TelrotecEntranceButton : MonoBehaviour
                 locationData = gtGameManager.GetLocationDataFromSceneName(this.targetChatScene);
                 if (locationData != null)
                 {
-                    displayName4 = locationData.LocationName;
+                    chatDisplayName = locationData.LocationName;
                 }
             }
             this.destinations.Add(new TelrotecEntranceButton.DoorDestination
             {
-                displayName = displayName4,
+                displayName = chatDisplayName,
                 scene = this.targetChatScene,
                 isChat = true,
                 project = null
             });
         }
-        // flag2 means locked: the location's lock variable reads 0. forceShowButton overrides it.
-        bool flag2 = false;
+        // isLocked: the location's lock variable reads 0. forceShowButton overrides it.
+        bool isLocked = false;
         if (!this.forceShowButton && locationData != null && gtVariableTable.GetValue(gtHelpers.Hash(locationData.varLock)) == 0)
         {
-            flag2 = true;
+            isLocked = true;
         }
-        // flag3 means visible: the visibility variable reads 1, or forceShowButton is set.
-        bool flag3 = false;
+        // isVisible: the visibility variable reads 1, or forceShowButton is set.
+        bool isVisible = false;
         if (this.forceShowButton || (locationData != null && gtVariableTable.GetValue(gtHelpers.Hash(locationData.varVisible)) == 1))
         {
-            flag3 = true;
+            isVisible = true;
         }
-        bool flag4 = false;
+        bool hasProject = false;
         if (!string.IsNullOrEmpty(this.targetScene) && gtSingleton<TelrotecProjectManager>.Instance != null)
         {
             foreach (TelrotecActiveProject proj in gtSingleton<TelrotecProjectManager>.Instance.GetActiveProjectsForLocation(this.targetScene))
@@ -289,29 +289,29 @@ public class TelrotecEntranceButton : MonoBehaviour
                     project = proj,
                     scriptPriority = proj.scriptPriority
                 });
-                flag4 = true;
+                hasProject = true;
             }
         }
         // This loop has no null check on the project manager, unlike the one above.
-        foreach (TelrotecActiveProject current3 in gtSingleton<TelrotecProjectManager>.Instance.GetAllActiveProjects())
+        foreach (TelrotecActiveProject activeProject in gtSingleton<TelrotecProjectManager>.Instance.GetAllActiveProjects())
         {
-            if (this.questScenes.Contains(current3.ProjectScene))
+            if (this.questScenes.Contains(activeProject.ProjectScene))
             {
-                this.destinations.RemoveAll((TelrotecEntranceButton.DoorDestination i) => i.scriptPriority == current3.scriptPriority && i.scene == current3.ProjectScene);
+                this.destinations.RemoveAll((TelrotecEntranceButton.DoorDestination i) => i.scriptPriority == activeProject.scriptPriority && i.scene == activeProject.ProjectScene);
                 this.destinations.Add(new TelrotecEntranceButton.DoorDestination
                 {
-                    displayName = current3.LinkedProject.LocalizedName,
-                    scene = current3.ProjectScene,
+                    displayName = activeProject.LinkedProject.LocalizedName,
+                    scene = activeProject.ProjectScene,
                     isChat = false,
-                    project = current3,
-                    scriptPriority = current3.scriptPriority
+                    project = activeProject,
+                    scriptPriority = activeProject.scriptPriority
                 });
-                flag4 = true;
+                hasProject = true;
             }
         }
         // A hidden location builds nothing. When no location data was found at all, the button is
         // still built.
-        if (!flag3 && locationData != null)
+        if (!isVisible && locationData != null)
         {
             return;
         }
@@ -319,34 +319,34 @@ public class TelrotecEntranceButton : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject = null;
+        GameObject buttonObject = null;
         // The prefab is chosen in priority order: project, quest, locked, then by door type.
         // Projects and quests clear the lock, so they stay clickable.
-        if (flag4)
+        if (hasProject)
         {
-            gameObject = (UnityEngine.Object.Instantiate(this.ProjectPrefab) as GameObject);
-            gameObject.transform.SetParent(base.transform, false);
+            buttonObject = (UnityEngine.Object.Instantiate(this.ProjectPrefab) as GameObject);
+            buttonObject.transform.SetParent(base.transform, false);
             gtGameManager.instance.AddCallback(EProjectStatusUpdate_Type.ProjectCompleted, new gtEventHandler.CallbackFunction(this.OnProjectCompletedEvent), null);
-            flag2 = false;
+            isLocked = false;
         }
-        else if (flag)
+        else if (hasQuestDoor)
         {
-            gameObject = (UnityEngine.Object.Instantiate(this.QuestPrefab) as GameObject);
-            gameObject.transform.SetParent(base.transform, false);
-            flag2 = false;
+            buttonObject = (UnityEngine.Object.Instantiate(this.QuestPrefab) as GameObject);
+            buttonObject.transform.SetParent(base.transform, false);
+            isLocked = false;
         }
-        else if (flag2)
+        else if (isLocked)
         {
             TelrotecEntranceButton.DoorType doorType = this.defaultDoorType;
             if (doorType != TelrotecEntranceButton.DoorType.Home)
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.LockedPrefab) as GameObject);
-                gameObject.transform.SetParent(base.transform, false);
+                buttonObject = (UnityEngine.Object.Instantiate(this.LockedPrefab) as GameObject);
+                buttonObject.transform.SetParent(base.transform, false);
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.HomeLockedPrefab) as GameObject);
-                gameObject.transform.SetParent(base.transform, false);
+                buttonObject = (UnityEngine.Object.Instantiate(this.HomeLockedPrefab) as GameObject);
+                buttonObject.transform.SetParent(base.transform, false);
             }
         }
         else
@@ -358,72 +358,72 @@ public class TelrotecEntranceButton : MonoBehaviour
                 {
                     if (doorType != TelrotecEntranceButton.DoorType.InteriorCribRoom)
                     {
-                        gameObject = (UnityEngine.Object.Instantiate(this.EnterPrefab) as GameObject);
-                        gameObject.transform.SetParent(base.transform, false);
+                        buttonObject = (UnityEngine.Object.Instantiate(this.EnterPrefab) as GameObject);
+                        buttonObject.transform.SetParent(base.transform, false);
                     }
                     else
                     {
-                        gameObject = (UnityEngine.Object.Instantiate(this.InteriorCribRoomPrefab) as GameObject);
-                        gameObject.transform.SetParent(base.transform, false);
+                        buttonObject = (UnityEngine.Object.Instantiate(this.InteriorCribRoomPrefab) as GameObject);
+                        buttonObject.transform.SetParent(base.transform, false);
                     }
                 }
                 else
                 {
-                    gameObject = (UnityEngine.Object.Instantiate(this.ExitPrefab) as GameObject);
-                    gameObject.transform.SetParent(base.transform, false);
+                    buttonObject = (UnityEngine.Object.Instantiate(this.ExitPrefab) as GameObject);
+                    buttonObject.transform.SetParent(base.transform, false);
                 }
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.HomePrefab) as GameObject);
-                gameObject.transform.SetParent(base.transform, false);
+                buttonObject = (UnityEngine.Object.Instantiate(this.HomePrefab) as GameObject);
+                buttonObject.transform.SetParent(base.transform, false);
             }
         }
-        if (gameObject)
+        if (buttonObject)
         {
-            gameObject.transform.localPosition = Vector3.zero;
+            buttonObject.transform.localPosition = Vector3.zero;
         }
-        // This would throw if every branch above had left gameObject null.
-        TelrotecEntranceTailController component = gameObject.GetComponent<TelrotecEntranceTailController>();
-        if (component != null)
+        // This would throw if every branch above had left buttonObject null.
+        TelrotecEntranceTailController tailController = buttonObject.GetComponent<TelrotecEntranceTailController>();
+        if (tailController != null)
         {
-            component.SetTailSide(this.tailOnLeft);
+            tailController.SetTailSide(this.tailOnLeft);
         }
-        GameObject gameObject2 = Utilities.FindGameObjectInAll(gameObject, "Text", 0);
-        if (gameObject2 != null)
+        GameObject labelObject = Utilities.FindGameObjectInAll(buttonObject, "Text", 0);
+        if (labelObject != null)
         {
-            Text component2 = gameObject2.GetComponent<Text>();
-            if (component2 != null)
+            Text label = labelObject.GetComponent<Text>();
+            if (label != null)
             {
                 // Label example: with two chat rooms it reads "Other Rooms", otherwise the
                 // location name is shown in upper case.
                 if (this.interiorChatRoomsToChooseFrom.Count > 0)
                 {
-                    component2.text = "Other Rooms";
+                    label.text = "Other Rooms";
                 }
                 else if (locationData != null)
                 {
-                    component2.text = locationData.LocationName.ToUpper();
+                    label.text = locationData.LocationName.ToUpper();
                 }
                 else
                 {
-                    component2.text = "location info missing";
+                    label.text = "location info missing";
                 }
             }
         }
         // A single unlocked, non-project destination is entered directly. Here a scriptPriority of
         // 0 is not applied, while the list entries apply any value above -1.
-        if (this.destinations.Count == 1 && !flag2 && !flag4)
+        if (this.destinations.Count == 1 && !isLocked && !hasProject)
         {
             Button button = null;
-            Transform child = gameObject.transform.GetChild(0);
+            Transform child = buttonObject.transform.GetChild(0);
             if (child != null)
             {
                 button = child.GetComponentInChildren<Button>();
             }
             if (button == null)
             {
-                button = gameObject.GetComponent<Button>();
+                button = buttonObject.GetComponent<Button>();
             }
             if (button != null)
             {
@@ -441,22 +441,22 @@ public class TelrotecEntranceButton : MonoBehaviour
                 });
             }
         }
-        else if (flag4 || !flag2)
+        else if (hasProject || !isLocked)
         {
             // Builds the hidden list now so the first click only has to toggle it.
             this.currentDoorPage = 0;
             this.RefreshDoorPage();
             Button button2 = null;
-            Transform child2 = gameObject.transform.GetChild(0);
+            Transform child2 = buttonObject.transform.GetChild(0);
             if (child2 != null)
             {
                 button2 = child2.GetComponentInChildren<Button>();
             }
             if (button2 == null)
             {
-                button2 = gameObject.GetComponent<Button>();
+                button2 = buttonObject.GetComponent<Button>();
             }
-            GameObject nameplate = Utilities.FindGameObjectInAll(gameObject, "Nameplate", 0);
+            GameObject nameplate = Utilities.FindGameObjectInAll(buttonObject, "Nameplate", 0);
             if (button2)
             {
                 button2.onClick.AddListener(delegate
@@ -502,11 +502,11 @@ public class TelrotecEntranceButton : MonoBehaviour
         {
             UnityEngine.Object.DestroyImmediate(this.doorList.transform.GetChild(0).gameObject);
         }
-        int num = 0;
-        int num2 = this.currentDoorPage * 4 + 1;
+        int entriesShown = 0;
+        int startIndex = this.currentDoorPage * 4 + 1;
         if (this.interiorChatRoomsToChooseFrom.Count > 1)
         {
-            num2 = this.currentDoorPage * 4;
+            startIndex = this.currentDoorPage * 4;
         }
         // Occupancy is only queried while the list is closed, meaning just before a toggle opens
         // it.
@@ -514,103 +514,103 @@ public class TelrotecEntranceButton : MonoBehaviour
         {
             ChatWrapper.Instance.QueryCurrentCribRooms();
         }
-        for (int i = num2; i < this.destinations.Count; i++)
+        for (int i = startIndex; i < this.destinations.Count; i++)
         {
-            if (num >= 4)
+            if (entriesShown >= 4)
             {
                 break;
             }
-            GameObject gameObject;
+            GameObject entryObject;
             if (this.interiorChatRoomsToChooseFrom.Count > 0)
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
+                entryObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
                 if (!this.doorList.activeSelf)
                 {
-                    TelrotecEntranceInteriorButtonOccupency component = gameObject.GetComponent<TelrotecEntranceInteriorButtonOccupency>();
-                    if (component != null)
+                    TelrotecEntranceInteriorButtonOccupency occupancy = entryObject.GetComponent<TelrotecEntranceInteriorButtonOccupency>();
+                    if (occupancy != null)
                     {
-                        component.CheckIfSceneIsPopulatedWithAnyPlayers(this.destinations[i].scene);
+                        occupancy.CheckIfSceneIsPopulatedWithAnyPlayers(this.destinations[i].scene);
                     }
                 }
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
+                entryObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
             }
-            gameObject.transform.SetParent(this.doorList.transform, false);
+            entryObject.transform.SetParent(this.doorList.transform, false);
             // Entry n sits at the start position plus n times the offset. The "more" entry takes
             // the next slot.
-            Vector3 zero = new Vector3(this.doorListStartX, this.doorListStartY);
-            zero.x += this.doorListOffsetX * (float)num;
-            zero.y += this.doorListOffsetY * (float)num;
-            gameObject.transform.localPosition = zero;
-            GameObject gameObject2 = null;
-            string text = this.destinations[i].displayName;
+            Vector3 entryPosition = new Vector3(this.doorListStartX, this.doorListStartY);
+            entryPosition.x += this.doorListOffsetX * (float)entriesShown;
+            entryPosition.y += this.doorListOffsetY * (float)entriesShown;
+            entryObject.transform.localPosition = entryPosition;
+            GameObject optionButtonObject = null;
+            string entryName = this.destinations[i].displayName;
             if (this.destinations[i].project != null)
             {
-                gameObject2 = Utilities.FindGameObjectInAll(gameObject, "Project_Expanded_Btn", 0);
+                optionButtonObject = Utilities.FindGameObjectInAll(entryObject, "Project_Expanded_Btn", 0);
                 if (this.destinations[i].project.LinkedProject == null || this.destinations[i].project.LinkedProject.TimeLimit == 0u)
                 {
-                    GameObject gameObject3 = Utilities.FindGameObjectInAll(gameObject, "Timer Base", 0);
-                    if (gameObject3 != null)
+                    GameObject timerBase = Utilities.FindGameObjectInAll(entryObject, "Timer Base", 0);
+                    if (timerBase != null)
                     {
-                        gameObject3.SetActive(false);
+                        timerBase.SetActive(false);
                     }
                 }
                 else
                 {
-                    GameObject gameObject4 = Utilities.FindGameObjectInAll(gameObject, "Timer_Text", 0);
-                    if (gameObject4 != null)
+                    GameObject timerText = Utilities.FindGameObjectInAll(entryObject, "Timer_Text", 0);
+                    if (timerText != null)
                     {
-                        TelrotecProjectTimerUpdater component2 = gameObject4.GetComponent<TelrotecProjectTimerUpdater>();
-                        if (component2 != null)
+                        TelrotecProjectTimerUpdater timerUpdater = timerText.GetComponent<TelrotecProjectTimerUpdater>();
+                        if (timerUpdater != null)
                         {
-                            component2.proj = this.destinations[i].project;
+                            timerUpdater.proj = this.destinations[i].project;
                         }
                     }
                 }
-                AnimatedSlider sliderForStar = this.GetSliderForStar(gameObject2, "Project Icon Meter 1");
-                AnimatedSlider sliderForStar2 = this.GetSliderForStar(gameObject2, "Project Icon Meter 2");
-                AnimatedSlider sliderForStar3 = this.GetSliderForStar(gameObject2, "Project Icon Meter 3");
-                AnimatedSlider sliderForStar4 = this.GetSliderForStar(gameObject2, "Project Icon Meter 4");
-                AnimatedSlider sliderForStar5 = this.GetSliderForStar(gameObject2, "Project Icon Meter 5");
+                AnimatedSlider sliderForStar = this.GetSliderForStar(optionButtonObject, "Project Icon Meter 1");
+                AnimatedSlider sliderForStar2 = this.GetSliderForStar(optionButtonObject, "Project Icon Meter 2");
+                AnimatedSlider sliderForStar3 = this.GetSliderForStar(optionButtonObject, "Project Icon Meter 3");
+                AnimatedSlider sliderForStar4 = this.GetSliderForStar(optionButtonObject, "Project Icon Meter 4");
+                AnimatedSlider sliderForStar5 = this.GetSliderForStar(optionButtonObject, "Project Icon Meter 5");
                 // Spreads progress over five meters, one unit each. For example, progress 0.5
                 // gives 2.5, so the meters receive 2.5, 1.5, 0.5, -0.5 and -1.5.
-                float num3 = this.destinations[i].project.CurrentProgress * 5f;
-                sliderForStar.value = num3;
-                num3 -= 1f;
-                sliderForStar2.value = num3;
-                num3 -= 1f;
-                sliderForStar3.value = num3;
-                num3 -= 1f;
-                sliderForStar4.value = num3;
-                num3 -= 1f;
-                sliderForStar5.value = num3;
+                float meterValue = this.destinations[i].project.CurrentProgress * 5f;
+                sliderForStar.value = meterValue;
+                meterValue -= 1f;
+                sliderForStar2.value = meterValue;
+                meterValue -= 1f;
+                sliderForStar3.value = meterValue;
+                meterValue -= 1f;
+                sliderForStar4.value = meterValue;
+                meterValue -= 1f;
+                sliderForStar5.value = meterValue;
             }
             else
             {
-                gameObject2 = Utilities.FindGameObjectInAll(gameObject, "Location_Option_Btn", 0);
+                optionButtonObject = Utilities.FindGameObjectInAll(entryObject, "Location_Option_Btn", 0);
             }
-            if (gameObject2 != null)
+            if (optionButtonObject != null)
             {
-                gameObject2.SetActive(true);
+                optionButtonObject.SetActive(true);
             }
-            GameObject gameObject5 = Utilities.FindGameObjectInAll(gameObject2, "txt", 0);
-            if (gameObject5 != null)
+            GameObject labelObject = Utilities.FindGameObjectInAll(optionButtonObject, "txt", 0);
+            if (labelObject != null)
             {
-                Text component3 = gameObject5.GetComponent<Text>();
-                if (component3 != null)
+                Text label = labelObject.GetComponent<Text>();
+                if (label != null)
                 {
-                    component3.text = text.ToUpper();
+                    label.text = entryName.ToUpper();
                 }
             }
             // This assumes the prefab holds the option button. Without it, a null reference is
             // thrown here.
-            Button component4 = gameObject2.GetComponent<Button>();
+            Button optionButton = optionButtonObject.GetComponent<Button>();
             // The index is copied so each listener keeps its own entry rather than the loop
             // variable.
             int entryNum = i;
-            component4.onClick.AddListener(delegate
+            optionButton.onClick.AddListener(delegate
             {
                 if (this.isMultiChatRoomButton)
                 {
@@ -631,33 +631,33 @@ public class TelrotecEntranceButton : MonoBehaviour
                     TransitionSceneLoader.LoadScene(this.destinations[entryNum].scene);
                 }
             });
-            num++;
+            entriesShown++;
         }
         // A "more" entry appears whenever there are more than four destinations, even on the last
         // page, and it cycles through the pages.
         if (this.destinations.Count > 4)
         {
-            GameObject gameObject;
+            GameObject entryObject;
             if (this.interiorChatRoomsToChooseFrom.Count > 0)
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
+                entryObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
+                entryObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
             }
-            gameObject.transform.SetParent(this.doorList.transform, false);
-            Vector3 zero2 = new Vector3(this.doorListStartX, this.doorListStartY);
-            zero2.x += this.doorListOffsetX * (float)num;
-            zero2.y += this.doorListOffsetY * (float)num;
-            gameObject.transform.localPosition = zero2;
-            GameObject gameObject6 = Utilities.FindGameObjectInAll(gameObject, "Expanded_More_Btn", 0);
-            if (gameObject6 != null)
+            entryObject.transform.SetParent(this.doorList.transform, false);
+            Vector3 morePosition = new Vector3(this.doorListStartX, this.doorListStartY);
+            morePosition.x += this.doorListOffsetX * (float)entriesShown;
+            morePosition.y += this.doorListOffsetY * (float)entriesShown;
+            entryObject.transform.localPosition = morePosition;
+            GameObject moreButtonObject = Utilities.FindGameObjectInAll(entryObject, "Expanded_More_Btn", 0);
+            if (moreButtonObject != null)
             {
-                gameObject6.SetActive(true);
+                moreButtonObject.SetActive(true);
             }
-            Button component5 = gameObject6.GetComponent<Button>();
-            component5.onClick.AddListener(delegate
+            Button moreButton = moreButtonObject.GetComponent<Button>();
+            moreButton.onClick.AddListener(delegate
             {
                 this.NextDoorPage();
             });
@@ -688,16 +688,16 @@ public class TelrotecEntranceButton : MonoBehaviour
     {
         TelrotecProjectManager.ProjectCompleteEventData projectCompleteEventData = e.UserData as TelrotecProjectManager.ProjectCompleteEventData;
         int projectID = projectCompleteEventData.ProjectID;
-        bool flag = false;
-        foreach (TelrotecEntranceButton.DoorDestination current in this.destinations)
+        bool isDestination = false;
+        foreach (TelrotecEntranceButton.DoorDestination destination in this.destinations)
         {
-            if (current.project != null && current.project.LinkedProject.ProjectID == projectID)
+            if (destination.project != null && destination.project.LinkedProject.ProjectID == projectID)
             {
-                flag = true;
+                isDestination = true;
                 break;
             }
         }
-        if (flag)
+        if (isDestination)
         {
             base.StartCoroutine(TelrotecEntranceButton.DelayRefreshCoroutine(this));
         }
