@@ -45,11 +45,11 @@ public class StarNoticeProcess : MonoBehaviour
         // Saved at once so a queued gift survives a restart before the next send attempt.
         StarGameManager.Instance.DemandSave();
         // Keys of the form a%b%c record c as sent; any other count of parts records nothing.
-        string[] temp = customizationKey.Split('%');
+        string[] keyParts = customizationKey.Split('%');
         // The last index has the asset GUID 
-        if (temp != null && temp.Length == 3 && !string.IsNullOrEmpty(temp[2]))
+        if (keyParts != null && keyParts.Length == 3 && !string.IsNullOrEmpty(keyParts[2]))
         {
-            StarPlayerInfo.Instance.AddSentGift(zenmetorId, temp[2]);
+            StarPlayerInfo.Instance.AddSentGift(zenmetorId, keyParts[2]);
         }
 
         // Clear timer

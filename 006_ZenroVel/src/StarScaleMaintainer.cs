@@ -29,9 +29,9 @@ public class StarScaleMaintainer : MonoBehaviour {
     }
 
     private void LateUpdate () {
-        // Example: size 30 with reference 15 gives ns 2, doubling x and y; z keeps its base value.
-        float ns = sceneCamera.orthographicSize / referenceSize;
-        transform.localScale = Vector3.Scale(baseScale, new Vector3(ns, ns, 1));
+        // Example: size 30 with reference 15 gives zoomScale 2, doubling x and y; z keeps its base value.
+        float zoomScale = sceneCamera.orthographicSize / referenceSize;
+        transform.localScale = Vector3.Scale(baseScale, new Vector3(zoomScale, zoomScale, 1));
     }
 
     public void SetReferenceSize(float size)

@@ -347,13 +347,13 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
     /// </summary>
     private bool ExcludeAnimation(string only, string not)
     {
-        string temp = only;
+        string slotCondition = only;
 
-        if (temp != string.Empty)
+        if (slotCondition != string.Empty)
         {
-            if (temp.Contains("&"))
+            if (slotCondition.Contains("&"))
             {
-                string[] vals = temp.Split('&');
+                string[] vals = slotCondition.Split('&');
                 foreach (string val in vals)
                 {
                     // The lookup by hash assumes every named slot exists in slots. If a name has
@@ -362,9 +362,9 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
                         return true;
                 }
             }
-            else if (temp.Contains("|"))
+            else if (slotCondition.Contains("|"))
             {
-                string[] vals = temp.Split('|');
+                string[] vals = slotCondition.Split('|');
                 bool has = false;
                 for (int i = 0; i < vals.Length; i++)
                 {
@@ -380,26 +380,26 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
                 if (!has)
                     return true;
             }
-            else if (slots[gtHelpers.Hash(temp)].selectedCustomization <= 0)
+            else if (slots[gtHelpers.Hash(slotCondition)].selectedCustomization <= 0)
                 return true;
         }
 
-        temp = not;
+        slotCondition = not;
 
-        if (temp != string.Empty)
+        if (slotCondition != string.Empty)
         {
-            if (temp.Contains("&"))
+            if (slotCondition.Contains("&"))
             {
-                string[] vals = temp.Split('&');
+                string[] vals = slotCondition.Split('&');
                 foreach (string val in vals)
                 {
                     if (slots[gtHelpers.Hash(val)].selectedCustomization > 0)
                         return true;
                 }
             }
-            else if (temp.Contains("|"))
+            else if (slotCondition.Contains("|"))
             {
-                string[] vals = temp.Split('|');
+                string[] vals = slotCondition.Split('|');
                 bool has = false;
                 for (int i = 0; i < vals.Length; i++)
                 {
@@ -414,7 +414,7 @@ public class StarSpineComponent : MonoBehaviour, IGridCollider
                 if (!has)
                     return true;
             }
-            else if (slots[gtHelpers.Hash(temp)].selectedCustomization > 0)
+            else if (slots[gtHelpers.Hash(slotCondition)].selectedCustomization > 0)
                 return true;
         }
 

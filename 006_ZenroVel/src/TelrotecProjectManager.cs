@@ -837,10 +837,10 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         {
             // FindIndex returns -1 when no marker has this name, in which case nothing is
             // removed.
-            int id = CurrentProject.ActiveTaskMarkers.FindIndex(i => i.location == marker.name);
-            if (id >= 0)
+            int markerIndex = CurrentProject.ActiveTaskMarkers.FindIndex(i => i.location == marker.name);
+            if (markerIndex >= 0)
             {
-                CurrentProject.ActiveTaskMarkers.RemoveAt(id);
+                CurrentProject.ActiveTaskMarkers.RemoveAt(markerIndex);
             }
             saveData.markForSave = true;
         }
