@@ -33,7 +33,7 @@ public class RestResetUser : NetworkRestCall
         }
         else
         {
-            _payloadSent.flag = (int)-1;
+            _payloadSent.flag = -1;
         }
 		_success = successDelegate;
 		_failure = failureDelegate;

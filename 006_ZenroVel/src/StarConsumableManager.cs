@@ -63,11 +63,11 @@ public class StarConsumableManager : pellaNo.Objects.gtStaticComponent<StarConsu
 
 	public string profDesc( pellaNo.GameSystems.SProjectRole role )
 	{
-		float currFame = (float) StarPlayerInfo.Instance.m_CurFame;
+		float currFame = StarPlayerInfo.Instance.m_CurFame;
 		// Fans come from total fame, so the bonus is the difference in fans with and without the
 		// extra 15% fame reward.
-		float fansWithoutBonus = (float) StarUtilities.GetNumFans( (float)( currFame + role.fameRewardMax ) );
-		float fansWithBonus = (float) StarUtilities.GetNumFans( (float)( currFame + role.fameRewardMax * kProfessionalBonus ) );
+		float fansWithoutBonus = (float) StarUtilities.GetNumFans( currFame + role.fameRewardMax );
+		float fansWithBonus = (float) StarUtilities.GetNumFans( currFame + role.fameRewardMax * kProfessionalBonus );
 		float bonus = fansWithBonus - fansWithoutBonus;
 
 		return ( "Up to " + bonus.ToString( "0" ) + " bonus fans!" );

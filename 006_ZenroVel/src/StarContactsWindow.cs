@@ -347,7 +347,7 @@ public class StarContactsWindow : gtUIObject
 			entry.rectTransform.anchoredPosition = new Vector2(0, -1 * (numberOfEntries - 1) * entry.rectTransform.sizeDelta.y);
 		contactsListRectTransform.sizeDelta = new Vector2(contactsListRectTransform.sizeDelta.x, numberOfEntries * entry.rectTransform.sizeDelta.y);
 
-		entry.rectTransform.localScale = (Vector2)new Vector2(1.0f, 1.0f);
+		entry.rectTransform.localScale = new Vector2(1.0f, 1.0f);
 
 		return entry;
 	}

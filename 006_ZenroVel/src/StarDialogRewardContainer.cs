@@ -75,12 +75,12 @@ public class StarDialogRewardContainer : MonoBehaviour {
         }
         else 
         {
-            cashPos.anchoredPosition = (Vector2)firstPos;
+            cashPos.anchoredPosition = firstPos;
             firstPos.x += 120;
 
             // The row is moved with the value from before this entry's shift, so its final x is
             // -60 for each visible entry after the first.
-            mainPos.anchoredPosition = (Vector2)startPos;
+            mainPos.anchoredPosition = startPos;
             startPos.x -= 60;
 
             cashPos.gameObject.SetActive(true);
@@ -92,10 +92,10 @@ public class StarDialogRewardContainer : MonoBehaviour {
         }
         else 
         {
-            xpPos.anchoredPosition = (Vector2)firstPos;
+            xpPos.anchoredPosition = firstPos;
             firstPos.x += 120;
 
-            mainPos.anchoredPosition = (Vector2)startPos;
+            mainPos.anchoredPosition = startPos;
             startPos.x -= 60;
 
             xpPos.gameObject.SetActive(true);
@@ -107,10 +107,10 @@ public class StarDialogRewardContainer : MonoBehaviour {
         }
         else 
         {
-            premPos.anchoredPosition = (Vector2)firstPos;
+            premPos.anchoredPosition = firstPos;
             firstPos.x += 120;
 
-            mainPos.anchoredPosition = (Vector2)startPos;
+            mainPos.anchoredPosition = startPos;
             startPos.x -= 60;
 
             premPos.gameObject.SetActive(true);

@@ -39,7 +39,7 @@ public class StarDooberSpawner : MonoBehaviour
             spawnChanceFloat--;
 
             // Pickups are scattered within one unit of the spawner.
-            GameObject doober = (GameObject)(Instantiate(reward.sprite, UnityEngine.Random.insideUnitSphere + transform.position, Quaternion.identity) as GameObject);
+            GameObject doober = Instantiate(reward.sprite, UnityEngine.Random.insideUnitSphere + transform.position, Quaternion.identity) as GameObject;
             DooberEntity dooberEntity = doober.GetComponent<DooberEntity>();
             // The handler is removed on click, so each pickup reports only once.
             dooberEntity.Clicked += OnClicked;

@@ -1060,7 +1060,7 @@ public class StarGameManager : gtGameManager
 				StarAnalyticsEvents.GamePlayerInfoEvent();
 			}
 
-			StarNotificationManager notificationMan = (StarNotificationManager)GetComponent<StarNotificationManager>();
+			StarNotificationManager notificationMan = GetComponent<StarNotificationManager>();
 			if (notificationMan != null && StarPlayerInfo.Instance.m_PlayerDataExists)
 			{
 				notificationMan.RemoveAllNotifications();
@@ -1099,7 +1099,7 @@ public class StarGameManager : gtGameManager
                 StarChatUIManager.Instance.RefreshChatWindows();
             }
 
-          	StarNotificationManager notificationMan = (StarNotificationManager)GetComponent<StarNotificationManager>();          
+          	StarNotificationManager notificationMan = GetComponent<StarNotificationManager>();          
             if (notificationMan != null)
             {
                 notificationMan.CheckPushClicked();

@@ -260,7 +260,7 @@ public class StarLyricVideoCreator : MonoBehaviour
 		float totalWidth = panelWidth+CurrentLyricText.rectTransform.rect.width/2f;//an arbitrary space to spawn text in off of the video
 		
 		// Casting to int snaps the x position to whole units.
-		Pos.x = panelWidth-((int)((float)(totalWidth*flyFromRight)));
+		Pos.x = panelWidth-((int)(totalWidth*flyFromRight));
 		
 		CurrentLyricText.rectTransform.localPosition = Pos;
 		

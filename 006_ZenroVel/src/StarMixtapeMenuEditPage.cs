@@ -46,7 +46,7 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
   /// </summary>
   public void EnableWithRaplibMode(StarRapGenData.Raplibs data, bool showRandomizeButton)
   {
-    if ((object) this.rapLibData != (object) data)
+    if (this.rapLibData != data)
     {
       this.rapLibData = data;
       this.highestLineIndex = -1;
@@ -99,7 +99,7 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
   private IEnumerator PauseAndUpdateLine(int lineIndex)
   {
     // Gives the fade-in a moment before the page scrolls and the options animate to edit mode.
-    yield return (object) new WaitForSeconds(2f);
+    yield return new WaitForSeconds(2f);
     this.UpdateLine(lineIndex);
   }
 

@@ -80,7 +80,7 @@ public class StarMixtapeMenuFreestylePage : MonoBehaviour
   /// <summary>
   /// Returns a copy, so callers cannot change the page's state through it.
   /// </summary>
-  public List<string> GetFinalLines() => new List<string>((IEnumerable<string>) this.lineStrings);
+  public List<string> GetFinalLines() => new List<string>(this.lineStrings);
 
   private void RefreshProceedButtons()
   {

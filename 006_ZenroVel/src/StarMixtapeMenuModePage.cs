@@ -14,7 +14,7 @@ public class StarMixtapeMenuModePage : MonoBehaviour
 
   private void Start()
   {
-    if ((Object) this.raplibs != (Object) null)
+    if (this.raplibs != null)
       this.raplibs.isOn = true;
     bool flag1 = false;
     bool flag2 = false;
@@ -24,9 +24,9 @@ public class StarMixtapeMenuModePage : MonoBehaviour
       flag1 = pellaNo.gtVariableTable.GetValue("unlock_mixtape_freestyle") == 0;
       flag2 = pellaNo.gtVariableTable.GetValue("unlock_mixtape_randomized") == 0;
     }
-    Safe.SetActive((Component) this.freestyle, !flag1);
+    Safe.SetActive(this.freestyle, !flag1);
     Safe.SetActive(this.freestyleLock, flag1);
-    Safe.SetActive((Component) this.randomized, !flag2);
+    Safe.SetActive(this.randomized, !flag2);
     Safe.SetActive(this.randomizedLock, flag2);
   }
 }

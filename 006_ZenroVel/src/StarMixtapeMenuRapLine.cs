@@ -65,7 +65,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     if (count == 0)
     {
       this.onAdvanceComplete(this);
-      this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+      this.onAdvanceComplete = null;
     }
     else
     {
@@ -97,7 +97,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     this.pieces.Clear();
     this.fadeInQueue.Clear();
     this.fadingPieces.Clear();
-    this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+    this.onAdvanceComplete = null;
     // The text must contain no other non-breaking spaces, or a box would be placed over the wrong
     // run.
     string newValue = new string(this.nbsp, this.spacesPerRablib);
@@ -111,7 +111,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     // Layout is generated here so the vertex positions of the blank characters can be read.
     cachedTextGenerator.Populate(text, generationSettings);
     foreach (StarMixtapeMenuRaplibEditBox raplib in this.raplibs)
-      UnityEngine.Object.Destroy((UnityEngine.Object) raplib.gameObject);
+      UnityEngine.Object.Destroy(raplib.gameObject);
     this.raplibs.Clear();
     while (this.raplibs.Count < data.words.Count)
     {
@@ -142,12 +142,12 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
         transform1.anchoredPosition = (Vector2) ((Vector3) ((Vector2) position1) / this.rapText.canvas.scaleFactor);
         transform1.localScale = Vector3.one * num3;
         Button component = raplibEditBox.GetComponent<Button>();
-        if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+        if (component != null)
         {
           // Copies the index so each lambda keeps its own value instead of the shared loop
           // variable.
           int localI = index2;
-          component.onClick.AddListener((UnityEngine.Events.UnityAction) (() => this.OnPressRaplibEditWord(localI)));
+          component.onClick.AddListener(() => this.OnPressRaplibEditWord(localI));
         }
         string str = text.Substring(0, num2 + 1);
         this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(str, this, index2, raplibEditBox));
@@ -228,7 +228,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
       piece.Alpha = Mathf.Clamp01(piece.Alpha + Time.deltaTime * 2f);
       piece.UpdateColorTag(this.rapText.color);
       this.BuildRapString();
-      yield return (object) null;
+      yield return null;
     }
     // Removes the color tag so the finished text carries no markup.
     piece.ClearAlpha();
@@ -238,7 +238,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     {
       // Clears the field before invoking, so a callback that starts a new advance can set its own.
       Action<StarMixtapeMenuRapLine> onAdvanceComplete = this.onAdvanceComplete;
-      this.onAdvanceComplete = (Action<StarMixtapeMenuRapLine>) null;
+      this.onAdvanceComplete = null;
       onAdvanceComplete(this);
     }
   }
@@ -265,7 +265,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     {
       this.line = line;
       this.wordIndex = wordIndex;
-      if ((UnityEngine.Object) raplib != (UnityEngine.Object) null)
+      if (raplib != null)
         this.raplibCanvasGroup = raplib.GetComponent<CanvasGroup>();
       this.rootString = str;
       this.Value = this.rootString;
@@ -280,7 +280,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     {
       c.a = this.Alpha;
       this.Value = "<color=#" + c.ToHexStringRGBA() + ">" + this.rootString + "</color>";
-      if (!((UnityEngine.Object) this.raplibCanvasGroup != (UnityEngine.Object) null))
+      if (!(this.raplibCanvasGroup != null))
         return;
       this.raplibCanvasGroup.alpha = this.Alpha;
       this.raplibCanvasGroup.interactable = (double) this.Alpha > 0.0;
@@ -293,7 +293,7 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     public void ClearAlpha()
     {
       this.Value = this.rootString;
-      if ((UnityEngine.Object) this.raplibCanvasGroup != (UnityEngine.Object) null)
+      if (this.raplibCanvasGroup != null)
       {
         this.raplibCanvasGroup.alpha = this.Alpha;
         this.raplibCanvasGroup.interactable = (double) this.Alpha > 0.0;

@@ -19,7 +19,7 @@ public class StarMixtapeMenuRaplibEditBox : MonoBehaviour
 
   public void SetSelected(bool b)
   {
-    if (!((Object) this.animator != (Object) null))
+    if (!(this.animator != null))
       return;
     this.animator.SetBool("edit", b);
   }
