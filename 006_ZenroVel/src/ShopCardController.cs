@@ -449,8 +449,7 @@ public class ShopCardController : StarScrollListUIEntry {
 
 	public static IconInfo GetClothesThumbnailName(string itemName) {
 		string path = StarPlayerInfo.Instance.storeData.GetThumbnailForCustomization(itemName);
-		var iconInfo = IconInfo.FromClothingPath(path);
-		return iconInfo;
+		return IconInfo.FromClothingPath(path);
 	}
 }
 public class ShopColorSwatch {

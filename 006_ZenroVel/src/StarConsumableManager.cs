@@ -39,8 +39,7 @@ public class StarConsumableManager : pellaNo.Objects.gtStaticComponent<StarConsu
 	// description for when no consumable item is active
 	public string noneDesc( pellaNo.GameSystems.SProjectRole role )
 	{
-		string ret = "No bonus";
-		return ret;
+		return "No bonus";
 	}
 
 	// description generation

@@ -359,8 +359,7 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
     rect.GetWorldCorners(fourCornersArray);
     // Corners run clockwise from bottom-left: 0 bottom-left, 1 top-left, 3 bottom-right.
     Rect rect1 = new Rect(fourCornersArray[0].x, fourCornersArray[0].y, fourCornersArray[3].x - fourCornersArray[0].x, fourCornersArray[1].y - fourCornersArray[0].y);
-    Color red = Color.red;
-    Debug.DrawLine(fourCornersArray[0], fourCornersArray[1], red, 2f);
+    Debug.DrawLine(fourCornersArray[0], fourCornersArray[1], Color.red, 2f);
     Debug.DrawLine(fourCornersArray[1], fourCornersArray[2], Color.green, 2f);
     Debug.DrawLine(fourCornersArray[2], fourCornersArray[3], Color.blue, 2f);
     Debug.DrawLine(fourCornersArray[3], fourCornersArray[0], Color.magenta, 2f);
