@@ -285,7 +285,7 @@ public class StarMixtapeMenu : MonoBehaviour
 		// is entered.
 		localPosition.y -= 9000f;
 		inputBoxTitle.gameObject.transform.localPosition = localPosition;
-		inputBoxTitle.MaxCharacters = 26;
+		inputBoxTitle.MaxCharacters = maxTitleLength;
 		inputBoxTitle.Show(text);
 		// Removed again in OnTitleChanged, so each EditTitle call handles exactly one finished
 		// string.
