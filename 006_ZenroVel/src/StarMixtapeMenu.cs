@@ -129,13 +129,13 @@ public class StarMixtapeMenu : MonoBehaviour
 		// or Random choice falls back to Raplibs while its unlock value is still 0.
 		if (pellaNo.gtVariableTable.IsInititialized())
 		{
-			bool flag = false;
-			int value = pellaNo.gtVariableTable.GetValue("unlock_mixtape_freestyle");
-			flag = ((value == 0) ? true : false);
-			bool flag2 = false;
-			int value2 = pellaNo.gtVariableTable.GetValue("unlock_mixtape_randomized");
-			flag2 = ((value2 == 0) ? true : false);
-			if ((mode == Mode.Freestyle && flag) || (mode == Mode.Random && flag2))
+			bool freestyleLocked = false;
+			int freestyleUnlock = pellaNo.gtVariableTable.GetValue("unlock_mixtape_freestyle");
+			freestyleLocked = ((freestyleUnlock == 0) ? true : false);
+			bool randomizedLocked = false;
+			int randomizedUnlock = pellaNo.gtVariableTable.GetValue("unlock_mixtape_randomized");
+			randomizedLocked = ((randomizedUnlock == 0) ? true : false);
+			if ((mode == Mode.Freestyle && freestyleLocked) || (mode == Mode.Random && randomizedLocked))
 			{
 				SetMode(Mode.Raplibs);
 			}
@@ -668,9 +668,9 @@ public class StarMixtapeMenu : MonoBehaviour
 		StarPlayerInfo.SongInfo currentSong = StarPlayerInfo.Instance.GetCurrentSong();
 		// Chooses first-time share text when there is no current song or neither the song nor this
 		// session has a rap yet.
-		bool flag = currentSong == null || (currentSong.Rap == null && CurrentRap == null);
+		bool firstTime = currentSong == null || (currentSong.Rap == null && CurrentRap == null);
 		string text = null;
-		text = ((!flag) ? pellaNo.gtVariableTable.GetString("songshare_info_textrap_secondtime") : pellaNo.gtVariableTable.GetString("songshare_info_textrap_firsttime"));
+		text = ((!firstTime) ? pellaNo.gtVariableTable.GetString("songshare_info_textrap_secondtime") : pellaNo.gtVariableTable.GetString("songshare_info_textrap_firsttime"));
 		if (!string.IsNullOrEmpty(text))
 		{
 			// The share text is a format string whose {0} receives the title.

@@ -252,10 +252,10 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
         break;
       }
     }
-    bool flag = this.optionsAnimator.GetBool("edit");
-    this.buttonProceed.gameObject.SetActive(!flag);
+    bool editMode = this.optionsAnimator.GetBool("edit");
+    this.buttonProceed.gameObject.SetActive(!editMode);
     this.buttonProceed.Set(active);
-    this.buttonChooseWord.gameObject.SetActive(flag);
+    this.buttonChooseWord.gameObject.SetActive(editMode);
     this.buttonChooseWord.Set(!string.IsNullOrEmpty(this.rapLibData.GetSelectedWord(this.selectedLineIndex, this.selectedWordIndex)));
   }
 
@@ -265,24 +265,24 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
   /// </summary>
   private void AdvanceLines()
   {
-    int num1 = -1;
-    int num2 = -1;
-    bool flag = true;
+    int lineIndex = -1;
+    int nextBlankWordIndex = -1;
+    bool noBlanksLeft = true;
     foreach (StarMixtapeMenuRapLine rapLine in this.rapLines)
     {
-      ++num1;
+      ++lineIndex;
       // The blank check runs only on lines up to the first unrevealed one.
       if (rapLine.HasBlankWords)
-        flag = false;
+        noBlanksLeft = false;
       if (!rapLine.IsRevealed)
       {
         // The value is assigned but never read.
-        num2 = rapLine.NextBlankWordIndex;
+        nextBlankWordIndex = rapLine.NextBlankWordIndex;
         rapLine.AdvanceLineReveal(new Action<StarMixtapeMenuRapLine>(this.OnLineAdvanceComplete));
         break;
       }
     }
-    if (!flag)
+    if (!noBlanksLeft)
       return;
     this.CloseOptions();
   }
@@ -315,12 +315,12 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
   {
     Rect worldRect = this.GetWorldRect(this.rapLines[this.selectedLineIndex].rapText.rectTransform);
     Rect boundsRect = this.GetBoundsRect(this.linesTopBound.position, this.linesBotBound.position);
-    Vector3 zero = Vector3.zero;
+    Vector3 shift = Vector3.zero;
     if ((double) worldRect.yMin < (double) boundsRect.yMin)
-      zero.y += boundsRect.yMin - worldRect.yMin;
+      shift.y += boundsRect.yMin - worldRect.yMin;
     if ((double) worldRect.yMax > (double) boundsRect.yMax)
-      zero.y += boundsRect.yMax - worldRect.yMax;
-    this.linesTargetPosition = this.linesParent.position + zero;
+      shift.y += boundsRect.yMax - worldRect.yMax;
+    this.linesTargetPosition = this.linesParent.position + shift;
     this.linesTween_t = 0.0f;
   }
 
@@ -358,12 +358,12 @@ public class StarMixtapeMenuEditPage : MonoBehaviour
     Vector3[] fourCornersArray = new Vector3[4];
     rect.GetWorldCorners(fourCornersArray);
     // Corners run clockwise from bottom-left: 0 bottom-left, 1 top-left, 3 bottom-right.
-    Rect rect1 = new Rect(fourCornersArray[0].x, fourCornersArray[0].y, fourCornersArray[3].x - fourCornersArray[0].x, fourCornersArray[1].y - fourCornersArray[0].y);
+    Rect worldRect = new Rect(fourCornersArray[0].x, fourCornersArray[0].y, fourCornersArray[3].x - fourCornersArray[0].x, fourCornersArray[1].y - fourCornersArray[0].y);
     Debug.DrawLine(fourCornersArray[0], fourCornersArray[1], Color.red, 2f);
     Debug.DrawLine(fourCornersArray[1], fourCornersArray[2], Color.green, 2f);
     Debug.DrawLine(fourCornersArray[2], fourCornersArray[3], Color.blue, 2f);
     Debug.DrawLine(fourCornersArray[3], fourCornersArray[0], Color.magenta, 2f);
-    Debug.DrawLine((Vector3) rect1.min, (Vector3) rect1.max, Color.cyan, 2f);
-    return rect1;
+    Debug.DrawLine((Vector3) worldRect.min, (Vector3) worldRect.max, Color.cyan, 2f);
+    return worldRect;
   }
 }

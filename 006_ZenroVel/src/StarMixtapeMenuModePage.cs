@@ -16,17 +16,17 @@ public class StarMixtapeMenuModePage : MonoBehaviour
   {
     if (this.raplibs != null)
       this.raplibs.isOn = true;
-    bool flag1 = false;
-    bool flag2 = false;
+    bool freestyleLocked = false;
+    bool randomizedLocked = false;
     // When the variable table is not initialized, both modes count as unlocked.
     if (pellaNo.gtVariableTable.IsInititialized())
     {
-      flag1 = pellaNo.gtVariableTable.GetValue("unlock_mixtape_freestyle") == 0;
-      flag2 = pellaNo.gtVariableTable.GetValue("unlock_mixtape_randomized") == 0;
+      freestyleLocked = pellaNo.gtVariableTable.GetValue("unlock_mixtape_freestyle") == 0;
+      randomizedLocked = pellaNo.gtVariableTable.GetValue("unlock_mixtape_randomized") == 0;
     }
-    Safe.SetActive(this.freestyle, !flag1);
-    Safe.SetActive(this.freestyleLock, flag1);
-    Safe.SetActive(this.randomized, !flag2);
-    Safe.SetActive(this.randomizedLock, flag2);
+    Safe.SetActive(this.freestyle, !freestyleLocked);
+    Safe.SetActive(this.freestyleLock, freestyleLocked);
+    Safe.SetActive(this.randomized, !randomizedLocked);
+    Safe.SetActive(this.randomizedLock, randomizedLocked);
   }
 }

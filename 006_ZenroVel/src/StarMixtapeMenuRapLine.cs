@@ -100,13 +100,13 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
     this.onAdvanceComplete = null;
     // The text must contain no other non-breaking spaces, or a box would be placed over the wrong
     // run.
-    string newValue = new string(this.nbsp, this.spacesPerRablib);
-    RectTransform transform = this.rapText.transform as RectTransform;
-    Vector2 size = transform.rect.size;
+    string blankRun = new string(this.nbsp, this.spacesPerRablib);
+    RectTransform rapTextTransform = this.rapText.transform as RectTransform;
+    Vector2 size = rapTextTransform.rect.size;
     TextGenerator cachedTextGenerator = this.rapText.cachedTextGenerator;
     TextGenerationSettings generationSettings = this.rapText.GetGenerationSettings(size);
     StarRapGenData.Rap rap = data.rap;
-    string text = rap.ParsedString.Replace("}", newValue);
+    string text = rap.ParsedString.Replace("}", blankRun);
     cachedTextGenerator.Invalidate();
     // Layout is generated here so the vertex positions of the blank characters can be read.
     cachedTextGenerator.Populate(text, generationSettings);
@@ -118,69 +118,69 @@ public class StarMixtapeMenuRapLine : MonoBehaviour
       GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(raplibTemplate);
       this.raplibs.Add(gameObject.GetComponent<StarMixtapeMenuRaplibEditBox>());
     }
-    int index1 = 0;
-    int index2 = 0;
+    int vertOffset = 0;
+    int raplibIndex = 0;
     while (text.Length > 0)
     {
-      int num1 = text.IndexOf(this.nbsp);
-      int num2 = num1 + newValue.Length - 1;
-      if (num1 >= 0)
+      int blankStart = text.IndexOf(this.nbsp);
+      int blankEnd = blankStart + blankRun.Length - 1;
+      if (blankStart >= 0)
       {
-        // The glyph quads have 4 verts each. index1 turns positions in the trimmed text back into
+        // The glyph quads have 4 verts each. vertOffset turns positions in the trimmed text back into
         // positions in the full generated text.
-        Vector3 position1 = cachedTextGenerator.verts[index1 + num1 * 4].position;
-        Vector3 position2 = cachedTextGenerator.verts[index1 + num2 * 4].position;
-        StarMixtapeMenuRaplibEditBox raplibEditBox = this.raplibs[index2];
+        Vector3 position1 = cachedTextGenerator.verts[vertOffset + blankStart * 4].position;
+        Vector3 position2 = cachedTextGenerator.verts[vertOffset + blankEnd * 4].position;
+        StarMixtapeMenuRaplibEditBox raplibEditBox = this.raplibs[raplibIndex];
         raplibEditBox.gameObject.SetActive(true);
         raplibEditBox.transform.SetParent(this.rapText.transform);
         raplibEditBox.transform.localScale = Vector3.one;
-        raplibEditBox.SetLib(data.words[index2].selectedWord);
-        RectTransform transform1 = raplibEditBox.transform as RectTransform;
+        raplibEditBox.SetLib(data.words[raplibIndex].selectedWord);
+        RectTransform boxTransform = raplibEditBox.transform as RectTransform;
         // Scales the box to span the run, plus a small margin. Example: run 280px wide, box 100
         // wide, scale 2 gives 1.4 + 0.025.
-        float num3 = (position2.x - position1.x) / (transform1.rect.width * this.rapText.canvas.scaleFactor) + 0.025f;
-        transform1.anchoredPosition = (Vector2) ((Vector3) ((Vector2) position1) / this.rapText.canvas.scaleFactor);
-        transform1.localScale = Vector3.one * num3;
+        float boxScale = (position2.x - position1.x) / (boxTransform.rect.width * this.rapText.canvas.scaleFactor) + 0.025f;
+        boxTransform.anchoredPosition = (Vector2) ((Vector3) ((Vector2) position1) / this.rapText.canvas.scaleFactor);
+        boxTransform.localScale = Vector3.one * boxScale;
         Button component = raplibEditBox.GetComponent<Button>();
         if (component != null)
         {
           // Copies the index so each lambda keeps its own value instead of the shared loop
           // variable.
-          int localI = index2;
+          int localI = raplibIndex;
           component.onClick.AddListener(() => this.OnPressRaplibEditWord(localI));
         }
-        string str = text.Substring(0, num2 + 1);
-        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(str, this, index2, raplibEditBox));
-        text = text.Remove(0, num2 + 1);
-        ++index2;
-        index1 += (num2 + 1) * 4;
+        string pieceText = text.Substring(0, blankEnd + 1);
+        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(pieceText, this, raplibIndex, raplibEditBox));
+        text = text.Remove(0, blankEnd + 1);
+        ++raplibIndex;
+        vertOffset += (blankEnd + 1) * 4;
       }
       else
       {
-        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(text, this, index2));
+        this.pieces.Add(new StarMixtapeMenuRapLine.TextPiece(text, this, raplibIndex));
         text = string.Empty;
       }
     }
     // Every blank word is hidden and queued. Trailing text after the last blank is hidden only if
     // some blank exists.
-    bool flag = false;
-    for (int index3 = 0; index3 < this.pieces.Count; ++index3)
+    bool foundBlank = false;
+    for (int pieceIndex = 0; pieceIndex < this.pieces.Count; ++pieceIndex)
     {
-      if (index3 >= data.words.Count)
+      if (pieceIndex >= data.words.Count)
       {
-        if (flag)
+        if (foundBlank)
         {
-          this.fadeInQueue.Add(this.pieces[index3]);
-          this.pieces[index3].Alpha = 0.0f;
-          this.pieces[index3].UpdateColorTag(this.rapText.color);
+          this.fadeInQueue.Add(this.pieces[pieceIndex]);
+          this.pieces[pieceIndex].Alpha = 0.0f;
+          this.pieces[pieceIndex].UpdateColorTag(this.rapText.color);
         }
       }
-      else if (data.words[index3].selectedWord == string.Empty)
+      else if (data.words[pieceIndex].selectedWord == string.Empty)
       {
-        flag = true;
-        this.fadeInQueue.Add(this.pieces[index3]);
-        this.pieces[index3].Alpha = 0.0f;
-        this.pieces[index3].UpdateColorTag(this.rapText.color);
+        foundBlank = true;
+        this.fadeInQueue.Add(this.pieces[pieceIndex]);
+        this.pieces[pieceIndex].Alpha = 0.0f;
+        this.pieces[pieceIndex].UpdateColorTag(this.rapText.color);
       }
     }
     this.BuildRapString();

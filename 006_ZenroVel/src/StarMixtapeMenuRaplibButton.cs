@@ -14,7 +14,7 @@ public class StarMixtapeMenuRaplibButton : MonoBehaviour
 
   public string Lib { get; private set; }
 
-  public void SetSelected(bool b) => Safe.SetActive(this.selectedObject, b);
+  public void SetSelected(bool selected) => Safe.SetActive(this.selectedObject, selected);
 
   public void SetLib(string str, bool playChangeAnim)
   {

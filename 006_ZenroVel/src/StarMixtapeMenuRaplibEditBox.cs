@@ -12,16 +12,16 @@ public class StarMixtapeMenuRaplibEditBox : MonoBehaviour
   /// </summary>
   public void SetLib(string str)
   {
-    string str1 = string.IsNullOrEmpty(str) ? "..." : str;
+    string shownText = string.IsNullOrEmpty(str) ? "..." : str;
     foreach (Text textLib in this.textLibList)
-      textLib.text = str1;
+      textLib.text = shownText;
   }
 
-  public void SetSelected(bool b)
+  public void SetSelected(bool selected)
   {
     if (!(this.animator != null))
       return;
-    this.animator.SetBool("edit", b);
+    this.animator.SetBool("edit", selected);
   }
 
   private void Awake() => this.animator = this.GetComponent<Animator>();

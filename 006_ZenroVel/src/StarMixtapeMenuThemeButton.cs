@@ -19,7 +19,7 @@ public class StarMixtapeMenuThemeButton : MonoBehaviour
       textTheme.text = str;
   }
 
-  public void SetChosen(bool b) => Safe.SetActive(this.chosenObject, b);
+  public void SetChosen(bool chosen) => Safe.SetActive(this.chosenObject, chosen);
 
   private void Awake()
   {
