@@ -164,7 +164,7 @@ public class SelectBeatScreen : MonoBehaviour
 
             // One inactive card is made per track. UpdateBeatCards reuses these children and never
             // creates more.
-            GameObject newOption = (GameObject)Instantiate(beatOptionPrefab);
+            GameObject newOption = Instantiate(beatOptionPrefab);
             newOption.transform.SetParent(beatOptionContainer);
             newOption.transform.localScale = Vector3.one;
             newOption.SetActive(false);

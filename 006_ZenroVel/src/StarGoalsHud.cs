@@ -173,7 +173,7 @@ public class StarGoalsHud : MonoBehaviour
         Vector2 offset = Vector2.zero;
         
         // Create the header
-        GameObject header = (GameObject)Instantiate(m_GoalCard);
+        GameObject header = Instantiate(m_GoalCard);
         header.transform.SetParent(m_GoalCardContainer.transform);
         header.transform.localScale = Vector3.one;
         
@@ -192,7 +192,7 @@ public class StarGoalsHud : MonoBehaviour
 				continue;
 			}
 			
-            header = (GameObject)Instantiate(m_GoalCard);
+            header = Instantiate(m_GoalCard);
             header.transform.SetParent(m_GoalCardContainer.transform);
             header.transform.localScale = Vector3.one;
             current = header.GetComponent<StarGoalsCard>();
