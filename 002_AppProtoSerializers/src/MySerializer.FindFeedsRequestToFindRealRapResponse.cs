@@ -8,16 +8,16 @@ namespace AppProtoSerializers;
 public sealed partial class MySerializer : TypeModel
 {
     /// <summary>
-    /// Reads a FindFeedsRequest, merging into piList when one is passed in. Otherwise the instance
+    /// Reads a FindFeedsRequest, merging into obj when one is passed in. Otherwise the instance
     /// is created the first time any field arrives. Fields seen again overwrite scalars and merge
     /// into sub-messages. Field numbers: 1 payloadSecurity, 2 zenmetorId, 3 pageNo, 4 pageSize, 5
     /// requestFeedType, 6 hotBeatsFilterType, 7 upperTime. Any other number is kept as extension
     /// data.
     /// </summary>
-    static AppProtos.FindFeedsRequest ReadFindFeedsRequest(AppProtos.FindFeedsRequest piList, ProtoReader reader) {
+    static AppProtos.FindFeedsRequest ReadFindFeedsRequest(AppProtos.FindFeedsRequest obj, ProtoReader reader) {
         int num;
         // These locals hold the last decoded enum value. Each unknown wire value throws before the
-        // assignment below, so a bad value never reaches piList.
+        // assignment below, so a bad value never reaches obj.
         FindFeedsRequest.RequestFeedType requestFeedType = default(FindFeedsRequest.RequestFeedType);
         FindFeedsRequest.HotBeatsFilterType hotBeatsFilterType = default(FindFeedsRequest.HotBeatsFilterType);
         // ReadFieldHeader returns 0 at the end of the current message or sub-item, which ends the
@@ -28,72 +28,72 @@ public sealed partial class MySerializer : TypeModel
                 // This null check is repeated in every branch so that a message with no fields
                 // still gets an instance only at the end. NoteObject registers the new object with
                 // the reader so reference tracking sees it before its fields are filled.
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest2;
-                    piList = (findFeedsRequest2 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest2 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest2, reader);
                 }
                 // The existing sub-message is passed in so that a repeated field 1 merges into it
                 // instead of replacing it.
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 // StartSubItem and EndSubItem must wrap the nested read. They bound it to the
                 // length prefix so the nested loop stops at the sub-message's end.
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 // Only a non-null result is stored, so a missing sub-message never clears an
                 // existing one.
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest3;
-                    piList = (findFeedsRequest3 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest3 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest3, reader);
                 }
-                global::System.String piList3 = reader.ReadString();
+                global::System.String zenmetorId = reader.ReadString();
                 // A null read leaves any earlier zenmetorId in place. An empty string read from
                 // the wire is stored as is.
-                if (piList3 != null) {
-                    piList.zenmetorId = piList3;
+                if (zenmetorId != null) {
+                    obj.zenmetorId = zenmetorId;
                 }
             }
             else if (num == 3) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest4;
-                    piList = (findFeedsRequest4 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest4 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest4, reader);
                 }
-                global::System.Int32 piList4 = reader.ReadInt32();
+                global::System.Int32 pageNo = reader.ReadInt32();
                 // A later occurrence of field 3 overwrites the earlier value. Repeated field 4 and
                 // field 7 behave the same way.
-                piList.pageNo = piList4;
+                obj.pageNo = pageNo;
             }
             else if (num == 4) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest5;
-                    piList = (findFeedsRequest5 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest5 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest5, reader);
                 }
-                global::System.Int32 piList5 = reader.ReadInt32();
-                piList.pageSize = piList5;
+                global::System.Int32 pageSize = reader.ReadInt32();
+                obj.pageSize = pageSize;
             }
             else if (num == 5) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest6;
-                    piList = (findFeedsRequest6 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest6 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest6, reader);
                 }
                 // Wire values map as 1 to FIND_FEEDS_BY_UPPER_TIME and 2 to
                 // FIND_FEEDS_BY_LATEST_TIME. Any other value, 0 included, throws, so the request
                 // is rejected rather than defaulted.
-                int piList6 = reader.ReadInt32();
-                if (piList6 != 1) {
-                    if (piList6 != 2) {
-                        reader.ThrowEnumException(typeof(FindFeedsRequest.RequestFeedType), piList6);
+                int wireValue = reader.ReadInt32();
+                if (wireValue != 1) {
+                    if (wireValue != 2) {
+                        reader.ThrowEnumException(typeof(FindFeedsRequest.RequestFeedType), wireValue);
                     }
                     else {
                         requestFeedType = FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_LATEST_TIME;
@@ -103,67 +103,67 @@ public sealed partial class MySerializer : TypeModel
                     requestFeedType = FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_UPPER_TIME;
                 }
                 FindFeedsRequest.RequestFeedType requestFeedType2 = requestFeedType;
-                piList.requestFeedType = requestFeedType2;
+                obj.requestFeedType = requestFeedType2;
             }
             else if (num == 6) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest7;
-                    piList = (findFeedsRequest7 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest7 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest7, reader);
                 }
                 // Wire values 1 to 5 map in order to YESTODAY, ONE_WEEK, ONE_MONTH, THREE_MONTH
                 // and SIX_MONTH hot beats. Anything else, 0 or 6 for example, throws. This table
                 // must stay in step with WriteHotBeatsFilterType and ReadHotBeatsFilterType.
-                int piList7 = reader.ReadInt32();
-                if (piList7 == 1) {
+                int wireValue = reader.ReadInt32();
+                if (wireValue == 1) {
                     hotBeatsFilterType = FindFeedsRequest.HotBeatsFilterType.YESTODAY_HOT_BEATS;
                 }
-                else if (piList7 == 2) {
+                else if (wireValue == 2) {
                     hotBeatsFilterType = FindFeedsRequest.HotBeatsFilterType.ONE_WEEK_HOT_BEATS;
                 }
-                else if (piList7 == 3) {
+                else if (wireValue == 3) {
                     hotBeatsFilterType = FindFeedsRequest.HotBeatsFilterType.ONE_MONTH_HOT_BEATS;
                 }
-                else if (piList7 == 4) {
+                else if (wireValue == 4) {
                     hotBeatsFilterType = FindFeedsRequest.HotBeatsFilterType.THREE_MONTH_HOT_BEATS;
                 }
-                else if (piList7 == 5) {
+                else if (wireValue == 5) {
                     hotBeatsFilterType = FindFeedsRequest.HotBeatsFilterType.SIX_MONTH_HOT_BEATS;
                 }
                 else {
-                    reader.ThrowEnumException(typeof(FindFeedsRequest.HotBeatsFilterType), piList7);
+                    reader.ThrowEnumException(typeof(FindFeedsRequest.HotBeatsFilterType), wireValue);
                 }
                 FindFeedsRequest.HotBeatsFilterType hotBeatsFilterType2 = hotBeatsFilterType;
-                piList.hotBeatsFilterType = hotBeatsFilterType2;
+                obj.hotBeatsFilterType = hotBeatsFilterType2;
             }
             else if (num == 7) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest8;
-                    piList = (findFeedsRequest8 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest8 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest8, reader);
                 }
-                global::System.Int64 piList8 = reader.ReadInt64();
-                piList.upperTime = piList8;
+                global::System.Int64 upperTime = reader.ReadInt64();
+                obj.upperTime = upperTime;
             }
             else {
                 // Unknown field numbers are copied into the object's extension data so they can be
                 // written back unchanged.
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsRequest findFeedsRequest9;
-                    piList = (findFeedsRequest9 = new global::AppProtos.FindFeedsRequest());
+                    obj = (findFeedsRequest9 = new global::AppProtos.FindFeedsRequest());
                     ProtoReader.NoteObject(findFeedsRequest9, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
         // An empty payload never entered a branch, so the instance is created here. The caller
         // always gets a non-null message.
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindFeedsRequest findFeedsRequest10;
-            piList = (findFeedsRequest10 = new global::AppProtos.FindFeedsRequest());
+            obj = (findFeedsRequest10 = new global::AppProtos.FindFeedsRequest());
             ProtoReader.NoteObject(findFeedsRequest10, reader);
         }
-        return piList;
+        return obj;
     }
     
     /// <summary>
@@ -171,36 +171,36 @@ public sealed partial class MySerializer : TypeModel
     /// header is written before the value is checked. An unmapped value therefore throws after
     /// field 1's header is already in the output.
     /// </summary>
-    static void WriteHotBeatsFilterType(FindFeedsRequest.HotBeatsFilterType piList, ProtoWriter reader) {
-        ProtoWriter.WriteFieldHeader(1, WireType.Variant, reader);
-        if (piList == FindFeedsRequest.HotBeatsFilterType.YESTODAY_HOT_BEATS) {
-            ProtoWriter.WriteInt32(1, reader);
+    static void WriteHotBeatsFilterType(FindFeedsRequest.HotBeatsFilterType obj, ProtoWriter writer) {
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+        if (obj == FindFeedsRequest.HotBeatsFilterType.YESTODAY_HOT_BEATS) {
+            ProtoWriter.WriteInt32(1, writer);
             return;
         }
-        if (piList == FindFeedsRequest.HotBeatsFilterType.ONE_WEEK_HOT_BEATS) {
-            ProtoWriter.WriteInt32(2, reader);
+        if (obj == FindFeedsRequest.HotBeatsFilterType.ONE_WEEK_HOT_BEATS) {
+            ProtoWriter.WriteInt32(2, writer);
             return;
         }
-        if (piList == FindFeedsRequest.HotBeatsFilterType.ONE_MONTH_HOT_BEATS) {
-            ProtoWriter.WriteInt32(3, reader);
+        if (obj == FindFeedsRequest.HotBeatsFilterType.ONE_MONTH_HOT_BEATS) {
+            ProtoWriter.WriteInt32(3, writer);
             return;
         }
-        if (piList == FindFeedsRequest.HotBeatsFilterType.THREE_MONTH_HOT_BEATS) {
-            ProtoWriter.WriteInt32(4, reader);
+        if (obj == FindFeedsRequest.HotBeatsFilterType.THREE_MONTH_HOT_BEATS) {
+            ProtoWriter.WriteInt32(4, writer);
             return;
         }
-        if (piList == FindFeedsRequest.HotBeatsFilterType.SIX_MONTH_HOT_BEATS) {
-            ProtoWriter.WriteInt32(5, reader);
+        if (obj == FindFeedsRequest.HotBeatsFilterType.SIX_MONTH_HOT_BEATS) {
+            ProtoWriter.WriteInt32(5, writer);
             return;
         }
-        ProtoWriter.ThrowEnumException(reader, piList);
+        ProtoWriter.ThrowEnumException(writer, obj);
     }
     
     /// <summary>
-    /// The piList argument is not used. The result comes only from the wire value, and 1 to 5 are
+    /// The obj argument is not used. The result comes only from the wire value, and 1 to 5 are
     /// the only accepted values.
     /// </summary>
-    static FindFeedsRequest.HotBeatsFilterType ReadHotBeatsFilterType(FindFeedsRequest.HotBeatsFilterType piList, ProtoReader reader) {
+    static FindFeedsRequest.HotBeatsFilterType ReadHotBeatsFilterType(FindFeedsRequest.HotBeatsFilterType obj, ProtoReader reader) {
         FindFeedsRequest.HotBeatsFilterType hotBeatsFilterType = default(FindFeedsRequest.HotBeatsFilterType);
         int num = reader.ReadInt32();
         if (num == 1) {
@@ -229,24 +229,24 @@ public sealed partial class MySerializer : TypeModel
     /// Writes field 1 as a varint: 1 for FIND_FEEDS_BY_UPPER_TIME, 2 for FIND_FEEDS_BY_LATEST_TIME.
     /// Any other value throws after the header is written.
     /// </summary>
-    static void WriteRequestFeedType(FindFeedsRequest.RequestFeedType piList, ProtoWriter reader) {
-        ProtoWriter.WriteFieldHeader(1, WireType.Variant, reader);
-        if (piList == FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_UPPER_TIME) {
-            ProtoWriter.WriteInt32(1, reader);
+    static void WriteRequestFeedType(FindFeedsRequest.RequestFeedType obj, ProtoWriter writer) {
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+        if (obj == FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_UPPER_TIME) {
+            ProtoWriter.WriteInt32(1, writer);
             return;
         }
-        if (piList == FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_LATEST_TIME) {
-            ProtoWriter.WriteInt32(2, reader);
+        if (obj == FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_LATEST_TIME) {
+            ProtoWriter.WriteInt32(2, writer);
             return;
         }
-        ProtoWriter.ThrowEnumException(reader, piList);
+        ProtoWriter.ThrowEnumException(writer, obj);
     }
     
     /// <summary>
-    /// Accepts only wire values 1 and 2, mirroring WriteRequestFeedType. The piList argument is
+    /// Accepts only wire values 1 and 2, mirroring WriteRequestFeedType. The obj argument is
     /// ignored.
     /// </summary>
-    static FindFeedsRequest.RequestFeedType ReadRequestFeedType(FindFeedsRequest.RequestFeedType piList, ProtoReader reader) {
+    static FindFeedsRequest.RequestFeedType ReadRequestFeedType(FindFeedsRequest.RequestFeedType obj, ProtoReader reader) {
         FindFeedsRequest.RequestFeedType requestFeedType = default(FindFeedsRequest.RequestFeedType);
         int num = reader.ReadInt32();
         if (num == 1) {
@@ -266,93 +266,93 @@ public sealed partial class MySerializer : TypeModel
     /// Writes field 1 payloadSecurity, field 2 error and field 3, one entry per feed, then any kept
     /// unknown fields. Null members are skipped, so an absent sub-message produces no bytes at all.
     /// </summary>
-    static void WriteFindFeedsResponse(AppProtos.FindFeedsResponse piList, ProtoWriter reader) {
+    static void WriteFindFeedsResponse(AppProtos.FindFeedsResponse obj, ProtoWriter writer) {
         // Only the exact type is accepted. A subclass throws, because its extra members would have
         // no field numbers here.
-        if (piList.GetType() != typeof(global::AppProtos.FindFeedsResponse)) {
-            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindFeedsResponse), piList.GetType());
+        if (obj.GetType() != typeof(global::AppProtos.FindFeedsResponse)) {
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindFeedsResponse), obj.GetType());
         }
-        global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+        global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
         if (payloadSecurity != null) {
-            ProtoWriter.WriteFieldHeader(1, WireType.String, reader);
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
             // StartSubItem reserves the length prefix that EndSubItem fills in once the nested
             // message is written. The pair must always match.
-            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, reader);
-            WritePayloadSecurity(payloadSecurity, reader);
-            ProtoWriter.EndSubItem(subItemToken, reader);
+            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, writer);
+            WritePayloadSecurity(payloadSecurity, writer);
+            ProtoWriter.EndSubItem(subItemToken, writer);
         }
-        global::AppProtos.Error error = piList.error;
+        global::AppProtos.Error error = obj.error;
         if (error != null) {
-            ProtoWriter.WriteFieldHeader(2, WireType.String, reader);
-            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, reader);
-            WriteError(error, reader);
-            ProtoWriter.EndSubItem(subItemToken2, reader);
+            ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, writer);
+            WriteError(error, writer);
+            ProtoWriter.EndSubItem(subItemToken2, writer);
         }
-        List<global::AppProtos.Feed> feeds = piList.feeds;
+        List<global::AppProtos.Feed> feeds = obj.feeds;
         if (feeds != null) {
             // Each list element becomes its own field-3 record, so an empty list writes nothing
             // and reads back as a null list.
             List<global::AppProtos.Feed>.Enumerator enumerator = feeds.GetEnumerator();
             while (enumerator.MoveNext()) {
                 global::AppProtos.Feed feed = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.String, reader);
-                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(feed, reader);
-                WriteFeed(feed, reader);
-                ProtoWriter.EndSubItem(subItemToken3, reader);
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(feed, writer);
+                WriteFeed(feed, writer);
+                ProtoWriter.EndSubItem(subItemToken3, writer);
             }
         }
         // Extension data goes last, so unknown fields captured on read follow the known ones on
         // write.
-        ProtoWriter.AppendExtensionData(piList, reader);
+        ProtoWriter.AppendExtensionData(obj, writer);
     }
     
     /// <summary>
-    /// Reads a FindFeedsResponse, merging into piList when one is given. Fields 1 and 2 merge
+    /// Reads a FindFeedsResponse, merging into obj when one is given. Fields 1 and 2 merge
     /// sub-messages. Field 3 appends feeds.
     /// </summary>
-    static AppProtos.FindFeedsResponse ReadFindFeedsResponse(AppProtos.FindFeedsResponse piList, ProtoReader reader) {
+    static AppProtos.FindFeedsResponse ReadFindFeedsResponse(AppProtos.FindFeedsResponse obj, ProtoReader reader) {
         int num;
         while ((num = reader.ReadFieldHeader()) > 0) {
             SubItemToken subItemToken;
             if (num == 1) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsResponse findFeedsResponse2;
-                    piList = (findFeedsResponse2 = new global::AppProtos.FindFeedsResponse());
+                    obj = (findFeedsResponse2 = new global::AppProtos.FindFeedsResponse());
                     ProtoReader.NoteObject(findFeedsResponse2, reader);
                 }
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsResponse findFeedsResponse3;
-                    piList = (findFeedsResponse3 = new global::AppProtos.FindFeedsResponse());
+                    obj = (findFeedsResponse3 = new global::AppProtos.FindFeedsResponse());
                     ProtoReader.NoteObject(findFeedsResponse3, reader);
                 }
-                global::AppProtos.Error error = piList.error;
+                global::AppProtos.Error error = obj.error;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.Error piList3 = ReadError(error, reader);
+                AppProtos.Error errorRead = ReadError(error, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.Error error2 = piList3;
+                global::AppProtos.Error error2 = errorRead;
                 if (error2 != null) {
-                    piList.error = error2;
+                    obj.error = error2;
                 }
             }
             else if (num == 3) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsResponse findFeedsResponse4;
-                    piList = (findFeedsResponse4 = new global::AppProtos.FindFeedsResponse());
+                    obj = (findFeedsResponse4 = new global::AppProtos.FindFeedsResponse());
                     ProtoReader.NoteObject(findFeedsResponse4, reader);
                 }
-                // Feeds already on piList are kept and new ones are appended, so merging two
+                // Feeds already on obj are kept and new ones are appended, so merging two
                 // payloads concatenates their lists.
-                List<global::AppProtos.Feed> list = piList.feeds ?? new List<global::AppProtos.Feed>();
+                List<global::AppProtos.Feed> list = obj.feeds ?? new List<global::AppProtos.Feed>();
                 // The field number is saved so the loop can take consecutive field-3 records in
                 // one pass. A later, non-adjacent field 3 re-enters this branch and appends to the
                 // same list.
@@ -369,84 +369,84 @@ public sealed partial class MySerializer : TypeModel
                 while (reader.TryReadFieldHeader(fieldNumber));
             }
             else {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindFeedsResponse findFeedsResponse5;
-                    piList = (findFeedsResponse5 = new global::AppProtos.FindFeedsResponse());
+                    obj = (findFeedsResponse5 = new global::AppProtos.FindFeedsResponse());
                     ProtoReader.NoteObject(findFeedsResponse5, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
         // If the payload is empty, a fresh instance is returned rather than null.
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindFeedsResponse findFeedsResponse6;
-            piList = (findFeedsResponse6 = new global::AppProtos.FindFeedsResponse());
+            obj = (findFeedsResponse6 = new global::AppProtos.FindFeedsResponse());
             ProtoReader.NoteObject(findFeedsResponse6, reader);
         }
-        return piList;
+        return obj;
     }
     
     /// <summary>
     /// Writes field 1 payloadSecurity, then one field-2 record per socialId, then any kept unknown
     /// fields. Null members are skipped.
     /// </summary>
-    static void WriteFindZenmetorIdsRequest(AppProtos.FindZenmetorIdsRequest piList, ProtoWriter reader) {
-        if (piList.GetType() != typeof(global::AppProtos.FindZenmetorIdsRequest)) {
-            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindZenmetorIdsRequest), piList.GetType());
+    static void WriteFindZenmetorIdsRequest(AppProtos.FindZenmetorIdsRequest obj, ProtoWriter writer) {
+        if (obj.GetType() != typeof(global::AppProtos.FindZenmetorIdsRequest)) {
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindZenmetorIdsRequest), obj.GetType());
         }
-        global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+        global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
         if (payloadSecurity != null) {
-            ProtoWriter.WriteFieldHeader(1, WireType.String, reader);
-            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, reader);
-            WritePayloadSecurity(payloadSecurity, reader);
-            ProtoWriter.EndSubItem(subItemToken, reader);
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, writer);
+            WritePayloadSecurity(payloadSecurity, writer);
+            ProtoWriter.EndSubItem(subItemToken, writer);
         }
-        List<global::AppProtos.SocialId> socialIds = piList.socialIds;
+        List<global::AppProtos.SocialId> socialIds = obj.socialIds;
         if (socialIds != null) {
             List<global::AppProtos.SocialId>.Enumerator enumerator = socialIds.GetEnumerator();
             while (enumerator.MoveNext()) {
                 global::AppProtos.SocialId socialId = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(2, WireType.String, reader);
-                SubItemToken subItemToken2 = ProtoWriter.StartSubItem(socialId, reader);
-                WriteSocialId(socialId, reader);
-                ProtoWriter.EndSubItem(subItemToken2, reader);
+                ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+                SubItemToken subItemToken2 = ProtoWriter.StartSubItem(socialId, writer);
+                WriteSocialId(socialId, writer);
+                ProtoWriter.EndSubItem(subItemToken2, writer);
             }
         }
-        ProtoWriter.AppendExtensionData(piList, reader);
+        ProtoWriter.AppendExtensionData(obj, writer);
     }
     
     /// <summary>
     /// Reads a FindZenmetorIdsRequest. Field 1 merges into any existing payloadSecurity, and field
     /// 2 appends SocialId entries to socialIds.
     /// </summary>
-    static AppProtos.FindZenmetorIdsRequest ReadFindZenmetorIdsRequest(AppProtos.FindZenmetorIdsRequest piList, ProtoReader reader) {
+    static AppProtos.FindZenmetorIdsRequest ReadFindZenmetorIdsRequest(AppProtos.FindZenmetorIdsRequest obj, ProtoReader reader) {
         int num;
         while ((num = reader.ReadFieldHeader()) > 0) {
             SubItemToken subItemToken;
             if (num == 1) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsRequest findZenmetorIdsRequest2;
-                    piList = (findZenmetorIdsRequest2 = new global::AppProtos.FindZenmetorIdsRequest());
+                    obj = (findZenmetorIdsRequest2 = new global::AppProtos.FindZenmetorIdsRequest());
                     ProtoReader.NoteObject(findZenmetorIdsRequest2, reader);
                 }
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsRequest findZenmetorIdsRequest3;
-                    piList = (findZenmetorIdsRequest3 = new global::AppProtos.FindZenmetorIdsRequest());
+                    obj = (findZenmetorIdsRequest3 = new global::AppProtos.FindZenmetorIdsRequest());
                     ProtoReader.NoteObject(findZenmetorIdsRequest3, reader);
                 }
                 // The existing list is reused, so entries read earlier or present on a passed-in
-                // piList are kept.
-                List<global::AppProtos.SocialId> list = piList.socialIds ?? new List<global::AppProtos.SocialId>();
+                // obj are kept.
+                List<global::AppProtos.SocialId> list = obj.socialIds ?? new List<global::AppProtos.SocialId>();
                 // The loop consumes back-to-back field-2 headers. Each entry is read into a new
                 // instance.
                 int fieldNumber = reader.FieldNumber;
@@ -460,106 +460,106 @@ public sealed partial class MySerializer : TypeModel
                 while (reader.TryReadFieldHeader(fieldNumber));
             }
             else {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsRequest findZenmetorIdsRequest4;
-                    piList = (findZenmetorIdsRequest4 = new global::AppProtos.FindZenmetorIdsRequest());
+                    obj = (findZenmetorIdsRequest4 = new global::AppProtos.FindZenmetorIdsRequest());
                     ProtoReader.NoteObject(findZenmetorIdsRequest4, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
         // A message with no fields still yields a non-null instance.
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindZenmetorIdsRequest findZenmetorIdsRequest5;
-            piList = (findZenmetorIdsRequest5 = new global::AppProtos.FindZenmetorIdsRequest());
+            obj = (findZenmetorIdsRequest5 = new global::AppProtos.FindZenmetorIdsRequest());
             ProtoReader.NoteObject(findZenmetorIdsRequest5, reader);
         }
-        return piList;
+        return obj;
     }
     
     /// <summary>
     /// Writes field 1 payloadSecurity, field 2 error, then one field-3 record per
     /// SocialIdZenmetorId, then any kept unknown fields.
     /// </summary>
-    static void WriteFindZenmetorIdsResponse(AppProtos.FindZenmetorIdsResponse piList, ProtoWriter reader) {
-        if (piList.GetType() != typeof(global::AppProtos.FindZenmetorIdsResponse)) {
-            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindZenmetorIdsResponse), piList.GetType());
+    static void WriteFindZenmetorIdsResponse(AppProtos.FindZenmetorIdsResponse obj, ProtoWriter writer) {
+        if (obj.GetType() != typeof(global::AppProtos.FindZenmetorIdsResponse)) {
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindZenmetorIdsResponse), obj.GetType());
         }
-        global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+        global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
         if (payloadSecurity != null) {
-            ProtoWriter.WriteFieldHeader(1, WireType.String, reader);
-            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, reader);
-            WritePayloadSecurity(payloadSecurity, reader);
-            ProtoWriter.EndSubItem(subItemToken, reader);
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, writer);
+            WritePayloadSecurity(payloadSecurity, writer);
+            ProtoWriter.EndSubItem(subItemToken, writer);
         }
-        global::AppProtos.Error error = piList.error;
+        global::AppProtos.Error error = obj.error;
         if (error != null) {
-            ProtoWriter.WriteFieldHeader(2, WireType.String, reader);
-            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, reader);
-            WriteError(error, reader);
-            ProtoWriter.EndSubItem(subItemToken2, reader);
+            ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, writer);
+            WriteError(error, writer);
+            ProtoWriter.EndSubItem(subItemToken2, writer);
         }
-        List<global::AppProtos.SocialIdZenmetorId> socialIdZenmetorIds = piList.socialIdZenmetorIds;
+        List<global::AppProtos.SocialIdZenmetorId> socialIdZenmetorIds = obj.socialIdZenmetorIds;
         if (socialIdZenmetorIds != null) {
             List<global::AppProtos.SocialIdZenmetorId>.Enumerator enumerator = socialIdZenmetorIds.GetEnumerator();
             while (enumerator.MoveNext()) {
                 global::AppProtos.SocialIdZenmetorId socialIdZenmetorId = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.String, reader);
-                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(socialIdZenmetorId, reader);
-                WriteSocialIdZenmetorId(socialIdZenmetorId, reader);
-                ProtoWriter.EndSubItem(subItemToken3, reader);
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(socialIdZenmetorId, writer);
+                WriteSocialIdZenmetorId(socialIdZenmetorId, writer);
+                ProtoWriter.EndSubItem(subItemToken3, writer);
             }
         }
-        ProtoWriter.AppendExtensionData(piList, reader);
+        ProtoWriter.AppendExtensionData(obj, writer);
     }
     
     /// <summary>
     /// Reads a FindZenmetorIdsResponse. Fields 1 and 2 merge into existing sub-messages. Field 3
     /// appends to socialIdZenmetorIds.
     /// </summary>
-    static AppProtos.FindZenmetorIdsResponse ReadFindZenmetorIdsResponse(AppProtos.FindZenmetorIdsResponse piList, ProtoReader reader) {
+    static AppProtos.FindZenmetorIdsResponse ReadFindZenmetorIdsResponse(AppProtos.FindZenmetorIdsResponse obj, ProtoReader reader) {
         int num;
         while ((num = reader.ReadFieldHeader()) > 0) {
             SubItemToken subItemToken;
             if (num == 1) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsResponse findZenmetorIdsResponse2;
-                    piList = (findZenmetorIdsResponse2 = new global::AppProtos.FindZenmetorIdsResponse());
+                    obj = (findZenmetorIdsResponse2 = new global::AppProtos.FindZenmetorIdsResponse());
                     ProtoReader.NoteObject(findZenmetorIdsResponse2, reader);
                 }
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsResponse findZenmetorIdsResponse3;
-                    piList = (findZenmetorIdsResponse3 = new global::AppProtos.FindZenmetorIdsResponse());
+                    obj = (findZenmetorIdsResponse3 = new global::AppProtos.FindZenmetorIdsResponse());
                     ProtoReader.NoteObject(findZenmetorIdsResponse3, reader);
                 }
-                global::AppProtos.Error error = piList.error;
+                global::AppProtos.Error error = obj.error;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.Error piList3 = ReadError(error, reader);
+                AppProtos.Error errorRead = ReadError(error, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.Error error2 = piList3;
+                global::AppProtos.Error error2 = errorRead;
                 if (error2 != null) {
-                    piList.error = error2;
+                    obj.error = error2;
                 }
             }
             else if (num == 3) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsResponse findZenmetorIdsResponse4;
-                    piList = (findZenmetorIdsResponse4 = new global::AppProtos.FindZenmetorIdsResponse());
+                    obj = (findZenmetorIdsResponse4 = new global::AppProtos.FindZenmetorIdsResponse());
                     ProtoReader.NoteObject(findZenmetorIdsResponse4, reader);
                 }
                 // Appends to any list already present, so results from merged payloads are
                 // concatenated, not replaced.
-                List<global::AppProtos.SocialIdZenmetorId> list = piList.socialIdZenmetorIds ?? new List<global::AppProtos.SocialIdZenmetorId>();
+                List<global::AppProtos.SocialIdZenmetorId> list = obj.socialIdZenmetorIds ?? new List<global::AppProtos.SocialIdZenmetorId>();
                 int fieldNumber = reader.FieldNumber;
                 do {
                     List<global::AppProtos.SocialIdZenmetorId> list2 = list;
@@ -571,100 +571,100 @@ public sealed partial class MySerializer : TypeModel
                 while (reader.TryReadFieldHeader(fieldNumber));
             }
             else {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindZenmetorIdsResponse findZenmetorIdsResponse5;
-                    piList = (findZenmetorIdsResponse5 = new global::AppProtos.FindZenmetorIdsResponse());
+                    obj = (findZenmetorIdsResponse5 = new global::AppProtos.FindZenmetorIdsResponse());
                     ProtoReader.NoteObject(findZenmetorIdsResponse5, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindZenmetorIdsResponse findZenmetorIdsResponse6;
-            piList = (findZenmetorIdsResponse6 = new global::AppProtos.FindZenmetorIdsResponse());
+            obj = (findZenmetorIdsResponse6 = new global::AppProtos.FindZenmetorIdsResponse());
             ProtoReader.NoteObject(findZenmetorIdsResponse6, reader);
         }
-        return piList;
+        return obj;
     }
     
     /// <summary>
     /// Writes field 1 payloadSecurity, field 2 zenmetorId, then one field-3 string per realRapId,
     /// then any kept unknown fields.
     /// </summary>
-    static void WriteFindRealRapRequest(AppProtos.FindRealRapRequest piList, ProtoWriter reader) {
-        if (piList.GetType() != typeof(global::AppProtos.FindRealRapRequest)) {
-            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindRealRapRequest), piList.GetType());
+    static void WriteFindRealRapRequest(AppProtos.FindRealRapRequest obj, ProtoWriter writer) {
+        if (obj.GetType() != typeof(global::AppProtos.FindRealRapRequest)) {
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindRealRapRequest), obj.GetType());
         }
-        global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+        global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
         if (payloadSecurity != null) {
-            ProtoWriter.WriteFieldHeader(1, WireType.String, reader);
-            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, reader);
-            WritePayloadSecurity(payloadSecurity, reader);
-            ProtoWriter.EndSubItem(subItemToken, reader);
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, writer);
+            WritePayloadSecurity(payloadSecurity, writer);
+            ProtoWriter.EndSubItem(subItemToken, writer);
         }
-        global::System.String zenmetorId = piList.zenmetorId;
+        global::System.String zenmetorId = obj.zenmetorId;
         // Both null and "" are omitted. A reader then sees no field 2 and leaves zenmetorId as it
         // was, so an empty id does not round-trip as an explicit value.
         if (zenmetorId != null && !(zenmetorId == "")) {
-            ProtoWriter.WriteFieldHeader(2, WireType.String, reader);
-            ProtoWriter.WriteString(zenmetorId, reader);
+            ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+            ProtoWriter.WriteString(zenmetorId, writer);
         }
-        List<string> realRapIds = piList.realRapIds;
+        List<string> realRapIds = obj.realRapIds;
         if (realRapIds != null) {
             // Every list entry is written, including empty strings, so an empty entry reads back
             // as an empty string in the same position.
             List<string>.Enumerator enumerator = realRapIds.GetEnumerator();
             while (enumerator.MoveNext()) {
                 string text = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.String, reader);
-                ProtoWriter.WriteString(text, reader);
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                ProtoWriter.WriteString(text, writer);
             }
         }
-        ProtoWriter.AppendExtensionData(piList, reader);
+        ProtoWriter.AppendExtensionData(obj, writer);
     }
     
     /// <summary>
     /// Reads a FindRealRapRequest. Field 1 merges payloadSecurity, field 2 overwrites zenmetorId,
     /// and field 3 appends to realRapIds.
     /// </summary>
-    static AppProtos.FindRealRapRequest ReadFindRealRapRequest(AppProtos.FindRealRapRequest piList, ProtoReader reader) {
+    static AppProtos.FindRealRapRequest ReadFindRealRapRequest(AppProtos.FindRealRapRequest obj, ProtoReader reader) {
         int num;
         while ((num = reader.ReadFieldHeader()) > 0) {
             if (num == 1) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapRequest findRealRapRequest2;
-                    piList = (findRealRapRequest2 = new global::AppProtos.FindRealRapRequest());
+                    obj = (findRealRapRequest2 = new global::AppProtos.FindRealRapRequest());
                     ProtoReader.NoteObject(findRealRapRequest2, reader);
                 }
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 SubItemToken subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapRequest findRealRapRequest3;
-                    piList = (findRealRapRequest3 = new global::AppProtos.FindRealRapRequest());
+                    obj = (findRealRapRequest3 = new global::AppProtos.FindRealRapRequest());
                     ProtoReader.NoteObject(findRealRapRequest3, reader);
                 }
-                global::System.String piList3 = reader.ReadString();
-                if (piList3 != null) {
-                    piList.zenmetorId = piList3;
+                global::System.String zenmetorId = reader.ReadString();
+                if (zenmetorId != null) {
+                    obj.zenmetorId = zenmetorId;
                 }
             }
             else if (num == 3) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapRequest findRealRapRequest4;
-                    piList = (findRealRapRequest4 = new global::AppProtos.FindRealRapRequest());
+                    obj = (findRealRapRequest4 = new global::AppProtos.FindRealRapRequest());
                     ProtoReader.NoteObject(findRealRapRequest4, reader);
                 }
                 // Strings are appended to the existing list, keeping their wire order. Consecutive
                 // field-3 records are taken in one loop.
-                List<global::System.String> list = piList.realRapIds ?? new List<global::System.String>();
+                List<global::System.String> list = obj.realRapIds ?? new List<global::System.String>();
                 int fieldNumber = reader.FieldNumber;
                 do {
                     list.Add(reader.ReadString());
@@ -672,106 +672,106 @@ public sealed partial class MySerializer : TypeModel
                 while (reader.TryReadFieldHeader(fieldNumber));
             }
             else {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapRequest findRealRapRequest5;
-                    piList = (findRealRapRequest5 = new global::AppProtos.FindRealRapRequest());
+                    obj = (findRealRapRequest5 = new global::AppProtos.FindRealRapRequest());
                     ProtoReader.NoteObject(findRealRapRequest5, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
         // An empty payload returns a new instance rather than null.
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindRealRapRequest findRealRapRequest6;
-            piList = (findRealRapRequest6 = new global::AppProtos.FindRealRapRequest());
+            obj = (findRealRapRequest6 = new global::AppProtos.FindRealRapRequest());
             ProtoReader.NoteObject(findRealRapRequest6, reader);
         }
-        return piList;
+        return obj;
     }
     
     /// <summary>
     /// Writes field 1 payloadSecurity, field 2 error, then one field-3 record per RealRap, then any
     /// kept unknown fields.
     /// </summary>
-    static void WriteFindRealRapResponse(AppProtos.FindRealRapResponse piList, ProtoWriter reader) {
-        if (piList.GetType() != typeof(global::AppProtos.FindRealRapResponse)) {
-            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindRealRapResponse), piList.GetType());
+    static void WriteFindRealRapResponse(AppProtos.FindRealRapResponse obj, ProtoWriter writer) {
+        if (obj.GetType() != typeof(global::AppProtos.FindRealRapResponse)) {
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::AppProtos.FindRealRapResponse), obj.GetType());
         }
-        global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+        global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
         if (payloadSecurity != null) {
-            ProtoWriter.WriteFieldHeader(1, WireType.String, reader);
-            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, reader);
-            WritePayloadSecurity(payloadSecurity, reader);
-            ProtoWriter.EndSubItem(subItemToken, reader);
+            ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+            SubItemToken subItemToken = ProtoWriter.StartSubItem(payloadSecurity, writer);
+            WritePayloadSecurity(payloadSecurity, writer);
+            ProtoWriter.EndSubItem(subItemToken, writer);
         }
-        global::AppProtos.Error error = piList.error;
+        global::AppProtos.Error error = obj.error;
         if (error != null) {
-            ProtoWriter.WriteFieldHeader(2, WireType.String, reader);
-            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, reader);
-            WriteError(error, reader);
-            ProtoWriter.EndSubItem(subItemToken2, reader);
+            ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+            SubItemToken subItemToken2 = ProtoWriter.StartSubItem(error, writer);
+            WriteError(error, writer);
+            ProtoWriter.EndSubItem(subItemToken2, writer);
         }
-        List<global::AppProtos.RealRap> realRaps = piList.realRaps;
+        List<global::AppProtos.RealRap> realRaps = obj.realRaps;
         if (realRaps != null) {
             List<global::AppProtos.RealRap>.Enumerator enumerator = realRaps.GetEnumerator();
             while (enumerator.MoveNext()) {
                 global::AppProtos.RealRap realRap = enumerator.Current;
-                ProtoWriter.WriteFieldHeader(3, WireType.String, reader);
-                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(realRap, reader);
-                WriteRealRap(realRap, reader);
-                ProtoWriter.EndSubItem(subItemToken3, reader);
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                SubItemToken subItemToken3 = ProtoWriter.StartSubItem(realRap, writer);
+                WriteRealRap(realRap, writer);
+                ProtoWriter.EndSubItem(subItemToken3, writer);
             }
         }
-        ProtoWriter.AppendExtensionData(piList, reader);
+        ProtoWriter.AppendExtensionData(obj, writer);
     }
     
     /// <summary>
     /// Reads a FindRealRapResponse. Fields 1 and 2 merge into existing sub-messages. Field 3
     /// appends new RealRap instances to realRaps.
     /// </summary>
-    static AppProtos.FindRealRapResponse ReadFindRealRapResponse(AppProtos.FindRealRapResponse piList, ProtoReader reader) {
+    static AppProtos.FindRealRapResponse ReadFindRealRapResponse(AppProtos.FindRealRapResponse obj, ProtoReader reader) {
         int num;
         while ((num = reader.ReadFieldHeader()) > 0) {
             SubItemToken subItemToken;
             if (num == 1) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapResponse findRealRapResponse2;
-                    piList = (findRealRapResponse2 = new global::AppProtos.FindRealRapResponse());
+                    obj = (findRealRapResponse2 = new global::AppProtos.FindRealRapResponse());
                     ProtoReader.NoteObject(findRealRapResponse2, reader);
                 }
-                global::AppProtos.PayloadSecurity payloadSecurity = piList.payloadSecurity;
+                global::AppProtos.PayloadSecurity payloadSecurity = obj.payloadSecurity;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.PayloadSecurity piList2 = ReadPayloadSecurity(payloadSecurity, reader);
+                AppProtos.PayloadSecurity securityRead = ReadPayloadSecurity(payloadSecurity, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.PayloadSecurity payloadSecurity2 = piList2;
+                global::AppProtos.PayloadSecurity payloadSecurity2 = securityRead;
                 if (payloadSecurity2 != null) {
-                    piList.payloadSecurity = payloadSecurity2;
+                    obj.payloadSecurity = payloadSecurity2;
                 }
             }
             else if (num == 2) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapResponse findRealRapResponse3;
-                    piList = (findRealRapResponse3 = new global::AppProtos.FindRealRapResponse());
+                    obj = (findRealRapResponse3 = new global::AppProtos.FindRealRapResponse());
                     ProtoReader.NoteObject(findRealRapResponse3, reader);
                 }
-                global::AppProtos.Error error = piList.error;
+                global::AppProtos.Error error = obj.error;
                 subItemToken = ProtoReader.StartSubItem(reader);
-                AppProtos.Error piList3 = ReadError(error, reader);
+                AppProtos.Error errorRead = ReadError(error, reader);
                 ProtoReader.EndSubItem(subItemToken, reader);
-                global::AppProtos.Error error2 = piList3;
+                global::AppProtos.Error error2 = errorRead;
                 if (error2 != null) {
-                    piList.error = error2;
+                    obj.error = error2;
                 }
             }
             else if (num == 3) {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapResponse findRealRapResponse4;
-                    piList = (findRealRapResponse4 = new global::AppProtos.FindRealRapResponse());
+                    obj = (findRealRapResponse4 = new global::AppProtos.FindRealRapResponse());
                     ProtoReader.NoteObject(findRealRapResponse4, reader);
                 }
-                // Existing entries are kept, so reading into a populated piList adds to realRaps
+                // Existing entries are kept, so reading into a populated obj adds to realRaps
                 // rather than replacing it.
-                List<global::AppProtos.RealRap> list = piList.realRaps ?? new List<global::AppProtos.RealRap>();
+                List<global::AppProtos.RealRap> list = obj.realRaps ?? new List<global::AppProtos.RealRap>();
                 int fieldNumber = reader.FieldNumber;
                 do {
                     List<global::AppProtos.RealRap> list2 = list;
@@ -783,20 +783,20 @@ public sealed partial class MySerializer : TypeModel
                 while (reader.TryReadFieldHeader(fieldNumber));
             }
             else {
-                if (piList == null) {
+                if (obj == null) {
                     global::AppProtos.FindRealRapResponse findRealRapResponse5;
-                    piList = (findRealRapResponse5 = new global::AppProtos.FindRealRapResponse());
+                    obj = (findRealRapResponse5 = new global::AppProtos.FindRealRapResponse());
                     ProtoReader.NoteObject(findRealRapResponse5, reader);
                 }
-                reader.AppendExtensionData(piList);
+                reader.AppendExtensionData(obj);
             }
         }
         // A message with no fields still yields a non-null instance.
-        if (piList == null) {
+        if (obj == null) {
             global::AppProtos.FindRealRapResponse findRealRapResponse6;
-            piList = (findRealRapResponse6 = new global::AppProtos.FindRealRapResponse());
+            obj = (findRealRapResponse6 = new global::AppProtos.FindRealRapResponse());
             ProtoReader.NoteObject(findRealRapResponse6, reader);
         }
-        return piList;
+        return obj;
     }
 }
