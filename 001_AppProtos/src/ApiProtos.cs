@@ -477,7 +477,7 @@ namespace AppProtos
         /// </summary>
         private int _numberOfAlbums = (int)5;
         [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"numberOfAlbums", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)5)]
+        [global::System.ComponentModel.DefaultValue(5)]
         public int numberOfAlbums
         {
             get { return _numberOfAlbums; }

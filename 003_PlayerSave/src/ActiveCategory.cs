@@ -39,19 +39,19 @@ namespace PlayerSave
         /// A value equal to DefaultValue is not written, so 0 costs no bytes and a missing field
         /// reads back as 0.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(1, IsRequired = false, Name=@"maxActiveTasks", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(1, IsRequired = false, Name=@"maxActiveTasks", DataFormat = DataFormat.TwosComplement)]
         public int maxActiveTasks
         {
             get { return _maxActiveTasks; }
             set { _maxActiveTasks = value; }
         }
-        [DefaultValue((int) 0), ProtoMember(2, IsRequired = false, Name=@"activeCategoryId", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(2, IsRequired = false, Name=@"activeCategoryId", DataFormat = DataFormat.TwosComplement)]
         public int activeCategoryId
         {
             get { return _activeCategoryId; }
             set { _activeCategoryId = value; }
         }
-        [DefaultValue((int) 0), ProtoMember(3, IsRequired = false, Name=@"activeProjectId", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(3, IsRequired = false, Name=@"activeProjectId", DataFormat = DataFormat.TwosComplement)]
         public int activeProjectId
         {
             get { return _activeProjectId; }
@@ -61,7 +61,7 @@ namespace PlayerSave
         /// TwosComplement is a plain varint: a negative value takes 10 bytes, while zigzag would
         /// change the wire format of existing saves.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(4, IsRequired = false, Name=@"activeCategoryType", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(4, IsRequired = false, Name=@"activeCategoryType", DataFormat = DataFormat.TwosComplement)]
         public int activeCategoryType
         {
             get { return _activeCategoryType; }

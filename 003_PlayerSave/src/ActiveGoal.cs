@@ -26,7 +26,7 @@ namespace PlayerSave
             get { return _evergreenGoal; }
             set { _evergreenGoal = value; }
         }
-        [DefaultValue((int) 0), ProtoMember(2, IsRequired = false, Name=@"currentStatus", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(2, IsRequired = false, Name=@"currentStatus", DataFormat = DataFormat.TwosComplement)]
         public int currentStatus
         {
             get { return _currentStatus; }
@@ -35,7 +35,7 @@ namespace PlayerSave
         /// <summary>
         /// A varint with 0 as default, so a goal with no progress writes no bytes here.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(3, IsRequired = false, Name=@"progressCount", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(3, IsRequired = false, Name=@"progressCount", DataFormat = DataFormat.TwosComplement)]
         public int progressCount
         {
             get { return _progressCount; }

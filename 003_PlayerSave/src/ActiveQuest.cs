@@ -39,7 +39,7 @@ namespace PlayerSave
         /// A hash used as an id; two quests with equal hashes cannot be told apart by this field
         /// alone.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(2, IsRequired = false, Name=@"idHash", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(2, IsRequired = false, Name=@"idHash", DataFormat = DataFormat.TwosComplement)]
         public int idHash
         {
             get { return _idHash; }

@@ -85,7 +85,7 @@ namespace PlayerSave
         /// Sort order among the page's items; it is stored as a varint, so negative values take 10
         /// bytes.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(9, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(9, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
         public int orderInLayer
         {
             get { return _orderInLayer; }

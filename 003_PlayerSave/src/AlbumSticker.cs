@@ -42,7 +42,7 @@ namespace PlayerSave
         /// Shares a layer order with texts and characters on the same page, so values should be
         /// compared across all three lists.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(3, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(3, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
         public int orderInLayer
         {
             get { return _orderInLayer; }

@@ -56,7 +56,7 @@ namespace PlayerSave
         /// <summary>
         /// A varint; the same layer order is shared with stickers and characters on the page.
         /// </summary>
-        [DefaultValue((int) 0), ProtoMember(3, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(0), ProtoMember(3, IsRequired = false, Name=@"orderInLayer", DataFormat = DataFormat.TwosComplement)]
         public int orderInLayer
         {
             get { return _orderInLayer; }
