@@ -59,7 +59,7 @@ namespace PlayerSaveSerializers {
 		/// derived instance throws rather than being written with just the base fields.
 		/// </summary>
 		private static void WriteCustomization(global::PlayerSave.Customization obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.Customization)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.Customization), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.Customization)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.Customization), obj.GetType());
 			int num = obj.customizationIndex;
 			// Zero is not written, and a reader leaves an absent field at its constructor value.
 			// Negative values follow the protobuf int32 rule and take 10 bytes as varints.
@@ -171,7 +171,7 @@ namespace PlayerSaveSerializers {
 		
 		private static void WriteFurnitureInventoryData(global::PlayerSave.FurnitureInventoryData obj, global::ProtoBuf.ProtoWriter dest) {
 			// obj must not be null, and must be exactly FurnitureInventoryData.
-			if(((object)obj).GetType() != typeof(global::PlayerSave.FurnitureInventoryData)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.FurnitureInventoryData), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.FurnitureInventoryData)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.FurnitureInventoryData), obj.GetType());
 			if(obj.storage != null) {
 				System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem> list = obj.storage;
 				// Each stored item becomes its own field 1 entry in list order. A null list writes
@@ -213,7 +213,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteGameManagerSave(global::PlayerSave.GameManagerSave obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.GameManagerSave)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GameManagerSave), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.GameManagerSave)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GameManagerSave), obj.GetType());
 			string str = obj.lastLocation;
 			// Like the other location strings below, null and "" are both skipped on write.
 			if(str != null && str != "") {
@@ -305,7 +305,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteGiftToSend(global::PlayerSave.GiftToSend obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.GiftToSend)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GiftToSend), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.GiftToSend)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.GiftToSend), obj.GetType());
 			// An empty target id is not written at all.
 			string str = obj.targetZenmetorId;
 			if(str != null && str != "") {
@@ -367,7 +367,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteHudCanvasGroupState(global::PlayerSave.HudCanvasGroupState obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.HudCanvasGroupState)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.HudCanvasGroupState), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.HudCanvasGroupState)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.HudCanvasGroupState), obj.GetType());
 			// Only true is written. If the constructor sets this to true, a saved false reads back
 			// as true.
 			bool b = obj.IsEnabled;
@@ -408,7 +408,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteIntCustomizationPair(global::PlayerSave.IntCustomizationPair obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.IntCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntCustomizationPair), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.IntCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntCustomizationPair), obj.GetType());
 			int num = obj.key;
 			if(num != 0) {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
@@ -459,7 +459,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteIntIntPair(global::PlayerSave.IntIntPair obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.IntIntPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntIntPair), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.IntIntPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntIntPair), obj.GetType());
 			int num = obj.key;
 			// A pair whose key and value are both 0 is written as an empty message and reads back
 			// with constructor defaults.
@@ -500,7 +500,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteIntListCustomizationPair(global::PlayerSave.IntListCustomizationPair obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.IntListCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntListCustomizationPair), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.IntListCustomizationPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntListCustomizationPair), obj.GetType());
 			int num = obj.key;
 			if(num != 0) {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
@@ -557,7 +557,7 @@ namespace PlayerSaveSerializers {
 		}
 		
 		private static void WriteIntLongPair(global::PlayerSave.IntLongPair obj, global::ProtoBuf.ProtoWriter dest) {
-			if(((object)obj).GetType() != typeof(global::PlayerSave.IntLongPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntLongPair), ((object)obj).GetType());
+			if(obj.GetType() != typeof(global::PlayerSave.IntLongPair)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.IntLongPair), obj.GetType());
 			int num = obj.key;
 			if(num != 0) {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);

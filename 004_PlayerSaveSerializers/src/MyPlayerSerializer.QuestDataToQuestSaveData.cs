@@ -12,9 +12,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     {
         // Only the exact type is accepted. A subclass's extra members would not be written by this
         // method, so it is rejected with an exception instead of being saved as a plain QuestData.
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestData))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestData))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestData), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestData), obj.GetType());
         }
 
         {
@@ -387,9 +387,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     /// </summary>
     private static void WriteQuestEventData(global::PlayerSave.QuestEventData obj, global::ProtoBuf.ProtoWriter writer)
     {
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestEventData))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestEventData))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestEventData), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestEventData), obj.GetType());
         }
 
         {
@@ -507,9 +507,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     /// </summary>
     private static void WriteQuestGoalData(global::PlayerSave.QuestGoalData obj, global::ProtoBuf.ProtoWriter writer)
     {
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestGoalData))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestGoalData))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestGoalData), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestGoalData), obj.GetType());
         }
 
         {
@@ -833,9 +833,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     /// </summary>
     private static void WriteQuestOutcome(global::PlayerSave.QuestOutcome obj, global::ProtoBuf.ProtoWriter writer)
     {
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestOutcome))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestOutcome))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestOutcome), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestOutcome), obj.GetType());
         }
 
         {
@@ -1035,9 +1035,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     /// </summary>
     private static void WriteQuestRewardData(global::PlayerSave.QuestRewardData obj, global::ProtoBuf.ProtoWriter writer)
     {
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestRewardData))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestRewardData))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestRewardData), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestRewardData), obj.GetType());
         }
 
         {
@@ -1130,9 +1130,9 @@ public sealed partial class MyPlayerSerializer : TypeModel
     /// </summary>
     private static void WriteQuestSaveData(global::PlayerSave.QuestSaveData obj, global::ProtoBuf.ProtoWriter writer)
     {
-        if ((object)((object)obj).GetType() != (object)typeof(global::PlayerSave.QuestSaveData))
+        if ((object)obj.GetType() != (object)typeof(global::PlayerSave.QuestSaveData))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestSaveData), ((object)obj).GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PlayerSave.QuestSaveData), obj.GetType());
         }
 
         {

@@ -26,7 +26,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		int varvariableValue = instance.variableValue;
 		// Zero is not written, and on reading an absent field leaves whatever the constructor set,
 		// so zero only round-trips if that initial value is also zero.
-		if(varvariableValue != (int)0)
+		if(varvariableValue != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			// A negative value goes out as a sign-extended varint and takes ten bytes, per the
@@ -117,7 +117,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			ProtoBuf.ProtoWriter.WriteString(varmixtapeMode, dest);
 		}
 		bool varallLyricsRandom = instance.allLyricsRandom;
-		if(varallLyricsRandom != (bool)false)
+		if(varallLyricsRandom != false)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(varallLyricsRandom, dest);
@@ -249,13 +249,13 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 			ProtoBuf.ProtoWriter.WriteString(varlastKnownVersion, dest);
 		}
 		bool vardidRateMe = instance.didRateMe;
-		if(vardidRateMe != (bool)false)
+		if(vardidRateMe != false)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(vardidRateMe, dest);
 		}
 		bool vardoRateMe = instance.doRateMe;
-		if(vardoRateMe != (bool)false)
+		if(vardoRateMe != false)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(vardoRateMe, dest);
@@ -320,7 +320,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 	{
 		if(instance.GetType() != typeof(PlayerSave.RecentNonPromoCSV)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(PlayerSave.RecentNonPromoCSV), instance.GetType());
 		int varcsvHash = instance.csvHash;
-		if(varcsvHash != (int)0)
+		if(varcsvHash != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(varcsvHash, dest);
@@ -478,7 +478,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		if(instance.GetType() != typeof(PlayerSave.SaveSection)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(PlayerSave.SaveSection), instance.GetType());
 		int vartypeId = instance.typeId;
 		// A zero typeId is not written and reads back as the constructor's value.
-		if(vartypeId != (int)0)
+		if(vartypeId != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(vartypeId, dest);
@@ -551,7 +551,7 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 				}
 		}
 		int varpriority = instance.priority;
-		if(varpriority != (int)0)
+		if(varpriority != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(varpriority, dest);
@@ -755,25 +755,25 @@ public sealed partial class MyPlayerSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		// A rank of 0 is not written and cannot be told apart from a missing field when read back.
 		int varfinalBracketRank = instance.finalBracketRank;
-		if(varfinalBracketRank != (int)0)
+		if(varfinalBracketRank != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(varfinalBracketRank, dest);
 		}
 		int varfinalGlobalRank = instance.finalGlobalRank;
-		if(varfinalGlobalRank != (int)0)
+		if(varfinalGlobalRank != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(varfinalGlobalRank, dest);
 		}
 		bool varacknowledged = instance.acknowledged;
-		if(varacknowledged != (bool)false)
+		if(varacknowledged != false)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(varacknowledged, dest);
 		}
 		int varbracketSongCount = instance.bracketSongCount;
-		if(varbracketSongCount != (int)0)
+		if(varbracketSongCount != 0)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(varbracketSongCount, dest);

@@ -673,7 +673,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
 	{
 		// The check is against the exact runtime type. A subclass of WordDefPlayerInfo throws here
 		// instead of being written without its extra members.
-		Type type = ((object)instance).GetType();
+		Type type = instance.GetType();
 		if (type != typeof(PlayerSave.WordDefPlayerInfo))
 		{
 			TypeModel.ThrowUnexpectedSubtype(typeof(PlayerSave.WordDefPlayerInfo), type);

@@ -152,7 +152,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
         }
         string var;
         {
-            var = (string) obj.songName;
+            var = obj.songName;
             if (var != null)
             {
                 // Null and empty strings are both left out. On reading back, the member keeps
@@ -166,7 +166,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             }
         }
         {
-            var = (string) obj.songDescription1;
+            var = obj.songDescription1;
             if (var != null)
             {
                 if (var != "")
@@ -177,7 +177,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             }
         }
         {
-            var = (string) obj.songDescription2;
+            var = obj.songDescription2;
             if (var != null)
             {
                 if (var != "")
@@ -224,7 +224,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             }
         }
         {
-            var = (string) obj.albumID;
+            var = obj.albumID;
             if (var != null)
             {
                 if (var != "")
@@ -240,7 +240,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteInt32(obj.bracketWeight, writer);
         }
         {
-            var = (string) obj.bracketKey;
+            var = obj.bracketKey;
             if (var != null)
             {
                 if (var != "")
@@ -258,7 +258,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteInt64(obj.serverSideVoterSales, writer);
         }
         {
-            var = (string) obj.globalKey;
+            var = obj.globalKey;
             if (var != null)
             {
                 if (var != "")
@@ -550,7 +550,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
         }
         string var;
         {
-            var = (string) obj.albumID;
+            var = obj.albumID;
             if (var != null)
             {
                 if (var != "")
@@ -966,7 +966,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
         }
         string var;
         {
-            var = (string) obj.key;
+            var = obj.key;
             if (var != null)
             {
                 // An empty key is omitted just like a null one, so on reading back it cannot be
@@ -979,7 +979,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
             }
         }
         {
-            var = (string) obj.value;
+            var = obj.value;
             if (var != null)
             {
                 if (var != "")

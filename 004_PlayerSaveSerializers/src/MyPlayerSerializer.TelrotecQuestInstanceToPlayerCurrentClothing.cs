@@ -89,10 +89,8 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             obj = telrotecQuestInstance;
                         }
                         // Any field number not handled below, including ones added later, is
-                        // copied raw into obj's extension data instead of being skipped. The cast
-                        // needs the type to implement IExtensible; otherwise the first unknown
-                        // field throws InvalidCastException.
-                        reader.AppendExtensionData((IExtensible)obj);
+                        // copied raw into obj's extension data instead of being skipped.
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -223,7 +221,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(telrotecQuestObjectiveInstance, reader);
                             obj = telrotecQuestObjectiveInstance;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -320,7 +318,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(telrotecQuestSaveData, reader);
                             obj = telrotecQuestSaveData;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -442,7 +440,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nonPromoProcedural, reader);
                             obj = nonPromoProcedural;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -593,7 +591,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCCustomizationsList, reader);
                             obj = nPCCustomizationsList;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -727,7 +725,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCDefinition, reader);
                             obj = nPCDefinition;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -901,7 +899,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCDefinitionList, reader);
                             obj = nPCDefinitionList;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -990,7 +988,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCDetails, reader);
                             obj = nPCDetails;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1087,7 +1085,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCDetailsList, reader);
                             obj = nPCDetailsList;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1169,7 +1167,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(nPCOwnedCustomizationsList, reader);
                             obj = nPCOwnedCustomizationsList;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1269,7 +1267,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(oneTimeSale, reader);
                             obj = oneTimeSale;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1396,7 +1394,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(oneTimeSales, reader);
                             obj = oneTimeSales;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1559,7 +1557,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(playerClothingData, reader);
                             obj = playerClothingData;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
@@ -1768,7 +1766,7 @@ public sealed partial class MyPlayerSerializer : TypeModel
                             ProtoReader.NoteObject(playerCurrentClothing, reader);
                             obj = playerCurrentClothing;
                         }
-                        reader.AppendExtensionData((IExtensible)obj);
+                        reader.AppendExtensionData(obj);
                         break;
                     }
                 case 1:
