@@ -475,7 +475,7 @@ namespace AppProtos
         /// reader falls back to 5. Both ends must keep the same default, or an explicit 5 would be
         /// read as something else.
         /// </summary>
-        private int _numberOfAlbums = (int)5;
+        private int _numberOfAlbums = 5;
         [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"numberOfAlbums", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue(5)]
         public int numberOfAlbums

@@ -169,7 +169,7 @@ public sealed partial class MySerializer : TypeModel
                     // Read as a plain Int32 and checked against the declared members one by one,
                     // so casting an arbitrary integer can never produce an undeclared enum value.
                     int rawDeviceType = reader.ReadInt32();
-                    switch ((int)rawDeviceType)
+                    switch (rawDeviceType)
                     {
                         case (int)DeviceType.DefaultDeviceType:
                         {
@@ -376,7 +376,7 @@ public sealed partial class MySerializer : TypeModel
                     // Only the declared ReportType members are accepted; any other integer throws
                     // here.
                     int rawReportType = reader.ReadInt32();
-                    switch ((int)rawReportType)
+                    switch (rawReportType)
                     {
                         case (int)ReportRequest.ReportType.DefaultReportType:
                         {
@@ -450,7 +450,7 @@ public sealed partial class MySerializer : TypeModel
     {
         ReportRequest.ReportType reportType = default(ReportRequest.ReportType);
         int rawReportType = reader.ReadInt32();
-        switch ((int)rawReportType)
+        switch (rawReportType)
         {
             case (int)ReportRequest.ReportType.DefaultReportType:
             {
