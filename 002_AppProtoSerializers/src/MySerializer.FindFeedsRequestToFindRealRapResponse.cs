@@ -102,8 +102,7 @@ public sealed partial class MySerializer : TypeModel
                 else {
                     requestFeedType = FindFeedsRequest.RequestFeedType.FIND_FEEDS_BY_UPPER_TIME;
                 }
-                FindFeedsRequest.RequestFeedType requestFeedType2 = requestFeedType;
-                obj.requestFeedType = requestFeedType2;
+                obj.requestFeedType = requestFeedType;
             }
             else if (num == 6) {
                 if (obj == null) {
@@ -133,8 +132,7 @@ public sealed partial class MySerializer : TypeModel
                 else {
                     reader.ThrowEnumException(typeof(FindFeedsRequest.HotBeatsFilterType), wireValue);
                 }
-                FindFeedsRequest.HotBeatsFilterType hotBeatsFilterType2 = hotBeatsFilterType;
-                obj.hotBeatsFilterType = hotBeatsFilterType2;
+                obj.hotBeatsFilterType = hotBeatsFilterType;
             }
             else if (num == 7) {
                 if (obj == null) {
@@ -221,8 +219,7 @@ public sealed partial class MySerializer : TypeModel
         else {
             reader.ThrowEnumException(typeof(FindFeedsRequest.HotBeatsFilterType), num);
         }
-        FindFeedsRequest.HotBeatsFilterType hotBeatsFilterType2 = hotBeatsFilterType;
-        return hotBeatsFilterType2;
+        return hotBeatsFilterType;
     }
     
     /// <summary>
@@ -258,8 +255,7 @@ public sealed partial class MySerializer : TypeModel
         else {
             reader.ThrowEnumException(typeof(FindFeedsRequest.RequestFeedType), num);
         }
-        FindFeedsRequest.RequestFeedType requestFeedType2 = requestFeedType;
-        return requestFeedType2;
+        return requestFeedType;
     }
     
     /// <summary>

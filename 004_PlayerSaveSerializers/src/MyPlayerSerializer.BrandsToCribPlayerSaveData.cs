@@ -105,8 +105,7 @@ private static Brands ReadBrands(Brands value, ProtoReader reader)
         created = new Brands();
         ProtoReader.NoteObject(created, reader);
     }
-    Brands result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes one brand record: id as field 1, and the two showing times as int64 varints in fields 2
@@ -182,8 +181,7 @@ private static BrandsData ReadBrandsData(BrandsData value, ProtoReader reader)
             }
             value = target;
             long read = reader.ReadInt64();
-            long item = read;
-            value.firstShowing = item;
+            value.firstShowing = read;
             continue;
         }
         else if(field == 3)
@@ -196,8 +194,7 @@ private static BrandsData ReadBrandsData(BrandsData value, ProtoReader reader)
             }
             value = target;
             long read = reader.ReadInt64();
-            long item = read;
-            value.lastShowing = item;
+            value.lastShowing = read;
             continue;
         }
         BrandsData extensionTarget = value;
@@ -215,8 +212,7 @@ private static BrandsData ReadBrandsData(BrandsData value, ProtoReader reader)
         created = new BrandsData();
         ProtoReader.NoteObject(created, reader);
     }
-    BrandsData result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes a finished project. Strings and numbers at their default are omitted, and guests are
@@ -380,8 +376,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.projectUniqueID = item;
+            value.projectUniqueID = read;
             continue;
         }
         else if(field == 5)
@@ -394,8 +389,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             float read = reader.ReadSingle();
-            float item = read;
-            value.projectRating = item;
+            value.projectRating = read;
             continue;
         }
         else if(field == 6)
@@ -408,8 +402,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.projectSongID = item;
+            value.projectSongID = read;
             continue;
         }
         else if(field == 7)
@@ -422,8 +415,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             float read = reader.ReadSingle();
-            float item = read;
-            value.projectSongWeight = item;
+            value.projectSongWeight = read;
             continue;
         }
         else if(field == 8)
@@ -436,8 +428,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             long read = reader.ReadInt64();
-            long item = read;
-            value.reviewTime = item;
+            value.reviewTime = read;
             continue;
         }
         else if(field == 9)
@@ -477,8 +468,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.usedConsumable = item;
+            value.usedConsumable = read;
             continue;
         }
         else if(field == 11)
@@ -491,8 +481,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
             }
             value = target;
             float read = reader.ReadSingle();
-            float item = read;
-            value.relationshipBonus = item;
+            value.relationshipBonus = read;
             continue;
         }
         CompletedProject extensionTarget = value;
@@ -510,8 +499,7 @@ private static CompletedProject ReadCompletedProject(CompletedProject value, Pro
         created = new CompletedProject();
         ProtoReader.NoteObject(created, reader);
     }
-    CompletedProject result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes one contact. Two bools and three ints, each left out when false or zero.
@@ -575,8 +563,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.npcIndex = item;
+            value.npcIndex = read;
             continue;
         }
         else if(field == 2)
@@ -589,8 +576,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
             }
             value = target;
             bool read = reader.ReadBoolean();
-            bool item = read;
-            value.isRomantic = item;
+            value.isRomantic = read;
             continue;
         }
         else if(field == 3)
@@ -603,8 +589,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.relationshipValue = item;
+            value.relationshipValue = read;
             continue;
         }
         else if(field == 4)
@@ -617,8 +602,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
             }
             value = target;
             bool read = reader.ReadBoolean();
-            bool item = read;
-            value.broken = item;
+            value.broken = read;
             continue;
         }
         else if(field == 5)
@@ -631,8 +615,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
             }
             value = target;
             uint read = reader.ReadUInt32();
-            uint item = read;
-            value.lastInvite = item;
+            value.lastInvite = read;
             continue;
         }
         ContactDefinition extensionTarget = value;
@@ -650,8 +633,7 @@ private static ContactDefinition ReadContactDefinition(ContactDefinition value, 
         created = new ContactDefinition();
         ProtoReader.NoteObject(created, reader);
     }
-    ContactDefinition result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes the contact lists. Current and deleted contacts share the ContactDefinition layout, and
@@ -730,8 +712,7 @@ private static ContactsLists ReadContactsLists(ContactsLists value, ProtoReader 
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.contactsListSize = item;
+            value.contactsListSize = read;
             continue;
         }
         else if(field == 2)
@@ -744,8 +725,7 @@ private static ContactsLists ReadContactsLists(ContactsLists value, ProtoReader 
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.contactCount = item;
+            value.contactCount = read;
             continue;
         }
         else if(field == 3)
@@ -812,8 +792,7 @@ private static ContactsLists ReadContactsLists(ContactsLists value, ProtoReader 
             }
             value = target;
             int read = reader.ReadInt32();
-            int item = read;
-            value.boughtContactSlots = item;
+            value.boughtContactSlots = read;
             continue;
         }
         ContactsLists extensionTarget = value;
@@ -831,8 +810,7 @@ private static ContactsLists ReadContactsLists(ContactsLists value, ProtoReader 
         created = new ContactsLists();
         ProtoReader.NoteObject(created, reader);
     }
-    ContactsLists result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes one placed furniture item: id, facing and position.
@@ -887,8 +865,7 @@ private static CribItemData ReadCribItemData(CribItemData value, ProtoReader rea
             }
             value = target;
             uint read = reader.ReadUInt32();
-            uint item = read;
-            value.itemId = item;
+            value.itemId = read;
             continue;
         }
         else if(field == 2)
@@ -901,8 +878,7 @@ private static CribItemData ReadCribItemData(CribItemData value, ProtoReader rea
             }
             value = target;
             uint read = reader.ReadUInt32();
-            uint item = read;
-            value.facing = item;
+            value.facing = read;
             continue;
         }
         else if(field == 3)
@@ -942,8 +918,7 @@ private static CribItemData ReadCribItemData(CribItemData value, ProtoReader rea
         created = new CribItemData();
         ProtoReader.NoteObject(created, reader);
     }
-    CribItemData result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes one home location: its id and the items placed in it, one field-2 record per item in list
@@ -994,8 +969,7 @@ private static CribLocationData ReadCribLocationData(CribLocationData value, Pro
             }
             value = target;
             uint read = reader.ReadUInt32();
-            uint item = read;
-            value.locationId = item;
+            value.locationId = read;
             continue;
         }
         else if(field == 2)
@@ -1040,8 +1014,7 @@ private static CribLocationData ReadCribLocationData(CribLocationData value, Pro
         created = new CribLocationData();
         ProtoReader.NoteObject(created, reader);
     }
-    CribLocationData result = created;
-    return result;
+    return created;
 }
 /// <summary>
 /// Writes the save data for all home locations, one field-1 record per location, followed by any
