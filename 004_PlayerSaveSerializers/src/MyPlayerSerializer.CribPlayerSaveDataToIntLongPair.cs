@@ -35,7 +35,7 @@ namespace PlayerSaveSerializers {
 					// Consecutive entries with this field number are drained in one go.
 					// TryReadFieldHeader consumes the next header only if it matches; otherwise
 					// the outer loop handles it.
-					int tmp11 = source.FieldNumber;
+					int fieldNumber = source.FieldNumber;
 					do {
 						global::System.Collections.Generic.List<global::PlayerSave.CribLocationData> subObj = list;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
@@ -46,7 +46,7 @@ namespace PlayerSaveSerializers {
 						// resumes after the element's length-prefixed bytes.
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						subObj.Add(subValue);
-					} while (source.TryReadFieldHeader(tmp11));
+					} while (source.TryReadFieldHeader(fieldNumber));
 				}
 			}
 			// Reached with obj still null only when the input had no fields at all.
@@ -74,22 +74,22 @@ namespace PlayerSaveSerializers {
 				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
 				ProtoWriter.WriteString(str, dest);
 			}
-			string str0 = obj.slotName;
-			if(str0 != null && str0 != "") {
+			string slotName = obj.slotName;
+			if(slotName != null && slotName != "") {
 				ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
-				ProtoWriter.WriteString(str0, dest);
+				ProtoWriter.WriteString(slotName, dest);
 			}
-			string str1 = obj.colorName;
-			if(str1 != null && str1 != "") {
+			string colorName = obj.colorName;
+			if(colorName != null && colorName != "") {
 				ProtoWriter.WriteFieldHeader(4, WireType.String, dest);
-				ProtoWriter.WriteString(str1, dest);
+				ProtoWriter.WriteString(colorName, dest);
 			}
-			uint num0 = obj.color;
+			uint color = obj.color;
 			// Zero is not written. Any other 32-bit value, including one with the top bit set,
 			// goes out as an unsigned varint.
-			if(num0 != 0U) {
+			if(color != 0U) {
 				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-				ProtoWriter.WriteUInt32(num0, dest);
+				ProtoWriter.WriteUInt32(color, dest);
 			}
 			if(obj.pivotOverrides != null) {
 				System.Collections.Generic.List<global::PlayerSave.Vector2> list = obj.pivotOverrides;
@@ -118,29 +118,29 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp41 = source.ReadInt32();
-							obj.customizationIndex = tmp41;
+						int customizationIndex = source.ReadInt32();
+							obj.customizationIndex = customizationIndex;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp42 = source.ReadString();
+						string customizationName = source.ReadString();
 						// A null result leaves any value already on the object in place.
-						if(tmp42 != null) obj.customizationName = tmp42;
+						if(customizationName != null) obj.customizationName = customizationName;
 						break;
 					case 3:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp43 = source.ReadString();
-						if(tmp43 != null) obj.slotName = tmp43;
+						string slotName = source.ReadString();
+						if(slotName != null) obj.slotName = slotName;
 						break;
 					case 4:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp44 = source.ReadString();
-						if(tmp44 != null) obj.colorName = tmp44;
+						string colorName = source.ReadString();
+						if(colorName != null) obj.colorName = colorName;
 						break;
 					case 5:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						uint tmp45 = source.ReadUInt32();
-							obj.color = tmp45;
+						uint color = source.ReadUInt32();
+							obj.color = color;
 						break;
 					case 6:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -150,14 +150,14 @@ namespace PlayerSaveSerializers {
 						if(list == null) {
 							list = new global::System.Collections.Generic.List<global::PlayerSave.Vector2>();
 						}
-						int tmp69 = source.FieldNumber;
+						int fieldNumber = source.FieldNumber;
 						do {
 							global::System.Collections.Generic.List<global::PlayerSave.Vector2> subObj = list;
 							global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 							global::PlayerSave.Vector2 subValue = ReadVector2(null, source);
 							global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 							subObj.Add(subValue);
-						} while (source.TryReadFieldHeader(tmp69));
+						} while (source.TryReadFieldHeader(fieldNumber));
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.Customization(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -198,14 +198,14 @@ namespace PlayerSaveSerializers {
 					if(list == null) {
 						list = new global::System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem>();
 					}
-					int tmp11 = source.FieldNumber;
+					int fieldNumber = source.FieldNumber;
 					do {
 						global::System.Collections.Generic.List<global::PlayerSave.StoredFurnitureItem> subObj = list;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 						global::PlayerSave.StoredFurnitureItem subValue = ReadStoredFurnitureItem(null, source);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						subObj.Add(subValue);
-					} while (source.TryReadFieldHeader(tmp11));
+					} while (source.TryReadFieldHeader(fieldNumber));
 				}
 			}
 			if(obj == null) { obj = new global::PlayerSave.FurnitureInventoryData(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -220,15 +220,15 @@ namespace PlayerSaveSerializers {
 				ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
 				ProtoWriter.WriteString(str, dest);
 			}
-			string str0 = obj.previousLocation;
-			if(str0 != null && str0 != "") {
+			string previousLocation = obj.previousLocation;
+			if(previousLocation != null && previousLocation != "") {
 				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
-				ProtoWriter.WriteString(str0, dest);
+				ProtoWriter.WriteString(previousLocation, dest);
 			}
-			string str1 = obj.previousScene;
-			if(str1 != null && str1 != "") {
+			string previousScene = obj.previousScene;
+			if(previousScene != null && previousScene != "") {
 				ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
-				ProtoWriter.WriteString(str1, dest);
+				ProtoWriter.WriteString(previousScene, dest);
 			}
 			int num = obj.lastProjectID;
 			// Zero is the unwritten default here, so a save with no project reads back with the
@@ -237,20 +237,20 @@ namespace PlayerSaveSerializers {
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(num, dest);
 			}
-			string str2 = obj.quickChatExitLocation;
-			if(str2 != null && str2 != "") {
+			string quickChatExitLocation = obj.quickChatExitLocation;
+			if(quickChatExitLocation != null && quickChatExitLocation != "") {
 				ProtoWriter.WriteFieldHeader(5, WireType.String, dest);
-				ProtoWriter.WriteString(str2, dest);
+				ProtoWriter.WriteString(quickChatExitLocation, dest);
 			}
-			string str3 = obj.visitCribChatExitLocation;
-			if(str3 != null && str3 != "") {
+			string visitCribChatExitLocation = obj.visitCribChatExitLocation;
+			if(visitCribChatExitLocation != null && visitCribChatExitLocation != "") {
 				ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
-				ProtoWriter.WriteString(str3, dest);
+				ProtoWriter.WriteString(visitCribChatExitLocation, dest);
 			}
-			int num0 = obj.lastRunningScriptPriority;
-			if(num0 != 0) {
+			int lastRunningScriptPriority = obj.lastRunningScriptPriority;
+			if(lastRunningScriptPriority != 0) {
 				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num0, dest);
+				ProtoWriter.WriteInt32(lastRunningScriptPriority, dest);
 			}
 			ProtoWriter.AppendExtensionData(obj, dest);
 		}
@@ -261,38 +261,38 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp36 = source.ReadString();
-						if(tmp36 != null) obj.lastLocation = tmp36;
+						string lastLocation = source.ReadString();
+						if(lastLocation != null) obj.lastLocation = lastLocation;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp37 = source.ReadString();
-						if(tmp37 != null) obj.previousLocation = tmp37;
+						string previousLocation = source.ReadString();
+						if(previousLocation != null) obj.previousLocation = previousLocation;
 						break;
 					case 3:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp38 = source.ReadString();
-						if(tmp38 != null) obj.previousScene = tmp38;
+						string previousScene = source.ReadString();
+						if(previousScene != null) obj.previousScene = previousScene;
 						break;
 					case 4:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp39 = source.ReadInt32();
-							obj.lastProjectID = tmp39;
+						int lastProjectID = source.ReadInt32();
+							obj.lastProjectID = lastProjectID;
 						break;
 					case 5:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp40 = source.ReadString();
-						if(tmp40 != null) obj.quickChatExitLocation = tmp40;
+						string quickChatExitLocation = source.ReadString();
+						if(quickChatExitLocation != null) obj.quickChatExitLocation = quickChatExitLocation;
 						break;
 					case 6:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp41 = source.ReadString();
-						if(tmp41 != null) obj.visitCribChatExitLocation = tmp41;
+						string visitCribChatExitLocation = source.ReadString();
+						if(visitCribChatExitLocation != null) obj.visitCribChatExitLocation = visitCribChatExitLocation;
 						break;
 					case 7:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp42 = source.ReadInt32();
-							obj.lastRunningScriptPriority = tmp42;
+						int lastRunningScriptPriority = source.ReadInt32();
+							obj.lastRunningScriptPriority = lastRunningScriptPriority;
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.GameManagerSave(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -335,8 +335,8 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string tmp39 = source.ReadString();
-						if(tmp39 != null) obj.targetZenmetorId = tmp39;
+						string targetZenmetorId = source.ReadString();
+						if(targetZenmetorId != null) obj.targetZenmetorId = targetZenmetorId;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -344,17 +344,17 @@ namespace PlayerSaveSerializers {
 						if(list == null) {
 							list = new global::System.Collections.Generic.List<string>();
 						}
-						int tmp59 = source.FieldNumber;
+						int fieldNumber = source.FieldNumber;
 						do {
 							// Strings are read directly with no sub-item token, because a string
 							// is a plain length-delimited value.
 							list.Add(source.ReadString());
-						} while (source.TryReadFieldHeader(tmp59));
+						} while (source.TryReadFieldHeader(fieldNumber));
 						break;
 					case 3:
 						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp60 = source.ReadInt32();
-							obj.stylePoints = tmp60;
+						int stylePoints = source.ReadInt32();
+							obj.stylePoints = stylePoints;
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.GiftToSend(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -370,15 +370,15 @@ namespace PlayerSaveSerializers {
 			if(obj.GetType() != typeof(global::PlayerSave.HudCanvasGroupState)) ThrowUnexpectedSubtype(typeof(global::PlayerSave.HudCanvasGroupState), obj.GetType());
 			// Only true is written. If the constructor sets this to true, a saved false reads back
 			// as true.
-			bool b = obj.IsEnabled;
-			if(b) {
+			bool isEnabled = obj.IsEnabled;
+			if(isEnabled) {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteBoolean(b, dest);
+				ProtoWriter.WriteBoolean(isEnabled, dest);
 			}
-			bool b0 = obj.IsVisible;
-			if(b0) {
+			bool isVisible = obj.IsVisible;
+			if(isVisible) {
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteBoolean(b0, dest);
+				ProtoWriter.WriteBoolean(isVisible, dest);
 			}
 			ProtoWriter.AppendExtensionData(obj, dest);
 		}
@@ -389,13 +389,13 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						bool tmp29 = source.ReadBoolean();
-							obj.IsEnabled = tmp29;
+						bool isEnabled = source.ReadBoolean();
+							obj.IsEnabled = isEnabled;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						bool tmp30 = source.ReadBoolean();
-							obj.IsVisible = tmp30;
+						bool isVisible = source.ReadBoolean();
+							obj.IsVisible = isVisible;
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.HudCanvasGroupState(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -432,21 +432,21 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp37 = source.ReadInt32();
-							obj.key = tmp37;
+						int key = source.ReadInt32();
+							obj.key = key;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
 						// The existing value is passed in, so a second field 2 in the same pair
 						// merges into one Customization rather than replacing it: its scalars
 						// overwrite and its lists append.
-						global::PlayerSave.Customization tmp38 = obj.value;
+						global::PlayerSave.Customization value = obj.value;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-						global::PlayerSave.Customization tmp39 = ReadCustomization(tmp38, source);
+						global::PlayerSave.Customization merged = ReadCustomization(value, source);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						// ReadCustomization never returns null, so this always stores the merged
 						// object.
-						if(tmp39 != null) obj.value = tmp39;
+						if(merged != null) obj.value = merged;
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.IntCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -467,10 +467,10 @@ namespace PlayerSaveSerializers {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(num, dest);
 			}
-			int num0 = obj.value;
-			if(num0 != 0) {
+			int value = obj.value;
+			if(value != 0) {
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num0, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			ProtoWriter.AppendExtensionData(obj, dest);
 		}
@@ -481,13 +481,13 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp35 = source.ReadInt32();
-							obj.key = tmp35;
+						int key = source.ReadInt32();
+							obj.key = key;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp36 = source.ReadInt32();
-							obj.value = tmp36;
+						int value = source.ReadInt32();
+							obj.value = value;
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.IntIntPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -526,8 +526,8 @@ namespace PlayerSaveSerializers {
 				switch(num) {
 					case 1:
 						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						int tmp37 = source.ReadInt32();
-							obj.key = tmp37;
+						int key = source.ReadInt32();
+							obj.key = key;
 						break;
 					case 2:
 						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -535,7 +535,7 @@ namespace PlayerSaveSerializers {
 						if(list == null) {
 							list = new global::System.Collections.Generic.List<global::PlayerSave.Customization>();
 						}
-						int tmp65 = source.FieldNumber;
+						int fieldNumber = source.FieldNumber;
 						do {
 							global::System.Collections.Generic.List<global::PlayerSave.Customization> subObj = list;
 							global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
@@ -544,7 +544,7 @@ namespace PlayerSaveSerializers {
 							global::PlayerSave.Customization subValue = ReadCustomization(null, source);
 							global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 							subObj.Add(subValue);
-						} while (source.TryReadFieldHeader(tmp65));
+						} while (source.TryReadFieldHeader(fieldNumber));
 						break;
 					default:
 						if(obj == null) { obj = new global::PlayerSave.IntListCustomizationPair(); global::ProtoBuf.ProtoReader.NoteObject(obj, source); }
@@ -563,12 +563,12 @@ namespace PlayerSaveSerializers {
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(num, dest);
 			}
-			long num0 = obj.value;
+			long value = obj.value;
 			// A long is written as a varint: small positive values take few bytes, and negative
 			// ones take 10.
-			if(num0 != 0L) {
+			if(value != 0L) {
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt64(num0, dest);
+				ProtoWriter.WriteInt64(value, dest);
 			}
 			ProtoWriter.AppendExtensionData(obj, dest);
 		}

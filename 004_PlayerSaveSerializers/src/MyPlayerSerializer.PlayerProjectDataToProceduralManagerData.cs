@@ -110,48 +110,48 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
                 // NoteObject. A non-null obj passed in is filled in place, so fields missing from
                 // the data keep the values it already holds.
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp1 = obj.guests ?? new global::System.Collections.Generic.List<global::PlayerSave.InvitedGuest>();
+                var guests = obj.guests ?? new global::System.Collections.Generic.List<global::PlayerSave.InvitedGuest>();
                 var field1 = reader.FieldNumber;
                 do
                 {
-                    var tmp2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
                     // Each element is read with null, so every element gets a new instance instead
                     // of one being reused.
-                    tmp1.Add(ReadInvitedGuest(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp2, reader);
+                    guests.Add(ReadInvitedGuest(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field1));
                 break;
             case 2:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp3 = obj.completedProjectsWindows ?? new global::System.Collections.Generic.List<global::PlayerSave.CompletedProject>();
+                var completedProjectsWindows = obj.completedProjectsWindows ?? new global::System.Collections.Generic.List<global::PlayerSave.CompletedProject>();
                 var field2 = reader.FieldNumber;
                 do
                 {
-                    var tmp4 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp3.Add(ReadCompletedProject(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp4, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    completedProjectsWindows.Add(ReadCompletedProject(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field2));
                 break;
             case 3:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp5 = obj.completedProjectsReviews ?? new global::System.Collections.Generic.List<global::PlayerSave.CompletedProject>();
+                var completedProjectsReviews = obj.completedProjectsReviews ?? new global::System.Collections.Generic.List<global::PlayerSave.CompletedProject>();
                 var field3 = reader.FieldNumber;
                 do
                 {
-                    var tmp6 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp5.Add(ReadCompletedProject(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp6, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    completedProjectsReviews.Add(ReadCompletedProject(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field3));
                 break;
             case 4:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp7 = obj.songs ?? new global::System.Collections.Generic.List<global::PlayerSave.SongInfo>();
+                var songs = obj.songs ?? new global::System.Collections.Generic.List<global::PlayerSave.SongInfo>();
                 var field4 = reader.FieldNumber;
                 do
                 {
-                    var tmp8 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp7.Add(ReadSongInfo(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp8, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    songs.Add(ReadSongInfo(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field4));
                 break;
             case 5:
@@ -160,24 +160,24 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
                 break;
             case 6:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp9 = obj.songVoteReceivedMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.SongVoteReceivedMessage>();
+                var songVoteReceivedMessages = obj.songVoteReceivedMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.SongVoteReceivedMessage>();
                 var field5 = reader.FieldNumber;
                 do
                 {
-                    var tmp10 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp9.Add(ReadSongVoteReceivedMessage(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp10, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    songVoteReceivedMessages.Add(ReadSongVoteReceivedMessage(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field5));
                 break;
             case 7:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PlayerProjectData(), reader);
-                var tmp11 = obj.songFinishedBracketChangeMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.SongFinishedBracketChangeMessageSaveData>();
+                var songFinishedBracketChangeMessages = obj.songFinishedBracketChangeMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.SongFinishedBracketChangeMessageSaveData>();
                 var field6 = reader.FieldNumber;
                 do
                 {
-                    var tmp12 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp11.Add(ReadSongFinishedBracketChangeMessageSaveData(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp12, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    songFinishedBracketChangeMessages.Add(ReadSongFinishedBracketChangeMessageSaveData(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field6));
                 break;
             default:
@@ -226,14 +226,14 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
         {
             case 1:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessage(), reader);
-                var tmp1 = reader.ReadString();
+                var message = reader.ReadString();
                 // The null check means an existing value is never overwritten with null.
-                if (tmp1 != null) obj.message = tmp1;
+                if (message != null) obj.message = message;
                 break;
             case 2:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessage(), reader);
-                var tmp2 = reader.ReadString();
-                if (tmp2 != null) obj.timeStamp = tmp2;
+                var timeStamp = reader.ReadString();
+                if (timeStamp != null) obj.timeStamp = timeStamp;
                 break;
             case 3:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessage(), reader);
@@ -277,19 +277,19 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
         {
             case 1:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessageHistory(), reader);
-                var tmp1 = obj.privateMessagingHistory ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessagePlayerHistory>();
+                var privateMessagingHistory = obj.privateMessagingHistory ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessagePlayerHistory>();
                 var field1 = reader.FieldNumber;
                 do
                 {
-                    var tmp2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp1.Add(ReadPrivateMessagePlayerHistory(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp2, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    privateMessagingHistory.Add(ReadPrivateMessagePlayerHistory(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field1));
                 break;
             case 2:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessageHistory(), reader);
-                var tmp3 = reader.ReadString();
-                if (tmp3 != null) obj.ownerZenmetorID = tmp3;
+                var ownerZenmetorID = reader.ReadString();
+                if (ownerZenmetorID != null) obj.ownerZenmetorID = ownerZenmetorID;
                 break;
             default:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessageHistory(), reader);
@@ -339,24 +339,24 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
         {
             case 1:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessageHistoryFull(), reader);
-                var tmp1 = obj.fullPrivateMessagingHistory ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessageHistory>();
+                var fullPrivateMessagingHistory = obj.fullPrivateMessagingHistory ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessageHistory>();
                 var field1 = reader.FieldNumber;
                 do
                 {
-                    var tmp2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp1.Add(ReadPrivateMessageHistory(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp2, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    fullPrivateMessagingHistory.Add(ReadPrivateMessageHistory(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field1));
                 break;
             case 2:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessageHistoryFull(), reader);
-                var tmp3 = obj.unsentMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.UnSentPrivateMessage>();
+                var unsentMessages = obj.unsentMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.UnSentPrivateMessage>();
                 var field2 = reader.FieldNumber;
                 do
                 {
-                    var tmp4 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp3.Add(ReadUnSentPrivateMessage(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp4, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    unsentMessages.Add(ReadUnSentPrivateMessage(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field2));
                 break;
             default:
@@ -402,8 +402,8 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
         {
             case 1:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessagePlayerHistory(), reader);
-                var tmp1 = reader.ReadString();
-                if (tmp1 != null) obj.zenmetorID = tmp1;
+                var zenmetorID = reader.ReadString();
+                if (zenmetorID != null) obj.zenmetorID = zenmetorID;
                 break;
             case 2:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessagePlayerHistory(), reader);
@@ -411,13 +411,13 @@ public sealed partial class MyPlayerSerializer : global::ProtoBuf.Meta.TypeModel
                 break;
             case 3:
                 if(obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PlayerSave.PrivateMessagePlayerHistory(), reader);
-                var tmp2 = obj.privateMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessage>();
+                var privateMessages = obj.privateMessages ?? new global::System.Collections.Generic.List<global::PlayerSave.PrivateMessage>();
                 var field2 = reader.FieldNumber;
                 do
                 {
-                    var tmp3 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                    tmp2.Add(ReadPrivateMessage(null, reader));
-                    global::ProtoBuf.ProtoReader.EndSubItem(tmp3, reader);
+                    var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                    privateMessages.Add(ReadPrivateMessage(null, reader));
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
                 } while (reader.TryReadFieldHeader(field2));
                 break;
             default:
