@@ -59,11 +59,11 @@ public class LoginGameCenterFlow
                 // Skips this method's own frame, so the list runs from where the exception was
                 // thrown out to whoever called this method.
                 var stackTrace = new StackTrace(1, true);
-                var stackTrace2 = new StackTrace(e, true);
+                var exceptionTrace = new StackTrace(e, true);
 
                 // Exception frames come first and caller frames are appended after, giving one
                 // continuous trace across the callback boundary.
-                var stackFrames = stackTrace2.GetFrames().ToList();
+                var stackFrames = exceptionTrace.GetFrames().ToList();
                 stackFrames.AddRange(stackTrace.GetFrames().ToList());
 
                 // If one was thrown, redirect it through "OnException".
