@@ -939,7 +939,7 @@ public class BeatbookMyChannelPage : MonoBehaviour
         {
             if (MyRhymes != null)
             {
-                GameObject go = Instantiate(MyRhymes) as GameObject;
+                GameObject go = Instantiate(MyRhymes);
 
                 gobs.Add(go);
             }
@@ -949,7 +949,7 @@ public class BeatbookMyChannelPage : MonoBehaviour
 
         if(SubHeaderActive != null)
         {
-            GameObject go = Instantiate(SubHeaderActive) as GameObject;
+            GameObject go = Instantiate(SubHeaderActive);
             gobs.Add(go);
             // The "none active" marker inside the header shows when no active song was added,
             // including when the list is cleared.
@@ -986,7 +986,7 @@ public class BeatbookMyChannelPage : MonoBehaviour
 
         if (SubHeaderDiscography != null)
         {
-            GameObject go = Instantiate(SubHeaderDiscography) as GameObject;
+            GameObject go = Instantiate(SubHeaderDiscography);
 
             gobs.Add(go);
         }
@@ -1142,7 +1142,7 @@ public class BeatbookMyChannelPage : MonoBehaviour
         }
         else if(pellaNo.Objects.gtStaticComponent<StarDialogManager>.Exists() && pellaNo.Objects.gtStaticComponent<StarDialogManager>.Instance.m_NeedCurrencyPopup != null)
         {
-            GameObject go = GameObject.Instantiate(pellaNo.Objects.gtStaticComponent<StarDialogManager>.Instance.m_NeedCurrencyPopup.gameObject) as GameObject;
+            GameObject go = GameObject.Instantiate(pellaNo.Objects.gtStaticComponent<StarDialogManager>.Instance.m_NeedCurrencyPopup.gameObject);
             StarNeedCurrencyPopup popup = go.GetComponent<StarNeedCurrencyPopup>();
             popup.SetupPopup(new ChatCostItem("prem", cost), cost);
             // Parented two levels up so the popup overlays the whole app rather than only this

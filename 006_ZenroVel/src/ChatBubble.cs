@@ -402,7 +402,7 @@ public class ChatBubble : MonoBehaviour
 				// move the player's header for local player from dead center so it's centered at the left edge of the text back ground.
 				RectTransform headerRectTransformNew = this.GetAppropriateHeaderObject().GetComponent<RectTransform>();
 				RectTransform headerPlayerNameRectTransform = this.headerPlayerName.GetComponent<RectTransform>();
-                RectTransform headerPlayerImageRectTransform = (RectTransform)this.GetAppropriateHeaderObject().transform.GetChild(0).GetComponent<RectTransform>();
+                RectTransform headerPlayerImageRectTransform = this.GetAppropriateHeaderObject().transform.GetChild(0).GetComponent<RectTransform>();
 				if (headerRectTransformNew != null && headerNameBackgroundRectTransform != null){
 					// Moves the header left by half the image width plus half the name width, so
 					// longer names push the icon further left.

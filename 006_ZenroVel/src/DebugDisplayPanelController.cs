@@ -23,7 +23,7 @@ public class DebugDisplayPanelController : MonoBehaviour
         // lets it run Start before the panel is hidden.
         if (Persistant && ContentPrefab != null)
         {
-            content = Instantiate(ContentPrefab) as GameObject;
+            content = Instantiate(ContentPrefab);
             content.transform.SetParent(transform, false);
             StartCoroutine(DelayedDisable());
         }
@@ -40,7 +40,7 @@ public class DebugDisplayPanelController : MonoBehaviour
 
         if (!Persistant && ContentPrefab != null)
         {
-            content = Instantiate(ContentPrefab) as GameObject;
+            content = Instantiate(ContentPrefab);
             content.transform.SetParent(transform, false);
         }
     }

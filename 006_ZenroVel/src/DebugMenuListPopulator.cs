@@ -33,7 +33,7 @@ public class DebugMenuListPopulator : MonoBehaviour
         for(int i = 0; i < DebugDispayPanel.transform.childCount; i++)
         {
             Transform child = DebugDispayPanel.transform.GetChild(i);
-            GameObject spawn = Instantiate(EntryTemplate) as GameObject;
+            GameObject spawn = Instantiate(EntryTemplate);
             spawn.transform.SetParent(transform, false);
             spawn.name = child.name + "Button";
             int panelIndex = i;

@@ -158,7 +158,7 @@ public class DialogueBoxView : MonoBehaviour
         if (prefab == null)
             return null;
 
-        GameObject go = (GameObject)Instantiate(prefab);
+        GameObject go = Instantiate(prefab);
         go.transform.position = transform.position;
         // The spawned skin takes this object's name and this object is renamed "spawner", so a
         // later lookup by the old name finds the skin.

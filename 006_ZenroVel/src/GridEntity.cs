@@ -229,7 +229,7 @@ public class GridEntity : MonoBehaviour {
         // Built once and kept until disabled; clearing the field after Destroy lets the next
         // enable build a fresh panel.
         if(enabled && placementUI == null) {
-            placementUI = (GameObject)GameObject.Instantiate(grid.ObjectPlacementPrefab);
+            placementUI = GameObject.Instantiate(grid.ObjectPlacementPrefab);
             placementUI.transform.SetParent(transform);
             placementUI.transform.localPosition = new Vector3(0, UIYOffset, 0);
             placementUI.transform.localRotation = Quaternion.identity;
@@ -266,7 +266,7 @@ public class GridEntity : MonoBehaviour {
         Log("EnableSelectionUI " + enabled);
         if(enabled && selectionUI == null) {
             // Needs grid set, or this throws; GetGridRefs must have found one first.
-            selectionUI = (GameObject)GameObject.Instantiate(grid.ObjectSelectionPrefab);
+            selectionUI = GameObject.Instantiate(grid.ObjectSelectionPrefab);
             selectionUI.transform.SetParent(transform);
             selectionUI.transform.localPosition = new Vector3(0, UIYOffset, 0);
             selectionUI.transform.localRotation = Quaternion.identity;

@@ -840,7 +840,7 @@ public class StarChatUIObject : pellaNo.UI.gtUIObject
 			throw new pellaNo.Objects.gtException("You are trying to add option buttons and no chatOptionBtnPrefab is specified for the window.");
 		}
 		
-		StarChatOptionUIObject chatOptionBtn = Instantiate(chatOptionBtnPrefab) as StarChatOptionUIObject;
+		StarChatOptionUIObject chatOptionBtn = Instantiate(chatOptionBtnPrefab);
 		chatOptionBtn.Start();//since these are all new.
 		chatOptionBtn.AddCallback(ETouchEvent_Type.Click, callback, data);
 		chatOptionBtn.gameObject.SetActive(false);

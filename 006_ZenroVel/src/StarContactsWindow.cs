@@ -699,16 +699,16 @@ public class StarContactsWindow : gtUIObject
 
 	void Start()
 	{
-		gtGameManager.instance.AddCallback((Enum)EContactsWindow.OpenWindow, OnOpenContacts, null);
-		gtGameManager.instance.AddCallback((Enum)EContactsWindow.OpenWindowProjects, OnOpenContacts, null);
-		gtGameManager.instance.AddCallback((Enum)EContactsWindow.CloseWindow, OnCloseContacts, null);
+		gtGameManager.instance.AddCallback(EContactsWindow.OpenWindow, OnOpenContacts, null);
+		gtGameManager.instance.AddCallback(EContactsWindow.OpenWindowProjects, OnOpenContacts, null);
+		gtGameManager.instance.AddCallback(EContactsWindow.CloseWindow, OnCloseContacts, null);
 	}
 
 	public override void SceneObjectDestroyed()
 	{
-		gtGameManager.instance.RemoveCallbacks((Enum)EContactsWindow.OpenWindow, OnOpenContacts);
-		gtGameManager.instance.RemoveCallbacks((Enum)EContactsWindow.OpenWindowProjects, OnOpenContacts);
-		gtGameManager.instance.RemoveCallbacks((Enum)EContactsWindow.CloseWindow, OnCloseContacts);
+		gtGameManager.instance.RemoveCallbacks(EContactsWindow.OpenWindow, OnOpenContacts);
+		gtGameManager.instance.RemoveCallbacks(EContactsWindow.OpenWindowProjects, OnOpenContacts);
+		gtGameManager.instance.RemoveCallbacks(EContactsWindow.CloseWindow, OnCloseContacts);
 		
 		base.SceneObjectDestroyed();
 	}

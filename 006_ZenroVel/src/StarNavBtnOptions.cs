@@ -85,7 +85,7 @@ public class StarNavBtnOptions : NavButtonOptions
         cancel.option.transform.localScale = Vector3.one;
         // Cancel is half the prefab width, for example 400 wide becomes 200.
         cancel.option.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(cancel.option.gameObject.GetComponent<RectTransform>().sizeDelta.x / 2.0f, cancel.option.GetComponent<RectTransform>().sizeDelta.y);
-        cancel.option.AddCallback((System.Enum)ETouchEvent_Type.Click, CloseLocationChoices);
+        cancel.option.AddCallback(ETouchEvent_Type.Click, CloseLocationChoices);
         locationOptions.Add(cancel);
         // Rows stay hidden until OpenLocationChoices shows and tweens them.
         cancel.option.gameObject.SetActive(false);
@@ -167,7 +167,7 @@ public class StarNavBtnOptions : NavButtonOptions
         }
         newOption.option.gameObject.transform.parent = canvas.transform;
         newOption.option.transform.localScale = Vector3.one;
-        newOption.option.AddCallback((System.Enum)ETouchEvent_Type.Click, navButton.OnOptionButtonClick, data);
+        newOption.option.AddCallback(ETouchEvent_Type.Click, navButton.OnOptionButtonClick, data);
         locationOptions.Add(newOption);
         newOption.option.gameObject.SetActive(false);
         // Increment only after a row was actually added, so skipped locations leave no gaps.

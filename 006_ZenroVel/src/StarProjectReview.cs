@@ -125,7 +125,7 @@ public class StarProjectReview : MonoBehaviour
 		// With a missing prefab nothing is shown and no error is raised.
 		var dialog_prefab_ = Resources.Load("HudPrefab/ProjectReviewCanvas") as GameObject;
 		if (dialog_prefab_ == null) return;
-		GameObject dialog_gob_ = GameObject.Instantiate (dialog_prefab_) as GameObject;
+		GameObject dialog_gob_ = GameObject.Instantiate (dialog_prefab_);
 		dialog_gob_.transform.SetAsLastSibling();
 		StarProjectReview project_review_ = dialog_gob_.GetComponent<StarProjectReview> ();
 		project_review_.SetupDialog_ (p_Project);

@@ -136,7 +136,7 @@ public class StarShareRapDialogController : MonoBehaviour, ImageGroupDownloader.
                                                 : "Prefabs/Lyric Sharing/ShareLyrics_Recorded") as GameObject;
             if (songImageAsset != null)
             {
-                var songImage = Instantiate(songImageAsset) as GameObject;
+                var songImage = Instantiate(songImageAsset);
                 songImage.transform.SetParent(null);
                 
                 var songImageController = songImage.GetComponent<RapLyricsToSavedImageController>();

@@ -191,7 +191,7 @@ public class StarSongDescriptorList : MonoBehaviour {
             else
             {
                 //Local Variables
-                GameObject t_Entry = GameObject.Instantiate(m_Entry) as GameObject;
+                GameObject t_Entry = GameObject.Instantiate(m_Entry);
 
                 t_Entry.transform.SetParent(m_List.transform);
                 t_Entry.transform.localScale = Vector2.one;

@@ -282,7 +282,7 @@ public class StarTravelWindow : gtUIObject
     /// </summary>
     T AddEntry<T>(T prefab) where T : gtUIObject
 	{
-		T newEntry = Instantiate(prefab) as T;
+		T newEntry = Instantiate(prefab);
 		newEntry.Start();
 		newEntry.rectTransform.SetParent(travelListRectTransform, false);
         newEntry.rectTransform.anchoredPosition = Vector2.zero;

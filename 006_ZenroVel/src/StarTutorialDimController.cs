@@ -33,7 +33,7 @@ public class StarTutorialDimController : MonoBehaviour
 		GameObject obj = Resources.Load("Tutorial/" + dimObject) as GameObject;
 		if (obj != null)
 		{
-			dimmer = GameObject.Instantiate(obj) as GameObject;
+			dimmer = GameObject.Instantiate(obj);
 		}
 
 		if (dimmer != null)

@@ -162,7 +162,7 @@ public class StarUnityScene : MonoBehaviour
 
                 t_AtlasPath += "" + m_FolderName + "/" + m_FolderName + "_" + multipack_index;
 
-                t_SpritesList = (Sprite[])Resources.LoadAll<Sprite>(t_AtlasPath);
+                t_SpritesList = Resources.LoadAll<Sprite>(t_AtlasPath);
             }
 
             if (t_SpritesList == null || t_SpritesList.Length == 0)
@@ -222,7 +222,7 @@ public class StarUnityScene : MonoBehaviour
 
                     t_AtlasPath += "shared/shared_0";
 
-                    t_SpritesList = (Sprite[])Resources.LoadAll<Sprite>(t_AtlasPath);
+                    t_SpritesList = Resources.LoadAll<Sprite>(t_AtlasPath);
                 }
 
                 sharedAssetLoader.m_SharedSpritesList = t_SpritesList;

@@ -324,14 +324,14 @@ public class TelrotecEntranceButton : MonoBehaviour
         // Projects and quests clear the lock, so they stay clickable.
         if (hasProject)
         {
-            buttonObject = (UnityEngine.Object.Instantiate(this.ProjectPrefab) as GameObject);
+            buttonObject = UnityEngine.Object.Instantiate(this.ProjectPrefab);
             buttonObject.transform.SetParent(base.transform, false);
             gtGameManager.instance.AddCallback(EProjectStatusUpdate_Type.ProjectCompleted, new gtEventHandler.CallbackFunction(this.OnProjectCompletedEvent), null);
             isLocked = false;
         }
         else if (hasQuestDoor)
         {
-            buttonObject = (UnityEngine.Object.Instantiate(this.QuestPrefab) as GameObject);
+            buttonObject = UnityEngine.Object.Instantiate(this.QuestPrefab);
             buttonObject.transform.SetParent(base.transform, false);
             isLocked = false;
         }
@@ -340,12 +340,12 @@ public class TelrotecEntranceButton : MonoBehaviour
             TelrotecEntranceButton.DoorType doorType = this.defaultDoorType;
             if (doorType != TelrotecEntranceButton.DoorType.Home)
             {
-                buttonObject = (UnityEngine.Object.Instantiate(this.LockedPrefab) as GameObject);
+                buttonObject = UnityEngine.Object.Instantiate(this.LockedPrefab);
                 buttonObject.transform.SetParent(base.transform, false);
             }
             else
             {
-                buttonObject = (UnityEngine.Object.Instantiate(this.HomeLockedPrefab) as GameObject);
+                buttonObject = UnityEngine.Object.Instantiate(this.HomeLockedPrefab);
                 buttonObject.transform.SetParent(base.transform, false);
             }
         }
@@ -358,24 +358,24 @@ public class TelrotecEntranceButton : MonoBehaviour
                 {
                     if (doorType != TelrotecEntranceButton.DoorType.InteriorCribRoom)
                     {
-                        buttonObject = (UnityEngine.Object.Instantiate(this.EnterPrefab) as GameObject);
+                        buttonObject = UnityEngine.Object.Instantiate(this.EnterPrefab);
                         buttonObject.transform.SetParent(base.transform, false);
                     }
                     else
                     {
-                        buttonObject = (UnityEngine.Object.Instantiate(this.InteriorCribRoomPrefab) as GameObject);
+                        buttonObject = UnityEngine.Object.Instantiate(this.InteriorCribRoomPrefab);
                         buttonObject.transform.SetParent(base.transform, false);
                     }
                 }
                 else
                 {
-                    buttonObject = (UnityEngine.Object.Instantiate(this.ExitPrefab) as GameObject);
+                    buttonObject = UnityEngine.Object.Instantiate(this.ExitPrefab);
                     buttonObject.transform.SetParent(base.transform, false);
                 }
             }
             else
             {
-                buttonObject = (UnityEngine.Object.Instantiate(this.HomePrefab) as GameObject);
+                buttonObject = UnityEngine.Object.Instantiate(this.HomePrefab);
                 buttonObject.transform.SetParent(base.transform, false);
             }
         }
@@ -523,7 +523,7 @@ public class TelrotecEntranceButton : MonoBehaviour
             GameObject entryObject;
             if (this.interiorChatRoomsToChooseFrom.Count > 0)
             {
-                entryObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
+                entryObject = UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab);
                 if (!this.doorList.activeSelf)
                 {
                     TelrotecEntranceInteriorButtonOccupency occupancy = entryObject.GetComponent<TelrotecEntranceInteriorButtonOccupency>();
@@ -535,7 +535,7 @@ public class TelrotecEntranceButton : MonoBehaviour
             }
             else
             {
-                entryObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
+                entryObject = UnityEngine.Object.Instantiate(this.DoorEntryPrefab);
             }
             entryObject.transform.SetParent(this.doorList.transform, false);
             // Entry n sits at the start position plus n times the offset. The "more" entry takes
@@ -640,11 +640,11 @@ public class TelrotecEntranceButton : MonoBehaviour
             GameObject entryObject;
             if (this.interiorChatRoomsToChooseFrom.Count > 0)
             {
-                entryObject = (UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab) as GameObject);
+                entryObject = UnityEngine.Object.Instantiate(this.InteriorCribDoorEntryPrefab);
             }
             else
             {
-                entryObject = (UnityEngine.Object.Instantiate(this.DoorEntryPrefab) as GameObject);
+                entryObject = UnityEngine.Object.Instantiate(this.DoorEntryPrefab);
             }
             entryObject.transform.SetParent(this.doorList.transform, false);
             Vector3 morePosition = new Vector3(this.doorListStartX, this.doorListStartY);

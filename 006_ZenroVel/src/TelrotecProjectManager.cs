@@ -251,7 +251,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         {
             ProjectTimeUpdateEventData etd = new ProjectTimeUpdateEventData();
             etd.ProjectID = ap.LinkedProject.ProjectID;
-            pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectTimeUpdate, etd));
+            pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectTimeUpdate, etd));
         }
     }
 
@@ -379,7 +379,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         // completed is set only after all reward and sales work is done, and before the event is
         // raised, so Update stops re-completing this project on the next frame.
         ap.completed = true;
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectCompleted, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectCompleted, evd));
     }
 
     private void TrendingComplete(TelrotecActiveProject ap)
@@ -387,7 +387,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         //This one is pretty straightforward, doesn't hold any important values
         ProjectTrendingCompleteEventData evd = new ProjectTrendingCompleteEventData();
         evd.ProjectID = ap.LinkedProject.ProjectID;
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectTrendingCompleted, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectTrendingCompleted, evd));
     }
     /// <summary>
     /// This removes the project from both trending lists, which ends the per-frame check for it.
@@ -521,7 +521,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         ProjectStartEventData evd = new ProjectStartEventData();
         evd.ProjectID = CurrentProject.LinkedProject.ProjectID;
         evd.FileName = CurrentProject.LinkedProject.FileName;
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectStarted, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectStarted, evd));
 
 		if (proj.ProjType == ProjectType.Promo && gtVariableTable.GetValue("song_loop_active") == 1)
 		{
@@ -571,7 +571,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         }
         ProjectPauseEventData evd = new ProjectPauseEventData();
         evd.ProjectID = CurrentProject.LinkedProject.ProjectID;
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectPaused, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectPaused, evd));
         CurrentProject = null;
     }
 
@@ -589,7 +589,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         ProjectResumeEventData evd = new ProjectResumeEventData();
         evd.ProjectID = CurrentProject.LinkedProject.ProjectID;
         evd.FileName = CurrentProject.LinkedProject.FileName;
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectResumed, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectResumed, evd));
 
         //Hotfix: Manually set up markers for project characters
         foreach (TelrotecProjectNPC npc in CurrentProject.InvitedNPCs)
@@ -614,7 +614,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
         }
 
         //Raise the progressed event
-        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectProgressed, evd));
+        pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectProgressed, evd));
 
 
         //Analytics in the event of restarting stuff
@@ -823,7 +823,7 @@ public class TelrotecProjectManager : pellaNo.Objects.gtSingleton<TelrotecProjec
             epd.ProjectID = CurrentProject.LinkedProject.ProjectID;
             epd.Progress = CurrentProject.CurrentProgress;
 
-            pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent((Enum)EProjectStatusUpdate_Type.ProjectProgressed, epd));
+            pellaNo.Manager.gtGameManager.instance.Raise(new gtEvent(EProjectStatusUpdate_Type.ProjectProgressed, epd));
             // saveData is only created in OnFirstLoad, so the handlers that set markForSave assume
             // that has run with serialization available.
             saveData.markForSave = true;

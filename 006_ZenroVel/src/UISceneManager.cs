@@ -320,7 +320,7 @@ public class UISceneManager : MonoBehaviour
                 continue;
 
             // These prefabs are created anew on every level event.
-            GameObject canvasClone = (GameObject)Instantiate(CanvasPrefabs[i]);
+            GameObject canvasClone = Instantiate(CanvasPrefabs[i]);
         }
     }
 
@@ -330,7 +330,7 @@ public class UISceneManager : MonoBehaviour
         {
             if (DebugCanvasPrefabs[i] == null) continue;
 
-            GameObject canvasClone = (GameObject)Instantiate(DebugCanvasPrefabs[i]);
+            GameObject canvasClone = Instantiate(DebugCanvasPrefabs[i]);
             canvasClone.name = DebugCanvasPrefabs[i].name;
         }
     }

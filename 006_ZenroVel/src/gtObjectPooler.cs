@@ -57,7 +57,7 @@ public class gtObjectPooler {
 
 	GameObject CreateNewPooledObject() {
 		// New clones start inactive, so they count as free until the caller activates them.
-		GameObject obj = GameObject.Instantiate(poolObject) as GameObject;
+		GameObject obj = GameObject.Instantiate(poolObject);
 		obj.SetActive(false);
 		pooledObjects.Add(obj);
 		return obj;

@@ -128,7 +128,7 @@ namespace pellaNo
 
             private Cell CreateCell(GameObject prefab)
             {
-                GameObject instance = (GameObject)Object.Instantiate(prefab);
+                GameObject instance = Object.Instantiate(prefab);
                 Cell cell = new Cell();
                 cell.prefab = prefab;
                 cell.entryBehaviour = instance.GetComponent<StarScrollListUIEntry>();

@@ -914,7 +914,7 @@ namespace pellaNo.Manager
             {
                 if(Debug.isDebugBuild  && debugHudObject == null && debugHud != null)
                 {
-                    debugHudObject = UnityEngine.Object.Instantiate(debugHud) as DebugHud;
+                    debugHudObject = UnityEngine.Object.Instantiate(debugHud);
                     
                     debugHudObject.transform.SetParent(transform);
                     debugHudObject.transform.localScale = Vector3.one;
@@ -935,7 +935,7 @@ namespace pellaNo.Manager
                 // the completion handler directly".
                 if (transitionObject == null && transitionInfo.transitionObject != null && doFade)
                 {
-                    transitionObject                        = UnityEngine.Object.Instantiate(transitionInfo.transitionObject) as gtTransitionObject;
+                    transitionObject                        = UnityEngine.Object.Instantiate(transitionInfo.transitionObject);
                     transitionObject.transform.SetParent(transform);
                     transitionObject.transform.localScale   = Vector3.one;
                 }
@@ -1154,7 +1154,7 @@ namespace pellaNo.Manager
             // The result is always null at this point, so this check reduces to the prefab test.
             if (result == null && prefab != null)
             {
-                result = UnityEngine.Object.Instantiate(prefab) as T;
+                result = UnityEngine.Object.Instantiate(prefab);
             }
         }
         #endregion Initialization

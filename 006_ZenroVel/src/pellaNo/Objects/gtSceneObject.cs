@@ -209,7 +209,7 @@ namespace pellaNo.Objects {
 		/* Instantiates and adds to gtEventManager so it receives callbacks.
 		 */
 		public static gtSceneObject Instantiate( GameObject gameObject ) {
-			gtSceneObject sceneObject = (GameObject.Instantiate(gameObject) as GameObject).GetComponent<gtSceneObject>();
+			gtSceneObject sceneObject = GameObject.Instantiate(gameObject).GetComponent<gtSceneObject>();
 			
 			GenerateUniqueID( sceneObject );
 			

@@ -31,7 +31,7 @@ namespace ZenroVel.Scripting.Actions
             if (gameMode <= 0)
             {
                 GameObject go = Resources.Load<GameObject>("Prefabs/Game Mode Canvas");
-                GameObject group = Object.Instantiate(go) as GameObject;
+                GameObject group = Object.Instantiate(go);
 
                 UISceneManager sceneManager = gtGameManager.instance.GetComponent<UISceneManager>();
                 // Passing false keeps the prefab's local layout instead of its world position when
