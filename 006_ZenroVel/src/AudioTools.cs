@@ -32,7 +32,7 @@ public class AudioTools {
 		if(bgTrack.frequency != vocalTrack.frequency)
 			return null;
 
-		mergeType = (AudioMergeType)Mathf.Min((int)pellaNo.gtVariableTable.GetValue("mergetype"), (int)AudioMergeType.Weighted);
+		mergeType = (AudioMergeType)Mathf.Min(pellaNo.gtVariableTable.GetValue("mergetype"), (int)AudioMergeType.Weighted);
 		int userVocalWeighting = pellaNo.gtVariableTable.GetValue("vocalweight");
 
 		vocalTrackWeight = (float)userVocalWeighting / 100f;

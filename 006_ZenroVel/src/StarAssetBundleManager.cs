@@ -297,7 +297,7 @@ public class StarAssetBundleManager : MonoBehaviour
             yield break;
         }
 
-        StarAssetBundleObject Obj = (StarAssetBundleObject)m_availiableAssetBundles[p_BundleName];
+        StarAssetBundleObject Obj = m_availiableAssetBundles[p_BundleName];
         yield return StartCoroutine(LoadAssetBundle(Obj, keepAlive));
     }
 

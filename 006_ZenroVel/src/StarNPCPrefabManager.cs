@@ -340,7 +340,7 @@ public class StarNPCPrefabManager : MonoBehaviour
     Component CopyComponent( Component original, GameObject destination )
     {
         System.Type type = original.GetType();
-        Component copy = destination.AddComponent( type as Type );
+        Component copy = destination.AddComponent( type );
         // Copied fields can be restricted with BindingFlags
         System.Reflection.FieldInfo[] fields = type.GetFields();
 
