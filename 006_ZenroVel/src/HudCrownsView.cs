@@ -57,7 +57,6 @@ public class HudCrownsView : BaseView
 
 	public override BaseView.ValidationViewInfo Validate()
 	{
-		BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-		return info;
+		return new BaseView.ValidationViewInfo();
 	}
 }

@@ -9,8 +9,7 @@ public class HudCustomizeView : BaseView, IHudCustomizeView
 
 	public override BaseView.ValidationViewInfo Validate()
 	{
-		BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-		return info;
+		return new BaseView.ValidationViewInfo();
 	}
 	
 	public void OnCustomizeButtonClicked()

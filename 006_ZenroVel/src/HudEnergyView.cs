@@ -39,8 +39,7 @@ public class HudEnergyView : BaseView
 	
 	public override BaseView.ValidationViewInfo Validate()
 	{
-		BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-		return info;
+		return new BaseView.ValidationViewInfo();
 	}
 
 	public void SetEnergy( HudCurrencyView.PercentNumber percentNumber )

@@ -73,7 +73,6 @@ public class HudEventsButtonsView : BaseView
 
     public override BaseView.ValidationViewInfo Validate()
 	{
-		BaseView.ValidationViewInfo info = new BaseView.ValidationViewInfo();
-		return info;
+		return new BaseView.ValidationViewInfo();
 	}
 }
