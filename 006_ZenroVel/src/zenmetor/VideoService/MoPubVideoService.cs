@@ -103,8 +103,8 @@ namespace Zenmetor.VideoService
 				_moPubAdaptor = moPubAdaptor;
 				_currency = currency;
 				_coroutineStarter = coroutineStarter;
-				// All pending rewarded funcs share these adaptor events, so one load or fail event
-				// finishes every one of them.
+				// All pending rewarded funcs share these adaptor events: a load finishes those whose
+				// currency maps to the loaded ad unit, a fail finishes every one of them.
 				_moPubAdaptor.onRewardedVideoLoadedEvent += RewardedVideoLoadedHandler;
 				_moPubAdaptor.onRewardedVideoFailedEvent += RewardedVideoFailedToLoadHandler;
 				_moPubAdaptor.requestRewardedVideo (currency);
@@ -112,6 +112,8 @@ namespace Zenmetor.VideoService
 
 			private void RewardedVideoLoadedHandler (string adUnitId)
 			{
+				if (adUnitId != _moPubAdaptor.getAdUnitForCurrency (_currency))
+					return;
 				FinishRequest ();
 				FinishWithResult (new MoPubRewardedVideoClip (_moPubAdaptor, _currency, _coroutineStarter));
 			}
