@@ -217,7 +217,7 @@ public class ColorStoreDataModel {
                     cardData.isRoot = true;
                     cardData.isHighlight = true;
                 }
-                cardData.asset_name = cardData.colorType + "-" + cardData.index + tempStrings;
+                cardData.asset_name = cardData.colorType + "-" + cardData.index + string.Concat(tempStrings);
                 break;
             case (int)ShopColorSwatchData.CSVColumns.price: //Cost
                 int newCost= 0;
