@@ -199,7 +199,7 @@ public class ColorStoreDataModel {
                 cardData.index = newIndex;
                 break;
             case (int)ShopColorSwatchData.CSVColumns.hair_type: // Hair Type
-                var tempStrings = tempString.Split(',');
+                var tempStrings = tempString.Split(new[]{','}, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < tempStrings.Length; i++)
                 {
                     switch (tempStrings[i])
