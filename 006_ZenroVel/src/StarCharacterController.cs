@@ -79,11 +79,11 @@ public class StarCharacterController : MonoBehaviour
 		
 		navAgent.SetDestination(targetPos);
 		
-		// Moving left negates the x scale on each move; moving right forces it positive.
+		// Moving left forces the x scale negative; moving right forces it positive.
 		if ((targetPos - transform.position).x < 0)
 		{
 			Vector3 flip = transform.localScale;
-			flip.x *= -1;
+			flip.x = -Mathf.Abs(flip.x);
 			transform.localScale = flip;
 		}
 		else
