@@ -62,14 +62,17 @@ public class StarCharacterController : MonoBehaviour
 
 	void SetupMove()
 	{
-		isMoving = true;
 		Ray ray;
         RaycastHit hit;
 
-        // Raycast misses are not checked; a miss leaves hit.point at zero, so the target becomes
-        // the world origin.
+        // A miss has no point to walk to (hit.point would be the world origin), so the character
+        // keeps its current move or idle.
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Physics.Raycast(ray, out hit);
+        if (!Physics.Raycast(ray, out hit))
+        {
+            return;
+        }
+		isMoving = true;
 		
 		Vector3 planeClickPos = hit.point;
 
