@@ -62,7 +62,7 @@ public class StarDooberSpawner : MonoBehaviour
             case "cash":
                 if (StarPlayerInfo.Instance != null)
                 {
-                    StarPlayerInfo.Instance.SetCurrency(gtHelpers.Hash("cash"), 100);
+                    StarPlayerInfo.Instance.Reward("cash", 100);
                 }
                 break;
         }
