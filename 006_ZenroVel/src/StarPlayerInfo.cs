@@ -1801,17 +1801,17 @@ public partial class StarPlayerInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// The Date and Hangout cases each push the other type's count.
+    /// Each case pushes the count of its own type.
     /// </summary>
     private void UpdateConsumableCount(StarConsumableManager.ConsumableType consumeType)
     {
         switch (consumeType)
         {
             case StarConsumableManager.ConsumableType.Date:
-                gtVariableTable.SetValue("consumable_count_hangout", m_NumConsumeHang);
+                gtVariableTable.SetValue("consumable_count_date", m_NumConsumeDate);
                 break;
             case StarConsumableManager.ConsumableType.Hangout:
-                gtVariableTable.SetValue("consumable_count_date", m_NumConsumeDate);
+                gtVariableTable.SetValue("consumable_count_hangout", m_NumConsumeHang);
                 break;
             case StarConsumableManager.ConsumableType.Professional:
                 gtVariableTable.SetValue("consumable_count_prof", m_NumConsumeProf);
