@@ -241,6 +241,8 @@ public class StarProjectComplete : MonoBehaviour
 
 		// project_length only exists while the text is filled in, so it is removed afterwards.
 		gtVariableTable.RemoveString ("project_length");
+
+		gtStaticComponent<StarDialogManager>.Instance.SetupDialog( dialogTitle, projectCompleteText, okButtonText, CloseDialog );
 	}
 
 	#endregion
