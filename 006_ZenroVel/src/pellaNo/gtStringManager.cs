@@ -219,13 +219,22 @@ namespace pellaNo
 		}
 
 		/// <summary>
-		/// Reloads only from Resources, not from the asset bundle, and clears the table after a
-		/// successful load so a failed load keeps old strings.
+		/// Reloads from the same place as Init, the strings bundle when it is loaded and Resources
+		/// otherwise, and clears the table after a successful load so a failed load keeps old strings.
 		/// </summary>
 		protected virtual void OnLanguageChange(gtEvent locEvent)
 		{
 			TextAsset[] stringFiles = null;
-			BlErrorCode error = gtFileManager.LoadAllTextFilesFromResource(managerInfo.jsonFolder, out stringFiles);
+			BlErrorCode error = BlErrorCode.kSuccess;
+			if( gtGameManager.instance && StarAssetBundleManager.Instance)
+			{
+				stringFiles = StarAssetBundleManager.Instance.LoadAllAssetsOfType<TextAsset>("strings");
+			}
+
+			if( stringFiles == null )
+			{
+				error = gtFileManager.LoadAllTextFilesFromResource(managerInfo.jsonFolder, out stringFiles);
+			}
 			if( error != BlErrorCode.kSuccess )
 			{
 				return;
