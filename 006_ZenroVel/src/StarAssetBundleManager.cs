@@ -325,6 +325,16 @@ public class StarAssetBundleManager : MonoBehaviour
             yield break;
         }
 
+        // A container an earlier load opened for this bundle is closed before it is opened again.
+        if (Obj.m_CacheObj)
+        {
+            foreach (StarCacheableObject sco in cacheableObjects.FindAll(c => c.ContainerName == Obj.m_fileName))
+            {
+                sco.Close();
+                cacheableObjects.Remove(sco);
+            }
+        }
+
         // Local and not cacheable: read from streaming assets synchronously; keepAlive is dropped
         // on this path, so the bundle is never persistent.
         if (Obj.m_Local && !Obj.m_CacheObj)

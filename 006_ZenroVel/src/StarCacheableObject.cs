@@ -42,6 +42,11 @@ public class StarCacheableObject
 
     private readonly object fsLock = new object();
 
+    public string ContainerName
+    {
+        get { return containerName; }
+    }
+
     public static void ClearMap()
     {
         fileMap.Clear();
@@ -95,6 +100,26 @@ public class StarCacheableObject
 
     ~StarCacheableObject()
     {
+        if (fs != null)
+        {
+            fs.Close();
+        }
+    }
+
+    /// <summary>
+    /// Drops the entries this container registered and closes its read stream, so the container
+    /// can be opened and registered again.
+    /// </summary>
+    public void Close()
+    {
+        foreach (int fileNameHash in new List<int>(fileMap.Keys))
+        {
+            if (fileMap[fileNameHash].cachefile == this)
+            {
+                fileMap.Remove(fileNameHash);
+            }
+        }
+
         if (fs != null)
         {
             fs.Close();

@@ -90,6 +90,51 @@ namespace ZenroVel.Tests.Start
         }
 
         [Fact]
+        public void A_cache_container_loaded_again_keeps_one_read_stream_open_and_still_serves_its_asset()
+        {
+            // a container as the data caches list them: its index (count, then hash, offset and
+            // size) and one packed bundle holding the text asset "probe"
+            MemoryStream zipped = new MemoryStream();
+            using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(zipped, System.IO.Compression.ZipArchiveMode.Create, true))
+            using (StreamWriter text = new StreamWriter(zip.CreateEntry("probe.txt").Open()))
+                text.Write("packed");
+            byte[] packed = zipped.ToArray();
+            MemoryStream container = new MemoryStream();
+            using (BinaryWriter writer = new BinaryWriter(container))
+            {
+                writer.Write(1);
+                writer.Write(gtHelpers.Hash("probe"));
+                writer.Write(16);
+                writer.Write(packed.Length);
+                writer.Write(packed);
+            }
+            Directory.CreateDirectory(Served("probe.bin/1001"));
+            File.WriteAllBytes(Served("probe.bin/1001/probe.bin"), container.ToArray());
+            string manifest = Served(StarAssetBundleManager.Instance.GetDataManifestName());
+            string kept = File.ReadAllText(manifest);
+            File.WriteAllText(manifest, kept.Replace("{\"name\":\"strings\"", "{\"name\":\"probe.bin\",\"crc\":\"1001\",\"assetSize\":\"\"},\n{\"name\":\"strings\""));
+            string cached = Path.GetFullPath(StarCacheableObject.GetCacheBundlePath("probe.bin", "1001"));
+            try
+            {
+                Assert.True(program.RunToEnd(StarGameDataDownload.Instance.DownloadDataManifest(Cdn, "/" + StarAssetBundleManager.Instance.GetDataManifestName())));
+
+                // downloaded and cached, then loaded again from the cache, as each load does
+                Assert.True(program.RunToEnd(StarAssetBundleManager.Instance.LoadAssetBundle("probe.bin")));
+                Assert.True(File.Exists(cached));
+                Assert.True(program.RunToEnd(StarAssetBundleManager.Instance.LoadAssetBundle("probe.bin")));
+
+                Assert.Single(Directory.GetFiles("/proc/self/fd"), fd => new FileInfo(fd).LinkTarget == cached);
+                Assert.Equal("packed", StarAssetBundleManager.Instance.LoadCacheAssetFile<TextAsset>("probe", string.Empty, "probe").text);
+            }
+            finally
+            {
+                File.WriteAllText(manifest, kept);
+                Directory.Delete(Served("probe.bin"), true);
+                program.RunToEnd(StarGameDataDownload.Instance.DownloadDataManifest(Cdn, "/" + StarAssetBundleManager.Instance.GetDataManifestName()));
+            }
+        }
+
+        [Fact]
         public void A_client_manifest_with_forceUpdate_stops_at_the_update_prompt()
         {
             string manifest = Served(StarAssetBundleManager.Instance.GetClientManifestName());
