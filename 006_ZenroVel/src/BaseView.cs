@@ -27,13 +27,13 @@ public abstract class BaseView : MonoBehaviour, IHudView
 	public void Hide()
 	{
 		IsVisible = false;
-		OnShow.Invoke();
+		OnHide.Invoke();
 	}
 
 	public void Show()
 	{
 		IsVisible = true;
-		OnHide.Invoke();
+		OnShow.Invoke();
 	}
 
 	void Awake()

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 using ZenroVel.Tests.Start;
@@ -52,6 +53,32 @@ namespace ZenroVel.Tests.World
             StarCribRoomManager.Instance.ClearAllCache();
             Scenes.Reenter(program);
             Assert.True(program.RunUntil(() => Object.FindObjectsOfType<GridEntity>().Any(e => e.ItemName == "couch_001_2_1" && e.IsPlaced && e.gridPosX == x && e.gridPosY == y)));
+        }
+
+        [Fact]
+        public void The_crib_shop_hides_the_fans_view_with_its_hide_event_and_shows_it_again_with_its_show_event()
+        {
+            HudManagerView hud = Scenes.InCrib(program);
+            string last = null;
+            UnityAction hidden = () => last = "hide", shown = () => last = "show";
+            hud.Fans.OnHide.AddListener(hidden);
+            hud.Fans.OnShow.AddListener(shown);
+            try
+            {
+                Ui.Click(hud.CustomizeCrib.CustomizeBtn);
+                Assert.True(hud.cribShop.IsOpen);
+                Assert.False(hud.Fans.IsVisible);
+                Assert.Equal("hide", last);
+
+                Scenes.CloseCribShop(program, hud);
+                Assert.True(hud.Fans.IsVisible);
+                Assert.Equal("show", last);
+            }
+            finally
+            {
+                hud.Fans.OnHide.RemoveListener(hidden);
+                hud.Fans.OnShow.RemoveListener(shown);
+            }
         }
     }
 }
