@@ -15,7 +15,8 @@ public class DebugConsolePanelController : DebugDisplayPanelController
     public override void DisablePanel()
     {
         base.DisablePanel();
-        DebugHud hud = content.GetComponentInChildren<DebugHud>();
+        // A panel that is not persistent has had its content, and the DebugHud in it, destroyed.
+        DebugHud hud = content != null ? content.GetComponentInChildren<DebugHud>() : null;
         if(hud)
             hud.SetActive(false);
     }

@@ -107,7 +107,8 @@ namespace ZenroVel.Tests.Services
         public void The_debug_canvas_opens_its_panel_from_the_menu_button_whose_action_adds_cash_and_closes()
         {
             // the debug canvas as its prefab holds it: the menu list with its entry template, the display
-            // panel with two panels, the second making the misc buttons' content, one wired to add cash
+            // panel with three panels, the second making the misc buttons' content, one wired to add cash,
+            // the third the console's
             GameObject go = Screens.Child(null, "DebugCanvas", typeof(Canvas));
             go.SetActive(false);
             Canvas canvas = go.GetComponent<Canvas>();
@@ -121,6 +122,11 @@ namespace ZenroVel.Tests.Services
             GameObject content = Ui.Prefab("MiscContent", typeof(DebugButtonsMisc));
             UnityEventTools.AddIntPersistentListener(Ui.Button(content.transform, "AddCash").onClick, content.GetComponent<DebugButtonsMisc>().AddSoftCurrency, 250);
             Screens.SetField(misc, "ContentPrefab", content);
+            DebugConsolePanelController console = Screens.Make<DebugConsolePanelController>(display, "Console");
+            GameObject consoleContent = Ui.Prefab("ConsoleContent", typeof(DebugHud));
+            consoleContent.GetComponent<DebugHud>().inputField = Screens.Make<InputField>(consoleContent, "Input");
+            consoleContent.GetComponent<DebugHud>().outputText = Screens.Child(consoleContent, "Output", typeof(Text), typeof(gtUIText)).GetComponent<gtUIText>();
+            Ui.Set(console, "ContentPrefab", consoleContent);
             Screens.SetField(menu, "DebugDispayPanel", display);
             Screens.SetField(menu, "EntryTemplate", template);
             Screens.SetField(go.AddComponent<DebugCanvasController>(), "MenuSelector", menu);
@@ -140,15 +146,21 @@ namespace ZenroVel.Tests.Services
                 Assert.Equal(cash + 250, StarPlayerInfo.Instance.m_Cash);
                 StarPlayerInfo.Instance.SpendCost("cash", 250);
 
+                // the console's panel turns its console on; closing the canvas closes the panel
+                Ui.Click(menu.transform.Find("ConsoleButton").GetComponent<Button>());
+                Assert.True(console.GetComponentInChildren<DebugHud>().isActive);
                 DebugCanvasController.Disable();
                 Assert.False(canvas.enabled);
                 Assert.False(misc.gameObject.activeSelf);
                 Assert.Equal(0, misc.transform.childCount);
+                Assert.False(console.gameObject.activeSelf);
+                Assert.Equal(0, console.transform.childCount);
             }
             finally
             {
                 Object.Destroy(go);
                 Object.Destroy(content);
+                Object.Destroy(consoleContent);
             }
         }
     }
