@@ -178,7 +178,9 @@ public class StarScrollListUI : MonoBehaviour
 
         if(direction == Direction.Vertical)
 		{
-			scrollRect.verticalNormalizedPosition = CalculateNormalizedPositionFromCellEntryPositionAtTopScrollList(index);
+			// numRows entries share a line, so the entry's line goes to the top; a fraction of a
+			// line (ChatWrapper passes its kept scroll position) stays.
+			scrollRect.verticalNormalizedPosition = CalculateNormalizedPositionFromCellEntryPositionAtTopScrollList((int)index / numRows + index % 1);
 		}
 		else
 		{
