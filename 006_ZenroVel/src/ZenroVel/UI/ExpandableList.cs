@@ -178,12 +178,7 @@ namespace ZenroVel.UI
             };
             // The target is the panel's top edge, negated when expanding downward.
             float num = this.expandToTop ? this.elementsPanel.rect.yMax : (-this.elementsPanel.rect.yMax);
-            // With expandToTop off, no tween starts, so the list stays in Expanding until
-            // ForceExpand or ForceCollapse runs.
-            if (this.expandToTop)
-            {
-                this.tweener.Tween(this, this.header.anchoredPosition.y, num, action);
-            }
+            this.tweener.Tween(this, this.header.anchoredPosition.y, num, action);
         }
 
         [ContextMenu("Force Expand")]
