@@ -387,10 +387,6 @@ public class BeatbookFeed : SingletonMonoBehaviour<BeatbookFeed> {
 
     private void PopulateScrollList(bool doneCheckingVotes, bool doneFindingAlbums, bool doneFindingActiveAlbums, bool doneFindingBaseUserInfo)
     {
-        // Cleared before the readiness check, so an early return here still re-enables paging in
-        // Update.
-        this.pullingFeeds = false;
-
         if (scrollList == null)
         {
             return;
@@ -403,6 +399,10 @@ public class BeatbookFeed : SingletonMonoBehaviour<BeatbookFeed> {
         {
             return;
         }
+
+        // Cleared only once the page is ready, so paging and refreshes in Update wait for a
+        // lookup that is still pending.
+        this.pullingFeeds = false;
 
         Safe.SetActive(loadingSpinnerGroup, false);
         Safe.SetActive(scrollList, true);
