@@ -250,6 +250,7 @@ public class StarContactsWindow : gtUIObject
 		yield return null;
 
 		StarContactManager contactManager = StarGameManager.Instance.GetComponent<StarContactManager>();
+		currentTabType = TabType.NPCs;
 		AddNPCContacts(0, contactManager.contactsList.Count);		
 		ShowDisplayWindow(0);
 	}
@@ -447,12 +448,12 @@ public class StarContactsWindow : gtUIObject
 	}
 
 	/// <summary>
-	/// Only applies on the NPCs tab. The child to destroy is still counted in childCount until the
-	/// end of the frame, which affects the shifting loop below.
+	/// Only applies on the NPCs tab, to a selected entry. The child to destroy is still counted in
+	/// childCount until the end of the frame, which affects the shifting loop below.
 	/// </summary>
 	void DeleteContact(int index)
 	{
-		if (currentTabType == TabType.NPCs)
+		if (currentTabType == TabType.NPCs && index != -1)
 		{
 			StarContactManager contactManager = StarGameManager.Instance.GetComponent<StarContactManager>();
 			int listNumber = contactsListRectTransform.GetChild(index).GetComponent<StarHudContactsListEntry>().contactListNumber;

@@ -68,6 +68,27 @@ namespace ZenroVel.Tests.World
             Ui.Click(window.transform.Find("Btn Close").GetComponent<Button>());
         }
 
+        [Fact]
+        public void A_contact_chosen_in_the_hud_contacts_and_deleted_leaves_the_contacts()
+        {
+            Scenes.InCrib(program);
+            StarContactManager contacts = StarGameManager.Instance.GetComponent<StarContactManager>();
+            Ui.Click(GameObject.Find("Rico").GetComponent<StarButton>());
+            Assert.True(program.RunUntil(() => contacts.IsContact("Rico")));
+
+            Ui.Click(GameObject.Find("ContactsBtn").GetComponent<Button>());
+            StarContactsWindow window = Object.FindObjectOfType<StarContactsWindow>();
+            Assert.True(program.RunUntil(() => Entry(window, "Rico") != null));
+            Ui.Click(Entry(window, "Rico"));
+            Ui.Click(window.transform.Find("Display/Btn Delete").GetComponent<Button>());
+            Ui.Click(window.transform.Find("DeletePopup/Btn Yes").GetComponent<Button>());
+            Ui.Frames(1);
+
+            Assert.False(contacts.IsContact("Rico"));
+            Assert.Null(Entry(window, "Rico"));
+            Ui.Click(window.transform.Find("Btn Close").GetComponent<Button>());
+        }
+
         static StarHudContactsListEntry Entry(StarContactsWindow window, string npc)
         {
             return window.GetComponentsInChildren<StarHudContactsListEntry>().FirstOrDefault(e => e.npcKey == npc);

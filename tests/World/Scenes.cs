@@ -231,7 +231,8 @@ namespace ZenroVel.Tests.World
 
         // The contacts window, opened by the HUD's contacts button: its list in its mask (an NPC's,
         // an empty and the buy-slot entry), the selected NPC's panels (the fifth offers the
-        // invite), the spawner of the NPC's display character and the close button.
+        // invite) and its delete button, the popup that confirms a delete, the spawner of the
+        // NPC's display character and the close button.
         static void ContactsWindow(Transform hud)
         {
             StarContactsWindow window = Ui.Make<StarContactsWindow>("ContactsWindow", hud);
@@ -243,6 +244,10 @@ namespace ZenroVel.Tests.World
             window.displayWindow = Ui.Make("Display", window.transform);
             for (int i = 0; i < 5; i++)
                 Ui.Make("Panel" + i, window.displayWindow.transform);
+            Ui.Button(window.displayWindow.transform, "Btn Delete", window.OnDeleteContactClicked);
+            window.deleteContactPopup = Ui.Make("DeletePopup", window.transform);
+            Ui.Button(window.deleteContactPopup.transform, "Btn Yes", window.OnConfirmDeleteContactClicked);
+            window.deleteContactPopup.SetActive(false);
             window.spawner = CharSpawner(window.transform);
             window.npcContactPrefab = ContactEntry("NPCContact");
             window.emptyContactPrefab = ContactEntry("EmptyContact");
