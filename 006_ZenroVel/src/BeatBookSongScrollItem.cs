@@ -186,8 +186,8 @@ public class BeatBookSongScrollItem : StarScrollListUIEntry, ImageGroupDownloade
         Safe.SetActive(nickisPickGroup, this.entryData.isTelrotecPick);
         Safe.SetActive(nickisPickGroupWinner, this.entryData.isTelrotecPickWinner);
 
-        // The callback may arrive after this row is reused for another feed, and it reads
-        // entryData as current then.
+        // A new request drops the one this row still waits on, so a row reused for another feed
+        // gets only that feed's icon.
         ImageGroupDownloader.Instance.RequestTexture(entryData.feed.iconImageURL, this);
     }
 

@@ -6,9 +6,9 @@ using UnityEngine;
 /// <summary>
 /// Downloads the images of a group of list entries (feed and song icons, share previews). Each url
 /// is fetched once; the texture is kept in memory and its bytes in a file under the temporary
-/// cache, and every receiver that asked for it gets both while it is still active. Pages drop the
-/// pending requests when they rebuild (ClearCurrentDownloads) and everything when the book closes
-/// (Clear).
+/// cache, and every receiver that asked for it, and for no other url since, gets both while it is
+/// still active. Pages drop the pending requests when they rebuild (ClearCurrentDownloads) and
+/// everything when the book closes (Clear).
 /// </summary>
 public class ImageGroupDownloader : MonoBehaviour
 {
@@ -57,13 +57,18 @@ public class ImageGroupDownloader : MonoBehaviour
 
     /// <summary>
     /// A cached url answers at once; one already downloading only adds the receiver; an empty url
-    /// answers with no texture.
+    /// answers with no texture. A receiver still waiting on an earlier url waits on it no more.
     /// </summary>
     public void RequestTexture(string url, IDownloadingTexture receiver)
     {
         if (receiver == null)
         {
             return;
+        }
+
+        foreach (List<IDownloadingTexture> pending in waiting.Values)
+        {
+            pending.Remove(receiver);
         }
 
         if (string.IsNullOrEmpty(url))
