@@ -3109,7 +3109,7 @@ public class ChatWrapper : MonoBehaviour
 
 	IEnumerator DelayLogin()
 	{
-		if(!StarChatManager.Instance.clearRoomName)
+		while(!StarChatManager.Instance.clearRoomName)
 		{
 			yield return null;
 		}
